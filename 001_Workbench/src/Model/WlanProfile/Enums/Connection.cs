@@ -1,0 +1,8 @@
+namespace Workbench.Model.WlanProfile.Enums
+{
+    public enum ConnectionMode
+    {
+        auto,
+        manual
+    }
+}

@@ -1,0 +1,7 @@
+namespace Workbench.Model.WlanProfile.Enums
+{
+    public enum ConnectionType
+    {
+        ESS, IBSS 
+    }
+}

@@ -1,0 +1,10 @@
+namespace Workbench.Model.WlanProfile.Enums
+{
+    public enum Encryption
+    {
+        none,
+        WEP,
+        TKIP,
+        AES
+    }
+}

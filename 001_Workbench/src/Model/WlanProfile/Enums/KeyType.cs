@@ -1,0 +1,8 @@
+namespace Workbench.Model.WlanProfile.Enums
+{
+    public enum KeyType
+    {
+        networkKey,
+        passPhrase
+    }
+}

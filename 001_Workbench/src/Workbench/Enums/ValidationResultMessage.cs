@@ -1,0 +1,10 @@
+namespace Workbench.Enums
+{
+    public enum ValidationResultMessage
+    {
+        //License
+        LicenseInputNoLettersValildation,
+        LicenseInputLengthValidation,
+        NameInputNotEmptyValidation
+    }
+}

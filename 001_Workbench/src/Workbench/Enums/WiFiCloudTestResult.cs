@@ -1,0 +1,9 @@
+namespace Workbench.Enums
+{
+    public enum WiFiCloudTestResult
+    {
+        UnknownResult,
+        FailedResult,
+        PassedResult,
+    }
+}

@@ -1,0 +1,8 @@
+namespace Workbench.Enums
+{
+    public enum WiFiConfigType
+    {
+        Manual,
+        Scan,
+    }
+}

@@ -1,0 +1,4 @@
+namespace Workbench.Events
+{
+    public delegate void AuthentificationFailureEventHandler(object sender, DialogEventArgs e);
+}

@@ -1,0 +1,42 @@
+using System;
+using System.IO;
+using System.Linq;
+using Valtabex.Core.Enums;
+using Valtabex.Core.Model;
+using Valtabex.SettingsManager;
+using Valtabex.SettingsManager.FileModel;
+using Valtabex.SettingsManager.Interfaces;
+
+namespace Workbench.Model
+{
+    /// <summary>
+    /// Describes a firmware file for a <see cref="FirmwarePlatform"/>, stored in the "Firmware" directory.
+    /// </summary>
+    public class FirmwareFileModel : IFileModel
+    {
+        public string Filename { get; set; }
+
+        public SuperFirmwareVersion Version { get; set; }
+
+        public FirmwarePlatform Platform { get; set; }
+
+        public byte[] Checksum { get; set; }
+
+        public string Directory => "Firmware";
+
+        public override bool Equals(object obj)
+        {
+            return obj is FirmwareFileModel model &&
+                   Filename == model.Filename &&
+                   ((object)Version).Equals(model.Version) &&
+                   Platform == model.Platform &&
+                   Checksum.SequenceEqual(model.Checksum) &&
+                   Directory == model.Directory;
+        }
+
+        public override int GetHashCode()
+        {
+            return base.GetHashCode();
+        }
+    }
+}

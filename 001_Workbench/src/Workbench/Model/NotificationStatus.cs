@@ -1,0 +1,9 @@
+namespace Workbench.Model
+{
+    public enum NotificationStatus
+    {
+        Default,
+        Error,
+        Success
+    }
+}

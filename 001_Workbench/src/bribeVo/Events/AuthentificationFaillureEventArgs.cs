@@ -1,0 +1,12 @@
+using System;
+
+namespace Workbench.Events
+{
+    public class AuthentificationFaillureEventArgs : EventArgs
+    {
+        public AuthentificationFaillureEventArgs()
+        {
+
+        }
+    }
+}

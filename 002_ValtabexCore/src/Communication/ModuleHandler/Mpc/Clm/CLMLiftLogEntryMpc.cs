@@ -1,0 +1,30 @@
+using Valtabex.Message.Enums;
+using System;
+
+namespace Valtabex.Core.ModuleHandler.Mpc.Clm
+{
+    public class CLMLiftLogEntryMpc
+    {
+        public CLMLiftLogEntryMpc(uint logId, DateTime logTimeFinished, uint weightG, uint distanceMm, uint durationMs, LogConfigLiftLogType logType)
+        {
+            LogId = logId;
+            LogTimeFinished = logTimeFinished;
+            WeightG = weightG;
+            DistanceMm = distanceMm;
+            DurationMs = durationMs;
+            LogType = logType;
+        }
+
+        public uint LogId { get; }
+        public DateTime LogTimeFinished { get; }
+        public uint WeightG { get; }
+        public uint DistanceMm { get; }
+        public uint DurationMs { get; }
+        public LogConfigLiftLogType LogType { get; }
+
+        public override string ToString()
+        {
+            return string.Format("Clm log item {0}: {1:yyyy-MM-dd HH:mm:ss}; {2}s; {3}g; {4}cm", LogId, LogTimeFinished, (DurationMs / 1000), WeightG, (DistanceMm / 10));
+        }
+    }
+}

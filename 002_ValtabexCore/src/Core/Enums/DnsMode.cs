@@ -1,0 +1,9 @@
+namespace Valtabex.Core.Enums
+{
+    public enum DnsMode
+    {
+        Skip,
+        Auto,
+        Manual
+    }
+}

@@ -1,0 +1,11 @@
+namespace Valtabex.Core.Enums
+{
+    public enum ModuleCommunicationState
+    {
+        Firmware,
+        Bootloader,
+        BootloaderTransparent,
+        Legacy,
+        Unknown
+    }
+}

@@ -1,0 +1,9 @@
+namespace Valtabex.Core.Enums
+{
+    public enum ProductUpdateStatus
+    {
+        StepSucceeded,
+        StepInProgress,
+        StepFailed
+    }
+}

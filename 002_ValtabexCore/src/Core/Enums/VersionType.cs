@@ -1,0 +1,8 @@
+namespace Valtabex.Core.Enums
+{
+    public enum VersionType
+    {
+        Firmware, 
+        Bootloader
+    }
+}

@@ -1,0 +1,27 @@
+using System;
+using System.Collections.Generic;
+using Valtabex.Core.Modules.ThirdGen.HandControl;
+using Valtabex.Core.ModuleHandler.ThirdGen.Bootloader;
+using Valtabex.Message.Enums;
+using Valtabex.Message.Hoist.Bootloader.ThirdGen;
+
+namespace Valtabex.Core.Identification.States.ThirdGen
+{
+    internal class PutHandControlIntoFirmware : IdentificationState
+    {
+        public override IReadOnlyList<IdentificationState> PossibleNextStates => new List<IdentificationState>()
+        {
+            new AssociateThirdGenLink(),
+        };
+
+        protected override Type RunAndGetTypeOfNext()
+        {
+            if (ThirdGenBootloaderHandler.GoToFirmware(DestinationAddress.HandControlTransparent, Context.Link) != GoToFirmwareMessage.ResultOk)
+            {
+                Context.Product.GetAllModules<HandControl>()[0].AddError(new ModuleErrors.ThirdGen.ThirdGenMissingFirmwareError());
+            }
+
+            return typeof(AssociateThirdGenLink);
+        }
+    }
+}

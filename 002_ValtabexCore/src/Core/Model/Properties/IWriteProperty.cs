@@ -1,0 +1,7 @@
+namespace Valtabex.Core.Model.Properties
+{
+    public interface IWriteProperty : IProperty
+    {
+        bool IsWritten { get; }
+    }
+}

@@ -1,0 +1,3 @@
+namespace Valtabex.Core.ModuleHandler.Mpc.Firmware;
+
+public delegate void UploadProgressEventHandler(double progressPercent);

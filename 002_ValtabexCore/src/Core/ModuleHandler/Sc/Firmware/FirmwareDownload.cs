@@ -1,0 +1,3 @@
+namespace Valtabex.Core.ModuleHandler.Sc.Firmware;
+
+public delegate void UploadProgressEventHandler(double progressPercent);

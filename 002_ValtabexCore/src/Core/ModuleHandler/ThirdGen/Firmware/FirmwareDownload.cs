@@ -1,0 +1,3 @@
+namespace Valtabex.Core.ModuleHandler.ThirdGen.Firmware;
+
+public delegate void UploadProgressEventHandler(double progressPercent);

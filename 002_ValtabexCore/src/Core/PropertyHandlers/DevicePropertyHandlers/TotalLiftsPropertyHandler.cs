@@ -1,0 +1,15 @@
+using Valtabex.Core.CountersHandler;
+using Valtabex.Core.Model.Properties;
+
+namespace Valtabex.Core.PropertyHandlers.DevicePropertyHandlers
+{
+    public class TotalLiftsPropertyHandler : CounterBasedDevicePropertyHandler<TotalLiftsProperty>
+    {
+        private const int TotalLiftsCounter = 1;
+        private const Enums.ModuleType ModuleContainingTheCounter = Enums.ModuleType.MasterMasterMotorsafety;
+
+        public TotalLiftsPropertyHandler(IModuleCounterHandler counterHandler) : base(TotalLiftsCounter, ModuleContainingTheCounter, counterHandler)
+        {
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using Valtabex.Core.CountersHandler;
+using Valtabex.Core.Model.Properties;
+
+namespace Valtabex.Core.PropertyHandlers.DevicePropertyHandlers
+{
+    public class TotalLiftsSinceStatisticsResetPropertyHandler : CounterBasedDevicePropertyHandler<TotalLiftsSinceStatisticsResetProperty>
+    {
+        private const int TotalLiftsSinceStatisticsResetCounter = 23;
+        private const Enums.ModuleType ModuleContainingTheCounter = Enums.ModuleType.MasterMasterMotorsafety;
+
+        public TotalLiftsSinceStatisticsResetPropertyHandler(IModuleCounterHandler counterHandler) : base(TotalLiftsSinceStatisticsResetCounter, ModuleContainingTheCounter, counterHandler)
+        {
+        }
+    }
+}

@@ -1,0 +1,33 @@
+using Valtabex.Core.Enums;
+using Valtabex.Core.Extensions;
+using Valtabex.Core.Model.Properties.DeviceProperties.WiFiDeviceProperties;
+using Valtabex.Core.ProductCommunicationHandlers;
+using Valtabex.Message.Enums;
+using Valtabex.Message.Hoist;
+
+namespace Valtabex.Core.PropertyHandlers.DevicePropertyHandlers.WiFiDevicePropertyHandlers
+{
+    public class WiFiProcessStatePropertyHandler : ReadDevicePropertyHandler<WiFiProcessStateProperty>
+    {
+        public WiFiProcessStatePropertyHandler(ModuleType module) : base(module)
+        {
+        }
+
+        protected override void Read(IProductCommunicationHandler communicationHandler,
+            WiFiProcessStateProperty property)
+        {
+            var getWiFiStatusMessage =
+                new GetWiFiStatusMessage(Module.GetDestination(), SourceAddress.CloudDomainControl);
+            var getWiFiStatusResponse =
+                communicationHandler.Send(getWiFiStatusMessage, typeof(GetWiFiStatusResponse),
+                    600,
+                    5) as GetWiFiStatusResponse;
+
+            property.LastSuccessfulCommand = getWiFiStatusResponse.LastSuccessfulCommand;
+            property.CurrentCommand = getWiFiStatusResponse.CurrentCommand;
+            property.LastErrorCode = getWiFiStatusResponse.LastErrorCode;
+            property.ExpectedCommand = getWiFiStatusResponse.ExpectedCommand;
+            property.WiFiModuleType = getWiFiStatusResponse.WiFiModuleType;
+        }
+    }
+}

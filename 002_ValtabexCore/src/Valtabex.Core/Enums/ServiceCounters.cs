@@ -1,0 +1,10 @@
+namespace Valtabex.Core.Enums
+{
+    public enum ServiceCounters
+    {
+        ServicePerformed,
+        StrapChanged,
+        BeltChanged,
+        BatteryChanged
+    }
+}

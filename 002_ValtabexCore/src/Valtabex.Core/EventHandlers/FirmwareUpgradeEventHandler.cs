@@ -1,0 +1,4 @@
+namespace Valtabex.Core.EventHandlers
+{
+    public delegate void FirmwareUpgradeEventHandler(object sender, FirmwareUpgradeEventArgs e);
+}

@@ -1,0 +1,4 @@
+namespace Valtabex.Core.EventHandlers
+{
+    public delegate void LogStatusEventHandler(int currentLog, int totalLogs);
+}

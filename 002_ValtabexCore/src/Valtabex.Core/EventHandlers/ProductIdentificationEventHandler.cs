@@ -1,0 +1,4 @@
+namespace Valtabex.Core.EventHandlers
+{
+    public delegate void ProductIdentificationEventHandler(object sender, ProductIdentificationEventArgs e);
+}

@@ -1,0 +1,9 @@
+using Valtabex.Core.Enums;
+
+namespace Valtabex.Core.Features.Notification
+{
+    public interface INotificationStatusThirdGen : IFeature
+    {
+        ThirdGenErrors[] GetNotificationStatus();
+    }
+}

@@ -1,0 +1,15 @@
+using Valtabex.Core.Enums;
+using Valtabex.Core.Handlers.WiFiHandlers.WiFiParameterStringHandlers;
+using Valtabex.Core.ProductCommunicationHandlers;
+
+namespace Valtabex.Core.Handlers.WiFiHandlers.EapPasswordHandler
+{
+    public class EapPasswordHandler : WiFiParameterStringHandler, IEapPasswordHandler
+    {
+        private const int BytesAvailableForStorage = 33;
+
+        public EapPasswordHandler() : base(Message.Enums.MessageType.SetEapPassword, BytesAvailableForStorage)
+        {
+        }
+    }
+}

@@ -1,0 +1,22 @@
+using Valtabex.Core.Enums;
+using Valtabex.Message.Enums;
+
+namespace Valtabex.Core.Modules.MpcPlatform.Md
+{
+    public class FollowerMdAdvanced2 : MdAdvanced
+    {
+        public override HoistRole GetHoistRole() {
+            return HoistRole.FollowerHoist;
+        }
+
+        public override DestinationAddress Address {
+            get { return DestinationAddress.FollowerHoist; }
+        }
+
+        public override MdBoardAddress MdBoardAddress { get { return MdBoardAddress.MDBoard1; } }
+
+        public override ModuleType GetModuleType() {
+            return ModuleType.FollowerMdAdvanced2;
+        }
+    }
+}

@@ -1,0 +1,21 @@
+using Valtabex.Core.Enums;
+using Valtabex.Message.Enums;
+
+
+namespace Valtabex.Core.Modules.MpcPlatform.Md
+{
+    public class FollowerMdBasic : MdBasic
+    {
+        public override HoistRole GetHoistRole() {
+            return HoistRole.FollowerHoist;
+        }
+
+        public override DestinationAddress Address {
+            get { return DestinationAddress.FollowerHoist; }
+        }
+
+        public override ModuleType GetModuleType() {
+            return ModuleType.FollowerMdBasic;
+        }
+    }
+}

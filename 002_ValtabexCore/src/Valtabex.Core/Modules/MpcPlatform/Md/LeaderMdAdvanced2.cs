@@ -1,0 +1,19 @@
+using Valtabex.Core.Enums;
+using Valtabex.Message.Enums;
+
+
+namespace Valtabex.Core.Modules.MpcPlatform.Md
+{
+    public class LeaderMdAdvanced2 : MdAdvanced
+    {
+        public override HoistRole GetHoistRole() {
+            return HoistRole.LeaderHoist;
+        }
+
+        public override MdBoardAddress MdBoardAddress { get { return MdBoardAddress.MDBoard1; } }
+
+        public override ModuleType GetModuleType() {
+            return ModuleType.LeaderMdAdvanced2;
+        }
+    }
+}

@@ -1,0 +1,31 @@
+namespace Valtabex.Core.Modules.ThirdGen
+{
+    using Valtabex.Core.Enums;
+	using Message.Enums;
+
+    public class LeaderMotorsafety1 : Motorsafety
+	{
+		public LeaderMotorsafety1() : base(DestinationAddress.LeaderHoistMotorsafety1)
+		{
+		}
+
+		public override HoistRole GetHoistRole()
+		{
+			return HoistRole.LeaderHoist;
+		}
+
+		public override Enums.SystemId SystemIdMask => Enums.SystemId.LeaderMotorsafety1;
+
+		public override ThirdGenSoftwareType DefaultSoftwareType => ThirdGenSoftwareType.MotorSafety;
+
+		public override bool EnterBootloader()
+		{
+			return PerformSystemAction(Message.Enums.SystemAction.EnterBootloader, enterShipMode: true);
+		}
+
+		public override ModuleType GetModuleType()
+		{
+			return ModuleType.LeaderMotorsafety1;
+		}
+	}
+}

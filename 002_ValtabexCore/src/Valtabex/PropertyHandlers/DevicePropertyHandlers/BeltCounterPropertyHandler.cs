@@ -1,0 +1,30 @@
+using Valtabex.Core.CountersHandler;
+using Valtabex.Core.Enums;
+using Valtabex.Core.Exception;
+using Valtabex.Core.Model.Properties;
+using Valtabex.Core.ProductCommunicationHandlers;
+using Valtabex.Message.Enums;
+using Valtabex.Message.Hoist;
+
+namespace Valtabex.Core.PropertyHandlers.DevicePropertyHandlers
+{
+    /// <summary>
+    /// This class takes care of the initialization of belt counter property on product. 
+    /// </summary>
+    public class BeltCounterPropertyHandler : CounterBasedDevicePropertyHandler<BeltCounterProperty>
+    {
+        #region Fields
+
+        private const double CounterFactor = 0.001;
+        private const int BeltCounterCounter = 10;
+        private const Enums.ModuleType ModuleContainingTheCounter = Enums.ModuleType.MasterMasterMotorsafety;
+
+        #endregion
+
+        #region Constructors
+
+        public BeltCounterPropertyHandler(IModuleCounterHandler counterHandler) : base(BeltCounterCounter, ModuleContainingTheCounter, counterHandler, CounterFactor) { }
+
+        #endregion
+    }
+}

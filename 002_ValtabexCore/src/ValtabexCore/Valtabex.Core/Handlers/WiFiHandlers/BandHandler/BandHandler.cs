@@ -1,0 +1,25 @@
+using Valtabex.Core.Enums;
+using Valtabex.Core.Extensions;
+using Valtabex.Core.ProductCommunicationHandlers;
+using Valtabex.Message.Enums;
+using Valtabex.Message.WiFi;
+
+namespace Valtabex.Core.Handlers.WiFiHandlers.BandHandler
+{
+    public class BandHandler : SimpleValueHandler<WifiBand>, IBandHandler
+    {
+        public override WifiBand AttemptToRead(IProductCommunicationHandler communicationHandler, ModuleType moduleType)
+        {
+            var message = new WifiMessageBand(moduleType.GetDestination(), SourceAddress.MasterAuxiliary, (byte)ControlByte.ReadFromModule);
+            var response = communicationHandler.Send(message, typeof(WifiMessageBand)) as WifiMessageBand;
+
+            return response.Band;
+        }
+
+        public override void AttemptToWrite(IProductCommunicationHandler communicationHandler, ModuleType module, WifiBand band)
+        {
+            var message = new WifiMessageBand(module.GetDestination(), SourceAddress.MasterAuxiliary, (byte)ControlByte.WriteToModule, band);
+            communicationHandler.Send(message, typeof(WifiMessageResponse));
+        }
+    }
+}

@@ -1,0 +1,26 @@
+using System;
+using Valtabex.Core.Enums;
+
+namespace Valtabex.Core.Exception
+{
+	public class CounterWriteException : System.Exception
+	{
+		public CounterWriteException(int counterIndex, ModuleType module,
+			int requestedValue, int remainingValue)
+			: base($"Counter {counterIndex} was requested to be written to {requestedValue} on module {module}, but its value remains {remainingValue}")
+		{
+			CounterIndex = counterIndex;
+			Module = module;
+			RequestedValue = requestedValue;
+			RemainingValue = remainingValue;
+		}
+
+		public int CounterIndex { get; }
+
+		public ModuleType Module { get; }
+
+		public int RequestedValue { get; }
+
+		public int RemainingValue { get; }
+	}
+}

@@ -1,0 +1,23 @@
+using System;
+using Valtabex.Core.Enums;
+
+namespace Valtabex.Core.Exception
+{
+	public class DateTimeWriteException : System.Exception
+	{
+		public DateTimeWriteException(ModuleType module,
+			DateTime requestedValue, DateTime remainingValue)
+			: base($"Date and time was requested to be written to \"{requestedValue}\" on module {module}, but its value remains \"{remainingValue}\"")
+		{
+			Module = module;
+			RequestedValue = requestedValue;
+			RemainingValue = remainingValue;
+		}
+
+		public DateTime RequestedValue { get; }
+
+		public DateTime RemainingValue { get; }
+
+		public ModuleType Module { get; }
+	}
+}

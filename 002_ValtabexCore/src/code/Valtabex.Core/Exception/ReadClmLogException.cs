@@ -1,0 +1,12 @@
+using System;
+
+namespace Valtabex.Core.Exception
+{
+	public class ReadClmLogException : System.Exception	
+	{
+        public ReadClmLogException(int logIndex) : 
+			base($"Failure occured while reading CLM log items starting from index {logIndex}")
+		{
+		} 
+	}
+}

@@ -1,0 +1,23 @@
+using Valtabex.Core.SettingsHandler;
+using Valtabex.Message.Enums;
+
+namespace Valtabex.Core.Exception
+{
+	public class SettingValueException : System.Exception
+	{
+		public SettingValueException(Setting setting, DestinationAddress module,
+			int requestedValue)
+			: base($"Setting {setting.Index} was requested to be written to {requestedValue} on module {module}, but its value remains {setting.Value}")
+		{
+			Setting = setting;
+			Module = module;
+			RequestedValue = requestedValue;
+		}
+
+		public Setting Setting { get; }
+
+		public DestinationAddress Module { get; }
+
+		public int RequestedValue { get; }
+	}
+}

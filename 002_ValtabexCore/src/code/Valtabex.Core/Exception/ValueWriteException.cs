@@ -1,0 +1,10 @@
+namespace Valtabex.Core.Exception
+{
+	public class ValueWriteException : System.Exception
+	{
+		public ValueWriteException() :
+			base("Failed to write a value into the product")
+		{
+		} 
+	}
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace Valtabex.Core.Exception
+{
+	class WiFiParameterStringEmptyException : System.Exception
+	{
+		public WiFiParameterStringEmptyException()
+		{
+		}
+	}
+}

@@ -1,0 +1,26 @@
+using System.Collections.Generic;
+using Valtabex.Message.Enums;
+using Valtabex.Message.HoistParser;
+
+namespace Valtabex.Message.Hoist.ThirdGen
+{
+    public class IdentifyResponse : Message
+    {
+	    public IdentifyResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress)
+		    : base(destinationAddress, sourceAddress)
+        {
+            var dac = new DataArrayCreator(MessageType.IhcIdentify5b);
+            DataBytes = dac.DataBytes;
+
+			TelegramType = TelegramType.Response;
+            CreateMessage();
+        }
+
+        public IdentifyResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, IEnumerable<byte> dataBytes) 
+            : base(destinationAddress, sourceAddress)
+        {
+            TelegramType = TelegramType.Response;
+            DataBytes = dataBytes as List<byte>;
+        }
+    }
+}

@@ -1,0 +1,25 @@
+using System.Collections.Generic;
+using Valtabex.Message.Enums;
+using Valtabex.Message.HoistParser;
+
+namespace Valtabex.Message.Hoist.ThirdGen
+{
+    public class LogEndMessage : Message
+    {
+        public LogEndMessage(DestinationAddress destinationAddress, SourceAddress sourceAddress)
+            : base(destinationAddress, sourceAddress)
+        {
+            var dac = new DataArrayCreator(MessageType.IhcTxLogEnd);
+            DataBytes = dac.DataBytes;
+
+            TelegramType = TelegramType.Normal;
+            CreateMessage();
+        }
+        public LogEndMessage(DestinationAddress destinationAddress, SourceAddress sourceAddress, IEnumerable<byte> dataBytes)
+            : base(destinationAddress, sourceAddress)
+        {
+            TelegramType = TelegramType.Normal;
+            DataBytes = dataBytes as List<byte>;
+        }
+    }
+}

@@ -1,0 +1,36 @@
+using Valtabex.Message.Enums;
+using Valtabex.Message.HoistParser;
+using System.Collections.Generic;
+
+namespace Valtabex.Message.Hoist
+{
+    public class BatteryResetMessage : Message
+    {
+        #region CTOR
+        public BatteryResetMessage(DestinationAddress destinationAddress, SourceAddress sourceAddress)
+            : base(destinationAddress, sourceAddress)
+        {
+            var dataBytes = new DataArrayCreator(MessageType.BatteryReset);
+
+            DataBytes = dataBytes.DataBytes;
+            TelegramType = TelegramType.Normal;
+
+            CreateMessage();
+        }
+
+        public BatteryResetMessage(DestinationAddress destinationAddress, SourceAddress sourceAddress, IEnumerable<byte> dataBytes)
+            : base(destinationAddress, sourceAddress)
+        {
+            TelegramType = TelegramType.Normal;
+
+            DataBytes = dataBytes as List<byte>;
+           
+        }
+        #endregion CTOR
+
+        public override string ToString()
+        {
+            return $@"{base.ToString()}";
+        }
+    }
+}

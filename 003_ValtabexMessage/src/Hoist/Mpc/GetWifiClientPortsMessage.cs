@@ -1,0 +1,30 @@
+using Valtabex.Message.Enums;
+using Valtabex.Message.HoistParser;
+using System;
+using System.Collections.Generic;
+
+namespace Valtabex.Message.Hoist.Mpc
+{
+    public class GetWifiClientPortsMessage : RequestMessage
+    {
+        protected override int DefaultAttempts => 3;
+        protected override int DefaultTimeMs => 1000;
+        protected override Type DefaultResponse => typeof(GetWifiClientPortsResponse);
+        public GetWifiClientPortsMessage(DestinationAddress destinationAddress) : base(destinationAddress)
+        {
+            TelegramType = TelegramType.MpcRequest;
+            var dataArrayCreator = new DataArrayCreator(MessageType.Mpc_GetWifiClientPorts, TelegramType);
+            DataBytes = dataArrayCreator.DataBytes;
+			CreateMessage();
+        }
+        public GetWifiClientPortsMessage(DestinationAddress destinationAddress, SourceAddress sourceAddress, IEnumerable<byte> dataBytes) : base(destinationAddress)
+        {
+            TelegramType = TelegramType.MpcRequest;
+            DataBytes = dataBytes as List<byte>;
+        }
+        public override string ToString()
+        {
+            return $"{base.ToString() ?? ""}";
+        }
+    }
+}

@@ -1,0 +1,54 @@
+using Valtabex.Message.Enums;
+using Valtabex.Message.HoistParser;
+using System;
+using System.Collections.Generic;
+
+namespace Valtabex.Message.Hoist.Mpc
+{
+    public class GetWifiNtpHostMessage : RequestMessage
+    {
+        protected override int DefaultAttempts { get => 3; }
+        protected override int DefaultTimeMs { get => 1000; }
+        protected override Type DefaultResponse { get => typeof(GetWifiNtpHostResponse); }
+
+        #region Communication
+        /// <summary>Initializes a new instance of the <see cref="GetWifiNtpHostMessage"/> class for message creation</summary>
+        public GetWifiNtpHostMessage(DestinationAddress destinationAddress, byte Number) : base(destinationAddress)
+        {
+            TelegramType = TelegramType.MpcRequest;
+
+            DataArrayCreator dataArray = new DataArrayCreator((MessageType)14030, TelegramType);
+            dataArray.AddByte(Number);
+            this.Number = Number;
+
+            DataBytes = dataArray.DataBytes;
+
+            CreateMessage();
+        }
+
+        /// <summary>Initializes a new instance of the <see cref="GetWifiNtpHostMessage"/> class for message parsing</summary>
+        public GetWifiNtpHostMessage(DestinationAddress destinationAddress, SourceAddress sourceAddress, IEnumerable<byte> dataBytes) : base(destinationAddress)
+        {
+            TelegramType = TelegramType.MpcRequest;
+
+            DataBytes = dataBytes as List<byte>;
+            DataArrayConsumer dataArray = new DataArrayConsumer(DataBytes, TelegramType);
+            Number = dataArray.GetByte();
+        }
+        #endregion
+
+        #region properties
+
+        public byte Number { get; }
+
+        #endregion
+
+        #region Logging
+        /// <summary>Implicitly converts the value of this instance to a <see cref="System.String" />.</summary>
+        public override string ToString()
+        {
+            return base.ToString() + ", " + $"Number: {Number}";
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,39 @@
+namespace Valtabex.Message.Hoist.Mpc
+{
+    using Valtabex.Message.Enums;
+    using Valtabex.Message.HoistParser;
+    using System.Collections.Generic;
+
+    public class UpgradeMdResponse : Message
+    {
+        public UpgradeMdResponse(DestinationAddress destinationAddress,
+            SourceAddress sourceAddress
+            )
+            : base(destinationAddress, sourceAddress)
+        {
+            TelegramType = TelegramType.MpcResponse;
+
+            DataArrayCreator dataArray = new DataArrayCreator(MessageType.ActionMdUpgrade, TelegramType);
+
+
+            DataBytes = dataArray.DataBytes;
+
+            CreateMessage();
+        }
+
+        public UpgradeMdResponse(DestinationAddress destinationAddress,
+            SourceAddress sourceAddress,
+            IEnumerable<byte> dataBytes)
+            : base(destinationAddress, sourceAddress)
+        {
+            TelegramType = TelegramType.MpcResponse;
+
+            DataBytes = dataBytes as List<byte>;
+        }
+
+        public override string ToString()
+        {
+            return base.ToString() + "";
+        }
+    }
+}

@@ -1,0 +1,40 @@
+using System;
+using System.Collections.Generic;
+using Valtabex.Message.Enums;
+using Valtabex.Message.HoistParser;
+
+namespace Valtabex.Message.Hoist.Sc
+{
+    public class SetHoistSpecialFeaturesResponse : Valtabex.Message.Message
+    {
+        public SetHoistSpecialFeaturesResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress,
+            bool PowerAverageDisabled) : base(destinationAddress, sourceAddress)
+        {
+            TelegramType = TelegramType.ScResponse;
+            var creator = new DataArrayCreator(MessageType.ScSetHoistSpecialFeatures, TelegramType);
+            creator.AddBool(PowerAverageDisabled);
+            this.PowerAverageDisabled = PowerAverageDisabled;
+
+            DataBytes = creator.DataBytes;
+            CreateMessage();
+        }
+
+        public SetHoistSpecialFeaturesResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, IEnumerable<Byte> dataBytes) : base(destinationAddress, sourceAddress)
+        {
+            TelegramType = TelegramType.ScResponse;
+            DataBytes = dataBytes as List<Byte>;
+            var consumer = new DataArrayConsumer(DataBytes, TelegramType);
+
+            PowerAverageDisabled = consumer.GetBool();
+        }
+
+        public bool PowerAverageDisabled { get; }
+
+        public override string ToString()
+        {
+            string stringMessage = base.ToString() + ", ";
+            stringMessage += $"PowerAverageDisabled: {PowerAverageDisabled}";
+            return stringMessage;
+        }
+    }
+}

@@ -1,0 +1,72 @@
+using System;
+using System.Collections.Generic;
+using Valtabex.Message.Enums;
+using Valtabex.Message.HoistParser;
+
+namespace Valtabex.Message.Hoist.Sc
+{
+    public class SetLiftTurboSettingsResponse : Valtabex.Message.Message
+    {
+        public SetLiftTurboSettingsResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress,
+            bool Enabled, UInt32 StartLimitWatt, UInt32 StopLimitWatt, UInt16 SpeedMmPerS, UInt16 ToggleDelayMs) : base(destinationAddress, sourceAddress)
+        {
+            TelegramType = TelegramType.ScResponse;
+            var creator = new DataArrayCreator(MessageType.ScSetLiftTurboSettings, TelegramType);
+            creator.AddBool(Enabled);
+            this.Enabled = Enabled;
+
+            creator.AddDoubleWord(StartLimitWatt);
+            this.StartLimitWatt = StartLimitWatt;
+
+            creator.AddDoubleWord(StopLimitWatt);
+            this.StopLimitWatt = StopLimitWatt;
+
+            creator.AddWord(SpeedMmPerS);
+            this.SpeedMmPerS = SpeedMmPerS;
+
+            creator.AddWord(ToggleDelayMs);
+            this.ToggleDelayMs = ToggleDelayMs;
+
+            DataBytes = creator.DataBytes;
+            CreateMessage();
+        }
+
+        public SetLiftTurboSettingsResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, IEnumerable<Byte> dataBytes) : base(destinationAddress, sourceAddress)
+        {
+            TelegramType = TelegramType.ScResponse;
+            DataBytes = dataBytes as List<Byte>;
+            var consumer = new DataArrayConsumer(DataBytes, TelegramType);
+
+            Enabled = consumer.GetBool();
+
+            StartLimitWatt = consumer.GetDoubleWord();
+
+            StopLimitWatt = consumer.GetDoubleWord();
+
+            SpeedMmPerS = consumer.GetWord();
+
+            ToggleDelayMs = consumer.GetWord();
+        }
+
+        public bool Enabled { get; }
+
+        public UInt32 StartLimitWatt { get; }
+
+        public UInt32 StopLimitWatt { get; }
+
+        public UInt16 SpeedMmPerS { get; }
+
+        public UInt16 ToggleDelayMs { get; }
+
+        public override string ToString()
+        {
+            string stringMessage = base.ToString() + ", ";
+            stringMessage += $"Enabled: {Enabled}, ";
+            stringMessage += $"StartLimitWatt: {StartLimitWatt}, ";
+            stringMessage += $"StopLimitWatt: {StopLimitWatt}, ";
+            stringMessage += $"SpeedMmPerS: {SpeedMmPerS}, ";
+            stringMessage += $"ToggleDelayMs: {ToggleDelayMs}";
+            return stringMessage;
+        }
+    }
+}

@@ -1,0 +1,44 @@
+using Valtabex.Message.Enums;
+using Valtabex.Message.HoistParser;
+using System;
+using System.Collections.Generic;
+
+namespace Valtabex.Message.Hoist.SharedThirdGenMpc
+{
+    public class GetHoistIdMessage : RequestMessage
+    {
+        protected override int DefaultAttempts => 3;
+
+        protected override int DefaultTimeMs => 1000;
+
+        protected override Type DefaultResponse => typeof(GetHoistIdResponse);
+
+        [Obsolete("This constructor is deprecated, please use the constructor without the source address parameter instead.")]
+        public GetHoistIdMessage(DestinationAddress destinationAddress, SourceAddress sourceAddress)
+            : this(destinationAddress)
+        {
+            SourceAddress = sourceAddress;
+        }
+
+        public GetHoistIdMessage(DestinationAddress destinationAddress)
+            : base(destinationAddress)
+        {
+            var da = new DataArrayCreator(MessageType.HOIST_C3_MPC_GET_HOIST_ID_MESSAGE);
+            DataBytes = da.DataBytes;
+            TelegramType = TelegramType.Normal;
+            CreateMessage();
+        }
+
+        public GetHoistIdMessage(DestinationAddress destinationAddress, SourceAddress sourceAddress, IEnumerable<byte> dataBytes)
+            : base(destinationAddress)
+        {
+            TelegramType = TelegramType.Normal;
+            DataBytes = dataBytes as List<byte>;
+        }
+
+        public override string ToString()
+        {
+            return string.Format("{0}", base.ToString());
+        }
+    }
+}

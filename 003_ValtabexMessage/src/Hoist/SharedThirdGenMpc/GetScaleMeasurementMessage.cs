@@ -1,0 +1,46 @@
+using System;
+using System.Collections.Generic;
+using Valtabex.Message.Enums;
+using Valtabex.Message.HoistParser;
+
+namespace Valtabex.Message.Hoist.SharedThirdGenMpc
+{
+    public class GetScaleMeasurementMessage : RequestMessage
+    {
+        protected override int DefaultAttempts => 3;
+
+        protected override int DefaultTimeMs => 1000;
+
+        protected override Type DefaultResponse => typeof(GetScaleMeasurementResponse);
+
+        public GetScaleMeasurementMessage(DestinationAddress destinationAddress,
+            SourceAddress sourceAddress, IEnumerable<byte> dataBytes)
+            : base(destinationAddress)
+        {
+            TelegramType = TelegramType.Normal;
+            DataBytes = dataBytes as List<byte>;
+        }
+        
+        [Obsolete("This constructor is deprecated, please use the constructor without the source address parameter instead.")]
+        public GetScaleMeasurementMessage(DestinationAddress destinationAddress, SourceAddress sourceAddress)
+            : this(destinationAddress)
+        {
+            SourceAddress = sourceAddress;
+        }
+
+        public GetScaleMeasurementMessage(DestinationAddress destinationAddress)
+            : base(destinationAddress)
+        {
+            var da = new DataArrayCreator(
+                MessageType.HOIST_C3_MPC_GET_SCALE_MEASUREMENT_MESSAGE);
+            DataBytes = da.DataBytes;
+            TelegramType = TelegramType.Normal;
+            CreateMessage();
+        }
+
+        public override string ToString()
+        {
+            return base.ToString() ?? "";
+        }
+    }
+}

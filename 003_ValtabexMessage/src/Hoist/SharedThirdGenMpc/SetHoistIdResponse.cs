@@ -1,0 +1,26 @@
+using System.Collections.Generic;
+using Valtabex.Message.Enums;
+using Valtabex.Message.HoistParser;
+
+namespace Valtabex.Message.Hoist.SharedThirdGenMpc
+{
+    public class SetHoistIdResponse : Message
+    {
+        public SetHoistIdResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress)
+            : base(destinationAddress, sourceAddress)
+        {
+            var dataArray = new DataArrayCreator(MessageType.SET_HOIST_ID);
+            DataBytes = dataArray.DataBytes;
+
+            TelegramType = TelegramType.Response;
+            CreateMessage();
+        }
+
+        public SetHoistIdResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, IEnumerable<byte> dataBytes)
+            : base(destinationAddress, sourceAddress)
+        {
+            TelegramType = TelegramType.Response;
+            DataBytes = dataBytes as List<byte>;
+        }
+    }
+}

@@ -1,0 +1,45 @@
+using System.Collections.Generic;
+using Valtabex.Message.Enums;
+using Valtabex.Message.HoistParser;
+
+namespace Valtabex.Message.Hoist
+{
+    public class TmClearMessage : Message
+    {
+        public byte Port { get; private set; }
+        public byte Bit { get; private set; }
+
+        public TmClearMessage(DestinationAddress destinationAddress, SourceAddress sourceAddress, byte port, byte bit)
+            : base(destinationAddress, sourceAddress)
+        {
+            var arrayCreator = new DataArrayCreator(MessageType.MESSAGE_MESS_TM_CLEAR);
+
+            Port = port;
+            arrayCreator.AddByte(Port);
+            Bit = bit;
+            arrayCreator.AddByte(Bit);
+
+            DataBytes = arrayCreator.DataBytes;
+
+            TelegramType = TelegramType.Normal;
+            CreateMessage();
+        }
+
+        public TmClearMessage(DestinationAddress destinationAddress, SourceAddress sourceAddress, IEnumerable<byte> dataBytes)
+            : base(destinationAddress, sourceAddress)
+        {
+            TelegramType = TelegramType.Response;
+
+            DataBytes = dataBytes as List<byte>;
+            var arrayConsumer = new DataArrayConsumer(DataBytes);
+
+            Port = arrayConsumer.GetByte();
+            Bit = arrayConsumer.GetByte();
+        }
+
+        public override string ToString()
+        {
+            return string.Format("{0}, Port: {1}, Bit: {2}", base.ToString(), Port, Bit);
+        }
+    }
+}

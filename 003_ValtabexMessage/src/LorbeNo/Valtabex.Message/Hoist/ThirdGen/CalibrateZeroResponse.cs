@@ -1,0 +1,33 @@
+using System.Collections.Generic;
+using Valtabex.Message.Enums;
+using Valtabex.Message.HoistParser;
+
+namespace Valtabex.Message.Hoist.ThirdGen
+{
+	public class CalibrateZeroResponse : Message
+	{
+		public CalibrateZeroResponse(
+			DestinationAddress destinationAddress,
+			SourceAddress sourceAddress) : base(destinationAddress, sourceAddress)
+		{
+			var dataArrayCreator = new DataArrayCreator(MessageType.CalibrateZero);
+			DataBytes = dataArrayCreator.DataBytes;
+			TelegramType = TelegramType.Response;
+			CreateMessage();
+		}
+
+		public CalibrateZeroResponse(
+			DestinationAddress destinationAddress,
+			SourceAddress sourceAddress,
+			IEnumerable<byte> dataBytes) : base(destinationAddress, sourceAddress)
+		{
+			TelegramType = TelegramType.Response;
+			DataBytes = dataBytes as List<byte>;
+		}
+
+		public override string ToString()
+		{
+			return $"{base.ToString()}";
+		}
+	}
+}

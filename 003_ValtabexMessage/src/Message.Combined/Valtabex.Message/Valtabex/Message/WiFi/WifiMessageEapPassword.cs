@@ -1,0 +1,98 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.Serialization;
+using Valtabex.Message.Enums;
+using Valtabex.Message.HoistParser;
+
+namespace Valtabex.Message.WiFi
+{
+    /// <summary>
+    /// Wifi message containing EAP password.
+    /// </summary>
+    [DataContract]
+    [Obsolete("This class is deprecated. Use Valtabex Core for accessing WiFi configuration.", false)]
+    public class WifiMessageEapPassword : WifiMessage, IWifiSingleMessage
+    {
+        private const int MaxLength = 23;
+
+        /// <summary>
+        /// Create a Wifi message for getting EAP password.
+        /// </summary>
+        /// <param name="destinationAddress">Address of device to send to.</param>
+        /// <param name="sourceAddress">Source address.</param>
+        /// <param name="controlByte">Control byte of message.</param>
+        public WifiMessageEapPassword(DestinationAddress destinationAddress, SourceAddress sourceAddress, byte controlByte)
+            : base(destinationAddress, sourceAddress)
+        {
+            var dataBytes = new DataArrayCreator(MessageType.WIFI_EAP_PASSWORD);
+            dataBytes.AddByte(controlByte);
+
+            ControlByte = controlByte;
+            DataBytes = dataBytes.DataBytes;
+
+            TelegramType = TelegramType.Normal;
+            CreateMessage();
+        }
+
+        /// <summary>
+        /// Create a Wifi message containing EAP password.
+        /// </summary>
+        /// <param name="destinationAddress">Address of device to send to.</param>
+        /// <param name="sourceAddress">Source address.</param>
+        /// <param name="controlByte">Control byte of message.</param>
+        /// <param name="password">EAP password</param>
+        public WifiMessageEapPassword(DestinationAddress destinationAddress, SourceAddress sourceAddress, byte controlByte, string password)
+            : base(destinationAddress, sourceAddress)
+        {
+            if (password.Length > MaxLength)
+            {
+                throw new System.ArgumentException("String has length " + password.Length + " but the max allowed length is " + MaxLength);
+            }
+
+            var dataBytes = new DataArrayCreator(MessageType.WIFI_EAP_PASSWORD);
+            dataBytes.AddByte(controlByte);
+            ControlByte = controlByte;
+            dataBytes.AddString(password, MaxLength);
+            Password = password;
+            DataBytes = dataBytes.DataBytes;
+
+            TelegramType = TelegramType.Normal;
+            CreateMessage();
+        }
+
+        /// <summary>
+        /// Create an Wifi message containing EAP password.
+        /// </summary>
+        /// <param name="destinationAddress">Address of device to send to.</param>
+        /// <param name="sourceAddress">Address of device sending.</param>
+        /// <param name="dataBytes">Data to create Wifi message from. This should be at first the control byte followed
+        ///                         by the 22 char long EAP password.
+        ///                         Control byte is always the first byte sent.</param>
+        public WifiMessageEapPassword(DestinationAddress destinationAddress, SourceAddress sourceAddress, IEnumerable<byte> dataBytes)
+            : base(destinationAddress, sourceAddress)
+        {
+            TelegramType = TelegramType.Normal;
+            DataBytes = dataBytes as List<byte>;
+            var data = new DataArrayConsumer(DataBytes, TelegramType);
+
+            ControlByte = data.GetByte();
+            Password = data.GetString(MaxLength);
+        }
+
+        /// <summary>
+        /// Gets the ControlByte.
+        /// </summary>
+        public byte ControlByte { get; private set; }
+
+        /// <summary>
+        /// EAP password.
+        /// </summary>
+        public string Password { get; private set; }
+
+        /// <inheritdoc />
+        public override string ToString()
+        {
+            return $"{base.ToString()}, ControlByte: {this.ControlByte}, Password: {this.Password}";
+        }
+    }
+}

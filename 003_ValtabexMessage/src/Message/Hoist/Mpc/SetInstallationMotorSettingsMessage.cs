@@ -1,0 +1,72 @@
+using System;
+using System.Collections.Generic;
+using Valtabex.Message.Enums;
+using Valtabex.Message.HoistParser;
+
+namespace Valtabex.Message.Hoist.Mpc
+{
+    public class SetInstallationMotorSettingsMessage : RequestMessage
+    {
+        protected override int DefaultAttempts {
+            get { return 3; }
+            }
+        protected override int DefaultTimeMs {
+            get { return 1000; }
+            }
+        protected override Type DefaultResponse {
+            get { return typeof(SetInstallationMotorSettingsResponse); }
+            }
+
+        public SetInstallationMotorSettingsMessage(DestinationAddress destinationAddress, ushort MaxLoadToInstallWatt, ushort OverloadedWatt, ushort BlockedWatt, ushort DirectionDiffWatt, bool Enabled) : base(destinationAddress)
+        {
+            TelegramType = TelegramType.MpcRequest;
+            var dataArray = new DataArrayCreator((MessageType)ushort.Parse("00040C", System.Globalization.NumberStyles.HexNumber), TelegramType);
+
+            dataArray.AddWord(MaxLoadToInstallWatt);
+            this.MaxLoadToInstallWatt = MaxLoadToInstallWatt;
+            dataArray.AddWord(OverloadedWatt);
+            this.OverloadedWatt = OverloadedWatt;
+            dataArray.AddWord(BlockedWatt);
+            this.BlockedWatt = BlockedWatt;
+            dataArray.AddWord(DirectionDiffWatt);
+            this.DirectionDiffWatt = DirectionDiffWatt;
+            dataArray.AddBool(Enabled);
+            this.Enabled = Enabled;
+
+            DataBytes = dataArray.DataBytes;
+            CreateMessage();
+        }
+
+        public SetInstallationMotorSettingsMessage(DestinationAddress destinationAddress, SourceAddress sourceAddress, IEnumerable<byte> dataBytes) : base(destinationAddress)
+        {
+            TelegramType = TelegramType.MpcRequest;
+            DataBytes = dataBytes as List<byte>;
+            
+            var dataArray = new DataArrayConsumer(DataBytes, TelegramType);
+
+            MaxLoadToInstallWatt = dataArray.GetWord();
+            OverloadedWatt = dataArray.GetWord();
+            BlockedWatt = dataArray.GetWord();
+            DirectionDiffWatt = dataArray.GetWord();
+            Enabled = dataArray.GetBool();
+        }
+
+        public ushort MaxLoadToInstallWatt { get; }
+        public ushort OverloadedWatt { get; }
+        public ushort BlockedWatt { get; }
+        public ushort DirectionDiffWatt { get; }
+        public bool Enabled { get; }
+
+        public override string ToString()
+        {
+            var baseString = base.ToString();
+            baseString += ", " + $"MaxLoadToInstallWatt: {MaxLoadToInstallWatt}, ";
+            baseString += $"OverloadedWatt: {OverloadedWatt}, ";
+            baseString += $"BlockedWatt: {BlockedWatt}, ";
+            baseString += $"DirectionDiffWatt: {DirectionDiffWatt}, ";
+            baseString += $"Enabled: {Enabled}";
+
+            return baseString;
+        }
+    }
+}

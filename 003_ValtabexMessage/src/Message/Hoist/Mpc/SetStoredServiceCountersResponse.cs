@@ -1,0 +1,48 @@
+using Valtabex.Message.Enums;
+using Valtabex.Message.HoistParser;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Valtabex.Message.Hoist.Mpc
+{
+    public class SetStoredServiceCountersResponse : Enums.Message
+    {
+        private const int ServiceCountersMaxLength = 4;
+
+        public SetStoredServiceCountersResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, uint[] ServiceCounters)
+            : base(destinationAddress, sourceAddress)
+        {
+            TelegramType = TelegramType.MpcResponse;
+            var dataArrayCreator = new DataArrayCreator((MessageType)MessageType.SetStoredServiceCountersMessage, TelegramType);
+            if (ServiceCounters.Length != ServiceCountersMaxLength)
+            {
+                throw new ArgumentException($"ServiceCounters has length of {ServiceCounters.Length}, the expected length is {ServiceCountersMaxLength}");
+            }
+            foreach (var val in ServiceCounters)
+            {
+                dataArrayCreator.AddDoubleWord(val);
+            }
+            this.ServiceCounters = ServiceCounters;
+            DataBytes = dataArrayCreator.DataBytes;
+            CreateMessage();
+        }
+
+        public SetStoredServiceCountersResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, IEnumerable<byte> dataBytes)
+            : base(destinationAddress, sourceAddress)
+        {
+            TelegramType = TelegramType.MpcResponse;
+            DataBytes = dataBytes as List<byte>;
+            var dataArrayConsumer = new DataArrayConsumer(DataBytes, TelegramType);
+            ServiceCounters = dataArrayConsumer.GetDoubleWordArray(ServiceCountersMaxLength).ToArray();
+        }
+
+        [System.ComponentModel.Description("4")]
+        public uint[] ServiceCounters { get; }
+
+        public override string ToString()
+        {
+            return base.ToString() + ", ServiceCounters: " + string.Join(", ", ServiceCounters);
+        }
+    }
+}

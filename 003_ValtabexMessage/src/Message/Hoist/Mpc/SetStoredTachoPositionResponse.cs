@@ -1,0 +1,37 @@
+using Valtabex.Message.Enums;
+using Valtabex.Message.HoistParser;
+using System.Collections.Generic;
+
+namespace Valtabex.Message.Hoist.Mpc
+{
+    public class SetStoredTachoPositionResponse : Enums.Message
+    {
+
+        public SetStoredTachoPositionResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, uint Tacho)
+            : base(destinationAddress, sourceAddress)
+        {
+            TelegramType = TelegramType.MpcResponse;
+            var dataArrayCreator = new DataArrayCreator((MessageType)MessageType.SetStoredTachoPositionMessage, TelegramType);
+            dataArrayCreator.AddDoubleWord(Tacho);
+            this.Tacho = Tacho;
+            DataBytes = dataArrayCreator.DataBytes;
+            CreateMessage();
+        }
+
+        public SetStoredTachoPositionResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, IEnumerable<byte> dataBytes)
+            : base(destinationAddress, sourceAddress)
+        {
+            TelegramType = TelegramType.MpcResponse;
+            DataBytes = dataBytes as List<byte>;
+            var dataArrayConsumer = new DataArrayConsumer(DataBytes, TelegramType);
+            Tacho = dataArrayConsumer.GetDoubleWord();
+        }
+        public uint Tacho { get; }
+
+        public override string ToString()
+        {
+            return base.ToString() + ", " +
+                $"Tacho: {Tacho}";
+        }
+    }
+}

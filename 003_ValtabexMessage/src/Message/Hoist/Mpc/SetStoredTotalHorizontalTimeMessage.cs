@@ -1,0 +1,52 @@
+using Valtabex.Message.Enums;
+using Valtabex.Message.HoistParser;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Valtabex.Message.Hoist.Mpc
+{
+    public class SetStoredTotalHorizontalTimeMessage : Enums.RequestMessage
+    {
+        private const int TotalHorizontalTimeSMaxLength = 3;
+
+        protected override int DefaultAttempts => 3;
+        protected override int DefaultTimeMs => 1000;
+        protected override System.Type DefaultResponse => typeof(SetStoredTotalHorizontalTimeResponse);
+
+        public SetStoredTotalHorizontalTimeMessage(DestinationAddress destinationAddress, uint[] TotalHorizontalTimeS)
+            : base(destinationAddress)
+        {
+            TelegramType = TelegramType.MpcRequest;
+            var dataArrayCreator = new DataArrayCreator((MessageType)MessageType.SetStoredTotalHorizontalTimeMessage, TelegramType);
+            if (TotalHorizontalTimeS.Length != TotalHorizontalTimeSMaxLength)
+            {
+                throw new ArgumentException($"TotalHorizontalTimeS has length of {TotalHorizontalTimeS.Length}, the expected length is {TotalHorizontalTimeSMaxLength}");
+            }
+            foreach (var val in TotalHorizontalTimeS)
+            {
+                dataArrayCreator.AddDoubleWord(val);
+            }
+            this.TotalHorizontalTimeS = TotalHorizontalTimeS;
+            DataBytes = dataArrayCreator.DataBytes;
+            CreateMessage();
+        }
+
+        public SetStoredTotalHorizontalTimeMessage(DestinationAddress destinationAddress, SourceAddress sourceAddress, IEnumerable<byte> dataBytes)
+            : base(destinationAddress)
+        {
+            TelegramType = TelegramType.MpcRequest;
+            DataBytes = dataBytes as List<byte>;
+            var dataArrayConsumer = new DataArrayConsumer(DataBytes, TelegramType);
+            TotalHorizontalTimeS = dataArrayConsumer.GetDoubleWordArray(TotalHorizontalTimeSMaxLength).ToArray();
+        }
+
+        [System.ComponentModel.Description("3")]
+        public uint[] TotalHorizontalTimeS { get; }
+
+        public override string ToString()
+        {
+            return base.ToString() + ", TotalHorizontalTimeS: " + string.Join(", ", TotalHorizontalTimeS);
+        }
+    }
+}

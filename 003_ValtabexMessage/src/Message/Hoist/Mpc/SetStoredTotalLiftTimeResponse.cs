@@ -1,0 +1,48 @@
+using Valtabex.Message.Enums;
+using Valtabex.Message.HoistParser;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Valtabex.Message.Hoist.Mpc
+{
+    public class SetStoredTotalLiftTimeResponse : Enums.Message
+    {
+        private const int TotalLiftTimeSMaxLength = 3;
+
+        public SetStoredTotalLiftTimeResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, uint[] TotalLiftTimeS)
+            : base(destinationAddress, sourceAddress)
+        {
+            TelegramType = TelegramType.MpcResponse;
+            var dataArrayCreator = new DataArrayCreator((MessageType)MessageType.SetStoredTotalLiftTimeMessage, TelegramType);
+            if (TotalLiftTimeS.Length != TotalLiftTimeSMaxLength)
+            {
+                throw new ArgumentException($"TotalLiftTimeS has length of {TotalLiftTimeS.Length}, the expected length is {TotalLiftTimeSMaxLength}");
+            }
+            foreach (var val in TotalLiftTimeS)
+            {
+                dataArrayCreator.AddDoubleWord(val);
+            }
+            this.TotalLiftTimeS = TotalLiftTimeS;
+            DataBytes = dataArrayCreator.DataBytes;
+            CreateMessage();
+        }
+
+        public SetStoredTotalLiftTimeResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, IEnumerable<byte> dataBytes)
+            : base(destinationAddress, sourceAddress)
+        {
+            TelegramType = TelegramType.MpcResponse;
+            DataBytes = dataBytes as List<byte>;
+            var dataArrayConsumer = new DataArrayConsumer(DataBytes, TelegramType);
+            TotalLiftTimeS = dataArrayConsumer.GetDoubleWordArray(TotalLiftTimeSMaxLength).ToArray();
+        }
+
+        [System.ComponentModel.Description("3")]
+        public uint[] TotalLiftTimeS { get; }
+
+        public override string ToString()
+        {
+            return base.ToString() + ", TotalLiftTimeS: " + string.Join(", ", TotalLiftTimeS);
+        }
+    }
+}

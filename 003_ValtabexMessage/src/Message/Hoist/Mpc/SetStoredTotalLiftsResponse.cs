@@ -1,0 +1,48 @@
+using Valtabex.Message.Enums;
+using Valtabex.Message.HoistParser;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Valtabex.Message.Hoist.Mpc
+{
+    public class SetStoredTotalLiftsResponse : Enums.Message
+    {
+        private const int TotalLiftsMaxLength = 3;
+
+        public SetStoredTotalLiftsResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, uint[] TotalLifts)
+            : base(destinationAddress, sourceAddress)
+        {
+            TelegramType = TelegramType.MpcResponse;
+            var dataArrayCreator = new DataArrayCreator((MessageType)MessageType.SetStoredTotalLiftsMessage, TelegramType);
+            if (TotalLifts.Length != TotalLiftsMaxLength)
+            {
+                throw new ArgumentException($"TotalLifts has length of {TotalLifts.Length}, the expected length is {TotalLiftsMaxLength}");
+            }
+            foreach (var val in TotalLifts)
+            {
+                dataArrayCreator.AddDoubleWord(val);
+            }
+            this.TotalLifts = TotalLifts;
+            DataBytes = dataArrayCreator.DataBytes;
+            CreateMessage();
+        }
+
+        public SetStoredTotalLiftsResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, IEnumerable<byte> dataBytes)
+            : base(destinationAddress, sourceAddress)
+        {
+            TelegramType = TelegramType.MpcResponse;
+            DataBytes = dataBytes as List<byte>;
+            var dataArrayConsumer = new DataArrayConsumer(DataBytes, TelegramType);
+            TotalLifts = dataArrayConsumer.GetDoubleWordArray(TotalLiftsMaxLength).ToArray();
+        }
+
+        [System.ComponentModel.Description("3")]
+        public uint[] TotalLifts { get; }
+
+        public override string ToString()
+        {
+            return base.ToString() + ", TotalLifts: " + string.Join(", ", TotalLifts);
+        }
+    }
+}

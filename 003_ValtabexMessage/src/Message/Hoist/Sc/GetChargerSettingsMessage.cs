@@ -1,0 +1,38 @@
+using System;
+using System.Collections.Generic;
+
+using Valtabex.Message.Enums;
+using Valtabex.Message.HoistParser;
+
+namespace Valtabex.Message.Hoist.Sc
+{
+	public class GetChargerSettingsMessage : RequestMessage
+	{
+		protected override int DefaultAttempts => 3;
+		protected override int DefaultTimeMs => 1000;
+		
+		protected override Type DefaultResponse => typeof(GetChargerSettingsResponse);
+
+		public GetChargerSettingsMessage(Valtabex.Message.Enums.DestinationAddress destinationAddress) : base(destinationAddress)
+		{
+			TelegramType = Valtabex.Message.Enums.TelegramType.ScRequest;
+			
+			var DataArrayCreator = new DataArrayCreator((MessageType)0x109, TelegramType);
+			
+			DataBytes = DataArrayCreator.DataBytes;
+			CreateMessage();
+		}
+		
+		public GetChargerSettingsMessage(Valtabex.Message.Enums.DestinationAddress destinationAddress, Valtabex.Message.Enums.SourceAddress sourceAddress, IEnumerable<byte> dataBytes) : base(destinationAddress)
+		{
+			TelegramType = Valtabex.Message.Enums.TelegramType.ScRequest;
+			
+			DataBytes = dataBytes as List<byte>;
+		}
+
+		public override String ToString()
+		{
+			return base.ToString() ?? "";
+		}
+	}
+}

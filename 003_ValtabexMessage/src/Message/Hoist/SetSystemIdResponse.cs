@@ -1,0 +1,67 @@
+using System.Collections.Generic;
+using Valtabex.Communication.Helper;
+using Valtabex.Communication.Interface;
+using Valtabex.Communication.Interfaces;
+using Valtabex.Message.Enums;
+using Valtabex.Message.Helper;
+using Valtabex.Message.Interface;
+using Valtabex.Message.HoistParser;
+
+namespace Valtabex.Message.Hoist
+{
+    public class SetSystemIdResponse : Message
+    {
+
+        /// <summary>
+        /// Constructor for message to be sent
+        /// </summary>
+        public SetSystemIdResponse(DestinationAddress destinationAddress,
+                            SourceAddress sourceAddress,
+                            uint systemId,
+                            uint moduleId) : base(destinationAddress, sourceAddress)
+        {
+            //
+            // Set DataBytes
+            //
+            DataArrayCreator dataCreator = new DataArrayCreator(MessageType.SetId);
+            dataCreator.AddDoubleWord(systemId);
+            SystemId = systemId;
+            dataCreator.AddDoubleWord(moduleId);
+            ModuleId = moduleId;
+            DataBytes = dataCreator.DataBytes;
+            TelegramType = TelegramType.Response;
+            //
+            // Create message
+            //
+            CreateMessage();
+
+        }
+
+
+        /// <summary>
+        /// Constructor for message to be parsed
+        /// </summary>
+        public SetSystemIdResponse(DestinationAddress destinationAddress, 
+                            SourceAddress sourceAddress, 
+                            IEnumerable<byte> dataBytes) : base(destinationAddress, sourceAddress)
+        {
+            TelegramType= TelegramType.Response;
+            DataBytes = dataBytes as List<byte>;
+            //
+            // Parse DataBytes
+            //
+            DataArrayConsumer parser = new DataArrayConsumer(DataBytes);
+            SystemId = parser.GetDoubleWord();
+            ModuleId = parser.GetDoubleWord();
+        }
+
+        public uint SystemId { get; private set; }
+
+        public uint ModuleId { get; private set; }
+
+        public override string ToString()
+        {
+            return $"{base.ToString()}, SystemId: {SystemId}, ModuleId: {ModuleId}";
+        }
+    }
+}

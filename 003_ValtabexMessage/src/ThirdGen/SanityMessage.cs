@@ -1,0 +1,39 @@
+using System;
+using System.Collections.Generic;
+using Valtabex.Message.Enums;
+using Valtabex.Message.HoistParser;
+
+namespace Valtabex.Message.Hoist.ThirdGen
+{
+    public class SanityMessage : RequestMessage
+    {
+        protected override int DefaultAttempts => 3;
+        protected override int DefaultTimeMs => 1000;
+
+        protected override Type DefaultResponse => typeof(SanityResponse);
+
+        [Obsolete("This constructor is deprecated, please use the constructor without the source address parameter instead.")]
+        public SanityMessage(DestinationAddress destinationAddress, SourceAddress sourceAddress)
+            : this(destinationAddress)
+        {
+            SourceAddress = sourceAddress;
+        }
+
+        public SanityMessage(DestinationAddress destinationAddress)
+            :base(destinationAddress)
+        {
+            var creator = new DataArrayCreator(MessageType.Sanity);
+            DataBytes = creator.DataBytes;
+
+            TelegramType = TelegramType.Normal;
+            CreateMessage();
+        }
+
+        public SanityMessage(DestinationAddress destinationAddress, SourceAddress sourceAddress, IEnumerable<byte> dataBytes)
+            :base(destinationAddress)
+        {
+            TelegramType = TelegramType.Normal;
+            DataBytes = dataBytes as List<byte>;
+        }
+    }
+}

@@ -1,0 +1,26 @@
+using System.Collections.Generic;
+using Valtabex.Message.Enums;
+using Valtabex.Message.HoistParser;
+
+namespace Valtabex.Message.Hoist.ThirdGen
+{
+    public class ServiceEventResponse : Message
+    {
+        public ServiceEventResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress)
+            : base(destinationAddress, sourceAddress)
+        {
+            DataArrayCreator creator = new DataArrayCreator(MessageType.ServiceEventMsg);
+            DataBytes = creator.DataBytes;
+
+            TelegramType = TelegramType.Response;
+            CreateMessage();
+        }
+
+        public ServiceEventResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, IEnumerable<byte> dataBytes)
+            : base(destinationAddress, sourceAddress)
+        {
+            TelegramType = TelegramType.Response;
+            DataBytes = dataBytes as List<byte>;
+        }
+    }
+}

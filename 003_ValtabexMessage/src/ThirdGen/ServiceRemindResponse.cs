@@ -1,0 +1,33 @@
+using System.Collections.Generic;
+using Valtabex.Message.Enums;
+using Valtabex.Message.HoistParser;
+
+namespace Valtabex.Message.Hoist.ThirdGen
+{
+    public class ServiceRemindResponse : Message
+    {
+        public ServiceRemindResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress)
+            : base(destinationAddress, sourceAddress)
+        {
+            DataArrayCreator creator = new DataArrayCreator(MessageType.ServiceRemind);
+            DataBytes = creator.DataBytes;
+
+            TelegramType = TelegramType.Response;
+            CreateMessage();
+        }
+
+        public ServiceRemindResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, IEnumerable<byte> dataBytes)
+            : base(destinationAddress, sourceAddress)
+        {
+            TelegramType = TelegramType.Normal;
+            DataBytes = dataBytes as List<byte>;
+            DataArrayConsumer consumer =
+                new DataArrayConsumer(DataBytes, TelegramType.Response);
+        }
+
+        public override string ToString()
+        {
+            return $"{base.ToString()}";
+        }
+    }
+}

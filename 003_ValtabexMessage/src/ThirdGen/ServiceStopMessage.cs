@@ -1,0 +1,52 @@
+using System;
+using System.Collections.Generic;
+using Valtabex.Message.Enums;
+using Valtabex.Message.HoistParser;
+
+namespace Valtabex.Message.Hoist.ThirdGen
+{
+    public class ServiceStopMessage : RequestMessage
+    {
+        protected override int DefaultAttempts => 3;
+        protected override int DefaultTimeMs => 1000;
+
+        protected override Type DefaultResponse => typeof(ServiceStopResponse);
+
+        [Obsolete("This constructor is deprecated, please use the constructor without the source address parameter instead.")]
+        public ServiceStopMessage(DestinationAddress destinationAddress, SourceAddress sourceAddress, uint days)
+            : this(destinationAddress, days)
+        {
+            SourceAddress = sourceAddress;
+        }
+
+        public ServiceStopMessage(DestinationAddress destinationAddress, uint days)
+            : base(destinationAddress)
+        {
+            var creator = new DataArrayCreator(MessageType.ServiceStop);
+            creator.AddDoubleWord(days);
+            Days = days;
+            DataBytes = creator.DataBytes;
+
+            TelegramType = TelegramType.Normal;
+            CreateMessage();
+        }
+
+        public ServiceStopMessage(DestinationAddress destinationAddress, SourceAddress sourceAddress, IEnumerable<byte> dataBytes)
+            : base(destinationAddress)
+        {
+            TelegramType = TelegramType.Normal;
+            DataBytes = dataBytes as List<byte>;
+
+            DataArrayConsumer consumer =
+                new DataArrayConsumer(DataBytes, TelegramType.Response);
+            Days = consumer.GetDoubleWord();
+        }
+
+        public uint Days { get; private set; }
+
+        public override string ToString()
+        {
+            return $"{base.ToString()}, Days: {Days}";
+        }
+    }
+}

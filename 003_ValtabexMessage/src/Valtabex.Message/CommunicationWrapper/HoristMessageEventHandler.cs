@@ -1,0 +1,4 @@
+namespace Valtabex.Message.CommunicationWrapper
+{
+    public delegate void HoistMessageEventHandler(object sender, HoistMessageEventArgs e);
+}

@@ -1,0 +1,27 @@
+using System;
+
+namespace Valtabex.Message.Enums
+{
+    public enum ModuleState : Int32
+    {
+        /// <summary>
+        /// Normal firmware mode
+        /// </summary>
+        Firmware = 1,
+
+        /// <summary>
+        /// Bootloader mode
+        /// </summary>
+        Bootloader = 3,
+
+        /// <summary>
+        /// Bootloader transparent mode for EMP BST tool
+        /// </summary>
+        BootloaderTransparent = 4,
+
+        /// <summary>
+        /// Firmware, sending legacy (deprecated) messages for MPC compatibility
+        /// </summary>
+        Legacy = 5,
+    }
+}

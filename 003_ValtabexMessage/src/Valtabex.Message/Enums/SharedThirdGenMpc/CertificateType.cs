@@ -1,0 +1,7 @@
+namespace Valtabex.Message.Enums
+{
+    public enum CertificateType
+    {
+        TLSCertificate
+    }
+}

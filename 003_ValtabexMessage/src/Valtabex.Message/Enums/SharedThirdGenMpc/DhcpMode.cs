@@ -1,0 +1,8 @@
+namespace Valtabex.Message.Enums
+{
+    public enum DhcpMode
+    {
+        Manual = 0,
+        Dhcp = 1
+    }
+}

@@ -1,0 +1,9 @@
+namespace Valtabex.Message.Enums
+{
+    public enum TimeoutState
+    {
+        TimeoutStateOk,
+        TimeoutStateFault,
+        NumberOfTimeoutStates,
+    }
+}

@@ -1,0 +1,8 @@
+namespace Valtabex.Message.Enums
+{
+    public enum TrainerState
+    {
+        Static = 0,
+        Dynamic
+    }
+}

@@ -1,0 +1,9 @@
+namespace Valtabex.Message.Enums
+{
+    public enum TrainerTimeLimit
+    {
+        TrainerTimeLimitOk,
+        TrainerTimeLimitLow,
+        TrainerTimeLimitReached
+    }
+}

@@ -1,0 +1,8 @@
+namespace Valtabex.Message.Enums
+{
+    public enum TrainerUpperLimitSwitch
+    {
+        TrainerUpperLimitSwitchOk,
+        TrainerUpperLimitSwitchReached
+    }
+}

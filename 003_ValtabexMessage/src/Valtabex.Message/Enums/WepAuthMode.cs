@@ -1,0 +1,8 @@
+namespace Valtabex.Message.Enums
+{
+    public enum WepAuthMode
+    {
+        OpenWepAuthentication = 0,
+        SharedWepAuthentication
+    }
+}

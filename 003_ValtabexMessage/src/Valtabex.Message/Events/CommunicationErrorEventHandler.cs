@@ -1,0 +1,4 @@
+namespace Valtabex.Message.Events
+{
+    public delegate void CommunicationErrorEventHandler(object sender, CommunicationErrorEventArgs e);
+}

@@ -1,0 +1,63 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Valtabex.Communication.Utilities;
+using Valtabex.Message;
+using Valtabex.Message.Enums;
+using Valtabex.Message.HoistParser;
+using Newtonsoft.Json;
+
+namespace Valtabex.Message.Hoist.Mpc {
+    /// <summary>
+    ///     SetStoredLastWeeklyUpdateTimestampMessage: This message will set the value of the LastWeeklyUpdateTimestamp in non-volatile data.
+    /// </summary>
+    public class SetStoredLastWeeklyUpdateTimestampMessage : RequestMessage {
+        #region Support for RequestMessage
+        protected override int DefaultAttempts => 3;
+
+        protected override int DefaultTimeMs => 1000;
+
+        protected override Type DefaultResponse =>
+            typeof(SetStoredLastWeeklyUpdateTimestampResponse);
+        #endregion
+
+        #region Ctors
+        /// <summary>
+        ///     Initialize a new instance of <see cref="SetStoredLastWeeklyUpdateTimestampMessage"/>.
+        /// </summary>
+        /// <param name="destinationAddress">The <see cref="DestinationAddress"/> to send to.</param>
+        public SetStoredLastWeeklyUpdateTimestampMessage(DestinationAddress destinationAddress, uint LastWeeklyUpdateTimestamp)
+            : base(destinationAddress) {
+            TelegramType = TelegramType.MpcRequest;
+            var telegramArrayCreator = new DataArrayCreator((MessageType)11048, TelegramType);
+            telegramArrayCreator.AddDoubleWord(LastWeeklyUpdateTimestamp);
+            this.LastWeeklyUpdateTimestamp = LastWeeklyUpdateTimestamp;
+            DataBytes = telegramArrayCreator.DataBytes;
+            CreateMessage();
+        }
+
+        /// <summary>
+        ///     Initialize a new instance of <see cref="SetStoredLastWeeklyUpdateTimestampMessage"/>.
+        /// </summary>
+        /// <param name="destinationAddress">The <see cref="DestinationAddress"/> to send to.</param>
+        /// <param name="sourceAddress">The <see cref="SourceAddress"/> to send from.</param>
+        /// <param name="dataBytes">The bytes to send.</param>
+        public SetStoredLastWeeklyUpdateTimestampMessage(DestinationAddress destinationAddress, SourceAddress sourceAddress, IEnumerable<byte> dataBytes)
+            : base(destinationAddress) {
+            TelegramType = TelegramType.MpcRequest;
+            DataBytes = dataBytes as List<byte>; //NOTE: The internal GetBytes implementation utilizes conversion, therefore no need to rerun GetBytes
+            var telegramArrayConsumer = new DataArrayConsumer(DataBytes, TelegramType);
+            LastWeeklyUpdateTimestamp = telegramArrayConsumer.GetDoubleWord();
+        }
+        #endregion
+
+        #region Properties
+        public uint LastWeeklyUpdateTimestamp { get; }
+        #endregion
+
+        public override string ToString() {
+            return base.ToString() 
+                 + $", LastWeeklyUpdateTimestamp: {LastWeeklyUpdateTimestamp}";
+        }
+    }
+}

@@ -1,0 +1,69 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.ComponentModel;
+using Valtabex.Communication.Utilities;
+using Valtabex.Message;
+using Valtabex.Message.Enums;
+using Valtabex.Message.HoistParser;
+using Newtonsoft.Json;
+
+namespace Valtabex.Message.Hoist.Mpc {
+    /// <summary>
+    ///     SetStoredOverloadLiftsMessage: This message will set the value of the OverloadLifts in non-volatile data.
+    /// </summary>
+    public class SetStoredOverloadLiftsMessage : RequestMessage {
+        private const int OverloadLiftsMaxLength = 3;
+
+        #region Support for RequestMessage
+        protected override int DefaultAttempts => 3;
+
+        protected override int DefaultTimeMs => 1000;
+
+        protected override Type DefaultResponse =>
+            typeof(SetStoredOverloadLiftsResponse);
+        #endregion
+
+        #region Ctors
+        /// <summary>
+        ///     Initialize a new instance of <see cref="SetStoredOverloadLiftsMessage"/>.
+        /// </summary>
+        /// <param name="destinationAddress">The <see cref="DestinationAddress"/> to send to.</param>
+        public SetStoredOverloadLiftsMessage(DestinationAddress destinationAddress, uint[] OverloadLifts)
+            : base(destinationAddress) {
+            TelegramType = TelegramType.MpcRequest;
+            var telegramArrayCreator = new DataArrayCreator((MessageType)11011, TelegramType);
+            if (OverloadLifts.Length != OverloadLiftsMaxLength) throw new ArgumentException($"{nameof(OverloadLifts)} has length of {OverloadLifts.Length}, the expected length is {OverloadLiftsMaxLength}");
+            foreach (var item in OverloadLifts) {
+                telegramArrayCreator.AddDoubleWord(item);
+            }
+            this.OverloadLifts = OverloadLifts;
+            DataBytes = telegramArrayCreator.DataBytes;
+            CreateMessage();
+        }
+
+        /// <summary>
+        ///     Initialize a new instance of <see cref="SetStoredOverloadLiftsMessage"/>.
+        /// </summary>
+        /// <param name="destinationAddress">The <see cref="DestinationAddress"/> to send to.</param>
+        /// <param name="sourceAddress">The <see cref="SourceAddress"/> to send from.</param>
+        /// <param name="dataBytes">The bytes to send.</param>
+        public SetStoredOverloadLiftsMessage(DestinationAddress destinationAddress, SourceAddress sourceAddress, IEnumerable<byte> dataBytes)
+            : base(destinationAddress) {
+            TelegramType = TelegramType.MpcRequest;
+            DataBytes = dataBytes as List<byte>; //NOTE: The internal GetBytes implementation utilizes conversion, therefore no need to rerun GetBytes
+            var telegramArrayConsumer = new DataArrayConsumer(DataBytes, TelegramType);
+            OverloadLifts = telegramArrayConsumer.GetDoubleWordArray(OverloadLiftsMaxLength).ToArray();
+        }
+        #endregion
+
+        #region Properties
+        [Description("3")]
+        public uint[] OverloadLifts { get; }
+        #endregion
+
+        public override string ToString() {
+            return base.ToString() + ", OverloadLifts: " + string.Join(", ", OverloadLifts);
+        }
+    }
+}

@@ -1,0 +1,50 @@
+using System.Collections.Generic;
+using Valtabex.Message.Enums;
+using Valtabex.Message.HoistParser;
+
+namespace Valtabex.Message.Hoist
+{
+    /// <summary>
+    /// message that causes the lifter controller to calibrate the current zero-point for the weight sensor
+    /// </summary>
+    public class CalibrateZeroMessage : Message
+    {
+        /// <summary>
+        /// Constructs a new object based on the provided values
+        /// </summary>
+        /// <param name="destinationAddress">Address of the intended receiver</param>
+        /// <param name="sourceAddress">The sender of the message</param>
+        public CalibrateZeroMessage(DestinationAddress destinationAddress, SourceAddress sourceAddress)
+          : base(destinationAddress, sourceAddress)
+        {
+            var temp = new DataArrayCreator(MessageType.Calibratezero);
+
+            DataBytes = temp.DataBytes;
+
+            TelegramType = TelegramType.Normal;
+            CreateMessage();
+        }
+
+        /// <summary>
+        /// Constructor designed to create a new message based on incomming data.
+        /// </summary>
+        /// <param name="destinationAddress">Address of the intended receiver</param>
+        /// <param name="sourceAddress">The sender of the message</param>
+        /// <param name="dataBytes">the byte array to create the message from.</param>
+        public CalibrateZeroMessage(DestinationAddress destinationAddress, SourceAddress sourceAddress, IEnumerable<byte> dataBytes)
+          : base(destinationAddress, sourceAddress)
+        {
+            TelegramType = TelegramType.Normal;
+            DataBytes = dataBytes as List<byte>;
+        }
+
+        /// <summary>
+        /// Overrides the ToString function to provide more human readable output.
+        /// </summary>
+        /// <returns>a string describing the message</returns>
+        public override string ToString()
+        {
+            return $"{base.ToString()}";
+        }
+    }
+}

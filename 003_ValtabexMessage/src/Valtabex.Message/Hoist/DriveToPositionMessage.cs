@@ -1,0 +1,68 @@
+using System.Collections.Generic;
+using Valtabex.Message.Enums;
+using Valtabex.Message.HoistParser;
+
+namespace Valtabex.Message.Hoist
+{
+    public class DriveToPositionMessage : Message
+    {
+        /// <summary>
+        /// Constructs a new object based on the provided values
+        /// </summary>
+        /// <param name="destinationAddress">Address of the intended receiver</param>
+        /// <param name="sourceAddress">The sender of the message</param>
+        public DriveToPositionMessage(DestinationAddress destinationAddress, SourceAddress sourceAddress, byte preventTurbo, ushort position)
+          : base(destinationAddress, sourceAddress)
+        {
+            var temp = new DataArrayCreator(MessageType.Drivetoposition);
+
+            temp.AddByte(preventTurbo);
+            PreventTurbo = preventTurbo;
+
+            temp.AddWord(position);
+            Position = position;
+
+            DataBytes = temp.DataBytes;
+
+            TelegramType = TelegramType.Normal;
+            CreateMessage();
+        }
+
+        /// <summary>
+        /// Constructor designed to create a new message based on incomming data.
+        /// </summary>
+        /// <param name="destinationAddress">Address of the intended receiver</param>
+        /// <param name="sourceAddress">The sender of the message</param>
+        /// <param name="dataBytes">the byte array to create the message from.</param>
+        public DriveToPositionMessage(DestinationAddress destinationAddress, SourceAddress sourceAddress, IEnumerable<byte> dataBytes)
+          : base(destinationAddress, sourceAddress)
+        {
+            TelegramType = TelegramType.Normal;
+            DataBytes = dataBytes as List<byte>;
+
+            var consumer = new DataArrayConsumer(DataBytes);
+
+            PreventTurbo = consumer.GetByte();
+            Position = consumer.GetWord();
+        }
+
+        /// <summary>
+        /// getter for the preventTurbo flag
+        /// </summary>
+        public byte PreventTurbo { get; private set; }
+
+        /// <summary>
+        /// getter for target position
+        /// </summary>
+        public ushort Position { get; private set; }
+
+        /// <summary>
+        /// Overrides the ToString function to provide more human readable output.
+        /// </summary>
+        /// <returns>a string describing the message</returns>
+        public override string ToString()
+        {
+            return $"{base.ToString()}, PreventTurbo: {PreventTurbo}, Position: {Position}";
+        }
+    }
+}

@@ -1,0 +1,47 @@
+using System.Collections.Generic;
+using Valtabex.Message.Enums;
+using Valtabex.Message.HoistParser;
+
+namespace Valtabex.Message.Hoist
+{
+    public class DriveToPositionResponse : Message
+    {
+        /// <summary>
+        /// Constructs a new object based on the provided values
+        /// </summary>
+        /// <param name="destinationAddress">Address of the intended receiver</param>
+        /// <param name="sourceAddress">The sender of the message</param>
+        public DriveToPositionResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress)
+          : base(destinationAddress, sourceAddress)
+        {
+            var temp = new DataArrayCreator(MessageType.Drivetoposition);
+
+            DataBytes = temp.DataBytes;
+
+            TelegramType = TelegramType.Response;
+            CreateMessage();
+        }
+
+        /// <summary>
+        /// Constructor designed to create a new message based on incomming data.
+        /// </summary>
+        /// <param name="destinationAddress">Address of the intended receiver</param>
+        /// <param name="sourceAddress">The sender of the message</param>
+        /// <param name="dataBytes">the byte array to create the message from.</param>
+        public DriveToPositionResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, IEnumerable<byte> dataBytes)
+          : base(destinationAddress, sourceAddress)
+        {
+            TelegramType = TelegramType.Response;
+            DataBytes = dataBytes as List<byte>;
+        }
+
+        /// <summary>
+        /// Overrides the ToString function to provide more human readable output.
+        /// </summary>
+        /// <returns>a string describing the message</returns>
+        public override string ToString()
+        {
+            return $"{base.ToString()}";
+        }
+    }
+}

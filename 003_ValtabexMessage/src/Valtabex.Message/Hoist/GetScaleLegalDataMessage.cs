@@ -1,0 +1,34 @@
+using System;
+using System.Collections.Generic;
+using Valtabex.Message.Enums;
+using Valtabex.Message.HoistParser;
+
+namespace Valtabex.Message.Hoist
+{
+    public class GetScaleLegalDataMessage : Message
+    {
+        public GetScaleLegalDataMessage(DestinationAddress destinationAddress, SourceAddress sourceAddress, IEnumerable<Byte> dataBytes)
+            : base(destinationAddress, sourceAddress)
+        {
+            TelegramType = TelegramType.Normal;
+
+            DataBytes = dataBytes as List<Byte>;
+        }
+        public GetScaleLegalDataMessage(DestinationAddress destinationAddress, SourceAddress sourceAddress) 
+            : base(destinationAddress, sourceAddress)
+		{
+			DataArrayCreator dataArrayCreator = new DataArrayCreator(MessageType.GetScaleLegalData);
+
+			DataBytes = dataArrayCreator.DataBytes;
+
+			TelegramType = TelegramType.Normal;
+
+			CreateMessage();
+		}
+
+        public override string ToString()
+        {
+            return base.ToString() ?? "";
+        }
+    }
+}

@@ -1,0 +1,31 @@
+using System.Collections.Generic;
+using Valtabex.Message.Enums;
+using Valtabex.Message.HoistParser;
+
+namespace Valtabex.Message.Hoist
+{
+    public class GetVersionMessage : Message
+    {
+        #region Constructors
+
+        public GetVersionMessage(DestinationAddress destinationAddress, SourceAddress sourceAddress) : base(
+            destinationAddress, sourceAddress)
+        {
+            var dataArrayCreator = new DataArrayCreator(MessageType.MESS_GET_VERSION);
+
+            DataBytes = dataArrayCreator.DataBytes;
+
+            TelegramType = TelegramType.Normal;
+            CreateMessage();
+        }
+
+        public GetVersionMessage(DestinationAddress destinationAddress, SourceAddress sourceAddress,
+            IEnumerable<byte> dataBytes) : base(destinationAddress, sourceAddress)
+        {
+            TelegramType = TelegramType.Normal;
+            DataBytes = dataBytes as List<byte>;
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,28 @@
+using System.Collections.Generic;
+using Valtabex.Message.Enums;
+using Valtabex.Message.HoistParser;
+
+namespace Valtabex.Message.Hoist
+{
+	public class IdentifyResponse : Message
+	{
+		public IdentifyResponse
+			(DestinationAddress destinationAddress,
+				SourceAddress sourceAddress) : base(destinationAddress, sourceAddress)
+		{
+			var creator = new DataArrayCreator(MessageType.HOIST_IDENTIFY_REQ);
+			DataBytes = creator.DataBytes;
+			TelegramType = TelegramType.Response;
+			CreateMessage();
+		}
+
+		public IdentifyResponse(
+			DestinationAddress destinationAddress,
+			SourceAddress sourceAddress,
+			IEnumerable<byte> dataBytes) : base(destinationAddress, sourceAddress)
+		{
+			TelegramType = TelegramType.Response;
+			DataBytes = dataBytes as List<byte>;
+		}
+	}
+}

@@ -1,0 +1,40 @@
+using System.Collections.Generic;
+using Valtabex.Message.Enums;
+using Valtabex.Message.HoistParser;
+
+namespace Valtabex.Message.Hoist
+{
+	public class KeepAliveMessage : Message
+	{
+		public KeepAliveMessage
+			(DestinationAddress destinationAddress,
+				SourceAddress sourceAddress,
+				byte value) : base(destinationAddress, sourceAddress)
+		{
+			var creator = new DataArrayCreator(MessageType.HOIST_KEEP_ALIVE);
+			creator.AddByte(value);
+			Value = value;
+			DataBytes = creator.DataBytes;
+			TelegramType = TelegramType.Normal;
+			CreateMessage();
+		}
+
+		public KeepAliveMessage(
+			DestinationAddress destinationAddress,
+			SourceAddress sourceAddress,
+			IEnumerable<byte> dataBytes) : base(destinationAddress, sourceAddress)
+		{
+			TelegramType = TelegramType.Normal;
+			DataBytes = dataBytes as List<byte>;
+			var consumer = new DataArrayConsumer(DataBytes);
+			Value = consumer.GetByte();
+		}
+
+		public byte Value { get; private set; }
+
+		public override string ToString()
+		{
+			return $"{base.ToString()}, Value: {Value}";
+		}
+	}
+}

@@ -1,0 +1,29 @@
+using System.Collections.Generic;
+using Valtabex.Message.Enums;
+using Valtabex.Message.HoistParser;
+
+namespace Valtabex.Message.Hoist
+{
+	public class LastWeekMessage : Message
+	{
+
+		public LastWeekMessage
+			(DestinationAddress destinationAddress,
+				SourceAddress sourceAddress) : base(destinationAddress, sourceAddress)
+		{
+			var creator = new DataArrayCreator(MessageType.HOIST_LAST_WEEK);
+			DataBytes = creator.DataBytes;
+			TelegramType = TelegramType.Normal;
+			CreateMessage();
+		}
+
+		public LastWeekMessage(
+			DestinationAddress destinationAddress,
+			SourceAddress sourceAddress,
+			IEnumerable<byte> dataBytes) : base(destinationAddress, sourceAddress)
+		{
+			TelegramType = TelegramType.Normal;
+			DataBytes = dataBytes as List<byte>;
+		}
+	}
+}

@@ -1,0 +1,53 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Valtabex.Message.Enums;
+using Valtabex.Message.HoistParser;
+
+namespace Valtabex.Message.Hoist
+{
+	public class LastWeekResponse : Message
+	{
+		private const int ArrayLength = 7;
+		public LastWeekResponse
+			(DestinationAddress destinationAddress,
+				SourceAddress sourceAddress,
+				UInt16 lastWeek,
+				IReadOnlyList<UInt16> avgLift) : base(destinationAddress, sourceAddress)
+		{
+			if (avgLift.Count != ArrayLength)
+			{
+				throw new ArgumentException($"Length is not {ArrayLength} it is {avgLift.Count}");
+			}
+
+			var creator = new DataArrayCreator(MessageType.HOIST_LAST_WEEK);
+			creator.AddWord(lastWeek);
+			LastWeek = lastWeek;
+			creator.AddWordArray(avgLift);
+			AvgLift = avgLift;
+			DataBytes = creator.DataBytes;
+			TelegramType = TelegramType.Response;
+			CreateMessage();
+		}
+
+		public LastWeekResponse(
+			DestinationAddress destinationAddress,
+			SourceAddress sourceAddress,
+			IEnumerable<byte> dataBytes) : base(destinationAddress, sourceAddress)
+		{
+			TelegramType = TelegramType.Response;
+			DataBytes = dataBytes as List<byte>;
+			var consumer = new DataArrayConsumer(DataBytes);
+			LastWeek = consumer.GetWord();
+			AvgLift = consumer.GetWordArray(ArrayLength);
+		}
+
+		public UInt16 LastWeek { get; private set; }
+		public IEnumerable<UInt16> AvgLift { get; private set; }
+
+		public override string ToString()
+		{
+			return $"{base.ToString()}, LastWeek: {LastWeek}, AvgLift: {string.Join(",", AvgLift)}";
+		}
+	}
+}

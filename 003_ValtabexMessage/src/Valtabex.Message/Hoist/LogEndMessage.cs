@@ -1,0 +1,28 @@
+using System.Collections.Generic;
+using Valtabex.Message.Enums;
+using Valtabex.Message.HoistParser;
+
+namespace Valtabex.Message.Hoist
+{
+	public class LogEndMessage : Message
+	{
+		public LogEndMessage
+			(DestinationAddress destinationAddress,
+				SourceAddress sourceAddress) : base(destinationAddress, sourceAddress)
+		{
+			var creator = new DataArrayCreator(MessageType.HOIST_LOG_END);
+			DataBytes = creator.DataBytes;
+			TelegramType = TelegramType.Normal;
+			CreateMessage();
+		}
+
+		public LogEndMessage(
+			DestinationAddress destinationAddress,
+			SourceAddress sourceAddress,
+			IEnumerable<byte> dataBytes) : base(destinationAddress, sourceAddress)
+		{
+			TelegramType = TelegramType.Normal;
+			DataBytes = dataBytes as List<byte>;
+		}
+	}
+}

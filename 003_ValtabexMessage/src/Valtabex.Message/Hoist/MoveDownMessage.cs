@@ -1,0 +1,28 @@
+using Valtabex.Message.Enums;
+using Valtabex.Message.HoistParser;
+using System.Collections.Generic;
+
+namespace Valtabex.Message.Hoist
+{
+    public class MoveDownMessage : Message
+    {
+        public MoveDownMessage(DestinationAddress destinationAddress,
+            SourceAddress sourceAddress) : base(destinationAddress, sourceAddress)
+        {
+            DataArrayCreator creator = new DataArrayCreator(MessageType.MoveDown);
+
+            DataBytes = creator.DataBytes;
+            TelegramType = TelegramType.Normal;
+            CreateMessage();
+        }
+
+
+        public MoveDownMessage(DestinationAddress destinationAddress,
+            SourceAddress sourceAddress,
+            IEnumerable<byte> dataBytes) : base(destinationAddress, sourceAddress)
+        {
+            TelegramType = TelegramType.Normal;
+            DataBytes = dataBytes as List<byte>;
+        }
+    }
+}

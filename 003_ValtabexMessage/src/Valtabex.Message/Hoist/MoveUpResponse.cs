@@ -1,0 +1,28 @@
+using Valtabex.Message.Enums;
+using Valtabex.Message.HoistParser;
+using System.Collections.Generic;
+
+namespace Valtabex.Message.Hoist
+{
+    public class MoveUpResponse : Message
+    {
+        public MoveUpResponse(DestinationAddress destinationAddress,
+            SourceAddress sourceAddress) : base(destinationAddress, sourceAddress)
+        {
+            DataArrayCreator creator = new DataArrayCreator(MessageType.MoveUp);
+
+            DataBytes = creator.DataBytes;
+            TelegramType = TelegramType.Response;
+            CreateMessage();
+        }
+
+
+        public MoveUpResponse(DestinationAddress destinationAddress,
+            SourceAddress sourceAddress,
+            IEnumerable<byte> dataBytes) : base(destinationAddress, sourceAddress)
+        {
+            TelegramType = TelegramType.Response;
+            DataBytes = dataBytes as List<byte>;
+        }
+    }
+}

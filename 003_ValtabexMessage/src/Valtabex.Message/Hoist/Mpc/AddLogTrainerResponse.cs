@@ -1,0 +1,50 @@
+using System.Collections.Generic;
+using Valtabex.Message.Hoist.HelperClasses;
+using Valtabex.Message.HoistParser;
+using Valtabex.Message.Interfaces;
+using Valtabex.Message.Enums;
+
+namespace Valtabex.Message.Hoist.Mpc
+{
+    /// <summary>
+    /// This event is logged when a trainer operation is finished (too low ‘Start’ battery,  too low ‘End’ battery and end  timeout).
+    /// </summary>
+    /// <param name="Accepted">
+    /// Reply true when message is OK
+    /// </param>
+	public class AddLogTrainerResponse : Message
+	{
+      	
+
+        public AddLogTrainerResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, bool Accepted)
+                                            : base(destinationAddress, sourceAddress)
+        {
+            TelegramType = TelegramType.MpcResponse;
+            DataArrayCreator dataarraycreatorobj = new DataArrayCreator(MessageType.AddLogTrainer, TelegramType);
+            
+            dataarraycreatorobj.AddBool(Accepted);
+            this.Accepted = Accepted;
+
+            DataBytes = dataarraycreatorobj.DataBytes;
+            CreateMessage();
+        }
+        public AddLogTrainerResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, IEnumerable<byte> dataBytes)
+                                            : base(destinationAddress, sourceAddress)
+        {
+            TelegramType = TelegramType.MpcResponse;
+            this.DataBytes = dataBytes as List<byte>;
+            DataArrayConsumer dataarrayconsumerobj = new DataArrayConsumer(DataBytes, TelegramType);
+            
+            this.Accepted = dataarrayconsumerobj.GetBool();
+        }
+    
+
+        public bool Accepted { get; }
+
+        public override string ToString()
+        {
+            return base.ToString() + ", " +
+		string.Format("Accepted: {0}", Accepted);
+        }
+	}
+}

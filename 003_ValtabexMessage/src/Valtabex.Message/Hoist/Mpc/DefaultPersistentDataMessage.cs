@@ -1,0 +1,38 @@
+using System.Collections.Generic;
+using Valtabex.Message.Enums;
+using Valtabex.Message.HoistParser;
+
+namespace Valtabex.Message.Hoist.Mpc
+{
+    public class DefaultPersistentDataMessage : RequestMessage
+    {
+        public DefaultPersistentDataMessage(DestinationAddress destinationAddress) : base(destinationAddress)
+        {
+            TelegramType = TelegramType.MpcRequest;
+
+            DataArrayCreator dataArrayCreator = new DataArrayCreator(MessageType.HoistMessageDefaultPersistentData, TelegramType);
+
+            DataBytes = dataArrayCreator.DataBytes;
+            
+            CreateMessage();
+        }
+        
+        public DefaultPersistentDataMessage(DestinationAddress destinationAddress, SourceAddress sourceAddress, IEnumerable<byte> dataBytes) : base(destinationAddress)
+        {
+            TelegramType = TelegramType.MpcRequest;
+            
+            DataBytes = dataBytes as List<byte>;
+        }
+        
+        protected override int DefaultAttempts => 3;
+    
+        protected override int DefaultTimeMs => 1000;
+    
+        protected override System.Type DefaultResponse => typeof(DefaultPersistentDataResponse);
+
+        public override string ToString()
+        {
+            return base.ToString() ?? "";
+        }
+    }
+}

@@ -1,0 +1,38 @@
+using System.Collections.Generic;
+using Valtabex.Message.Enums;
+using Valtabex.Message.HoistParser;
+
+namespace Valtabex.Message.Hoist.Mpc
+{
+    public class DefaultSettingsMessage : RequestMessage
+    {
+        public DefaultSettingsMessage(DestinationAddress destinationAddress) : base(destinationAddress)
+        {
+            TelegramType = TelegramType.MpcRequest;
+
+            DataArrayCreator dataArrayCreator = new DataArrayCreator(MessageType.HoistMessageDefaultSettings, TelegramType);
+
+            DataBytes = dataArrayCreator.DataBytes;
+            
+            CreateMessage();
+        }
+        
+        public DefaultSettingsMessage(DestinationAddress destinationAddress, SourceAddress sourceAddress, IEnumerable<byte> dataBytes) : base(destinationAddress)
+        {
+            TelegramType = TelegramType.MpcRequest;
+            
+            DataBytes = dataBytes as List<byte>;
+        }
+        
+        protected override int DefaultAttempts => 3;
+    
+        protected override int DefaultTimeMs => 1000;
+    
+        protected override System.Type DefaultResponse => typeof(DefaultSettingsResponse);
+
+        public override string ToString()
+        {
+            return base.ToString() ?? "";
+        }
+    }
+}

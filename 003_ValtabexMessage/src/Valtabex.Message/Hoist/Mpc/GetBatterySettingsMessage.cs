@@ -1,0 +1,38 @@
+using System.Collections.Generic;
+using Valtabex.Message.Enums;
+using Valtabex.Message.HoistParser;
+
+namespace Valtabex.Message.Hoist.Mpc
+{
+    public class GetBatterySettingsMessage : RequestMessage
+    {
+        public GetBatterySettingsMessage(DestinationAddress destinationAddress) : base(destinationAddress)
+        {
+            TelegramType = TelegramType.MpcRequest;
+
+            DataArrayCreator dataArrayCreator = new DataArrayCreator(MessageType.HoistMessageGetBatterySettings, TelegramType);
+
+            DataBytes = dataArrayCreator.DataBytes;
+            
+            CreateMessage();
+        }
+        
+        public GetBatterySettingsMessage(DestinationAddress destinationAddress, SourceAddress sourceAddress, IEnumerable<byte> dataBytes) : base(destinationAddress)
+        {
+            TelegramType = TelegramType.MpcRequest;
+            
+            DataBytes = dataBytes as List<byte>;
+        }
+        
+        protected override int DefaultAttempts => 3;
+    
+        protected override int DefaultTimeMs => 1000;
+    
+        protected override System.Type DefaultResponse => typeof(GetBatterySettingsResponse);
+
+        public override string ToString()
+        {
+            return base.ToString() ?? "";
+        }
+    }
+}

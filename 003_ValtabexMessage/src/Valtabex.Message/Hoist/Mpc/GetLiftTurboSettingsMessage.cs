@@ -1,0 +1,44 @@
+using System;
+using System.Collections.Generic;
+using Valtabex.Message.Enums;
+using Valtabex.Message.HoistParser;
+using Valtabex.Message.Hoist.Mpc;
+
+namespace Valtabex.Message.Hoist.Mpc
+{
+	public class GetLiftTurboSettingsMessage : RequestMessage
+	{
+		#region Constructor
+		
+		
+		protected override Int32 DefaultAttempts => 3;
+		protected override Int32 DefaultTimeMs => 1000;
+		protected override Type DefaultResponse => typeof(GetLiftTurboSettingsResponse);
+		public GetLiftTurboSettingsMessage(DestinationAddress destinationAddress) : base(destinationAddress)
+		{
+			this.TelegramType = TelegramType.MpcRequest;
+			var dataArrayCreator = new DataArrayCreator((MessageType) MessageTypeMpc.GetRequest_LiftTurboSettings, this.TelegramType);this.DataBytes = dataArrayCreator.DataBytes;
+			this.CreateMessage();
+		}
+		
+		#endregion
+
+		#region Construct From Payload
+		
+		public GetLiftTurboSettingsMessage(DestinationAddress destinationAddress, SourceAddress sourceAddress, IEnumerable<byte> dataBytes)
+				: base(destinationAddress)
+		{
+			this.TelegramType = TelegramType.MpcRequest;
+			this.DataBytes = dataBytes as List<byte>;
+		}
+		
+		#endregion
+
+		#region Properties
+		
+		public override String ToString() { return base.ToString() ?? "";}
+
+		#endregion
+
+	}
+}

@@ -1,0 +1,52 @@
+using System.Collections.Generic;
+using Valtabex.Message.Enums;
+using Valtabex.Message.HoistParser;
+
+namespace Valtabex.Message.Hoist.Mpc
+{
+	public class GetMpcProductionDataPart2Message : RequestMessage
+	{
+		protected override int DefaultAttempts
+		{
+			get
+			{
+				return 3;
+			}
+		}
+		protected override int DefaultTimeMs
+		{
+			get
+			{
+				return 1000;
+			}
+		}
+		protected override System.Type DefaultResponse
+		{
+			get
+			{
+				return typeof(GetMpcProductionDataPart2Response);
+			}
+		}
+
+		public GetMpcProductionDataPart2Message(DestinationAddress destinationAddress) : base(destinationAddress)
+		{
+			TelegramType = TelegramType.MpcRequest;
+			var dataArrayCreator = new DataArrayCreator(MessageType.GetMpcProductionDataPart2, TelegramType);
+			DataBytes = dataArrayCreator.DataBytes;
+			CreateMessage();
+		}
+		
+		public GetMpcProductionDataPart2Message(DestinationAddress destinationAddress, SourceAddress sourceAddress, IEnumerable<byte> dataBytes) : base(destinationAddress)
+		{
+			TelegramType = TelegramType.MpcRequest;
+			DataBytes = dataBytes as List<byte>;
+		}
+
+		
+		
+		public override string ToString()
+		{
+			return $"{base.ToString() ?? ""}";
+		}
+	}
+}

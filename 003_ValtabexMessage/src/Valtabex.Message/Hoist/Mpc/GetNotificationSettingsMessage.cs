@@ -1,0 +1,52 @@
+using System.Collections.Generic;
+using Valtabex.Message.Enums;
+using Valtabex.Message.HoistParser;
+
+namespace Valtabex.Message.Hoist.Mpc
+{
+	public class GetNotificationSettingsMessage : RequestMessage
+	{
+		protected override int DefaultAttempts
+		{
+			get
+			{
+				return 3;
+			}
+		}
+		protected override int DefaultTimeMs
+		{
+			get
+			{
+				return 1000;
+			}
+		}
+		protected override System.Type DefaultResponse
+		{
+			get
+			{
+				return typeof(GetNotificationSettingsResponse);
+			}
+		}
+
+		public GetNotificationSettingsMessage(DestinationAddress destinationAddress) : base(destinationAddress)
+		{
+			TelegramType = TelegramType.MpcRequest;
+			var dataArrayCreator = new DataArrayCreator(MessageType.GetNotificationSettings, TelegramType);
+			DataBytes = dataArrayCreator.DataBytes;
+			CreateMessage();
+		}
+		
+		public GetNotificationSettingsMessage(DestinationAddress destinationAddress, SourceAddress sourceAddress, IEnumerable<byte> dataBytes) : base(destinationAddress)
+		{
+			TelegramType = TelegramType.MpcRequest;
+			DataBytes = dataBytes as List<byte>;
+		}
+
+		
+		
+		public override string ToString()
+		{
+			return $"{base.ToString() ?? ""}";
+		}
+	}
+}

@@ -1,0 +1,52 @@
+using System.Collections.Generic;
+using Valtabex.Message.Enums;
+using Valtabex.Message.HoistParser;
+
+namespace Valtabex.Message.Hoist.Mpc
+{
+	public class GetNotificationStatusMessage : RequestMessage
+	{
+		protected override int DefaultAttempts
+		{
+			get
+			{
+				return 3;
+			}
+		}
+		protected override int DefaultTimeMs
+		{
+			get
+			{
+				return 1000;
+			}
+		}
+		protected override System.Type DefaultResponse
+		{
+			get
+			{
+				return typeof(GetNotificationStatusResponse);
+			}
+		}
+
+		public GetNotificationStatusMessage(DestinationAddress destinationAddress) : base(destinationAddress)
+		{
+			TelegramType = TelegramType.MpcRequest;
+			var dataArrayCreator = new DataArrayCreator(MessageType.GetNotificationStatus, TelegramType);
+			DataBytes = dataArrayCreator.DataBytes;
+			CreateMessage();
+		}
+		
+		public GetNotificationStatusMessage(DestinationAddress destinationAddress, SourceAddress sourceAddress, IEnumerable<byte> dataBytes) : base(destinationAddress)
+		{
+			TelegramType = TelegramType.MpcRequest;
+			DataBytes = dataBytes as List<byte>;
+		}
+
+		
+		
+		public override string ToString()
+		{
+			return $"{base.ToString() ?? ""}";
+		}
+	}
+}

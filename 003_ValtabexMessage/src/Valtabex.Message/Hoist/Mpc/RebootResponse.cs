@@ -1,0 +1,42 @@
+using Valtabex.Message.Enums;
+using Valtabex.Message.HoistParser;
+using System.Collections.Generic;
+
+namespace Valtabex.Message.Hoist.Mpc
+{
+  public class RebootResponse : Message
+  {
+    /// <summary>
+    /// Initializes a new RebootResponse
+    /// </summary>
+    /// <param name="destinationAddress">Destination address</param>
+    /// <param name="sourceAddress">Source address</param>
+    public RebootResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress) : base(destinationAddress, sourceAddress)
+    {
+      TelegramType = TelegramType.MpcResponse;
+      var dataCreator = new DataArrayCreator(MessageType.RebootMessage, TelegramType);
+
+      DataBytes = dataCreator.DataBytes;
+      CreateMessage();
+    }
+
+
+    /// <summary>
+    /// Initializes a new RebootResponse
+    /// </summary>
+    /// <param name="destinationAddress">Destination address</param>
+    /// <param name="sourceAddress">Source address</param>
+    /// <param name="dataBytes">The payload of the message</param>
+    public RebootResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, IEnumerable<byte> dataBytes) : base(destinationAddress, sourceAddress)
+    {
+      TelegramType = TelegramType.MpcResponse;
+      DataBytes = dataBytes as List<byte>;
+    }
+
+    public override string ToString()
+    {
+      return
+        base.ToString() ?? "";
+    }
+  }
+}

@@ -1,0 +1,46 @@
+using Valtabex.Message.Enums;
+using Valtabex.Message.HoistParser;
+using System;
+using System.Collections.Generic;
+
+namespace Valtabex.Message.Hoist.Mpc
+{
+  public class ResetBatteryStatesMessage : RequestMessage
+  {
+    protected override int DefaultAttempts { get { return 3; } }
+    protected override int DefaultTimeMs { get { return 1000; } }
+    protected override Type DefaultResponse { get { return typeof(ResetBatteryStatesResponse); } }
+
+    /// <summary>
+    /// Initializes a new ResetBatteryStatesMessage
+    /// </summary>
+    /// <param name="destinationAddress">Destination address</param>
+    public ResetBatteryStatesMessage(DestinationAddress destinationAddress) : base(destinationAddress)
+    {
+      TelegramType = TelegramType.MpcRequest;
+      var dataCreator = new DataArrayCreator(MessageType.BatteryState, TelegramType);
+
+      DataBytes = dataCreator.DataBytes;
+      CreateMessage();
+    }
+
+
+    /// <summary>
+    /// Initializes a new ResetBatteryStatesMessage
+    /// </summary>
+    /// <param name="destinationAddress">Destination address</param>
+    /// <param name="sourceAddress">Source address</param>
+    /// <param name="dataBytes">The payload of the message</param>
+    public ResetBatteryStatesMessage(DestinationAddress destinationAddress, SourceAddress sourceAddress, IEnumerable<byte> dataBytes) : base(destinationAddress)
+    {
+      TelegramType = TelegramType.MpcRequest;
+      DataBytes = dataBytes as List<byte>;
+    }
+
+    public override string ToString()
+    {
+      return
+        base.ToString() ?? "";
+    }
+  }
+}

@@ -1,0 +1,71 @@
+using Valtabex.Message.Enums;
+using Valtabex.Message.HoistParser;
+using System;
+using System.Collections.Generic;
+
+namespace Valtabex.Message.Hoist.Mpc
+{
+  public class SetChargerSettingsMessage : RequestMessage
+  {
+    protected override int DefaultAttempts { get { return 3; } }
+    protected override int DefaultTimeMs { get { return 1000; } }
+    protected override Type DefaultResponse { get { return typeof(SetChargerSettingsResponse); } }
+
+    /// <summary>
+    /// Initializes a new SetChargerSettingsMessage
+    /// </summary>
+    /// <param name="destinationAddress">Destination address</param>
+    public SetChargerSettingsMessage(DestinationAddress destinationAddress, bool SuppressWarningChargerOff, bool SuppressWarningChargerOn, bool SuppressWarningChargerOffBuzzer, bool StandbyOnChargerOn) : base(destinationAddress)
+    {
+      TelegramType = TelegramType.MpcRequest;
+      var dataCreator = new DataArrayCreator(MessageType.ChargerSettings, TelegramType);
+      dataCreator.AddBool(SuppressWarningChargerOff);
+      this.SuppressWarningChargerOff = SuppressWarningChargerOff;
+      dataCreator.AddBool(SuppressWarningChargerOn);
+      this.SuppressWarningChargerOn = SuppressWarningChargerOn;
+      dataCreator.AddBool(SuppressWarningChargerOffBuzzer);
+      this.SuppressWarningChargerOffBuzzer = SuppressWarningChargerOffBuzzer;
+      dataCreator.AddBool(StandbyOnChargerOn);
+      this.StandbyOnChargerOn = StandbyOnChargerOn;
+
+      DataBytes = dataCreator.DataBytes;
+      CreateMessage();
+    }
+
+
+    /// <summary>
+    /// Initializes a new SetChargerSettingsMessage
+    /// </summary>
+    /// <param name="destinationAddress">Destination address</param>
+    /// <param name="sourceAddress">Source address</param>
+    /// <param name="dataBytes">The payload of the message</param>
+    public SetChargerSettingsMessage(DestinationAddress destinationAddress, SourceAddress sourceAddress, IEnumerable<byte> dataBytes) : base(destinationAddress)
+    {
+      TelegramType = TelegramType.MpcRequest;
+      DataBytes = dataBytes as List<byte>;
+      var dataConsumer = new DataArrayConsumer(DataBytes, TelegramType);
+      SuppressWarningChargerOff = dataConsumer.GetBool();
+      SuppressWarningChargerOn = dataConsumer.GetBool();
+      SuppressWarningChargerOffBuzzer = dataConsumer.GetBool();
+      StandbyOnChargerOn = dataConsumer.GetBool();
+    }
+
+    public bool SuppressWarningChargerOff { get; }
+
+    public bool SuppressWarningChargerOn { get; }
+
+    public bool SuppressWarningChargerOffBuzzer { get; }
+
+    public bool StandbyOnChargerOn { get; }
+
+    public override string ToString()
+    {
+      return
+        base.ToString() + ", " +
+        $"SuppressWarningChargerOff: {SuppressWarningChargerOff}, " +
+        $"SuppressWarningChargerOn: {SuppressWarningChargerOn}, " +
+        $"SuppressWarningChargerOffBuzzer: {SuppressWarningChargerOffBuzzer}, " +
+        $"StandbyOnChargerOn: {StandbyOnChargerOn}";
+    }
+  }
+}

@@ -1,0 +1,45 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+
+namespace Valtabex.Message.Hoist.Mpc
+{
+    public class SetStoredEmergencyStopCounterMessage : RequestMessage
+    {
+        protected override int DefaultAttempts => 3;
+        protected override int DefaultTimeMs => 1000;
+        protected override Type DefaultResponse => typeof(SetStoredEmergencyStopCounterResponse);
+
+        private const int EmergencyStopCounterMaxLength = 3;
+        [Description(("3"))]
+        public uint[] EmergencyStopCounter { get; }
+
+        public SetStoredEmergencyStopCounterMessage(Valtabex.Message.Enums.DestinationAddress destinationAddress, uint[] EmergencyStopCounter)
+            : base(destinationAddress)
+        {
+
+            TelegramType = Valtabex.Message.Enums.TelegramType.MpcRequest;
+            var dataArray = new Valtabex.Message.HoistParser.DataArrayCreator(Valtabex.Message.Enums.MessageType.SetStoredEmergencyStopCounter, TelegramType);
+            if (EmergencyStopCounter.Length != EmergencyStopCounterMaxLength)
+                throw new ArgumentException("EmergencyStopCounter has length of " + EmergencyStopCounter.Length + ", the expected length is " + EmergencyStopCounterMaxLength);
+            foreach (var item in EmergencyStopCounter)
+                dataArray.AddDoubleWord(item);
+            this.EmergencyStopCounter = EmergencyStopCounter;
+            DataBytes = dataArray.DataBytes;
+            CreateMessage();
+        }
+
+        public SetStoredEmergencyStopCounterMessage(Valtabex.Message.Enums.DestinationAddress destinationAddress, Valtabex.Message.Enums.SourceAddress sourceAddress, IEnumerable<byte> dataBytes)
+            : base(destinationAddress)
+        {
+            TelegramType = Valtabex.Message.Enums.TelegramType.MpcRequest;
+            DataBytes = dataBytes as List<byte>;
+            var dataArray = new Valtabex.Message.HoistParser.DataArrayConsumer(DataBytes, TelegramType);
+            EmergencyStopCounter = dataArray.GetDoubleWordArray(EmergencyStopCounterMaxLength).ToArray();
+        }
+
+        public override string ToString() =>
+            base.ToString() + ", EmergencyStopCounter: " + string.Join(", ", EmergencyStopCounter);
+    }
+}

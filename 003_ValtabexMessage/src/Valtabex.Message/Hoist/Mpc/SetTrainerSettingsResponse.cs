@@ -1,0 +1,74 @@
+using System.Collections.Generic;
+using Valtabex.Message.Hoist;
+using Valtabex.Message.Hoist.Mpc;
+using Valtabex.Message.Enums;
+using Valtabex.Message.HoistParser;
+using Valtabex.Message.Constants;
+
+namespace Valtabex.Message.Hoist.Mpc
+{
+    public class SetTrainerSettingsResponse : Message
+    {
+
+
+
+        /// <summary>
+        /// Constructor used to create a response
+        /// </summary>
+        public SetTrainerSettingsResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress,bool Enabled,ushort MaxTrainingTimeS,uint ExpirationDate) : base(destinationAddress,
+           sourceAddress)
+        {
+            TelegramType = TelegramType.MpcResponse;
+
+            DataArrayCreator creator = new DataArrayCreator((MessageType)1029, TelegramType);
+
+            creator.AddBool(Enabled);
+            this.Enabled = Enabled;
+            creator.AddWord(MaxTrainingTimeS);
+            this.MaxTrainingTimeS = MaxTrainingTimeS;
+            creator.AddDoubleWord(ExpirationDate);
+            this.ExpirationDate = ExpirationDate;
+
+            DataBytes = creator.DataBytes;
+            CreateMessage();
+        }
+
+        /// <summary>
+        /// Constructor used to parse a request or response
+        /// </summary>
+        public SetTrainerSettingsResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, IEnumerable<byte> dataBytes) : base(destinationAddress,
+           sourceAddress)
+        {
+            TelegramType = TelegramType.MpcResponse;
+            DataBytes = dataBytes as List<byte>;
+            DataArrayConsumer consumer = new DataArrayConsumer(DataBytes, TelegramType);
+
+            Enabled = consumer.GetBool();
+            MaxTrainingTimeS = consumer.GetWord();
+            ExpirationDate = consumer.GetDoubleWord();
+        }
+
+
+		/// <summary>
+		/// name: Enabled, longName: Enabled
+		/// </summary>
+		public bool Enabled { get; }
+
+		/// <summary>
+		/// name: Max Training Time (S), longName: Maximum Trainig Time (S)
+		/// </summary>
+		public ushort MaxTrainingTimeS { get; }
+
+		/// <summary>
+		/// name: Expiration Date, longName: Expiration Date (Unix)
+		/// </summary>
+		public uint ExpirationDate { get; }
+        public override string ToString()
+        {
+            return base.ToString() + ", " +
+                                $"{nameof(Enabled)}: {Enabled}, " +
+                                $"{nameof(MaxTrainingTimeS)}: {MaxTrainingTimeS}, " + 
+                                $"{nameof(ExpirationDate)}: {ExpirationDate}";
+        }
+    }
+}

@@ -1,0 +1,57 @@
+using Valtabex.Message.Constants;
+using Valtabex.Message.Enums;
+using Valtabex.Message.Hoist;
+using Valtabex.Message.Hoist.Mpc;
+using Valtabex.Message.HoistParser;
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace Valtabex.Message.Hoist.Mpc
+{
+    public class SetWifiEapMethodMessage : RequestMessage
+    {
+
+        protected override int DefaultAttempts { get { return 3; } }
+        protected override int DefaultTimeMs { get { return 1000; } }
+        protected override Type DefaultResponse { get { return typeof(SetWifiEapMethodResponse); } }
+
+        /// <summary>
+        /// Constructor used to create a request
+        /// </summary>
+        public SetWifiEapMethodMessage(DestinationAddress destinationAddress, WifiEapMethod MethodType) : base(destinationAddress)
+        {
+            TelegramType = TelegramType.MpcRequest;
+
+            DataArrayCreator creator = new DataArrayCreator((MessageType)14021, TelegramType);
+
+            creator.AddByte((byte)MethodType);
+            this.MethodType = MethodType;
+
+            DataBytes = creator.DataBytes;
+            CreateMessage();
+        }
+
+        /// <summary>
+        /// Constructor used to parse a request or response
+        /// </summary>
+        public SetWifiEapMethodMessage(DestinationAddress destinationAddress, SourceAddress sourceAddress, IEnumerable<byte> dataBytes) : base(destinationAddress)
+        {
+            TelegramType = TelegramType.MpcRequest;
+            DataBytes = dataBytes as List<byte>;
+            DataArrayConsumer consumer = new DataArrayConsumer(DataBytes, TelegramType);
+
+            MethodType = (WifiEapMethod)consumer.GetByte();
+        }
+
+        /// <summary>
+        /// name: Method Type, longName: EAP Method Type
+        /// </summary>
+        public WifiEapMethod MethodType { get; }
+        public override string ToString()
+        {
+            return base.ToString() + ", " +
+                                $"MethodType: {MethodType}";
+        }
+    }
+}

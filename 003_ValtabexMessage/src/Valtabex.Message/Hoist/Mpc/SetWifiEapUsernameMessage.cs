@@ -1,0 +1,49 @@
+using Valtabex.Message.Constants;
+using Valtabex.Message.Enums;
+using Valtabex.Message.Hoist;
+using Valtabex.Message.Hoist.Mpc;
+using Valtabex.Message.HoistParser;
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace Valtabex.Message.Hoist.Mpc
+{
+    public class SetWifiEapUsernameMessage : RequestMessage
+    {
+
+        protected override int DefaultAttempts { get { return 3; } }
+        protected override int DefaultTimeMs { get { return 1000; } }
+        protected override Type DefaultResponse { get { return typeof(SetWifiEapUsernameResponse); } }
+
+        /// <summary>
+        /// Constructor used to create a request
+        /// </summary>
+        public SetWifiEapUsernameMessage(DestinationAddress destinationAddress) : base(destinationAddress)
+        {
+            TelegramType = TelegramType.MpcRequest;
+
+            DataArrayCreator creator = new DataArrayCreator((MessageType)14009, TelegramType);
+
+
+
+            DataBytes = creator.DataBytes;
+            CreateMessage();
+        }
+
+        /// <summary>
+        /// Constructor used to parse a request or response
+        /// </summary>
+        public SetWifiEapUsernameMessage(DestinationAddress destinationAddress, SourceAddress sourceAddress, IEnumerable<byte> dataBytes) : base(destinationAddress)
+        {
+            TelegramType = TelegramType.MpcRequest;
+            DataBytes = dataBytes as List<byte>;
+        }
+
+
+        public override string ToString()
+        {
+            return base.ToString() + "";
+        }
+    }
+}

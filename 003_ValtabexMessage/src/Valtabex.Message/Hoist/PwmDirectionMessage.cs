@@ -1,0 +1,30 @@
+namespace Valtabex.Message.Hoist
+{
+    using System.Collections.Generic;
+    using HoistParser;
+    public class PwmDirectionMessage : Message
+    {
+        public PwmDirectionMessage(Enums.DestinationAddress destinationAddress, Enums.SourceAddress sourceAddress, byte direction, byte power) : base(destinationAddress, sourceAddress)
+        {
+            var dac = new DataArrayCreator(Enums.MessageType.PwmDirection);
+            dac.AddByte(direction);
+            this.Direction = direction;
+            dac.AddByte(power);
+            this.DataBytes = dac.DataBytes;
+            this.TelegramType = Enums.TelegramType.Normal;
+            this.CreateMessage();
+        }
+        public PwmDirectionMessage(Enums.DestinationAddress destinationAddress, Enums.SourceAddress sourceAddress, IEnumerable<byte> dataBytes) : base(destinationAddress, sourceAddress)
+        {
+            this.TelegramType = Enums.TelegramType.Normal;
+            this.DataBytes = dataBytes as List<byte>;
+            var dac = new DataArrayConsumer(this.DataBytes);
+            this.Direction = dac.GetByte();
+        }
+        public byte Direction { get; private set; }
+        public override string ToString()
+        {
+            return $"{base.ToString()}, Direction: {this.Direction}";
+        }
+    }
+}

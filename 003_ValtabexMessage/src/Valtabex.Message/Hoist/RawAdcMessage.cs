@@ -1,0 +1,20 @@
+namespace Valtabex.Message.Hoist
+{
+    using System.Collections.Generic;
+    using HoistParser;
+    public class RawAdcMessage : Message
+    {
+        public RawAdcMessage(Enums.DestinationAddress destinationAddress, Enums.SourceAddress sourceAddress) : base(destinationAddress, sourceAddress)
+        {
+            var dac = new DataArrayCreator(Enums.MessageType.RawAdc);
+            this.DataBytes = dac.DataBytes;
+            this.TelegramType = Enums.TelegramType.Normal;
+            this.CreateMessage();
+        }
+        public RawAdcMessage(Enums.DestinationAddress destinationAddress, Enums.SourceAddress sourceAddress, IEnumerable<byte> dataBytes) : base(destinationAddress, sourceAddress)
+        {
+            this.TelegramType = Enums.TelegramType.Normal;
+            this.DataBytes = dataBytes as List<byte>;
+        }
+    }
+}

@@ -1,0 +1,44 @@
+using System;
+using System.Collections.Generic;
+using Valtabex.Message.Attributes;
+using Valtabex.Message.Enums;
+using Valtabex.Message.HoistParser;
+using Valtabex.Message.Utils;
+
+
+namespace Valtabex.Message.Hoist.Sc
+{
+    [ResponseType(typeof(GetHoistSettingsResponse))]
+    [MessageCode(MessageType.Sc_CAN_GetHoistSettings)]
+    public class GetHoistSettingsMessage : RequestMessage
+    {
+        protected override int DefaultAttempts => 3;
+        protected override int DefaultTimeMs => 1000;
+        protected override Type DefaultResponse => typeof(GetHoistSettingsResponse);
+        public GetHoistSettingsMessage(DestinationAddress destinationAddress)
+            : base(destinationAddress)
+        {
+            TelegramType = TelegramType.ScRequest;
+            var data =
+                new DataArrayCreator(MessageType.Sc_CAN_GetHoistSettings, TelegramType);
+
+            DataBytes = data.DataBytes;
+
+            CreateMessage();
+        }
+        public GetHoistSettingsMessage(DestinationAddress destinationAddress, SourceAddress sourceAddress, IEnumerable<byte> dataBytes)
+            : base(destinationAddress)
+        {
+            TelegramType = TelegramType.ScRequest;
+            DataBytes = dataBytes as List<byte>;
+        }
+        /// <summary>
+        /// Serializes the object to a string
+        /// </summary>
+        /// <returns>A string that represents the object</returns>
+        public override string ToString()
+        {
+            return $"{base.ToString() ?? ""}";
+        }
+    }
+}

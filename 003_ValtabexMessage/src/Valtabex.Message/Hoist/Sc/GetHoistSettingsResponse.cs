@@ -1,0 +1,56 @@
+using System;
+using System.Collections.Generic;
+using Valtabex.Message.Attributes;
+using Valtabex.Message.Enums;
+using Valtabex.Message.HoistParser;
+using Valtabex.Message.Utils;
+
+namespace Valtabex.Message.Hoist.Sc
+{
+
+    [ResponseTo(MessageType.Sc_CAN_GetHoistSettings)]
+    [MessageCode(MessageType.Sc_CAN_GetHoistSettings)]
+    public class GetHoistSettingsResponse : Message
+    {
+        public ushort SwlKg { get; }
+        public ProductType Type { get; }
+        public ushort StandbyTimeS { get; }
+        public GetHoistSettingsResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, ushort SwlKg, ProductType Type, ushort StandbyTimeS)
+            : base(destinationAddress, sourceAddress)
+        {
+            TelegramType = TelegramType.ScResponse;
+            var data =
+                new DataArrayCreator(MessageType.Sc_CAN_GetHoistSettings, TelegramType);
+
+            data.AddWord(SwlKg);
+            this.SwlKg = SwlKg;
+            data.AddByte((byte)Type);
+            this.Type = Type;
+            data.AddWord(StandbyTimeS);
+            this.StandbyTimeS = StandbyTimeS;
+
+            DataBytes = data.DataBytes;
+
+            CreateMessage();
+        }
+        public GetHoistSettingsResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, IEnumerable<byte> dataBytes)
+            : base(destinationAddress, sourceAddress)
+        {
+            TelegramType = TelegramType.ScResponse;
+            DataBytes = dataBytes as List<byte>;
+
+            var data = new DataArrayConsumer(DataBytes, TelegramType);
+
+            SwlKg = data.GetWord();
+            Type = (ProductType)data.GetByte();
+            StandbyTimeS = data.GetWord();
+        }
+        public override string ToString()
+        {
+            return $"{base.ToString()}" + ", " +
+                $"SwlKg: {SwlKg}, " +
+                $"Type: {Type}, " +
+                $"StandbyTimeS: {StandbyTimeS}";
+        }
+    }
+}

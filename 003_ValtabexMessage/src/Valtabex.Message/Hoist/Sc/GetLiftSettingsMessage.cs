@@ -1,0 +1,44 @@
+using System;
+using System.Collections.Generic;
+using Valtabex.Message.Attributes;
+using Valtabex.Message.Enums;
+using Valtabex.Message.HoistParser;
+using Valtabex.Message.Utils;
+
+
+namespace Valtabex.Message.Hoist.Sc
+{
+    [ResponseType(typeof(GetLiftSettingsResponse))]
+    [MessageCode(MessageType.Sc_CAN_GetLiftSettings)]
+    public class GetLiftSettingsMessage : RequestMessage
+    {
+        protected override int DefaultAttempts => 3;
+        protected override int DefaultTimeMs => 1000;
+        protected override Type DefaultResponse => typeof(GetLiftSettingsResponse);
+        public GetLiftSettingsMessage(DestinationAddress destinationAddress)
+            : base(destinationAddress)
+        {
+            TelegramType = TelegramType.ScRequest;
+            var data =
+                new DataArrayCreator(MessageType.Sc_CAN_GetLiftSettings, TelegramType);
+
+            DataBytes = data.DataBytes;
+
+            CreateMessage();
+        }
+        public GetLiftSettingsMessage(DestinationAddress destinationAddress, SourceAddress sourceAddress, IEnumerable<byte> dataBytes)
+            : base(destinationAddress)
+        {
+            TelegramType = TelegramType.ScRequest;
+            DataBytes = dataBytes as List<byte>;
+        }
+        /// <summary>
+        /// Serializes the object to a string
+        /// </summary>
+        /// <returns>A string that represents the object</returns>
+        public override string ToString()
+        {
+            return $"{base.ToString() ?? ""}";
+        }
+    }
+}

@@ -1,0 +1,54 @@
+using System.Collections.Generic;
+using Valtabex.Message.Attributes;
+using Valtabex.Message.Enums;
+using Valtabex.Message.HoistParser;
+using Valtabex.Message.Utils;
+
+namespace Valtabex.Message.Hoist.Sc
+{
+    [ResponseTo(MessageType.Sc_CAN_GetMotorCalibration)]
+    [MessageCode(MessageType.Sc_CAN_GetMotorCalibration)]
+    public class GetMotorCalibrationResponse : Message
+    {
+        public ushort GainMwPerKg { get; }
+        public ushort OffsetWatt { get; }
+        public uint OverloadLimitWatt { get; }
+        public GetMotorCalibrationResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, ushort GainMwPerKg, ushort OffsetWatt, uint OverloadLimitWatt)
+            : base(destinationAddress, sourceAddress)
+        {
+            TelegramType = TelegramType.ScResponse;
+            var data =
+                new DataArrayCreator(MessageType.Sc_CAN_GetMotorCalibration, TelegramType);
+
+            data.AddWord(GainMwPerKg);
+            this.GainMwPerKg = GainMwPerKg;
+            data.AddWord(OffsetWatt);
+            this.OffsetWatt = OffsetWatt;
+            data.AddDoubleWord(OverloadLimitWatt);
+            this.OverloadLimitWatt = OverloadLimitWatt;
+
+            DataBytes = data.DataBytes;
+
+            CreateMessage();
+        }
+        public GetMotorCalibrationResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, IEnumerable<byte> dataBytes)
+            : base(destinationAddress, sourceAddress)
+        {
+            TelegramType = TelegramType.ScResponse;
+            DataBytes = dataBytes as List<byte>;
+
+            var data = new DataArrayConsumer(DataBytes, TelegramType);
+
+            GainMwPerKg = data.GetWord();
+            OffsetWatt = data.GetWord();
+            OverloadLimitWatt = data.GetDoubleWord();
+        }
+        public override string ToString()
+        {
+            return $"{base.ToString()}" + ", " +
+                $"GainMwPerKg: {GainMwPerKg}, " +
+                $"OffsetWatt: {OffsetWatt}, " +
+                $"OverloadLimitWatt: {OverloadLimitWatt}";
+        }
+    }
+}

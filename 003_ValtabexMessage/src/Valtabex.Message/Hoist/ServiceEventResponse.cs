@@ -1,0 +1,25 @@
+using System.Collections.Generic;
+using Valtabex.Message.Enums;
+using Valtabex.Message.HoistParser;
+
+namespace Valtabex.Message.Hoist
+{
+    public class ServiceEventResponse : Message
+    {
+        public ServiceEventResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress)
+            : base(destinationAddress, sourceAddress)
+        {
+            var dac = new DataArrayCreator(MessageType.ServiceEventMessage);
+            DataBytes = dac.DataBytes;
+            TelegramType = TelegramType.Response;
+            CreateMessage();
+        }
+
+        public ServiceEventResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, IEnumerable<byte> dataBytes)
+            : base(destinationAddress, sourceAddress)
+        {
+            TelegramType = TelegramType.Response;
+            DataBytes = dataBytes as List<byte>;
+        }
+    }
+}

@@ -1,0 +1,40 @@
+using System;
+using System.Collections.Generic;
+using Valtabex.Message.Enums;
+using Valtabex.Message.HoistParser;
+
+namespace Valtabex.Message.Hoist
+{
+    public class SetHoistSerialMessage : Message
+    {
+        private const int MaxLength = 24;
+
+        public SetHoistSerialMessage(DestinationAddress destinationAddress, SourceAddress sourceAddress, string serialNo) : base(destinationAddress, sourceAddress)
+        {
+            if (serialNo.Length > MaxLength)
+            {
+                throw new ArgumentException("Length of string is " + serialNo.Length + ", but max length is " + MaxLength);
+            }
+
+            var creator = new DataArrayCreator(MessageType.SetHoistSerialRequest);
+
+            creator.AddString(serialNo);
+            this.SerialNo = serialNo;
+
+            this.DataBytes = creator.DataBytes;
+            this.TelegramType = TelegramType.Normal;
+            this.CreateMessage();
+        }
+
+        public SetHoistSerialMessage(DestinationAddress destinationAddress, SourceAddress sourceAddress, IEnumerable<byte> dataBytes) : base(destinationAddress, sourceAddress)
+        {
+            this.TelegramType = TelegramType.Normal;
+            this.DataBytes = dataBytes as List<byte>;
+            var consumer = new DataArrayConsumer(this.DataBytes);
+
+            this.SerialNo = consumer.GetString(MaxLength);
+        }
+
+        public string SerialNo { get; private set; }
+    }
+}

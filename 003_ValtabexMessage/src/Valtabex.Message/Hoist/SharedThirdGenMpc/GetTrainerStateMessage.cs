@@ -1,0 +1,45 @@
+using System;
+using System.Collections.Generic;
+using Valtabex.Message.Enums;
+using Valtabex.Message.HoistParser;
+
+namespace Valtabex.Message.Hoist.SharedThirdGenMpc
+{
+    public class GetTrainerStateMessage : RequestMessage
+    {
+        protected override int DefaultAttempts => 3;
+        protected override int DefaultTimeMs => 1000;
+        protected override Type DefaultResponse => typeof(GetTrainerStateResponse);
+
+        public GetTrainerStateMessage(DestinationAddress destinationAddress, SourceAddress sourceAddress,
+            IEnumerable<byte> dataBytes) : base(destinationAddress)
+        {
+            TelegramType = TelegramType.Normal;
+            DataBytes = dataBytes as List<byte>;
+        }
+
+        [Obsolete("This constructor is deprecated, please use the constructor without the source address " +
+                  "parameter instead.")]
+        public GetTrainerStateMessage(DestinationAddress destinationAddress, SourceAddress sourceAddress)
+            : this(destinationAddress)
+        {
+            SourceAddress = sourceAddress;
+        }
+
+        public GetTrainerStateMessage(DestinationAddress destinationAddress) : base(destinationAddress)
+        {
+            var creator = new DataArrayCreator(MessageType.MESS_TRAINER_STATE);
+
+            DataBytes = creator.DataBytes;
+
+            TelegramType = TelegramType.Normal;
+
+            CreateMessage();
+        }
+
+        public override string ToString()
+        {
+            return base.ToString() + ", MESS_TRAINER_STATE";
+        }
+    }
+}

@@ -1,0 +1,41 @@
+using System;
+using System.Collections.Generic;
+using Valtabex.Message.Enums;
+using Valtabex.Message.HoistParser;
+
+namespace Valtabex.Message.Hoist.SharedThirdGenMpc
+{
+    public class MoveBackwardMessage : RequestMessage
+    {
+        protected override int DefaultAttempts => 3;
+        protected override int DefaultTimeMs => 1000;
+        protected override Type DefaultResponse => typeof(MoveBackwardResponse);
+
+        [Obsolete("This constructor is deprecated, please use the constructor without the source address " +
+                  "parameter instead.")]
+        public MoveBackwardMessage(DestinationAddress destinationAddress, SourceAddress sourceAddress)
+            : this(destinationAddress)
+        {
+            SourceAddress = sourceAddress;
+        }
+
+        public MoveBackwardMessage(DestinationAddress destinationAddress)
+            : base(destinationAddress)
+        {
+            var creator = new DataArrayCreator(MessageType.MESS_RUN_BACK);
+
+            DataBytes = creator.DataBytes;
+
+            TelegramType = TelegramType.Normal;
+
+            CreateMessage();
+        }
+
+        public MoveBackwardMessage(DestinationAddress destinationAddress, SourceAddress sourceAddress,
+            IEnumerable<byte> dataBytes) : base(destinationAddress)
+        {
+            TelegramType = TelegramType.Normal;
+            DataBytes = dataBytes as List<byte>;
+        }
+    }
+}

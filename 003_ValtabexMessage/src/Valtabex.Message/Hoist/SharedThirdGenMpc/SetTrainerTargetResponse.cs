@@ -1,0 +1,46 @@
+using System.Collections.Generic;
+using Valtabex.Message.Enums;
+using Valtabex.Message.HoistParser;
+using Valtabex.Message.Interfaces;
+
+namespace Valtabex.Message.Hoist.SharedThirdGenMpc
+{
+    public class SetTrainerTargetResponse : Message
+    {
+        public SetTrainerTargetResponse(
+            DestinationAddress destinationAddress,
+            SourceAddress sourceAddress,
+            short targetWeightKg)
+            : base(destinationAddress, sourceAddress)
+        {
+            DataArrayCreator creator = new DataArrayCreator((ushort)MessageType.MESS_SET_TRAINER_TARGET);
+
+            TargetWeightKg = targetWeightKg;
+
+            creator.AddSignedDoubleWord(TargetWeightKg);
+
+            DataBytes = creator.DataBytes;
+
+            TelegramType = TelegramType.Response;
+
+            CreateMessage();
+        }
+
+        public SetTrainerTargetResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, IEnumerable<byte> dataBytes) : base(destinationAddress, sourceAddress)
+        {
+            TelegramType = TelegramType.Response;
+            DataBytes = dataBytes as List<byte>;
+
+            DataArrayConsumer consumer = new DataArrayConsumer(DataBytes, (byte)HoistBufferTypes.Words);
+
+            TargetWeightKg = consumer.GetSignedWord();
+        }
+
+        public int TargetWeightKg { get; }
+
+        public override string ToString()
+        {
+            return $"{base.ToString()}; {TargetWeightKg};";
+        }
+    }
+}

@@ -1,0 +1,59 @@
+using System;
+using System.Collections.Generic;
+using Valtabex.Message.Enums;
+using Valtabex.Message.HoistParser;
+using Valtabex.Message.Interfaces;
+
+namespace Valtabex.Message.Hoist.SharedThirdGenMpc
+{
+    /// <summary>
+    /// Message representing a Tare scale message. This packet is sent in order to instruct a slave to take a tare weight
+    /// 
+    /// Master will in return respond with a TareScaleResponse where the backend program can accept or deny the input message.
+    /// </summary>
+    public class TareScaleMessage : RequestMessage
+    {
+        protected override int DefaultAttempts => 3;
+
+        protected override int DefaultTimeMs => 1000;
+
+        protected override Type DefaultResponse => typeof(TareScaleResponse);
+
+        [Obsolete("This constructor is deprecated, please use the constructor without the source address parameter instead.")]
+        public TareScaleMessage(
+            DestinationAddress destinationAddress, 
+            SourceAddress sourceAddress)
+            : this(destinationAddress)
+        {
+            SourceAddress = sourceAddress;
+        }
+
+        public TareScaleMessage(
+            DestinationAddress destinationAddress)
+            : base(destinationAddress)
+        {
+            DataArrayCreator creator = new DataArrayCreator((ushort)MessageType.MESS_TARE_SCALE1);
+
+            DataBytes = creator.DataBytes;
+
+            TelegramType = TelegramType.Normal;
+
+            CreateMessage();
+        }
+
+        public TareScaleMessage(
+            DestinationAddress destinationAddress,
+            SourceAddress sourceAddress,
+            IEnumerable<byte> dataBytes)
+            : base(destinationAddress)
+        {
+            TelegramType = TelegramType.Normal;
+            DataBytes = dataBytes as List<byte>;
+        }
+
+        public override string ToString()
+        {
+            return $"{base.ToString()}";
+        }
+    }
+}

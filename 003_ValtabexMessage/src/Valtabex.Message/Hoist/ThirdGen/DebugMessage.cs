@@ -1,0 +1,90 @@
+using System;
+using System.Collections.Generic;
+using Valtabex.Communication.Networks;
+using Valtabex.Message.Enums;
+using Valtabex.Message.HoistParser;
+using Newtonsoft.Json;
+
+namespace Valtabex.Message.Hoist.ThirdGen
+{
+    /// <summary>
+    /// Message object for Debug messages.
+    /// </summary>
+    public class DebugMessage : RequestMessage
+    {
+        /// <summary>
+        /// The amount of attempts to send this message if there is no response.
+        /// </summary>
+        protected override int DefaultAttempts => 3;
+
+        /// <summary>
+        /// The amount of time in milliseconds to wait before the next attempt of sending this message, if there is no response.
+        /// </summary>
+        protected override int DefaultTimeMs => 1000;
+
+        /// <summary>
+        /// The type of the response message to this telegram.
+        /// </summary>
+        protected override System.Type DefaultResponse => typeof(DebugResponse);
+
+        /// <summary>
+        /// Constructor used to send an extended debug message message.
+        /// </summary>
+        /// <param name="destinationAddress">The destination address</param>
+        /// <param name="sourceAddress">The source address (hoist ID)</param>
+        /// <param name="debug">The debug</param>
+        [Obsolete("This constructor is deprecated, please use the constructor without the source address parameter instead.")]
+        public DebugMessage(DestinationAddress destinationAddress, SourceAddress sourceAddress, byte debug)
+            : this(destinationAddress, debug)
+        {
+            SourceAddress = sourceAddress;
+        }
+        
+        /// <summary>
+        /// Constructor used to send an extended debug message message.
+        /// </summary>
+        /// <param name="destinationAddress">The destination address</param>
+        /// <param name="debug">The debug</param>
+        public DebugMessage(DestinationAddress destinationAddress, byte debug) : base(destinationAddress)
+        {
+            var builder = new DataArrayCreator(MessageType.CCommDebug);
+
+            builder.AddByte(debug);
+            Debug = debug;
+
+            DataBytes = builder.DataBytes;
+            TelegramType = TelegramType.Normal;
+            CreateMessage();
+        }
+
+        /// <summary>
+        /// Constructor used to receive an extended debug message message.
+        /// </summary>
+        /// <param name="destinationAddress">The destination address</param>
+        /// <param name="sourceAddress">The source address (hoist ID)</param>
+        /// <param name="dataBytes">The data bytes stream to decode</param>
+        public DebugMessage(DestinationAddress destinationAddress, SourceAddress sourceAddress, IEnumerable<byte> dataBytes) : base(destinationAddress)
+        {
+            TelegramType = TelegramType.Normal;
+            DataBytes = dataBytes as List<byte>;
+
+            var consumer = new DataArrayConsumer(DataBytes, TelegramType.Response);
+
+            Debug = consumer.GetByte();
+        }
+
+        /// <summary>
+        /// The debug
+        /// </summary>
+        public byte Debug { get; private set; }
+
+        /// <summary>
+        /// Returns the message as a formatted string
+        /// </summary>
+        /// <returns>A string containing the message data</returns>
+        public override string ToString()
+        {
+            return $"{base.ToString()}, Debug: {Debug}";
+        }
+    }
+}

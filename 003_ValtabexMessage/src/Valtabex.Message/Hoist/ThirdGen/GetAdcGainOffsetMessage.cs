@@ -1,0 +1,89 @@
+using System;
+using System.Collections.Generic;
+using Valtabex.Communication.Networks;
+using Valtabex.Message.Enums;
+using Valtabex.Message.HoistParser;
+
+namespace Valtabex.Message.Hoist.ThirdGen
+{
+    /// <summary>
+    /// Message object for Get adc gain offset messages.
+    /// </summary>
+    public class GetAdcGainOffsetMessage : RequestMessage
+    {
+        /// <summary>
+        /// The amount of attempts to send this message if there is no response.
+        /// </summary>
+        protected override int DefaultAttempts => 3;
+
+        /// <summary>
+        /// The amount of time in milliseconds to wait before the next attempt of sending this message, if there is no response.
+        /// </summary>
+        protected override int DefaultTimeMs => 1000;
+
+        /// <summary>
+        /// The type of the response message to this telegram.
+        /// </summary>
+        protected override System.Type DefaultResponse => typeof(GetAdcGainOffsetResponse);
+
+        /// <summary>
+        /// Constructor used to send a get adc gain offset message.
+        /// </summary>
+        /// <param name="destinationAddress">The destination address</param>
+        /// <param name="sourceAddress">The source address (hoist ID)</param>
+        /// <param name="index">The index</param>
+        [Obsolete("This constructor is deprecated, please use the constructor without the source address parameter instead.")]
+        public GetAdcGainOffsetMessage(DestinationAddress destinationAddress, SourceAddress sourceAddress, uint index)
+            : this(destinationAddress, index)
+        {
+            SourceAddress = sourceAddress;
+        }
+        
+        /// <summary>
+        /// Constructor used to send a get adc gain offset message.
+        /// </summary>
+        /// <param name="destinationAddress">The destination address</param>
+        /// <param name="index">The index</param>
+        public GetAdcGainOffsetMessage(DestinationAddress destinationAddress, uint index) : base(destinationAddress)
+        {
+            var builder = new DataArrayCreator(MessageType.CCommGetADCGainOffset);
+
+            builder.AddDoubleWord(index);
+            Index = index;
+
+            DataBytes = builder.DataBytes;
+            TelegramType = TelegramType.Normal;
+            CreateMessage();
+        }
+
+        /// <summary>
+        /// Constructor used to receive a get adc gain offset message.
+        /// </summary>
+        /// <param name="destinationAddress">The destination address</param>
+        /// <param name="sourceAddress">The source address (hoist ID)</param>
+        /// <param name="dataBytes">The data bytes stream to decode</param>
+        public GetAdcGainOffsetMessage(DestinationAddress destinationAddress, SourceAddress sourceAddress, IEnumerable<byte> dataBytes) : base(destinationAddress)
+        {
+            TelegramType = TelegramType.Normal;
+            DataBytes = dataBytes as List<byte>;
+
+            var consumer = new DataArrayConsumer(DataBytes, TelegramType.Response);
+
+            Index = consumer.GetDoubleWord();
+        }
+
+        /// <summary>
+        /// The index
+        /// </summary>
+        public uint Index { get; private set; }
+
+        /// <summary>
+        /// Returns the message as a formatted string
+        /// </summary>
+        /// <returns>A string containing the message data</returns>
+        public override string ToString()
+        {
+            return $"{base.ToString()}, Index: {Index}";
+        }
+    }
+}

@@ -1,0 +1,45 @@
+using System.Collections.Generic;
+using Valtabex.Message.HoistParser;
+using Valtabex.Message.Enums;
+
+namespace Valtabex.Message.Hoist.Mpc
+{
+    public class SetWifiNtpHostResponse : Message
+    {
+        public SetWifiNtpHostResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, byte Number, byte Quantity, GmProtocolSetStringChunksResultType Result) 
+                : base(destinationAddress, sourceAddress)
+        {
+            TelegramType = TelegramType.MpcResponse;
+            var dataArray = new DataArrayCreator((MessageType)MpcMessageType.SetWifiNtpHost, TelegramType);
+            dataArray.AddByte(Number);
+            this.Number = Number;
+            dataArray.AddByte(Quantity);
+            this.Quantity = Quantity;
+            dataArray.AddByte((byte)Result);
+            this.Result = Result;
+            DataBytes = dataArray.DataBytes;
+            CreateMessage();
+        }
+
+        public SetWifiNtpHostResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, IEnumerable<byte> dataBytes) 
+                : base(destinationAddress, sourceAddress)
+        {
+            TelegramType = TelegramType.MpcResponse;
+            DataBytes = dataBytes as List<byte>;
+            var dataArray = new DataArrayConsumer(DataBytes, TelegramType);
+            Number = dataArray.GetByte();
+            Quantity = dataArray.GetByte();
+            Result = (GmProtocolSetStringChunksResultType)dataArray.GetByte();
+        }
+        public byte Number { get; }
+        public byte Quantity { get; }
+        public GmProtocolSetStringChunksResultType Result { get; }
+        public override string ToString()
+        {
+            return base.ToString() + ", " +
+                $"Number: {Number}, " +
+                $"Quantity: {Quantity}, " +
+                $"Result: {Result}";
+        }
+    }
+}

@@ -1,0 +1,46 @@
+using System.Collections.Generic;
+using Valtabex.Message.HoistParser;
+using Valtabex.Message.Enums;
+
+namespace Valtabex.Message.Hoist.ThirdGen
+{
+    public class GetStateMessage : RequestMessage 
+    {
+        public GetStateMessage(DestinationAddress destinationAddress)
+        :base(destinationAddress)
+        {
+            var data = new DataArrayCreator(MessageType.MESS_STATE);
+            
+            DataBytes = data.DataBytes;
+            TelegramType = TelegramType.Normal;
+            CreateMessage();
+        }
+
+        [System.Obsolete("This constructor is deprecated, please use the constructor without the source address parameter instead.", false)]
+        public GetStateMessage(DestinationAddress destinationAddress, SourceAddress sourceAddress)
+        :this(destinationAddress) {
+          SourceAddress = sourceAddress;
+        }
+        
+        public GetStateMessage(DestinationAddress destinationAddress, SourceAddress sourceAddress, IEnumerable<byte> dataBytes)
+        : base(destinationAddress){
+            TelegramType = TelegramType.Normal;
+            DataBytes = dataBytes as List<byte>;
+        }
+
+        protected override int DefaultAttempts 
+        {
+            get { return 3; }
+        }
+
+        protected override int DefaultTimeMs 
+        {
+            get { return 1000; }
+        }
+
+        protected override System.Type DefaultResponse 
+        {
+            get { return typeof(GetStateResponse); }
+        }
+    }
+}

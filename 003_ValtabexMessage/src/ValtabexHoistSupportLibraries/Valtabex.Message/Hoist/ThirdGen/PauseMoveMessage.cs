@@ -1,0 +1,25 @@
+using System.Collections.Generic;
+using Valtabex.Message.Enums;
+using Valtabex.Message.HoistParser;
+
+namespace Valtabex.Message.Hoist.ThirdGen
+{
+    public class PauseMoveMessage : Message
+    {
+        public PauseMoveMessage(DestinationAddress destinationAddress, SourceAddress sourceAddress) : base(
+            destinationAddress, sourceAddress)
+        {
+            TelegramType = TelegramType.Normal;
+
+            CreateMessage();
+        }
+
+        public PauseMoveMessage(DestinationAddress destinationAddress, SourceAddress sourceAddress, IEnumerable<byte> dataBytes) :
+            base(destinationAddress, sourceAddress)
+        {
+            TelegramType = TelegramType.Normal;
+
+            DataBytes = dataBytes as List<byte>;
+        }
+    }
+}

@@ -1,0 +1,42 @@
+using System.Collections.Generic;
+using Valtabex.Communication;
+using Valtabex.Message.Enums;
+using Valtabex.Message.HoistParser;
+using Newtonsoft.Json;
+
+namespace Valtabex.Message.Hoist.ThirdGen
+{
+    public class PositionResponse : Message
+    {
+        public PositionResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, short position) :
+            base(destinationAddress, sourceAddress)
+        {
+            var dataArrayCreator = new DataArrayCreator(MessageType.Position);
+
+            dataArrayCreator.AddWord((ushort) position);
+            Position = position;
+
+            DataBytes = dataArrayCreator.DataBytes;
+
+            TelegramType = TelegramType.Normal;
+
+            CreateMessage();
+        }
+
+        public PositionResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, IEnumerable<byte> dataBytes) : 
+            base(destinationAddress, sourceAddress)
+        {
+            TelegramType = TelegramType.Normal;
+
+            DataBytes = dataBytes as List<byte>;
+
+            var dataArrayConsumer = new DataArrayConsumer(DataBytes, TelegramType.InquireResponse);
+
+            Position = (short) dataArrayConsumer.GetWord();
+        }
+
+        public short Position { get; private set; }
+
+        public override string ToString() => $"{base.ToString()}, Position: {Position}";
+    }
+}

@@ -1,0 +1,25 @@
+namespace Valtabex.Message.Hoist.ThirdGen
+{
+    using System.Collections.Generic;
+    using Enums;
+    using HoistParser;
+
+    public class StatClearResponse : Message
+    {
+        public StatClearResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress)
+            : base(destinationAddress, sourceAddress)
+        {
+            var dataArrayCreator = new DataArrayCreator(MessageType.StatClear);
+            DataBytes = dataArrayCreator.DataBytes;
+            TelegramType = TelegramType.Response;
+            CreateMessage();
+        }
+
+        public StatClearResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, IEnumerable<byte> dataBytes)
+            : base(destinationAddress, sourceAddress)
+        {
+            TelegramType = TelegramType.Response;
+            DataBytes = dataBytes as List<byte>;
+        }
+    }
+}

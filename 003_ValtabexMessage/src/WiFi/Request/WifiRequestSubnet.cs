@@ -1,0 +1,25 @@
+using System.Collections.Generic;
+using System.Runtime.Serialization;
+using Valtabex.Message.Enums;
+using Valtabex.Message.Hoist;
+
+namespace Valtabex.Message.WiFi
+{
+    [DataContract, System.Obsolete("This class is deprecated. Use Valtabex Core for accessing WiFi configuration.", false)]
+    public class WifiRequestSubnet : WifiMessage, IWifiWriteMessage
+    {
+        public WifiRequestSubnet()
+        {
+        }
+
+        IEnumerable<Message.Hoist.Message> IWifiWriteMessage.WriteMessage()
+        {
+            var wifiMessage = new List<Message.Hoist.Message>();
+
+            wifiMessage.Add(new WifiMessageSubnet(DestinationAddress.Hoist, SourceAddress.Wifi,
+                MakeControlByte(ControlByte.Read)));
+
+            return wifiMessage;
+        }
+    }
+}

@@ -1,0 +1,13 @@
+namespace Valtabex.SettingsManager.Enums
+{
+    public enum TwinAPISection
+    {
+        Certificate,
+        PIMDevice,
+        ProductionTester,
+        Report,
+        Twin,
+        MedicalScale,
+        License
+    }
+}
