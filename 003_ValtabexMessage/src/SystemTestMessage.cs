@@ -20,7 +20,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
         public SystemTestMessage(DestinationAddress destinationAddress) :
             base(destinationAddress)
         {
-            var data = new DataArrayCreator(MessageType.SystemTest);
+            var data = new DataArrayCreator(MessageType.MESS_SYSTEM_TEST);
             DataBytes = data.DataBytes;
 
             TelegramType = TelegramType.Normal;
@@ -49,7 +49,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
             base(destinationAddress, sourceAddress)
         {
             /* Current */
-            var data = new DataArrayCreator(MessageType.SystemTest);
+            var data = new DataArrayCreator(MessageType.MESS_SYSTEM_TEST);
             data.AddWord(current);
             this.Current = current;
 

@@ -23,7 +23,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
             base(destinationAddress)
         {
             /* TestNumber */
-            var data = new DataArrayCreator(MessageType.TestBrake);
+            var data = new DataArrayCreator(MessageType.MESS_TEST_BRAKE);
             data.AddByte(testNumber);
             this.TestNumber = testNumber;
 
@@ -58,7 +58,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
             base(destinationAddress, sourceAddress)
         {
             /* TestResult */
-            var data = new DataArrayCreator(MessageType.TestBrake);
+            var data = new DataArrayCreator(MessageType.MESS_TEST_BRAKE);
             data.AddByte(testResult);
             this.TestResult = testResult;
 

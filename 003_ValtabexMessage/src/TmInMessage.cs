@@ -23,7 +23,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
             base(destinationAddress)
         {
             /* Port */
-            var data = new DataArrayCreator(MessageType.TmIn);
+            var data = new DataArrayCreator(MessageType.MESS_TM_IN);
             data.AddByte(port);
             this.Port = port;
 
@@ -58,7 +58,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
             base(destinationAddress, sourceAddress)
         {
             /* Value */
-            var data = new DataArrayCreator(MessageType.TmIn);
+            var data = new DataArrayCreator(MessageType.MESS_TM_IN);
             data.AddByte(value);
             this.Value = value;
 

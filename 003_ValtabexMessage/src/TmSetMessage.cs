@@ -24,7 +24,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
             base(destinationAddress)
         {
             /* Port */
-            var data = new DataArrayCreator(MessageType.TmSet);
+            var data = new DataArrayCreator(MessageType.MESS_TM_SET);
             data.AddByte(port);
             this.Port = port;
 
@@ -64,7 +64,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
             base(destinationAddress, sourceAddress)
         {
             /* Result */
-            var data = new DataArrayCreator(MessageType.TmSet);
+            var data = new DataArrayCreator(MessageType.MESS_TM_SET);
             data.AddByte(result);
             this.Result = result;
 

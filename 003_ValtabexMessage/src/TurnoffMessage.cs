@@ -23,7 +23,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
             base(destinationAddress)
         {
             /* Value */
-            var data = new DataArrayCreator(MessageType.Turnoff);
+            var data = new DataArrayCreator(MessageType.MESS_TURNOFF);
             data.AddByte(value);
             this.Value = value;
 
@@ -54,7 +54,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
         public TurnoffResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress) :
             base(destinationAddress, sourceAddress)
         {
-            var data = new DataArrayCreator(MessageType.Turnoff);
+            var data = new DataArrayCreator(MessageType.MESS_TURNOFF);
 
             DataBytes = data.DataBytes;
 

@@ -20,7 +20,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
         public WeighingMessage(DestinationAddress destinationAddress) :
             base(destinationAddress)
         {
-            var data = new DataArrayCreator(MessageType.Weighing);
+            var data = new DataArrayCreator(MessageType.MESS_WEIGHING);
             DataBytes = data.DataBytes;
 
             TelegramType = TelegramType.Normal;
@@ -40,7 +40,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
         public WeighingResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress) :
             base(destinationAddress, sourceAddress)
         {
-            var data = new DataArrayCreator(MessageType.Weighing);
+            var data = new DataArrayCreator(MessageType.MESS_WEIGHING);
             DataBytes = data.DataBytes;
 
             TelegramType = TelegramType.Response;

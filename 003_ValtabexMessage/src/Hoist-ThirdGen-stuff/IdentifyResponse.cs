@@ -9,7 +9,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
 	    public IdentifyResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress)
 		    : base(destinationAddress, sourceAddress)
         {
-            var dac = new DataArrayCreator(MessageType.IhcIdentify5b);
+            var dac = new DataArrayCreator(MessageType.MESS_IDENTIFY);
             DataBytes = dac.DataBytes;
 
 			TelegramType = TelegramType.Response;

@@ -9,7 +9,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
 		public IdentifyResultResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, ushort module1Error, ushort module2Error, ushort module3Error, ushort module4Error, ushort module5Error, ushort module6Error, ushort module7Error, ushort module8Error) 
 			: base(destinationAddress, sourceAddress)
 		{
-			var dac = new DataArrayCreator(MessageType.IhcIdentResult5c);
+			var dac = new DataArrayCreator(MessageType.MESS_IDENTIFY_RESULT);
 			dac.AddWord(module1Error); Module1Error = module1Error;
 			dac.AddWord(module2Error); Module2Error = module2Error;
 			dac.AddWord(module3Error); Module3Error = module3Error;

@@ -21,7 +21,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
 		public InstallationInfoMessage(DestinationAddress destinationAddress, byte testNumber) 
 			: base(destinationAddress)
 		{
-			var dac = new DataArrayCreator(MessageType.IhcTxInstallationInfo);
+			var dac = new DataArrayCreator(MessageType.MESS_INSTALLATION_INFO);
 			dac.AddByte(testNumber); TestNumber = testNumber;
 			DataBytes = dac.DataBytes;
 

@@ -9,7 +9,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
 		public InstallationInfoResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, byte failCode, byte calState, byte instMode, ushort stableWatt, byte swTimeStart, byte ocTimeStart, ushort swTimeSpool, ushort ocTimeSpool, byte swOcTime, ushort instWatt, byte swGone, ushort switchWatt)
 			: base(destinationAddress, sourceAddress)
 		{
-			var dac = new DataArrayCreator(MessageType.IhcTxInstallationInfo);
+			var dac = new DataArrayCreator(MessageType.MESS_INSTALLATION_INFO);
 			dac.AddByte(failCode); FailCode = failCode;
 			dac.AddByte(calState); CalState = calState;
 			dac.AddByte(instMode); InstMode = instMode;

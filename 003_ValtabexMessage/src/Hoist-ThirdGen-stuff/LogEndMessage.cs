@@ -9,7 +9,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
         public LogEndMessage(DestinationAddress destinationAddress, SourceAddress sourceAddress)
             : base(destinationAddress, sourceAddress)
         {
-            var dac = new DataArrayCreator(MessageType.IhcTxLogEnd);
+            var dac = new DataArrayCreator(MessageType.MESS_LOG_END);
             DataBytes = dac.DataBytes;
 
             TelegramType = TelegramType.Normal;

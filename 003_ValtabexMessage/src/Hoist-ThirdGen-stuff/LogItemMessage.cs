@@ -10,7 +10,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
 		    uint time, byte duration, uint weight, ushort height)
 		    : base(destinationAddress, sourceAddress)
 	    {
-		    var dac = new DataArrayCreator(MessageType.IhcLogItem);
+		    var dac = new DataArrayCreator(MessageType.MESS_LOG_ITEM);
 		    dac.AddDoubleWord(index); Index = index;
 		    dac.AddDoubleWord(date); Date = date;
 		    dac.AddDoubleWord(time); Time = time;

@@ -22,7 +22,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
 		public LogLiftMessage(DestinationAddress destinationAddress, byte duration, ushort weight, ushort length)
    			: base(destinationAddress)
 		{
-			var dac = new DataArrayCreator(MessageType.IhcLogArray);
+			var dac = new DataArrayCreator(MessageType.MESS_LOG_LIFT);
 			dac.AddByte(duration); Duration = duration;
 			dac.AddWord(weight); Weight = weight;
 			dac.AddWord(length); Length = length;

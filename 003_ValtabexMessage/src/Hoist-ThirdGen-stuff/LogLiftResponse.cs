@@ -9,7 +9,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
         public LogLiftResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress)
             : base(destinationAddress, sourceAddress)
         {
-            var dac = new DataArrayCreator(MessageType.IhcLogArray);
+            var dac = new DataArrayCreator(MessageType.MESS_LOG_LIFT);
             DataBytes = dac.DataBytes;
 
             TelegramType = TelegramType.Response;

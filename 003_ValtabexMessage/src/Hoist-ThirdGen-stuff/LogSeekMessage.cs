@@ -21,7 +21,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
 		public LogSeekMessage(DestinationAddress destinationAddress, uint index)
 			: base(destinationAddress)
 		{
-			var dac = new DataArrayCreator(MessageType.IhcLogSeek);
+			var dac = new DataArrayCreator(MessageType.MESS_LOG_SEEK);
 			dac.AddDoubleWord(index); Index = index;
 			DataBytes = dac.DataBytes;
 

@@ -10,7 +10,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
 			uint logIndex)
 			: base(destinationAddress, sourceAddress)
 		{
-			var dac = new DataArrayCreator(MessageType.IhcLogSeek);
+			var dac = new DataArrayCreator(MessageType.MESS_LOG_SEEK);
 			dac.AddDoubleWord(logCount); LogCount = logCount;
 			dac.AddDoubleWord(logIndex); LogIndex = logIndex;
             DataBytes = dac.DataBytes;

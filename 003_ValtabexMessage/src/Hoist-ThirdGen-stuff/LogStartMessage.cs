@@ -9,7 +9,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
 	    public LogStartMessage(DestinationAddress destinationAddress, SourceAddress sourceAddress, byte error, uint itemCount) 
 		    : base(destinationAddress, sourceAddress)
 	    {
-		    var dac = new DataArrayCreator(MessageType.IhcLogStart);
+		    var dac = new DataArrayCreator(MessageType.MESS_LOG_START);
 		    dac.AddByte(error); Error = error;
 		    dac.AddDoubleWord(itemCount); ItemCount = itemCount;
             DataBytes = dac.DataBytes;

@@ -21,7 +21,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
 		public ModuleErrorMessage(DestinationAddress destinationAddress)
 			: base(destinationAddress)
 		{
-			var dac = new DataArrayCreator(MessageType.IhcModuleError);
+			var dac = new DataArrayCreator(MessageType.MESS_MODULE_ERROR);
 			DataBytes = dac.DataBytes;
 
 			TelegramType = TelegramType.Normal;

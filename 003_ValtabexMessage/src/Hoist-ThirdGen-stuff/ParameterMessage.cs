@@ -9,7 +9,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
         public ParameterMessage(DestinationAddress destinationAddress, SourceAddress sourceAddress, ushort parameter, ushort value, ushort defaultValue, ushort minValue, ushort maxValue)  
 			: base(destinationAddress, sourceAddress)
         {
-            var dac = new DataArrayCreator(MessageType.IhcParameter);
+            var dac = new DataArrayCreator(MessageType.MESS_PARAMETER);
             dac.AddWord(parameter); Parameter = parameter;
             dac.AddWord(value); Value = value;
             dac.AddWord(defaultValue); DefaultValue = defaultValue;

@@ -33,7 +33,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
             if (eepromDataLength > availableLength)
                 throw new ArgumentException($"Requested read length is {eepromDataLength}, but available length is {availableLength}");
 
-            DataArrayCreator creator = new DataArrayCreator(MessageType.ReadFromEEprom);
+            DataArrayCreator creator = new DataArrayCreator(MessageType.MESS_READ_FROM_EEPROM);
             creator.AddWord(eepromAddress);
             creator.AddByte(eepromDataLength);
             creator.AddByteArray(eepromData);

@@ -22,7 +22,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
         public ReadServiceEventMessage(DestinationAddress destinationAddress, uint index)
             : base(destinationAddress)
         {
-            var creator = new DataArrayCreator(MessageType.ReadServiceEventMsg);
+            var creator = new DataArrayCreator(MessageType.MESS_READ_SERVICE_EVENT);
             creator.AddDoubleWord(index);
             Index = index;
             DataBytes = creator.DataBytes;

@@ -15,7 +15,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
             if (payload.Count != MaxLength)
                 throw new ArgumentException($"The length of the payload array is {MaxLength} and the array is {payload.Count}");
 
-            DataArrayCreator creator = new DataArrayCreator(MessageType.ReadServiceEventMsg);
+            DataArrayCreator creator = new DataArrayCreator(MessageType.MESS_READ_SERVICE_EVENT);
             creator.AddDoubleWord(timestamp);
             Timestamp = timestamp;
 

@@ -22,7 +22,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
         public SanityMessage(DestinationAddress destinationAddress)
             :base(destinationAddress)
         {
-            var creator = new DataArrayCreator(MessageType.Sanity);
+            var creator = new DataArrayCreator(MessageType.MESS_SANITY);
             DataBytes = creator.DataBytes;
 
             TelegramType = TelegramType.Normal;

@@ -9,7 +9,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
         public SanityResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, uint modulePresent, uint moduleCurrentError, uint moduleHasError)
             : base(destinationAddress, sourceAddress)
         {
-            DataArrayCreator creator = new DataArrayCreator(MessageType.Sanity);
+            DataArrayCreator creator = new DataArrayCreator(MessageType.MESS_SANITY);
             creator.AddDoubleWord(modulePresent);
             ModulePresent = modulePresent;
 

@@ -22,7 +22,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
         public SaveTimedFlagMessage(DestinationAddress destinationAddress, byte flag, uint value)
             : base(destinationAddress)
         {
-            var creator = new DataArrayCreator(MessageType.SaveTimedFlag);
+            var creator = new DataArrayCreator(MessageType.MESS_SAVE_TIMED_FLAG);
             Flag = flag;
             creator.AddByte(Flag);
             Value = value;

@@ -9,7 +9,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
         public SaveTimedFlagResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, byte flag, uint value)
             :base(destinationAddress, sourceAddress)
         {
-            var creator = new DataArrayCreator(MessageType.SaveTimedFlag);
+            var creator = new DataArrayCreator(MessageType.MESS_SAVE_TIMED_FLAG);
             Flag = flag;
             creator.AddByte(Flag);
             Value = value;

@@ -9,7 +9,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
         public ServiceEventResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress)
             : base(destinationAddress, sourceAddress)
         {
-            DataArrayCreator creator = new DataArrayCreator(MessageType.ServiceEventMsg);
+            DataArrayCreator creator = new DataArrayCreator(MessageType.MESS_SERVICE_EVENT);
             DataBytes = creator.DataBytes;
 
             TelegramType = TelegramType.Response;

@@ -22,7 +22,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
         public ServiceLogInfoMessage(DestinationAddress destinationAddress)
             : base(destinationAddress)
         {
-            var creator = new DataArrayCreator(MessageType.ServiceLogInfoMsg);
+            var creator = new DataArrayCreator(MessageType.MESS_SERVICE_LOG_INFO);
             DataBytes = creator.DataBytes;
 
             TelegramType = TelegramType.Normal;

@@ -9,7 +9,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
         public ServiceLogInfoResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, uint currentIndex)
             : base(destinationAddress, sourceAddress)
         {
-            DataArrayCreator creator = new DataArrayCreator(MessageType.ServiceLogInfoMsg);
+            DataArrayCreator creator = new DataArrayCreator(MessageType.MESS_SERVICE_LOG_INFO);
             creator.AddDoubleWord(currentIndex);
             CurrentIndex = currentIndex;
             DataBytes = creator.DataBytes;

@@ -22,7 +22,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
         public ServiceRemindMessage(DestinationAddress destinationAddress, uint days)
             : base(destinationAddress)
         {
-            var creator = new DataArrayCreator(MessageType.ServiceRemind);
+            var creator = new DataArrayCreator(MessageType.MESS_SERVICE_REMIND);
             creator.AddDoubleWord(days);
             Days = days;
             DataBytes = creator.DataBytes;

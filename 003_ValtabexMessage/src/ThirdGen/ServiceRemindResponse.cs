@@ -9,7 +9,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
         public ServiceRemindResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress)
             : base(destinationAddress, sourceAddress)
         {
-            DataArrayCreator creator = new DataArrayCreator(MessageType.ServiceRemind);
+            DataArrayCreator creator = new DataArrayCreator(MessageType.MESS_SERVICE_REMIND);
             DataBytes = creator.DataBytes;
 
             TelegramType = TelegramType.Response;

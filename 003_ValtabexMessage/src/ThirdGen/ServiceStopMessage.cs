@@ -22,7 +22,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
         public ServiceStopMessage(DestinationAddress destinationAddress, uint days)
             : base(destinationAddress)
         {
-            var creator = new DataArrayCreator(MessageType.ServiceStop);
+            var creator = new DataArrayCreator(MessageType.MESS_SERVICE_STOP);
             creator.AddDoubleWord(days);
             Days = days;
             DataBytes = creator.DataBytes;

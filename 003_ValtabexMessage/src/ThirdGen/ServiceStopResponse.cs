@@ -9,7 +9,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
         public ServiceStopResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress)
             : base(destinationAddress, sourceAddress)
         {
-            DataArrayCreator creator = new DataArrayCreator(MessageType.ServiceStop);
+            DataArrayCreator creator = new DataArrayCreator(MessageType.MESS_SERVICE_STOP);
             DataBytes = creator.DataBytes;
 
             TelegramType = TelegramType.Response;

@@ -23,7 +23,7 @@ namespace Valtabex.Message.WiFi
         /// <param name="controlByte">ControlByte determines if the message is of type Read or Write</param>
         public WifiMessageHostIp(DestinationAddress destinationAddress, SourceAddress sourceAddress, byte controlByte) : base(destinationAddress, sourceAddress)
         {
-            var dataArrayCreator = new DataArrayCreator(MessageType.HostIp);
+            var dataArrayCreator = new DataArrayCreator(MessageType.MESS_WIFI_HOST_IP);
             dataArrayCreator.AddByte(controlByte);
 
             ControlByte = controlByte;
@@ -41,7 +41,7 @@ namespace Valtabex.Message.WiFi
         /// <param name="ip"></param>
         public WifiMessageHostIp(DestinationAddress destinationAddress, SourceAddress sourceAddress, byte controlByte, string ip) : base(destinationAddress, sourceAddress)
         {
-            var dataArrayCreator = new DataArrayCreator(MessageType.HostIp);
+            var dataArrayCreator = new DataArrayCreator(MessageType.MESS_WIFI_HOST_IP);
             dataArrayCreator.AddByte(controlByte);
 
             ControlByte = controlByte;

@@ -21,7 +21,7 @@ namespace Valtabex.Message.WiFi
         /// <param name="controlByte">ControlByte determines if the message is of type Read or Write</param>
         public WifiMessageHostPort(DestinationAddress destinationAddress, SourceAddress sourceAddress, byte controlByte) : base(destinationAddress, sourceAddress)
         {
-            var dataArrayCreator = new DataArrayCreator(MessageType.HostPort);
+            var dataArrayCreator = new DataArrayCreator(MessageType.MESS_WIFI_HOST_PORT);
             dataArrayCreator.AddByte(controlByte);
 
             ControlByte = controlByte;
@@ -39,7 +39,7 @@ namespace Valtabex.Message.WiFi
         /// <param name="portNumber"></param>
         public WifiMessageHostPort(DestinationAddress destinationAddress, SourceAddress sourceAddress, byte controlByte, ushort portNumber) : base(destinationAddress, sourceAddress)
         {
-            var dataArrayCreator = new DataArrayCreator(MessageType.HostPort);
+            var dataArrayCreator = new DataArrayCreator(MessageType.MESS_WIFI_HOST_PORT);
             dataArrayCreator.AddByte(controlByte);
 
             ControlByte = controlByte;

@@ -16,7 +16,7 @@ namespace Valtabex.Message.WiFi
         public WifiMessageMacAddress(DestinationAddress destination, SourceAddress source, byte controlByte) : 
             base(destination, source)
         {
-            var dataArrayCreator = new DataArrayCreator(MessageType.MacAddress);
+            var dataArrayCreator = new DataArrayCreator(MessageType.MESS_WIFI_MAC_ADDRESS);
             dataArrayCreator.AddByte(controlByte);
 
             ControlByte = controlByte;

@@ -20,7 +20,7 @@ namespace Valtabex.Message.WiFi
         /// <param name="controlByte">ControlByte determines if the message is of type Read or Write</param>
         public WifiMessageProtection(DestinationAddress destinationAddress, SourceAddress sourceAddress, byte controlByte) : base(destinationAddress, sourceAddress)
         {
-            var dataArrayCreator = new DataArrayCreator(MessageType.Protection);
+            var dataArrayCreator = new DataArrayCreator(MessageType.MESS_WIFI_PROTECTION);
             dataArrayCreator.AddByte(controlByte);
 
             ControlByte = controlByte;
@@ -38,7 +38,7 @@ namespace Valtabex.Message.WiFi
         /// <param name="protection"></param>
         public WifiMessageProtection(DestinationAddress destinationAddress, SourceAddress sourceAddress, byte controlByte, ProtectionMode protection) : base(destinationAddress, sourceAddress)
         {
-            var dataArrayCreator = new DataArrayCreator(MessageType.Protection);
+            var dataArrayCreator = new DataArrayCreator(MessageType.MESS_WIFI_PROTECTION);
             dataArrayCreator.AddByte(controlByte);
 
             ControlByte = controlByte;

@@ -19,7 +19,7 @@ namespace Valtabex.Message.WiFi
         public WifiMessageResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress) : base(destinationAddress, sourceAddress)
         {
             TelegramType = TelegramType.Response;
-            var dataArrayCreator = new DataArrayCreator(MessageType.Response);
+            var dataArrayCreator = new DataArrayCreator(MessageType.MESS_WIFI_RESPONSE);
             DataBytes = dataArrayCreator.DataBytes;
             CreateMessage();
         }

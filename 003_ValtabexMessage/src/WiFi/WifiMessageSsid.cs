@@ -23,7 +23,7 @@ namespace Valtabex.Message.WiFi
         /// <param name="controlByte">ControlByte determines if the message is of type Read or Write</param>
         public WifiMessageSsid(DestinationAddress destinationAddress, SourceAddress sourceAddress, byte controlByte) : base(destinationAddress, sourceAddress)
         {
-            var dataArrayCreator = new DataArrayCreator(MessageType.Ssid);
+            var dataArrayCreator = new DataArrayCreator(MessageType.MESS_WIFI_AP_SSID);
             dataArrayCreator.AddByte(controlByte);
 
             ControlByte = controlByte;
@@ -46,7 +46,7 @@ namespace Valtabex.Message.WiFi
                 throw new ArgumentException("String has length " + ssid.Length + " but the max allowed length is " + MaxLength);
             }
 
-            var dataArrayCreator = new DataArrayCreator(MessageType.Ssid);
+            var dataArrayCreator = new DataArrayCreator(MessageType.MESS_WIFI_AP_SSID);
             dataArrayCreator.AddByte(controlByte);
 
             ControlByte = controlByte;

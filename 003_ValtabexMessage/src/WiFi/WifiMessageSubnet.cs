@@ -22,7 +22,7 @@ namespace Valtabex.Message.WiFi
         /// <param name="controlByte">ControlByte determines if the message is of type Read or Write</param>
         public WifiMessageSubnet(DestinationAddress destinationAddress, SourceAddress sourceAddress, byte controlByte) : base(destinationAddress, sourceAddress)
         {
-            var dataArrayCreator = new DataArrayCreator(MessageType.Subnet);
+            var dataArrayCreator = new DataArrayCreator(MessageType.MESS_WIFI_SUB_NET);
             dataArrayCreator.AddByte(controlByte);
 
             ControlByte = controlByte;
@@ -45,7 +45,7 @@ namespace Valtabex.Message.WiFi
                 throw new ArgumentException("String has length " + subnet.Length + " but the max allowed length is " + MaxLength);
             }
 
-            var dataArrayCreator = new DataArrayCreator(MessageType.Subnet);
+            var dataArrayCreator = new DataArrayCreator(MessageType.MESS_WIFI_SUB_NET);
             dataArrayCreator.AddByte(controlByte);
 
             ControlByte = controlByte;

@@ -15,7 +15,7 @@ namespace Valtabex.Message.WiFi
     {
         public WifiMessageWep(DestinationAddress destinationAddress, SourceAddress sourceAddress, byte controlByte) : base(destinationAddress, sourceAddress)
         {
-            var dataArrayCreator = new DataArrayCreator(MessageType.Wep);
+            var dataArrayCreator = new DataArrayCreator(MessageType.MESS_WIFI_WEP_KEY);
             dataArrayCreator.AddByte(controlByte);
             ControlByte = controlByte;
             DataBytes = dataArrayCreator.DataBytes;
@@ -25,7 +25,7 @@ namespace Valtabex.Message.WiFi
 
         public WifiMessageWep(DestinationAddress destinationAddress, SourceAddress sourceAddress, byte controlByte, IReadOnlyList<byte> wepKey) : base(destinationAddress, sourceAddress)
         {
-            var dataArrayCreator = new DataArrayCreator(MessageType.Wep);
+            var dataArrayCreator = new DataArrayCreator(MessageType.MESS_WIFI_WEP_KEY);
             dataArrayCreator.AddByte(controlByte);
             ControlByte = controlByte;
             dataArrayCreator.AddByteArray(wepKey);

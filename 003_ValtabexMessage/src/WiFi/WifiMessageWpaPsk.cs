@@ -23,7 +23,7 @@ namespace Valtabex.Message.WiFi
         /// <param name="controlByte">ControlByte determines if the message is of type Read or Write</param>
         public WifiMessageWpaPsk(DestinationAddress destinationAddress, SourceAddress sourceAddress, byte controlByte) : base(destinationAddress, sourceAddress)
         {
-            var dataArrayCreator = new DataArrayCreator(MessageType.WpaPsk);
+            var dataArrayCreator = new DataArrayCreator(MessageType.MESS_WIFI_WPA_PSK);
             dataArrayCreator.AddByte(controlByte);
 
             ControlByte = controlByte;
@@ -46,7 +46,7 @@ namespace Valtabex.Message.WiFi
                 throw new ArgumentException("String has length " + wpaKey.Length + " but the max allowed length is " + maxLength);
             }
 
-            var dataArrayCreator = new DataArrayCreator(MessageType.WpaPsk);
+            var dataArrayCreator = new DataArrayCreator(MessageType.MESS_WIFI_WPA_PSK);
             dataArrayCreator.AddByte(controlByte);
 
             ControlByte = controlByte;

@@ -13,7 +13,7 @@ namespace Valtabex.Message.Hoist.Mpc
         public GetStrapInputsMessage(DestinationAddress destinationAddress) : base(destinationAddress)
         {
             TelegramType = TelegramType.MpcRequest;
-            var dataArrayCreator = new DataArrayCreator(MessageType.Mpc_GetStrapInputs, TelegramType);
+            var dataArrayCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_GET_STRAP_INPUTS, TelegramType);
             DataBytes = dataArrayCreator.DataBytes;
 			CreateMessage();
         }

@@ -12,7 +12,7 @@ namespace Valtabex.Message.Hoist.Mpc
         public GetStrapInputsResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, bool UpSwitch1State, bool UpSwitch2State, bool DownSwitch1State) : base(destinationAddress, sourceAddress)
         {
             TelegramType = TelegramType.MpcResponse;
-            var dataArrayCreator = new DataArrayCreator(MessageType.Mpc_GetStrapInputs, TelegramType);
+            var dataArrayCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_GET_STRAP_INPUTS, TelegramType);
             dataArrayCreator.AddBool(UpSwitch1State);
             this.UpSwitch1State = UpSwitch1State;
             dataArrayCreator.AddBool(UpSwitch2State);

@@ -13,7 +13,7 @@ namespace Valtabex.Message.Hoist.Mpc
         public GetTrainerSettingsMessage(DestinationAddress destinationAddress) : base(destinationAddress)
         {
             TelegramType = TelegramType.MpcRequest;
-            var dataArrayCreator = new DataArrayCreator(MessageType.ValtabexGuldtrainingGetTrainerSettings, TelegramType);
+            var dataArrayCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_GET_TRAINER_SETTINGS, TelegramType);
             DataBytes = dataArrayCreator.DataBytes;
 			CreateMessage();
         }

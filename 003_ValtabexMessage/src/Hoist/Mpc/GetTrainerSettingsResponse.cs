@@ -12,7 +12,7 @@ namespace Valtabex.Message.Hoist.Mpc
         public GetTrainerSettingsResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, bool Enabled, ushort MaxTrainingTimeS, uint ExpirationDate) : base(destinationAddress, sourceAddress)
         {
             TelegramType = TelegramType.MpcResponse;
-            var dataArrayCreator = new DataArrayCreator(MessageType.ValtabexGuldtrainingGetTrainerSettings, TelegramType);
+            var dataArrayCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_GET_TRAINER_SETTINGS, TelegramType);
             dataArrayCreator.AddBool(Enabled);
             this.Enabled = Enabled;
             dataArrayCreator.AddWord(MaxTrainingTimeS);

@@ -13,7 +13,7 @@ namespace Valtabex.Message.Hoist.Mpc
         public GetTwinLiftStatusMessage(DestinationAddress destinationAddress) : base(destinationAddress)
         {
             TelegramType = TelegramType.MpcRequest;
-            var dataArrayCreator = new DataArrayCreator(MessageType.Mpc_GetTwinLiftStatus, TelegramType);
+            var dataArrayCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_GET_TWIN_LIFT_STATUS, TelegramType);
             DataBytes = dataArrayCreator.DataBytes;
 			CreateMessage();
         }

@@ -22,7 +22,7 @@ namespace Valtabex.Message.Hoist.Mpc
         public GetTwinLiftStatusResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, LiftState LiftState, ushort LoadWatt, uint LoadGramFromWatt, uint LoadGram, bool Overloaded, ushort PositionMm, bool TachoStuck, bool WrongDirectionDetected, bool TurboCanActivate, bool TurboMustAbort, bool StrapIsTopSwitchActivated, bool StrapIsLoaded, bool AllLiftMotorsActive) : base(destinationAddress, sourceAddress)
         {
             TelegramType = TelegramType.MpcResponse;
-            var dataArrayCreator = new DataArrayCreator(MessageType.Mpc_GetTwinLiftStatus, TelegramType);
+            var dataArrayCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_GET_TWIN_LIFT_STATUS, TelegramType);
             dataArrayCreator.AddByte((byte)LiftState);
             this.LiftState = LiftState;
             dataArrayCreator.AddWord(LoadWatt);

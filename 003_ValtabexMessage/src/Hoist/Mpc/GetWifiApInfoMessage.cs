@@ -13,7 +13,7 @@ namespace Valtabex.Message.Hoist.Mpc
         public GetWifiApInfoMessage(DestinationAddress destinationAddress) : base(destinationAddress)
         {
             TelegramType = TelegramType.MpcRequest;
-            var dataArrayCreator = new DataArrayCreator(MessageType.Mpc_GetWifiApInfo, TelegramType);
+            var dataArrayCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_GET_WIFI_AP_INFO, TelegramType);
             DataBytes = dataArrayCreator.DataBytes;
 			CreateMessage();
         }

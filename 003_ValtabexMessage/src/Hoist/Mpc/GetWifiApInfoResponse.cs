@@ -19,7 +19,7 @@ namespace Valtabex.Message.Hoist.Mpc
         public GetWifiApInfoResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, byte[] Bssid, sbyte Rssi, WifiSecurityMode SecurityMode, WifiBand Band, byte Channel) : base(destinationAddress, sourceAddress)
         {
             TelegramType = TelegramType.MpcResponse;
-            var dataArrayCreator = new DataArrayCreator(MessageType.Mpc_GetWifiApInfo, TelegramType);
+            var dataArrayCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_GET_WIFI_AP_INFO, TelegramType);
             if (Bssid.Length != BssidMaxLength)
             {
                 throw new ArgumentException($"Bssid has length of {Bssid.Length}, the expected length is {BssidMaxLength}");

@@ -13,7 +13,7 @@ namespace Valtabex.Message.Hoist.Mpc
         public GetWifiBandMessage(DestinationAddress destinationAddress) : base(destinationAddress)
         {
             TelegramType = TelegramType.MpcRequest;
-            var dataArrayCreator = new DataArrayCreator(MessageType.Mpc_GetWifiBand, TelegramType);
+            var dataArrayCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_GET_WIFI_BAND, TelegramType);
             DataBytes = dataArrayCreator.DataBytes;
 			CreateMessage();
         }

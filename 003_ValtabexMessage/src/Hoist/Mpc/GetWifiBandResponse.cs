@@ -10,7 +10,7 @@ namespace Valtabex.Message.Hoist.Mpc
         public GetWifiBandResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, WifiBand Band) : base(destinationAddress, sourceAddress)
         {
             TelegramType = TelegramType.MpcResponse;
-            var dataArrayCreator = new DataArrayCreator(MessageType.Mpc_GetWifiBand, TelegramType);
+            var dataArrayCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_GET_WIFI_BAND, TelegramType);
             dataArrayCreator.AddByte((byte)Band);
             this.Band = Band;
             DataBytes = dataArrayCreator.DataBytes;

@@ -13,7 +13,7 @@ namespace Valtabex.Message.Hoist.Mpc
         public GetWifiClientPortsMessage(DestinationAddress destinationAddress) : base(destinationAddress)
         {
             TelegramType = TelegramType.MpcRequest;
-            var dataArrayCreator = new DataArrayCreator(MessageType.Mpc_GetWifiClientPorts, TelegramType);
+            var dataArrayCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_GET_WIFI_CLIENT_PORTS, TelegramType);
             DataBytes = dataArrayCreator.DataBytes;
 			CreateMessage();
         }

@@ -11,7 +11,7 @@ namespace Valtabex.Message.Hoist.Mpc
         public GetWifiClientPortsResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, ushort Base, ushort Range) : base(destinationAddress, sourceAddress)
         {
             TelegramType = TelegramType.MpcResponse;
-            var dataArrayCreator = new DataArrayCreator(MessageType.Mpc_GetWifiClientPorts, TelegramType);
+            var dataArrayCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_GET_WIFI_CLIENT_PORTS, TelegramType);
             dataArrayCreator.AddWord(Base);
             this.Base = Base;
             dataArrayCreator.AddWord(Range);

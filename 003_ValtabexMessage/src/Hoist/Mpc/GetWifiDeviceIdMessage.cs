@@ -14,7 +14,7 @@ namespace Valtabex.Message.Hoist.Mpc
         public GetWifiDeviceIdMessage(DestinationAddress destinationAddress, byte Number) : base(destinationAddress)
         {
             TelegramType = TelegramType.MpcRequest;
-            var dataArrayCreator = new DataArrayCreator(MessageType.Mpc_GetWifiDeviceId, TelegramType);
+            var dataArrayCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_GET_WIFI_DEVICE_ID, TelegramType);
             dataArrayCreator.AddByte(Number);
             this.Number = Number;
             DataBytes = dataArrayCreator.DataBytes;

@@ -14,7 +14,7 @@ namespace Valtabex.Message.Hoist.Mpc
         public GetWifiDeviceIdResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, byte Number, byte Quantity, string Buffer) : base(destinationAddress, sourceAddress)
         {
             TelegramType = TelegramType.MpcResponse;
-            var dataArrayCreator = new DataArrayCreator(MessageType.Mpc_GetWifiDeviceId, TelegramType);
+            var dataArrayCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_GET_WIFI_DEVICE_ID, TelegramType);
             dataArrayCreator.AddByte(Number);
             this.Number = Number;
             dataArrayCreator.AddByte(Quantity);

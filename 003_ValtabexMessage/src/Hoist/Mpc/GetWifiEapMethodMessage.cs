@@ -13,7 +13,7 @@ namespace Valtabex.Message.Hoist.Mpc
         public GetWifiEapMethodMessage(DestinationAddress destinationAddress) : base(destinationAddress)
         {
             TelegramType = TelegramType.MpcRequest;
-            var dataArrayCreator = new DataArrayCreator(MessageType.Mpc_GetWifiEapMethod, TelegramType);
+            var dataArrayCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_GET_WIFI_EAP_METHOD, TelegramType);
             DataBytes = dataArrayCreator.DataBytes;
 			CreateMessage();
         }

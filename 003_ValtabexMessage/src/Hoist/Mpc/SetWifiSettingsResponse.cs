@@ -17,7 +17,7 @@ namespace Valtabex.Message.Hoist.Mpc
         {
             TelegramType = TelegramType.MpcResponse;
 
-            DataArrayCreator dataArray = new DataArrayCreator(MessageType.ActionHoistWirelessSettingsReq, TelegramType);
+            DataArrayCreator dataArray = new DataArrayCreator(MessageType.MPC_MESSAGE_SET_WIFI_SETTINGS, TelegramType);
 
             dataArray.AddBool(Enabled);
             this.Enabled = Enabled;

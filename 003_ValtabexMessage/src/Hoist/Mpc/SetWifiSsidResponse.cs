@@ -15,7 +15,7 @@ namespace Valtabex.Message.Hoist.Mpc
         {
             TelegramType = TelegramType.MpcResponse;
 
-            DataArrayCreator dataArray = new DataArrayCreator(MessageType.PropertyHoistWifiSsidReq, TelegramType);
+            DataArrayCreator dataArray = new DataArrayCreator(MessageType.MPC_MESSAGE_SET_WIFI_SSID, TelegramType);
 
             dataArray.AddByte(Number);
             this.Number = Number;

@@ -16,7 +16,7 @@ namespace Valtabex.Message.Hoist.Mpc
         {
             TelegramType = TelegramType.MpcRequest;
 
-            DataArrayCreator dataArray = new DataArrayCreator(MessageType.PropertyHoistWifiWpaPskReq, TelegramType);
+            DataArrayCreator dataArray = new DataArrayCreator(MessageType.MPC_MESSAGE_SET_WIFI_WPA_PSK, TelegramType);
 
             DataBytes = dataArray.DataBytes;
 

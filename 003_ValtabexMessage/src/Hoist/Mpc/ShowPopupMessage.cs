@@ -18,7 +18,7 @@ namespace Valtabex.Message.Hoist.Mpc
         {
             TelegramType = TelegramType.MpcRequest;
 
-            DataArrayCreator dataArray = new DataArrayCreator(MessageType.ShowPopupTrigger, TelegramType);
+            DataArrayCreator dataArray = new DataArrayCreator(MessageType.MPC_MESSAGE_SHOW_POPUP, TelegramType);
 
             dataArray.AddWord((ushort)Notification);
             this.Notification = Notification;

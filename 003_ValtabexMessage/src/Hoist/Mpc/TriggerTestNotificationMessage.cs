@@ -16,7 +16,7 @@ namespace Valtabex.Message.Hoist.Mpc
         {
             TelegramType = TelegramType.MpcRequest;
 
-            DataArrayCreator dataArray = new DataArrayCreator(MessageType.ActionTriggerTestNotification, TelegramType);
+            DataArrayCreator dataArray = new DataArrayCreator(MessageType.MPC_MESSAGE_TRIGGER_TEST_NOTIFICATION, TelegramType);
 
             DataBytes = dataArray.DataBytes;
 

@@ -13,7 +13,7 @@ namespace Valtabex.Message.Hoist.Mpc
         {
             TelegramType = TelegramType.MpcResponse;
 
-            DataArrayCreator dataArray = new DataArrayCreator(MessageType.ActionTriggerTestNotification, TelegramType);
+            DataArrayCreator dataArray = new DataArrayCreator(MessageType.MPC_MESSAGE_TRIGGER_TEST_NOTIFICATION, TelegramType);
 
 
             DataBytes = dataArray.DataBytes;

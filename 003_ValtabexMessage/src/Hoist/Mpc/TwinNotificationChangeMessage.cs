@@ -18,7 +18,7 @@ namespace Valtabex.Message.Hoist.Mpc
         {
             TelegramType = TelegramType.MpcRequest;
 
-            DataArrayCreator dataArray = new DataArrayCreator(MessageType.NotifierChangePopupNotification, TelegramType);
+            DataArrayCreator dataArray = new DataArrayCreator(MessageType.MPC_MESSAGE_TWIN_NOTIFICATION_CHANGE, TelegramType);
 
             dataArray.AddWord((ushort)Notification);
             this.Notification = Notification;

@@ -14,7 +14,7 @@ namespace Valtabex.Message.Hoist.Mpc
         {
             TelegramType = TelegramType.MpcResponse;
 
-            DataArrayCreator dataArray = new DataArrayCreator(MessageType.NotifierChangePopupNotification, TelegramType);
+            DataArrayCreator dataArray = new DataArrayCreator(MessageType.MPC_MESSAGE_TWIN_NOTIFICATION_CHANGE, TelegramType);
 
             dataArray.AddWord((ushort)Notification);
             this.Notification = Notification;

@@ -17,7 +17,7 @@ namespace Valtabex.Message.Hoist.Mpc
         {
             TelegramType = TelegramType.MpcRequest;
 
-            DataArrayCreator dataArray = new DataArrayCreator(MessageType.RsiUpdateCertificate, TelegramType);
+            DataArrayCreator dataArray = new DataArrayCreator(MessageType.MPC_MESSAGE_UPDATE_CERTIFICATE, TelegramType);
 
             dataArray.AddByte((byte)CertificateType);
             this.CertificateType = CertificateType;

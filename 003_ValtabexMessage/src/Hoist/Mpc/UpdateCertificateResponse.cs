@@ -13,7 +13,7 @@ namespace Valtabex.Message.Hoist.Mpc
         {
             TelegramType = TelegramType.MpcResponse;
 
-            DataArrayCreator dataArray = new DataArrayCreator(MessageType.RsiUpdateCertificate, TelegramType);
+            DataArrayCreator dataArray = new DataArrayCreator(MessageType.MPC_MESSAGE_UPDATE_CERTIFICATE, TelegramType);
 
 
             DataBytes = dataArray.DataBytes;

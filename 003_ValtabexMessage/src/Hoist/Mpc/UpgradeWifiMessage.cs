@@ -16,7 +16,7 @@ namespace Valtabex.Message.Hoist.Mpc
         {
             TelegramType = TelegramType.MpcRequest;
 
-            DataArrayCreator dataArray = new DataArrayCreator(MessageType.WifiUpgradeMessage, TelegramType);
+            DataArrayCreator dataArray = new DataArrayCreator(MessageType.MPC_MESSAGE_UPGRADE_WIFI, TelegramType);
 
             DataBytes = dataArray.DataBytes;
 

@@ -12,7 +12,7 @@ namespace Valtabex.Message.Hoist.Sc
         public GetStoredTotalLiftTimeMessage(DestinationAddress destinationAddress) : base(destinationAddress)
         {
             TelegramType = Enums.TelegramType.ScRequest;
-            var parser = new DataArrayCreator(Enums.MessageType.GetStoredTotalLiftTime, TelegramType);
+            var parser = new DataArrayCreator(Enums.MessageType.SC_MESSAGE_GET_STORED_TOTAL_LIFT_TIME, TelegramType);
             DataBytes = parser.DataBytes;
             CreateMessage();
         }

@@ -12,7 +12,7 @@ namespace Valtabex.Message.Hoist.Sc
         public GetSystickMessage(DestinationAddress destinationAddress) : base(destinationAddress)
         {
             TelegramType = Enums.TelegramType.ScRequest;
-            var parser = new DataArrayCreator(Enums.MessageType.GetSystick, TelegramType);
+            var parser = new DataArrayCreator(Enums.MessageType.SC_MESSAGE_GET_SYSTICK, TelegramType);
             DataBytes = parser.DataBytes;
             CreateMessage();
         }

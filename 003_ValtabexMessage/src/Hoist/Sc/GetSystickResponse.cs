@@ -8,7 +8,7 @@ namespace Valtabex.Message.Hoist.Sc
         public GetSystickResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, uint Systick) : base(destinationAddress, sourceAddress)
         {
             TelegramType = Enums.TelegramType.ScResponse;
-            var parser = new DataArrayCreator(Enums.MessageType.GetSystick, TelegramType);
+            var parser = new DataArrayCreator(Enums.MessageType.SC_MESSAGE_GET_SYSTICK, TelegramType);
             parser.AddDoubleWord(Systick);
             this.Systick = Systick;
             DataBytes = parser.DataBytes;

@@ -12,7 +12,7 @@ namespace Valtabex.Message.Hoist.Sc
         public GetTachoStatusMessage(DestinationAddress destinationAddress) : base(destinationAddress)
         {
             TelegramType = Enums.TelegramType.ScRequest;
-            var parser = new DataArrayCreator(Enums.MessageType.GetTachoStatus, TelegramType);
+            var parser = new DataArrayCreator(Enums.MessageType.SC_MESSAGE_GET_TACHO_STATUS, TelegramType);
             DataBytes = parser.DataBytes;
             CreateMessage();
         }

@@ -8,7 +8,7 @@ namespace Valtabex.Message.Hoist.Sc
         public GetTachoStatusResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, int RelativePosititionPulses, int RelativePosititionMm, int AbsolutePosititionMm, uint IntervalMs, bool Stuck, bool WrongDirectionDetected) : base(destinationAddress, sourceAddress)
         {
             TelegramType = Enums.TelegramType.ScResponse;
-            var parser = new DataArrayCreator(Enums.MessageType.GetTachoStatus, TelegramType);
+            var parser = new DataArrayCreator(Enums.MessageType.SC_MESSAGE_GET_TACHO_STATUS, TelegramType);
             parser.AddSignedDoubleWord(RelativePosititionPulses);
             this.RelativePosititionPulses = RelativePosititionPulses;
             parser.AddSignedDoubleWord(RelativePosititionMm);

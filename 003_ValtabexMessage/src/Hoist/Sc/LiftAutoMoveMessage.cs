@@ -12,7 +12,7 @@ namespace Valtabex.Message.Hoist.Sc
         public LiftAutoMoveMessage(DestinationAddress destinationAddress, Enums.Sc.LiftAutoMove Mode, ushort TargetPositionMm) : base(destinationAddress)
         {
             TelegramType = Enums.TelegramType.ScRequest;
-            var parser = new DataArrayCreator(Enums.MessageType.LiftAutoMove, TelegramType);
+            var parser = new DataArrayCreator(Enums.MessageType.SC_MESSAGE_LIFT_AUTO_MOVE, TelegramType);
             parser.AddByte((byte)Mode);
             this.Mode = Mode;
             parser.AddWord(TargetPositionMm);

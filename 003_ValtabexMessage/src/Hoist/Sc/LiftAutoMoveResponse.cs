@@ -8,7 +8,7 @@ namespace Valtabex.Message.Hoist.Sc
         public LiftAutoMoveResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, bool Accepted) : base(destinationAddress, sourceAddress)
         {
             TelegramType = Enums.TelegramType.ScResponse;
-            var parser = new DataArrayCreator(Enums.MessageType.LiftAutoMove, TelegramType);
+            var parser = new DataArrayCreator(Enums.MessageType.SC_MESSAGE_LIFT_AUTO_MOVE, TelegramType);
             parser.AddBool(Accepted);
             this.Accepted = Accepted;
             DataBytes = parser.DataBytes;

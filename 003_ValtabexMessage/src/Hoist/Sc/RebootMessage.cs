@@ -12,7 +12,7 @@ namespace Valtabex.Message.Hoist.Sc
         public RebootMessage(DestinationAddress destinationAddress) : base(destinationAddress)
         {
             TelegramType = Enums.TelegramType.ScRequest;
-            var parser = new DataArrayCreator(Enums.MessageType.Reboot, TelegramType);
+            var parser = new DataArrayCreator(Enums.MessageType.SC_MESSAGE_REBOOT, TelegramType);
             DataBytes = parser.DataBytes;
             CreateMessage();
         }

@@ -8,7 +8,7 @@ namespace Valtabex.Message.Hoist.Sc
         public RebootResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress) : base(destinationAddress, sourceAddress)
         {
             TelegramType = Enums.TelegramType.ScResponse;
-            var parser = new DataArrayCreator(Enums.MessageType.Reboot, TelegramType);
+            var parser = new DataArrayCreator(Enums.MessageType.SC_MESSAGE_REBOOT, TelegramType);
             DataBytes = parser.DataBytes;
             CreateMessage();
         }

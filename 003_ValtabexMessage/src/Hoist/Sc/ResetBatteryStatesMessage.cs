@@ -12,7 +12,7 @@ namespace Valtabex.Message.Hoist.Sc
         public ResetBatteryStatesMessage(DestinationAddress destinationAddress) : base(destinationAddress)
         {
             TelegramType = Enums.TelegramType.ScRequest;
-            var parser = new DataArrayCreator(Enums.MessageType.ResetBatteryStates, TelegramType);
+            var parser = new DataArrayCreator(Enums.MessageType.SC_MESSAGE_RESET_BATTERY_STATES, TelegramType);
             DataBytes = parser.DataBytes;
             CreateMessage();
         }

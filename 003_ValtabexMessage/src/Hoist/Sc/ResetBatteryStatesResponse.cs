@@ -8,7 +8,7 @@ namespace Valtabex.Message.Hoist.Sc
         public ResetBatteryStatesResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress) : base(destinationAddress, sourceAddress)
         {
             TelegramType = Enums.TelegramType.ScResponse;
-            var parser = new DataArrayCreator(Enums.MessageType.ResetBatteryStates, TelegramType);
+            var parser = new DataArrayCreator(Enums.MessageType.SC_MESSAGE_RESET_BATTERY_STATES, TelegramType);
             DataBytes = parser.DataBytes;
             CreateMessage();
         }

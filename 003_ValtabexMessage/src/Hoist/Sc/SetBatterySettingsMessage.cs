@@ -12,7 +12,7 @@ namespace Valtabex.Message.Hoist.Sc
         public SetBatterySettingsMessage(DestinationAddress destinationAddress, ushort LevelCharged, ushort LevelLow, ushort LevelCriticalUnloaded, ushort LevelCriticalLoaded, ushort LevelHypercritical, ushort ResistanceMilliohm, ushort SurgeTimeMs, ushort DeadTimeMs) : base(destinationAddress)
         {
             TelegramType = Enums.TelegramType.ScRequest;
-            var parser = new DataArrayCreator(Enums.MessageType.SetBatterySettings, TelegramType);
+            var parser = new DataArrayCreator(Enums.MessageType.SC_MESSAGE_SET_BATTERY_SETTINGS, TelegramType);
             parser.AddWord(LevelCharged);
             this.LevelCharged = LevelCharged;
             parser.AddWord(LevelLow);

@@ -8,7 +8,7 @@ namespace Valtabex.Message.Hoist.Sc
         public SetBatterySettingsResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, ushort LevelCharged, ushort LevelLow, ushort LevelCriticalUnloaded, ushort LevelCriticalLoaded, ushort LevelHypercritical, ushort ResistanceMilliohm, ushort SurgeTimeMs, ushort DeadTimeMs) : base(destinationAddress, sourceAddress)
         {
             TelegramType = Enums.TelegramType.ScResponse;
-            var parser = new DataArrayCreator(Enums.MessageType.SetBatterySettings, TelegramType);
+            var parser = new DataArrayCreator(Enums.MessageType.SC_MESSAGE_SET_BATTERY_SETTINGS, TelegramType);
             parser.AddWord(LevelCharged);
             this.LevelCharged = LevelCharged;
             parser.AddWord(LevelLow);

@@ -25,7 +25,7 @@ namespace Valtabex.Message.Hoist.Sc
             bool SuppressWarningChargerOff, bool SuppressWarningChargerOffBuzzer, bool SuppressWarningChargerOn, bool StandbyOnChargerOn) : base(destinationAddress)
         {
             TelegramType = TelegramType.ScRequest;
-            var creator = new DataArrayCreator(MessageType.ScSetChargerSettings, TelegramType);
+            var creator = new DataArrayCreator(MessageType.SC_MESSAGE_SET_CHARGER_SETTINGS, TelegramType);
             creator.AddBool(SuppressWarningChargerOff);
             this.SuppressWarningChargerOff = SuppressWarningChargerOff;
 

@@ -5,13 +5,13 @@ using Valtabex.Message.HoistParser;
 
 namespace Valtabex.Message.Hoist.Sc
 {
-    public class SetChargerSettingsResponse : Valtabex.Message.Message
+    public class SetChargerSettingsResponse : Message
     {
         public SetChargerSettingsResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress,
             bool SuppressWarningChargerOff, bool SuppressWarningChargerOffBuzzer, bool SuppressWarningChargerOn, bool StandbyOnChargerOn) : base(destinationAddress, sourceAddress)
         {
             TelegramType = TelegramType.ScResponse;
-            var creator = new DataArrayCreator(MessageType.ScSetChargerSettings, TelegramType);
+            var creator = new DataArrayCreator(MessageType.SC_MESSAGE_SET_CHARGER_SETTINGS, TelegramType);
             creator.AddBool(SuppressWarningChargerOff);
             this.SuppressWarningChargerOff = SuppressWarningChargerOff;
 

@@ -25,7 +25,7 @@ namespace Valtabex.Message.Hoist.Sc
             UInt64 SerialNumber, UInt32 ProductNumber) : base(destinationAddress)
         {
             TelegramType = TelegramType.ScRequest;
-            var creator = new DataArrayCreator(MessageType.ScSetHoistProductInfo, TelegramType);
+            var creator = new DataArrayCreator(MessageType.SC_MESSAGE_SET_HOIST_PRODUCT_INFO, TelegramType);
             creator.AddUInt64(SerialNumber);
             this.SerialNumber = SerialNumber;
 

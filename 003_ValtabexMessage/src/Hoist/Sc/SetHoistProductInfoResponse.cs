@@ -5,13 +5,13 @@ using Valtabex.Message.HoistParser;
 
 namespace Valtabex.Message.Hoist.Sc
 {
-    public class SetHoistProductInfoResponse : Valtabex.Message.Message
+    public class SetHoistProductInfoResponse : Message
     {
         public SetHoistProductInfoResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress,
             UInt64 SerialNumber, UInt32 ProductNumber) : base(destinationAddress, sourceAddress)
         {
             TelegramType = TelegramType.ScResponse;
-            var creator = new DataArrayCreator(MessageType.ScSetHoistProductInfo, TelegramType);
+            var creator = new DataArrayCreator(MessageType.SC_MESSAGE_SET_HOIST_PRODUCT_INFO, TelegramType);
             creator.AddUInt64(SerialNumber);
             this.SerialNumber = SerialNumber;
 

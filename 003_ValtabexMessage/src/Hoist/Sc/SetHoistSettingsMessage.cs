@@ -25,7 +25,7 @@ namespace Valtabex.Message.Hoist.Sc
             UInt16 SwlKg, ProductType Type, UInt16 StandbyTimeS) : base(destinationAddress)
         {
             TelegramType = TelegramType.ScRequest;
-            var creator = new DataArrayCreator(MessageType.ScSetHoistSettings, TelegramType);
+            var creator = new DataArrayCreator(MessageType.SC_MESSAGE_SET_HOIST_SETTINGS, TelegramType);
             creator.AddWord(SwlKg);
             this.SwlKg = SwlKg;
 

@@ -5,13 +5,13 @@ using Valtabex.Message.HoistParser;
 
 namespace Valtabex.Message.Hoist.Sc
 {
-    public class SetHoistSettingsResponse : Valtabex.Message.Message
+    public class SetHoistSettingsResponse : Message
     {
         public SetHoistSettingsResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress,
             UInt16 SwlKg, ProductType Type, UInt16 StandbyTimeS) : base(destinationAddress, sourceAddress)
         {
             TelegramType = TelegramType.ScResponse;
-            var creator = new DataArrayCreator(MessageType.ScSetHoistSettings, TelegramType);
+            var creator = new DataArrayCreator(MessageType.SC_MESSAGE_SET_HOIST_SETTINGS, TelegramType);
             creator.AddWord(SwlKg);
             this.SwlKg = SwlKg;
 

@@ -25,7 +25,7 @@ namespace Valtabex.Message.Hoist.Sc
             bool PowerAverageDisabled) : base(destinationAddress)
         {
             TelegramType = TelegramType.ScRequest;
-            var creator = new DataArrayCreator(MessageType.ScSetHoistSpecialFeatures, TelegramType);
+            var creator = new DataArrayCreator(MessageType.SC_MESSAGE_SET_HOIST_SPECIAL_FEATURES, TelegramType);
             creator.AddBool(PowerAverageDisabled);
             this.PowerAverageDisabled = PowerAverageDisabled;
 

@@ -5,13 +5,13 @@ using Valtabex.Message.HoistParser;
 
 namespace Valtabex.Message.Hoist.Sc
 {
-    public class SetHoistSpecialFeaturesResponse : Valtabex.Message.Message
+    public class SetHoistSpecialFeaturesResponse : Message
     {
         public SetHoistSpecialFeaturesResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress,
             bool PowerAverageDisabled) : base(destinationAddress, sourceAddress)
         {
             TelegramType = TelegramType.ScResponse;
-            var creator = new DataArrayCreator(MessageType.ScSetHoistSpecialFeatures, TelegramType);
+            var creator = new DataArrayCreator(MessageType.SC_MESSAGE_SET_HOIST_SPECIAL_FEATURES, TelegramType);
             creator.AddBool(PowerAverageDisabled);
             this.PowerAverageDisabled = PowerAverageDisabled;
 

@@ -25,7 +25,7 @@ namespace Valtabex.Message.Hoist.Sc
             UInt16 NormalSpeedMmPerS) : base(destinationAddress)
         {
             TelegramType = TelegramType.ScRequest;
-            var creator = new DataArrayCreator(MessageType.ScSetLiftSettings, TelegramType);
+            var creator = new DataArrayCreator(MessageType.SC_MESSAGE_SET_LIFT_SETTINGS, TelegramType);
             creator.AddWord(NormalSpeedMmPerS);
             this.NormalSpeedMmPerS = NormalSpeedMmPerS;
 

@@ -5,13 +5,13 @@ using Valtabex.Message.HoistParser;
 
 namespace Valtabex.Message.Hoist.Sc
 {
-    public class SetLiftSettingsResponse : Valtabex.Message.Message
+    public class SetLiftSettingsResponse : Message
     {
         public SetLiftSettingsResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress,
             UInt16 NormalSpeedMmPerS) : base(destinationAddress, sourceAddress)
         {
             TelegramType = TelegramType.ScResponse;
-            var creator = new DataArrayCreator(MessageType.ScSetLiftSettings, TelegramType);
+            var creator = new DataArrayCreator(MessageType.SC_MESSAGE_SET_LIFT_SETTINGS, TelegramType);
             creator.AddWord(NormalSpeedMmPerS);
             this.NormalSpeedMmPerS = NormalSpeedMmPerS;
 

@@ -25,7 +25,7 @@ namespace Valtabex.Message.Hoist.Sc
             bool Enabled, UInt32 StartLimitWatt, UInt32 StopLimitWatt, UInt16 SpeedMmPerS, UInt16 ToggleDelayMs) : base(destinationAddress)
         {
             TelegramType = TelegramType.ScRequest;
-            var creator = new DataArrayCreator(MessageType.ScSetLiftTurboSettings, TelegramType);
+            var creator = new DataArrayCreator(MessageType.SC_MESSAGE_SET_LIFT_TURBO_SETTINGS, TelegramType);
             creator.AddBool(Enabled);
             this.Enabled = Enabled;
 

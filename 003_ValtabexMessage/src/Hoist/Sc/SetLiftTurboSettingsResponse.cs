@@ -5,13 +5,13 @@ using Valtabex.Message.HoistParser;
 
 namespace Valtabex.Message.Hoist.Sc
 {
-    public class SetLiftTurboSettingsResponse : Valtabex.Message.Message
+    public class SetLiftTurboSettingsResponse : Message
     {
         public SetLiftTurboSettingsResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress,
             bool Enabled, UInt32 StartLimitWatt, UInt32 StopLimitWatt, UInt16 SpeedMmPerS, UInt16 ToggleDelayMs) : base(destinationAddress, sourceAddress)
         {
             TelegramType = TelegramType.ScResponse;
-            var creator = new DataArrayCreator(MessageType.ScSetLiftTurboSettings, TelegramType);
+            var creator = new DataArrayCreator(MessageType.SC_MESSAGE_SET_LIFT_TURBO_SETTINGS, TelegramType);
             creator.AddBool(Enabled);
             this.Enabled = Enabled;
 

@@ -25,7 +25,7 @@ namespace Valtabex.Message.Hoist.Sc
             UInt16 GainMwPerKg, UInt16 OffsetWatt, UInt32 OverloadLimitWatt) : base(destinationAddress)
         {
             TelegramType = TelegramType.ScRequest;
-            var creator = new DataArrayCreator(MessageType.ScSetMotorCalibration, TelegramType);
+            var creator = new DataArrayCreator(MessageType.SC_MESSAGE_SET_MOTOR_CALIBRATION, TelegramType);
             creator.AddWord(GainMwPerKg);
             this.GainMwPerKg = GainMwPerKg;
 

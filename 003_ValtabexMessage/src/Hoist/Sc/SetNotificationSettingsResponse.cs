@@ -1,5 +1,6 @@
 namespace Valtabex.Message.Hoist.Sc
 {
+    using BuzzerLevel = Valtabex.Message.Enums.Sc.BuzzerLevel;
     using System.Collections.Generic;
     using Enums;
     using Enums.Sc;

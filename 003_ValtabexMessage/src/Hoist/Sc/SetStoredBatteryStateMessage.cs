@@ -1,5 +1,6 @@
 namespace Valtabex.Message.Hoist.Sc
 {
+    using BatteryState = Valtabex.Message.Enums.Sc.BatteryState;
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;

@@ -41,7 +41,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
         public AdjustTrainerTargetMessage(DestinationAddress destinationAddress, TrainerAdjustment adjustment)
             : base(destinationAddress)
         {
-            var arrayCreator = new DataArrayCreator(MessageType.SetMotorSensorAdjust);
+            var arrayCreator = new DataArrayCreator(MessageType.MESS_ADJUST_TRAINER_TARGET);
 
             this.Adjustment = adjustment;
             arrayCreator.AddByte((byte)this.Adjustment);
@@ -64,7 +64,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
             this.TelegramType = TelegramType.Normal;
             this.DataBytes = dataBytes as List<byte>;
 
-            var arrayConsumer = new DataArrayConsumer(this.DataBytes, (int)ParserTypes.DataLength);
+            var arrayConsumer = new DataArrayConsumer(this.DataBytes, TelegramType.Normal);
             this.Adjustment = (TrainerAdjustment)arrayConsumer.GetByte();
         }
 

@@ -18,7 +18,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
         public AdjustTrainerTargetResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, TrainerAdjustment adjustment)
             : base(destinationAddress, sourceAddress)
         {
-            var arrayCreator = new DataArrayCreator(MessageType.SetMotorSensorAdjust);
+            var arrayCreator = new DataArrayCreator(MessageType.MESS_ADJUST_TRAINER_TARGET);
 
             this.Adjustment = adjustment;
             arrayCreator.AddByte((byte)this.Adjustment);
@@ -44,7 +44,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
             this.TelegramType = TelegramType.Response;
             this.DataBytes = dataBytes as List<byte>;
 
-            var arrayConsumer = new DataArrayConsumer(this.DataBytes, (int)ParserTypes.DataLength);
+            var arrayConsumer = new DataArrayConsumer(this.DataBytes, TelegramType.Normal);
             this.Adjustment = (TrainerAdjustment)arrayConsumer.GetByte();
         }
 

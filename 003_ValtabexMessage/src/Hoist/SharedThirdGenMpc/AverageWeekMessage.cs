@@ -39,7 +39,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
         public AverageWeekMessage(DestinationAddress destinationAddress)
             : base(destinationAddress)
         {
-            var arrayCreator = new DataArrayCreator(MessageType.GetAverageWeek);
+            var arrayCreator = new DataArrayCreator(MessageType.MESS_AVERAGE_WEEK);
 
             this.DataBytes = arrayCreator.DataBytes;
 

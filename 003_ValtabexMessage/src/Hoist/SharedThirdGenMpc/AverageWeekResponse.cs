@@ -18,7 +18,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
         public AverageWeekResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, ushort avgLiftWeek)
             : base(destinationAddress, sourceAddress)
         {
-            var arrayCreator = new DataArrayCreator(MessageType.GetAverageWeek);
+            var arrayCreator = new DataArrayCreator(MessageType.MESS_AVERAGE_WEEK);
 
             arrayCreator.AddWord(avgLiftWeek);
             this.AvgLiftWeek = avgLiftWeek;
@@ -45,7 +45,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
             this.TelegramType = TelegramType.Response;
             this.DataBytes = dataBytes as List<byte>;
 
-            var arrayConsumer = new DataArrayConsumer(this.DataBytes, (int)ParserTypes.DataLength);
+            var arrayConsumer = new DataArrayConsumer(this.DataBytes, TelegramType.Normal);
             this.AvgLiftWeek = arrayConsumer.GetWord();
         }
 

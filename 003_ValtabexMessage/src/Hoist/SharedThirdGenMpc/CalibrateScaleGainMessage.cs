@@ -41,7 +41,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
         public CalibrateScaleGainMessage(DestinationAddress destinationAddress, uint loadG)
             : base(destinationAddress)
         {
-            var arrayCreator = new DataArrayCreator(MessageType.CalibrateScaleGain);
+            var arrayCreator = new DataArrayCreator(MessageType.MESS_CALIBRATE_SCALE_GAIN);
 
             this.LoadG = loadG;
             arrayCreator.AddDoubleWord(this.LoadG);
@@ -68,7 +68,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
             this.TelegramType = TelegramType.Normal;
             this.DataBytes = dataBytes as List<byte>;
 
-            var arrayConsumer = new DataArrayConsumer(this.DataBytes, (int)ParserTypes.DataLength);
+            var arrayConsumer = new DataArrayConsumer(this.DataBytes, TelegramType.Normal);
             this.LoadG = arrayConsumer.GetDoubleWord();
         }
 

@@ -27,7 +27,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
             int zeroOffsetGG)
             : base(destinationAddress, sourceAddress)
         {
-            var arrayCreator = new DataArrayCreator(MessageType.CalibrateScaleGain);
+            var arrayCreator = new DataArrayCreator(MessageType.MESS_CALIBRATE_SCALE_GAIN);
             this.LoadG = loadG;
             arrayCreator.AddDoubleWord(this.LoadG);
 
@@ -62,7 +62,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
             this.TelegramType = TelegramType.Response;
             this.DataBytes = dataBytes as List<byte>;
 
-            var arrayConsumer = new DataArrayConsumer(this.DataBytes, (int)ParserTypes.DataLength);
+            var arrayConsumer = new DataArrayConsumer(this.DataBytes, TelegramType.Normal);
             this.LoadG = arrayConsumer.GetDoubleWord();
             this.Result = (CalibrateGainResult)arrayConsumer.GetByte();
             this.CalculatedGainGPerCount = arrayConsumer.GetFloat();

@@ -41,7 +41,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
         public CalibrateScaleZeroMessage(DestinationAddress destinationAddress, uint loadG)
             : base(destinationAddress)
         {
-            var arrayCreator = new DataArrayCreator(MessageType.CalibrateScaleZero);
+            var arrayCreator = new DataArrayCreator(MessageType.MESS_CALIBRATE_SCALE_ZERO);
 
             this.LoadG = loadG;
             arrayCreator.AddDoubleWord(this.LoadG);
@@ -65,7 +65,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
             this.TelegramType = TelegramType.Normal;
             this.DataBytes = dataBytes as List<byte>;
 
-            var arrayConsumer = new DataArrayConsumer(this.DataBytes, (int)ParserTypes.DataLength);
+            var arrayConsumer = new DataArrayConsumer(this.DataBytes, TelegramType.Normal);
             this.LoadG = arrayConsumer.GetDoubleWord();
         }
 

@@ -23,7 +23,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
             CalibrateZeroResult result)
             : base(destinationAddress, sourceAddress)
         {
-            var arrayCreator = new DataArrayCreator(MessageType.CalibrateScaleZero);
+            var arrayCreator = new DataArrayCreator(MessageType.MESS_CALIBRATE_SCALE_ZERO);
             this.LoadG = loadG;
             arrayCreator.AddDoubleWord(this.LoadG);
 
@@ -52,7 +52,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
             this.TelegramType = TelegramType.Response;
             this.DataBytes = dataBytes as List<byte>;
 
-            var arrayConsumer = new DataArrayConsumer(this.DataBytes, (int)ParserTypes.DataLength);
+            var arrayConsumer = new DataArrayConsumer(this.DataBytes, TelegramType.Normal);
             this.LoadG = arrayConsumer.GetDoubleWord();
             this.Result = (CalibrateZeroResult)arrayConsumer.GetByte();
         }

@@ -31,7 +31,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
             this.TelegramType = TelegramType.Normal;
             this.DataBytes = dataBytes as List<byte>;
 
-            var arrayConsumer = new DataArrayConsumer(this.DataBytes, (int)ParserTypes.DataLength);
+            var arrayConsumer = new DataArrayConsumer(this.DataBytes, TelegramType.Normal);
             this.UnlockPin = arrayConsumer.GetDoubleWord();
         }
 
@@ -58,7 +58,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
         public ClearScaleConfigurationMessage(DestinationAddress destinationAddress, uint unlockPin)
             : base(destinationAddress)
         {
-            var arrayCreator = new DataArrayCreator(MessageType.ClearScaleConfiguration);
+            var arrayCreator = new DataArrayCreator(MessageType.MESS_CLEAR_SCALE_CONFIGURATION);
 
             this.UnlockPin = unlockPin;
             arrayCreator.AddDoubleWord(this.UnlockPin);

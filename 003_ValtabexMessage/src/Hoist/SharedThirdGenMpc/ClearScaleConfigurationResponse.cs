@@ -27,7 +27,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
             this.TelegramType = TelegramType.Response;
             this.DataBytes = dataBytes as List<byte>;
 
-            var arrayConsumer = new DataArrayConsumer(this.DataBytes, (int)ParserTypes.DataLength);
+            var arrayConsumer = new DataArrayConsumer(this.DataBytes, TelegramType.Normal);
             this.ReceivedPin = arrayConsumer.GetDoubleWord();
 
             this.Result = (ClearScaleResult)arrayConsumer.GetByte();
@@ -48,7 +48,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
             ClearScaleResult result)
             : base(destinationAddress, sourceAddress)
         {
-            var arrayCreator = new DataArrayCreator(MessageType.ClearScaleConfiguration);
+            var arrayCreator = new DataArrayCreator(MessageType.MESS_CLEAR_SCALE_CONFIGURATION);
             this.ReceivedPin = receivedPin;
             arrayCreator.AddDoubleWord(this.ReceivedPin);
 

@@ -30,7 +30,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
             this.TelegramType = TelegramType.Normal;
             this.DataBytes = dataBytes as List<byte>;
 
-            var arrayConsumer = new DataArrayConsumer(this.DataBytes, (int)ParserTypes.DataLength);
+            var arrayConsumer = new DataArrayConsumer(this.DataBytes, TelegramType.Normal);
             this.Parameter = arrayConsumer.GetWord();
         }
 
@@ -57,7 +57,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
         public GetEeParameterMessage(DestinationAddress destinationAddress, ushort parameter)
             : base(destinationAddress)
         {
-            var arrayCreator = new DataArrayCreator(MessageType.SetEepromSensorParameters);
+            var arrayCreator = new DataArrayCreator(MessageType.MESS_GET_EE_PARAMETER);
 
             arrayCreator.AddWord(parameter);
             this.Parameter = parameter;

@@ -29,7 +29,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
             ushort maxValue)
             : base(destinationAddress, sourceAddress)
         {
-            var arrayCreator = new DataArrayCreator(MessageType.SetEepromSensorParameters);
+            var arrayCreator = new DataArrayCreator(MessageType.MESS_GET_EE_PARAMETER);
             arrayCreator.AddWord(parameter);
             this.Parameter = parameter;
 
@@ -67,7 +67,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
             this.TelegramType = TelegramType.Response;
             this.DataBytes = dataBytes as List<byte>;
 
-            var arrayConsumer = new DataArrayConsumer(this.DataBytes, (int)ParserTypes.DataLength);
+            var arrayConsumer = new DataArrayConsumer(this.DataBytes, TelegramType.Normal);
             this.Parameter = arrayConsumer.GetWord();
             this.Value = arrayConsumer.GetWord();
             this.DefaultValue = arrayConsumer.GetWord();

@@ -11,7 +11,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
         public GetHeavyLiftResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, uint heavyLift)
             : base(destinationAddress, sourceAddress)
         {
-            var da = new DataArrayCreator(MessageType.HOIST_C3_MPC_GET_HEAVY_LIFT_MESSAGE);
+            var da = new DataArrayCreator(MessageType.MESS_GET_HEAVY_LIFT);
             da.AddDoubleWord(heavyLift);
             HeavyLift = heavyLift;
             DataBytes = da.DataBytes;

@@ -17,7 +17,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
             {
                 throw new ArgumentException($"Hoist Id has length of {hoistId.Length}, the max length is {MaxLength}");
             }
-            var da = new DataArrayCreator(MessageType.HOIST_C3_MPC_GET_HOIST_ID_MESSAGE);
+            var da = new DataArrayCreator(MessageType.MESS_GET_HOIST_ID);
             da.AddString(hoistId);
             HoistId = hoistId;
             DataBytes = da.DataBytes;

@@ -23,7 +23,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
         public GetHoistSerialMessage(DestinationAddress destinationAddress)
             : base(destinationAddress)
         {
-            var da = new DataArrayCreator(MessageType.HOIST_C3_MPC_GET_HOIST_SERIAL_MESSAGE);
+            var da = new DataArrayCreator(MessageType.MESS_GET_HOIST_SERIAL);
             DataBytes = da.DataBytes;
             TelegramType = TelegramType.Normal;
             CreateMessage();

@@ -18,7 +18,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
             {
                 throw new ArgumentException($"Hoist Id has length of {serialNo.Length}, the max length is {MaxLength}");
             }
-            var da = new DataArrayCreator(MessageType.HOIST_C3_MPC_GET_HOIST_SERIAL_MESSAGE);
+            var da = new DataArrayCreator(MessageType.MESS_GET_HOIST_SERIAL);
             da.AddString(serialNo);
             SerialNo = serialNo;
             DataBytes = da.DataBytes;

@@ -22,7 +22,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
             LocalGravity = localGravity;
 
             var da = new DataArrayCreator(
-                MessageType.HOIST_C3_MPC_GET_SCALE_LEGAL_DATA_MESSAGE);
+                MessageType.MESS_GET_SCALE_LEGAL_DATA);
             da.AddWord(ScaleVersion);
             da.AddWord(ScaleId);
             da.AddByte(ChangeCounter);

@@ -32,7 +32,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
             : base(destinationAddress)
         {
             var da = new DataArrayCreator(
-                MessageType.HOIST_C3_MPC_GET_SCALE_MEASUREMENT_MESSAGE);
+                MessageType.MESS_GET_SCALE_MEASUREMENT);
             DataBytes = da.DataBytes;
             TelegramType = TelegramType.Normal;
             CreateMessage();

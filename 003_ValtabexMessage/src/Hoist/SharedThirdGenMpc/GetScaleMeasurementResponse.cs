@@ -31,7 +31,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
             ScaleLimitFlag = scaleLimitFlag;
 
             var da = new DataArrayCreator(
-                MessageType.HOIST_C3_MPC_GET_SCALE_MEASUREMENT_MESSAGE);
+                MessageType.MESS_GET_SCALE_MEASUREMENT);
             da.AddSignedDoubleWord(WeightInGrams);
             da.AddByte((byte)MeasurementType);
             da.AddByte((byte)Fault);

@@ -23,7 +23,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
         public GetServiceMessage(DestinationAddress destinationAddress)
             : base(destinationAddress)
         {
-            var da = new DataArrayCreator(MessageType.HOIST_C3_MPC_GET_SERVICE_MESSAGE);
+            var da = new DataArrayCreator(MessageType.MESS_GET_SERVICE);
             DataBytes = da.DataBytes;
             TelegramType = TelegramType.Normal;
             CreateMessage();

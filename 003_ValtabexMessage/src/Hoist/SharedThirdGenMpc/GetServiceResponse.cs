@@ -14,7 +14,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
             uint lastServiceDate, uint serviceDate)
             : base(destinationAddress, sourceAddress)
         {
-            var da = new DataArrayCreator(MessageType.HOIST_C3_MPC_GET_SERVICE_MESSAGE);
+            var da = new DataArrayCreator(MessageType.MESS_GET_SERVICE);
             da.AddDoubleWord(lastServiceDate);
             LastServiceDate = lastServiceDate;
             da.AddDoubleWord(serviceDate);

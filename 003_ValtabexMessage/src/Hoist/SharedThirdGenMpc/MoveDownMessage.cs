@@ -23,7 +23,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
         public MoveDownMessage(DestinationAddress destinationAddress)
             : base(destinationAddress)
         {
-            var dataArray = new DataArrayCreator(MessageType.MOVE_DOWN);
+            var dataArray = new DataArrayCreator(MessageType.MESS_MOVE_DOWN);
             DataBytes = dataArray.DataBytes;
 
             TelegramType = TelegramType.Normal;

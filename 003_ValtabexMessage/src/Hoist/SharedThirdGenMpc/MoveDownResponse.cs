@@ -9,7 +9,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
         public MoveDownResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress)
             : base(destinationAddress, sourceAddress)
         {
-            var dataArray = new DataArrayCreator(MessageType.MOVE_DOWN);
+            var dataArray = new DataArrayCreator(MessageType.MESS_MOVE_DOWN);
             DataBytes = dataArray.DataBytes;
 
             TelegramType = TelegramType.Response;

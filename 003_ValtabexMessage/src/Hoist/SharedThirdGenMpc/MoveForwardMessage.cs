@@ -23,7 +23,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
         public MoveForwardMessage(DestinationAddress destinationAddress)
             : base(destinationAddress)
         {
-            var dataArray = new DataArrayCreator(MessageType.MOVE_FORWARD);
+            var dataArray = new DataArrayCreator(MessageType.MESS_MOVE_FORWARD);
             DataBytes = dataArray.DataBytes;
 
             TelegramType = TelegramType.Normal;

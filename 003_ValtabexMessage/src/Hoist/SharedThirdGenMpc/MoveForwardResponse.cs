@@ -9,7 +9,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
         public MoveForwardResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress)
             : base(destinationAddress, sourceAddress)
         {
-            var dataArray = new DataArrayCreator(MessageType.MOVE_FORWARD);
+            var dataArray = new DataArrayCreator(MessageType.MESS_MOVE_FORWARD);
             DataBytes = dataArray.DataBytes;
 
             TelegramType = TelegramType.Response;

@@ -23,7 +23,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
         public MoveUpMessage(DestinationAddress destinationAddress)
             : base(destinationAddress)
         {
-            var dataArray = new DataArrayCreator(MessageType.MOVE_UP);
+            var dataArray = new DataArrayCreator(MessageType.MESS_MOVE_UP);
             DataBytes = dataArray.DataBytes;
 
             TelegramType = TelegramType.Normal;

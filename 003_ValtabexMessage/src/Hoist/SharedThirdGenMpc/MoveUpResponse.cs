@@ -9,7 +9,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
         public MoveUpResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress)
             : base(destinationAddress, sourceAddress)
         {
-            var dataArray = new DataArrayCreator(MessageType.MOVE_UP);
+            var dataArray = new DataArrayCreator(MessageType.MESS_MOVE_UP);
             DataBytes = dataArray.DataBytes;
 
             TelegramType = TelegramType.Response;

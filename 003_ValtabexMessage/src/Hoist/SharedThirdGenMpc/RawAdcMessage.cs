@@ -23,7 +23,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
         public RawAdcMessage(DestinationAddress destinationAddress)
             : base(destinationAddress)
         {
-            var dataArray = new DataArrayCreator(MessageType.RAW_ADC);
+            var dataArray = new DataArrayCreator(MessageType.MESS_RAW_ADC);
             DataBytes = dataArray.DataBytes;
 
             TelegramType = TelegramType.Normal;

@@ -9,7 +9,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
         public RawAdcResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, int adc1, int adc2)
             : base(destinationAddress, sourceAddress)
         {
-            var dataArray = new DataArrayCreator(MessageType.RAW_ADC);
+            var dataArray = new DataArrayCreator(MessageType.MESS_RAW_ADC);
             dataArray.AddSignedDoubleWord(adc1);
             Adc1 = adc1;
             dataArray.AddSignedDoubleWord(adc2);

@@ -23,7 +23,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
         public RestartScaleMessage(DestinationAddress destinationAddress)
             : base(destinationAddress)
         {
-            var dataArray = new DataArrayCreator(MessageType.RESTART_SCALE);
+            var dataArray = new DataArrayCreator(MessageType.MESS_RESTART_SCALE);
             DataBytes = dataArray.DataBytes;
 
             TelegramType = TelegramType.Normal;

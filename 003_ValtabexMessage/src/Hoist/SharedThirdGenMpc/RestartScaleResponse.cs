@@ -9,7 +9,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
         public RestartScaleResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress)
             : base(destinationAddress, sourceAddress)
         {
-            var dataArray = new DataArrayCreator(MessageType.RESTART_SCALE);
+            var dataArray = new DataArrayCreator(MessageType.MESS_RESTART_SCALE);
             DataBytes = dataArray.DataBytes;
 
             TelegramType = TelegramType.Response;

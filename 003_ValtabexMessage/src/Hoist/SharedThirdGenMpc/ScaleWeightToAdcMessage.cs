@@ -33,7 +33,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
         public ScaleWeightToAdcMessage(DestinationAddress destinationAddress, int weightG)
             : base(destinationAddress)
         {
-            var dataArray = new DataArrayCreator(MessageType.SCALE_WEIGHT_TO_ADC);
+            var dataArray = new DataArrayCreator(MessageType.MESS_SCALE_WEIGHT_TO_ADC);
             WeightG = weightG;
             dataArray.AddSignedDoubleWord(WeightG);
             DataBytes = dataArray.DataBytes;

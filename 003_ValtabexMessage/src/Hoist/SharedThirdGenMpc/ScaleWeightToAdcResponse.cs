@@ -20,7 +20,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
         public ScaleWeightToAdcResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, int weightG, int adcCounts)
             : base(destinationAddress, sourceAddress)
         {
-            var dataArray = new DataArrayCreator(MessageType.SCALE_WEIGHT_TO_ADC);
+            var dataArray = new DataArrayCreator(MessageType.MESS_SCALE_WEIGHT_TO_ADC);
             WeightG = weightG;
             dataArray.AddSignedDoubleWord(WeightG);
             AdcCounts = adcCounts;

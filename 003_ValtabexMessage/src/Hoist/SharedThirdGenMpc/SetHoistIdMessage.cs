@@ -28,7 +28,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
             if (hoistId.Length > MaxLength)
                 throw new ArgumentException("Length of string is " + hoistId.Length + ", but max length is " + MaxLength);
 
-            var dataArray = new DataArrayCreator(MessageType.SET_HOIST_ID);
+            var dataArray = new DataArrayCreator(MessageType.MESS_SET_HOIST_ID);
             dataArray.AddString(hoistId);
             HoistId = hoistId;
 

@@ -9,7 +9,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
         public SetHoistIdResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress)
             : base(destinationAddress, sourceAddress)
         {
-            var dataArray = new DataArrayCreator(MessageType.SET_HOIST_ID);
+            var dataArray = new DataArrayCreator(MessageType.MESS_SET_HOIST_ID);
             DataBytes = dataArray.DataBytes;
 
             TelegramType = TelegramType.Response;

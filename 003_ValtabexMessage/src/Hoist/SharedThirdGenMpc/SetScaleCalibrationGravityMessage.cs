@@ -40,7 +40,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
             : base(destinationAddress)
         {
             Gravity = gravity;
-            var dataArray = new DataArrayCreator(MessageType.SET_SCALE_CALIBRATION_GRAVITY);
+            var dataArray = new DataArrayCreator(MessageType.MESS_SET_SCALE_CALIBRATION_GRAVITY);
             dataArray.AddFloat(Gravity);
             DataBytes = dataArray.DataBytes;
 

@@ -20,7 +20,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
         public SetScaleCalibrationGravityResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, float gravity, ScaleChangeResult result)
             : base(destinationAddress, sourceAddress)
         {
-            var dataArray = new DataArrayCreator(MessageType.SET_SCALE_CALIBRATION_GRAVITY);
+            var dataArray = new DataArrayCreator(MessageType.MESS_SET_SCALE_CALIBRATION_GRAVITY);
             Gravity = gravity;
             dataArray.AddFloat(Gravity);
             Result = result;

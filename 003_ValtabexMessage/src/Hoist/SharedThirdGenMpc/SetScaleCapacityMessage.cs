@@ -34,7 +34,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
             : base(destinationAddress)
         {
             CapacityKg = capacityKg;
-            var dataArray = new DataArrayCreator(MessageType.SET_SCALE_CAPACITY);
+            var dataArray = new DataArrayCreator(MessageType.MESS_SET_SCALE_CAPACITY);
             dataArray.AddWord(CapacityKg);
             DataBytes = dataArray.DataBytes;
 

@@ -20,7 +20,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
         public SetScaleCapacityResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, ushort capacityKg, ScaleChangeResult result)
             : base(destinationAddress, sourceAddress)
         {
-            var dataArray = new DataArrayCreator(MessageType.SET_SCALE_CAPACITY);
+            var dataArray = new DataArrayCreator(MessageType.MESS_SET_SCALE_CAPACITY);
             CapacityKg = capacityKg;
             dataArray.AddWord(CapacityKg);
             Result = result;

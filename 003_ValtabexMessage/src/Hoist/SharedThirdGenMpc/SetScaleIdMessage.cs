@@ -34,7 +34,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
             : base(destinationAddress)
         {
             Id = scaleId;
-            var dataArray = new DataArrayCreator(MessageType.SET_SCALE_ID);
+            var dataArray = new DataArrayCreator(MessageType.MESS_SET_SCALE_ID);
             dataArray.AddWord(Id);
             DataBytes = dataArray.DataBytes;
 

@@ -81,7 +81,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
                 throw new ArgumentException($"Requested write length is {eepromDataLength}, but available length is {maxWriteLength}");
             }
 
-            var arrayCreator = new DataArrayCreator(MessageType.WriteToEeprom);
+            var arrayCreator = new DataArrayCreator(MessageType.MESS_WRITE_TO_EEPROM);
             arrayCreator.AddWord(eepromAddress);
             arrayCreator.AddByte(eepromDataLength);
             arrayCreator.AddByteArray(eepromData);
@@ -108,7 +108,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
             this.TelegramType = TelegramType.Normal;
             this.DataBytes = dataBytes as List<byte>;
 
-            var arrayConsumer = new DataArrayConsumer(this.DataBytes, (int)ParserTypes.DataLength);
+            var arrayConsumer = new DataArrayConsumer(this.DataBytes, TelegramType.Normal);
             this.EepromAddress = arrayConsumer.GetWord();
             this.EepromDataLength = arrayConsumer.GetByte();
             this.EepromData = arrayConsumer.GetByteArray(MaxDataLength);

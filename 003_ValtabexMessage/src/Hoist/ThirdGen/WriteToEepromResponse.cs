@@ -17,7 +17,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
         public WriteToEepromResponse(DestinationAddress destination, SourceAddress source)
             : base(destination, source)
         {
-            var arrayCreator = new DataArrayCreator(MessageType.WriteToEeprom);
+            var arrayCreator = new DataArrayCreator(MessageType.MESS_WRITE_TO_EEPROM);
 
             this.DataBytes = arrayCreator.DataBytes;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using Valtabex.Message.Enums;
-using Valtabex.Message.Helpers;
 using Valtabex.Message.HoistParser;
 
 namespace Valtabex.Message.Hoist.Mpc
@@ -26,7 +25,7 @@ namespace Valtabex.Message.Hoist.Mpc
         public WifiPingRequestMessage(DestinationAddress destinationAddress, byte[] Ip) : base(destinationAddress)
         {
             TelegramType = TelegramType.MpcRequest;
-            var dataArray = new DataArrayCreator(MessageType.WifiPingRequest, TelegramType);
+            var dataArray = new DataArrayCreator(MessageType.MPC_MESSAGE_WIFI_PING_REQUEST, TelegramType);
 
             if (Ip.Length != IpMaxLength)
             {

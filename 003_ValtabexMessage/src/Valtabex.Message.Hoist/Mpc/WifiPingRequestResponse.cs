@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using Valtabex.Message.Enums;
-using Valtabex.Message.Helpers;
 using Valtabex.Message.HoistParser;
 
 namespace Valtabex.Message.Hoist.Mpc
@@ -27,7 +26,7 @@ namespace Valtabex.Message.Hoist.Mpc
             bool Replied) : base(destinationAddress, sourceAddress)
         {
             TelegramType = TelegramType.MpcResponse;
-            var dataArray = new DataArrayCreator(MessageType.WifiPingRequest, TelegramType);
+            var dataArray = new DataArrayCreator(MessageType.MPC_MESSAGE_WIFI_PING_REQUEST, TelegramType);
 
             if (Ip.Length != IpMaxLength)
             {

@@ -159,7 +159,7 @@ namespace Valtabex.Message.CommunicationWrapper
             {"MESS_WIFI_BAND", new Tuple<Type, Type>(typeof(WiFi.WifiMessageBand), typeof(WiFi.WifiResponseBand))},
             {"MESS_WIFI_CONF_PASSWORD", new Tuple<Type, Type>(typeof(WiFi.WifiMessageConfigPassword), typeof(WiFi.WifiResponse))},
             {"MESS_WIFI_HOST_IP", new Tuple<Type, Type>(typeof(WiFi.WifiMessageHostIp), typeof(WiFi.WifiResponseHostIp))},
-            {"MESS_WIFI_EAP_METHOD", new Tuple<Type, Type>(typeof(WiFi.WifiMessageEap), typeof(WiFi.WifiResponseEapPassword))},
+            {"MESS_WIFI_EAP_METHOD", new Tuple<Type, Type>(typeof(WiFi.WifiMessageEap), typeof(WiFi.WifiResponseEapMethod))},
             {"MESS_WIFI_GATE_WAY", new Tuple<Type, Type>(typeof(WiFi.WifiMessageGateway), typeof(WiFi.WifiResponseGateway))},
             {"MESS_WIFI_HOST_PORT", new Tuple<Type, Type>(typeof(WiFi.WifiMessageHostPort), typeof(WiFi.WifiResponseHostPort))},
             {"MESS_WIFI_IP", new Tuple<Type, Type>(typeof(WiFi.WifiMessageIp), typeof(WiFi.WifiResponseIp))},

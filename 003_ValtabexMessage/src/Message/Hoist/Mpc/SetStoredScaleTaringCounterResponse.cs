@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace Valtabex.Message.Hoist.Mpc
 {
-    public class SetStoredScaleTaringCounterResponse : Enums.Message
+    public class SetStoredScaleTaringCounterResponse : Message
     {
         private const int ScaleTaringCounterMaxLength = 3;
 
@@ -14,7 +14,7 @@ namespace Valtabex.Message.Hoist.Mpc
             : base(destinationAddress, sourceAddress)
         {
             TelegramType = TelegramType.MpcResponse;
-            var dataArrayCreator = new DataArrayCreator((MessageType)MessageType.SetStoredScaleTaringCounterMessage, TelegramType);
+            var dataArrayCreator = new DataArrayCreator((MessageType)MessageType.MPC_MESSAGE_SET_STORED_SCALE_TARING_COUNTER, TelegramType);
             if (ScaleTaringCounter.Length != ScaleTaringCounterMaxLength)
             {
                 throw new ArgumentException($"ScaleTaringCounter has length of {ScaleTaringCounter.Length}, the expected length is {ScaleTaringCounterMaxLength}");

@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace Valtabex.Message.Hoist.Mpc
 {
-    public class SetStoredServiceCountersMessage : Enums.RequestMessage
+    public class SetStoredServiceCountersMessage : RequestMessage
     {
         private const int ServiceCountersMaxLength = 4;
 
@@ -18,7 +18,7 @@ namespace Valtabex.Message.Hoist.Mpc
             : base(destinationAddress)
         {
             TelegramType = TelegramType.MpcRequest;
-            var dataArrayCreator = new DataArrayCreator((MessageType)MessageType.SetStoredServiceCountersMessage, TelegramType);
+            var dataArrayCreator = new DataArrayCreator((MessageType)MessageType.MPC_MESSAGE_SET_STORED_SERVICE_COUNTERS, TelegramType);
             if (ServiceCounters.Length != ServiceCountersMaxLength)
             {
                 throw new ArgumentException($"ServiceCounters has length of {ServiceCounters.Length}, the expected length is {ServiceCountersMaxLength}");

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 namespace Valtabex.Message.Hoist.Mpc
 {
-    public class SetStoredTachoPositionMessage : Enums.RequestMessage
+    public class SetStoredTachoPositionMessage : RequestMessage
     {
 
         protected override int DefaultAttempts => 3;
@@ -16,7 +16,7 @@ namespace Valtabex.Message.Hoist.Mpc
             : base(destinationAddress)
         {
             TelegramType = TelegramType.MpcRequest;
-            var dataArrayCreator = new DataArrayCreator((MessageType)MessageType.SetStoredTachoPositionMessage, TelegramType);
+            var dataArrayCreator = new DataArrayCreator((MessageType)MessageType.MPC_MESSAGE_SET_STORED_TACHO_POSITION, TelegramType);
             dataArrayCreator.AddDoubleWord(Tacho);
             this.Tacho = Tacho;
             DataBytes = dataArrayCreator.DataBytes;

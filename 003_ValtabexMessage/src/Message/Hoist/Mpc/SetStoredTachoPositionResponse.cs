@@ -4,14 +4,14 @@ using System.Collections.Generic;
 
 namespace Valtabex.Message.Hoist.Mpc
 {
-    public class SetStoredTachoPositionResponse : Enums.Message
+    public class SetStoredTachoPositionResponse : Message
     {
 
         public SetStoredTachoPositionResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, uint Tacho)
             : base(destinationAddress, sourceAddress)
         {
             TelegramType = TelegramType.MpcResponse;
-            var dataArrayCreator = new DataArrayCreator((MessageType)MessageType.SetStoredTachoPositionMessage, TelegramType);
+            var dataArrayCreator = new DataArrayCreator((MessageType)MessageType.MPC_MESSAGE_SET_STORED_TACHO_POSITION, TelegramType);
             dataArrayCreator.AddDoubleWord(Tacho);
             this.Tacho = Tacho;
             DataBytes = dataArrayCreator.DataBytes;

@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace Valtabex.Message.Hoist.Mpc
 {
-    public class SetStoredTotalHorizontalTimeMessage : Enums.RequestMessage
+    public class SetStoredTotalHorizontalTimeMessage : RequestMessage
     {
         private const int TotalHorizontalTimeSMaxLength = 3;
 
@@ -18,7 +18,7 @@ namespace Valtabex.Message.Hoist.Mpc
             : base(destinationAddress)
         {
             TelegramType = TelegramType.MpcRequest;
-            var dataArrayCreator = new DataArrayCreator((MessageType)MessageType.SetStoredTotalHorizontalTimeMessage, TelegramType);
+            var dataArrayCreator = new DataArrayCreator((MessageType)MessageType.MPC_MESSAGE_SET_STORED_TOTAL_HORIZONTAL_TIME, TelegramType);
             if (TotalHorizontalTimeS.Length != TotalHorizontalTimeSMaxLength)
             {
                 throw new ArgumentException($"TotalHorizontalTimeS has length of {TotalHorizontalTimeS.Length}, the expected length is {TotalHorizontalTimeSMaxLength}");

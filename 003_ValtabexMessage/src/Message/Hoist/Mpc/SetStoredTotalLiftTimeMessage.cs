@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace Valtabex.Message.Hoist.Mpc
 {
-    public class SetStoredTotalLiftTimeMessage : Enums.RequestMessage
+    public class SetStoredTotalLiftTimeMessage : RequestMessage
     {
         private const int TotalLiftTimeSMaxLength = 3;
 
@@ -18,7 +18,7 @@ namespace Valtabex.Message.Hoist.Mpc
             : base(destinationAddress)
         {
             TelegramType = TelegramType.MpcRequest;
-            var dataArrayCreator = new DataArrayCreator((MessageType)MessageType.SetStoredTotalLiftTimeMessage, TelegramType);
+            var dataArrayCreator = new DataArrayCreator((MessageType)MessageType.MPC_MESSAGE_SET_STORED_TOTAL_LIFT_TIME, TelegramType);
             if (TotalLiftTimeS.Length != TotalLiftTimeSMaxLength)
             {
                 throw new ArgumentException($"TotalLiftTimeS has length of {TotalLiftTimeS.Length}, the expected length is {TotalLiftTimeSMaxLength}");

@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace Valtabex.Message.Hoist.Mpc
 {
-    public class SetStoredTotalLiftTimeResponse : Enums.Message
+    public class SetStoredTotalLiftTimeResponse : Message
     {
         private const int TotalLiftTimeSMaxLength = 3;
 
@@ -14,7 +14,7 @@ namespace Valtabex.Message.Hoist.Mpc
             : base(destinationAddress, sourceAddress)
         {
             TelegramType = TelegramType.MpcResponse;
-            var dataArrayCreator = new DataArrayCreator((MessageType)MessageType.SetStoredTotalLiftTimeMessage, TelegramType);
+            var dataArrayCreator = new DataArrayCreator((MessageType)MessageType.MPC_MESSAGE_SET_STORED_TOTAL_LIFT_TIME, TelegramType);
             if (TotalLiftTimeS.Length != TotalLiftTimeSMaxLength)
             {
                 throw new ArgumentException($"TotalLiftTimeS has length of {TotalLiftTimeS.Length}, the expected length is {TotalLiftTimeSMaxLength}");

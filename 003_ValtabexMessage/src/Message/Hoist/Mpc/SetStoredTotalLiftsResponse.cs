@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace Valtabex.Message.Hoist.Mpc
 {
-    public class SetStoredTotalLiftsResponse : Enums.Message
+    public class SetStoredTotalLiftsResponse : Message
     {
         private const int TotalLiftsMaxLength = 3;
 
@@ -14,7 +14,7 @@ namespace Valtabex.Message.Hoist.Mpc
             : base(destinationAddress, sourceAddress)
         {
             TelegramType = TelegramType.MpcResponse;
-            var dataArrayCreator = new DataArrayCreator((MessageType)MessageType.SetStoredTotalLiftsMessage, TelegramType);
+            var dataArrayCreator = new DataArrayCreator((MessageType)MessageType.MPC_MESSAGE_SET_STORED_TOTAL_LIFTS, TelegramType);
             if (TotalLifts.Length != TotalLiftsMaxLength)
             {
                 throw new ArgumentException($"TotalLifts has length of {TotalLifts.Length}, the expected length is {TotalLiftsMaxLength}");

@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace Valtabex.Message.Hoist.Mpc
 {
-    public class SetStoredTotalTrainerTimeMessage : Enums.RequestMessage
+    public class SetStoredTotalTrainerTimeMessage : RequestMessage
     {
         private const int TotalTrainerTimeSMaxLength = 3;
 
@@ -18,7 +18,7 @@ namespace Valtabex.Message.Hoist.Mpc
             : base(destinationAddress)
         {
             TelegramType = TelegramType.MpcRequest;
-            var dataArrayCreator = new DataArrayCreator((MessageType)MessageType.SetStoredTotalTrainerTimeMessage, TelegramType);
+            var dataArrayCreator = new DataArrayCreator((MessageType)MessageType.MPC_MESSAGE_SET_STORED_TOTAL_TRAINER_TIME, TelegramType);
             if (TotalTrainerTimeS.Length != TotalTrainerTimeSMaxLength)
             {
                 throw new ArgumentException($"TotalTrainerTimeS has length of {TotalTrainerTimeS.Length}, the expected length is {TotalTrainerTimeSMaxLength}");

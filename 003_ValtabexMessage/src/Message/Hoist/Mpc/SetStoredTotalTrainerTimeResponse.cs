@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace Valtabex.Message.Hoist.Mpc
 {
-    public class SetStoredTotalTrainerTimeResponse : Enums.Message
+    public class SetStoredTotalTrainerTimeResponse : Message
     {
         private const int TotalTrainerTimeSMaxLength = 3;
 
@@ -14,7 +14,7 @@ namespace Valtabex.Message.Hoist.Mpc
             : base(destinationAddress, sourceAddress)
         {
             TelegramType = TelegramType.MpcResponse;
-            var dataArrayCreator = new DataArrayCreator((MessageType)MessageType.SetStoredTotalTrainerTimeMessage, TelegramType);
+            var dataArrayCreator = new DataArrayCreator((MessageType)MessageType.MPC_MESSAGE_SET_STORED_TOTAL_TRAINER_TIME, TelegramType);
             if (TotalTrainerTimeS.Length != TotalTrainerTimeSMaxLength)
             {
                 throw new ArgumentException($"TotalTrainerTimeS has length of {TotalTrainerTimeS.Length}, the expected length is {TotalTrainerTimeSMaxLength}");

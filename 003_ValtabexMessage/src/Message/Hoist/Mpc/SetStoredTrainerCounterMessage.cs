@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace Valtabex.Message.Hoist.Mpc
 {
-    public class SetStoredTrainerCounterMessage : Enums.RequestMessage
+    public class SetStoredTrainerCounterMessage : RequestMessage
     {
         private const int TrainerCounterMaxLength = 3;
 
@@ -18,7 +18,7 @@ namespace Valtabex.Message.Hoist.Mpc
             : base(destinationAddress)
         {
             TelegramType = TelegramType.MpcRequest;
-            var dataArrayCreator = new DataArrayCreator((MessageType)MessageType.SetStoredTrainerCounterMessage, TelegramType);
+            var dataArrayCreator = new DataArrayCreator((MessageType)MessageType.MPC_MESSAGE_SET_STORED_TRAINER_COUNTER, TelegramType);
             if (TrainerCounter.Length != TrainerCounterMaxLength)
             {
                 throw new ArgumentException($"TrainerCounter has length of {TrainerCounter.Length}, the expected length is {TrainerCounterMaxLength}");

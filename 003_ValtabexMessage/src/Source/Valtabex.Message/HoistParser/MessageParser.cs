@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using Valtabex.Communication.Checksums;
 using Valtabex.Message.Hoist;
 
 namespace Valtabex.Message.HoistParser

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Valtabex.Message.Hoist.HelperClasses;
 using Valtabex.Message.HoistParser;
-using Valtabex.Message.Interfaces;
 using Valtabex.Message.Enums;
 
 namespace Valtabex.Message.Hoist.Mpc
@@ -34,7 +33,7 @@ namespace Valtabex.Message.Hoist.Mpc
                                             : base(destinationAddress)
         {
             TelegramType = TelegramType.MpcRequest;
-            DataArrayCreator dataarraycreatorobj = new DataArrayCreator(MessageType.AddLogError, TelegramType);
+            DataArrayCreator dataarraycreatorobj = new DataArrayCreator(MessageType.MPC_MESSAGE_ADD_LOG_ERROR, TelegramType);
             
             dataarraycreatorobj.AddWord((ushort)Notification);
             this.Notification = Notification;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Valtabex.Message.Hoist.HelperClasses;
 using Valtabex.Message.HoistParser;
-using Valtabex.Message.Interfaces;
 using Valtabex.Message.Enums;
 
 namespace Valtabex.Message.Hoist.Mpc
@@ -22,7 +21,7 @@ namespace Valtabex.Message.Hoist.Mpc
                                             : base(destinationAddress, sourceAddress)
         {
             TelegramType = TelegramType.MpcResponse;
-            DataArrayCreator dataarraycreatorobj = new DataArrayCreator(MessageType.AddLogError, TelegramType);
+            DataArrayCreator dataarraycreatorobj = new DataArrayCreator(MessageType.MPC_MESSAGE_ADD_LOG_ERROR, TelegramType);
             
             dataarraycreatorobj.AddBool(Accepted);
             this.Accepted = Accepted;

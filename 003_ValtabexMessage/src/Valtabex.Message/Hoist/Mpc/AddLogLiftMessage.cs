@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Valtabex.Message.Hoist.HelperClasses;
 using Valtabex.Message.HoistParser;
-using Valtabex.Message.Interfaces;
 using Valtabex.Message.Enums;
 
 namespace Valtabex.Message.Hoist.Mpc
@@ -38,7 +37,7 @@ namespace Valtabex.Message.Hoist.Mpc
                                             : base(destinationAddress)
         {
             TelegramType = TelegramType.MpcRequest;
-            DataArrayCreator dataarraycreatorobj = new DataArrayCreator(MessageType.AddLogLift, TelegramType);
+            DataArrayCreator dataarraycreatorobj = new DataArrayCreator(MessageType.MPC_MESSAGE_ADD_LOG_LIFT, TelegramType);
             
             dataarraycreatorobj.AddDoubleWord(WeightG);
             this.WeightG = WeightG;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Valtabex.Message.Hoist.HelperClasses;
 using Valtabex.Message.HoistParser;
-using Valtabex.Message.Interfaces;
 using Valtabex.Message.Enums;
 
 namespace Valtabex.Message.Hoist.Mpc
@@ -44,7 +43,7 @@ namespace Valtabex.Message.Hoist.Mpc
                                             : base(destinationAddress)
         {
             TelegramType = TelegramType.MpcRequest;
-            DataArrayCreator dataarraycreatorobj = new DataArrayCreator(MessageType.AddLogTrainer, TelegramType);
+            DataArrayCreator dataarraycreatorobj = new DataArrayCreator(MessageType.MPC_MESSAGE_ADD_LOG_TRAINER, TelegramType);
             
             dataarraycreatorobj.AddDoubleWord(WeightG);
             this.WeightG = WeightG;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Valtabex.Message.Hoist.HelperClasses;
 using Valtabex.Message.HoistParser;
-using Valtabex.Message.Interfaces;
 using Valtabex.Message.Enums;
 
 namespace Valtabex.Message.Hoist.Mpc
@@ -28,7 +27,7 @@ namespace Valtabex.Message.Hoist.Mpc
                                             : base(destinationAddress)
         {
             TelegramType = TelegramType.MpcRequest;
-            DataArrayCreator dataarraycreatorobj = new DataArrayCreator(MessageType.AddLogWifiError, TelegramType);
+            DataArrayCreator dataarraycreatorobj = new DataArrayCreator(MessageType.MPC_MESSAGE_ADD_LOG_WIFI_ERROR, TelegramType);
             
             Status.AddClassBytes(dataarraycreatorobj);
             this.Status = Status;

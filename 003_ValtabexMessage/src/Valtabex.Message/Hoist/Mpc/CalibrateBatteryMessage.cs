@@ -16,7 +16,7 @@ namespace Valtabex.Message.Hoist.Mpc
         {
             TelegramType = TelegramType.MpcRequest;
 
-            DataArrayCreator dataArrayCreator = new DataArrayCreator(MessageType.HoistMessageCalibrateBattery, TelegramType);
+            DataArrayCreator dataArrayCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_CALIBRATE_BATTERY, TelegramType);
             
             dataArrayCreator.AddByte((byte) Battery);
             this.Battery = Battery;

@@ -10,7 +10,7 @@ namespace Valtabex.Message.Hoist.Mpc
         {
             TelegramType = TelegramType.MpcRequest;
 
-            DataArrayCreator dataArrayCreator = new DataArrayCreator(MessageType.HoistMessageDefaultPersistentData, TelegramType);
+            DataArrayCreator dataArrayCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_DEFAULT_PERSISTENT_DATA, TelegramType);
 
             DataBytes = dataArrayCreator.DataBytes;
             

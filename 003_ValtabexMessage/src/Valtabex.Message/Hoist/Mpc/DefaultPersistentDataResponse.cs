@@ -11,7 +11,7 @@ namespace Valtabex.Message.Hoist.Mpc
         {
             TelegramType = TelegramType.MpcResponse;
 
-            DataArrayCreator dataArrayCreator = new DataArrayCreator(MessageType.HoistMessageDefaultPersistentData, TelegramType);
+            DataArrayCreator dataArrayCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_DEFAULT_PERSISTENT_DATA, TelegramType);
 
             DataBytes = dataArrayCreator.DataBytes;
             

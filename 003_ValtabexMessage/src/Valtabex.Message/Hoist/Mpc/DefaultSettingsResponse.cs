@@ -11,7 +11,7 @@ namespace Valtabex.Message.Hoist.Mpc
         {
             TelegramType = TelegramType.MpcResponse;
 
-            DataArrayCreator dataArrayCreator = new DataArrayCreator(MessageType.HoistMessageDefaultSettings, TelegramType);
+            DataArrayCreator dataArrayCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_DEFAULT_SETTINGS, TelegramType);
 
             DataBytes = dataArrayCreator.DataBytes;
             

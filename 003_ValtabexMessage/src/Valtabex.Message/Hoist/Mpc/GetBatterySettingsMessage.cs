@@ -10,7 +10,7 @@ namespace Valtabex.Message.Hoist.Mpc
         {
             TelegramType = TelegramType.MpcRequest;
 
-            DataArrayCreator dataArrayCreator = new DataArrayCreator(MessageType.HoistMessageGetBatterySettings, TelegramType);
+            DataArrayCreator dataArrayCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_GET_BATTERY_SETTINGS, TelegramType);
 
             DataBytes = dataArrayCreator.DataBytes;
             

@@ -29,7 +29,7 @@ namespace Valtabex.Message.Hoist.Mpc
         {
             TelegramType = TelegramType.MpcResponse;
 
-            DataArrayCreator dataArrayCreator = new DataArrayCreator(MessageType.HoistMessageGetBatterySettings, TelegramType);
+            DataArrayCreator dataArrayCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_GET_BATTERY_SETTINGS, TelegramType);
             
             dataArrayCreator.AddWord(LevelCharged);
             this.LevelCharged = LevelCharged;

@@ -14,7 +14,7 @@ namespace Valtabex.Message.Hoist.Mpc
 			: base(destinationAddress, sourceAddress)
 		{
 			this.TelegramType = TelegramType.MpcResponse;
-			var dataArrayCreator = new DataArrayCreator((MessageType) MessageTypeMpc.GetResponse_InstallationMotorSettings, this.TelegramType);
+			var dataArrayCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_GET_INSTALLATION_MOTOR_SETTINGS, this.TelegramType);
 			dataArrayCreator.AddWord(MaxLoadToInstallWatt);
 			this.MaxLoadToInstallWatt = MaxLoadToInstallWatt;
 			dataArrayCreator.AddWord(OverloadedWatt);

@@ -17,7 +17,7 @@ namespace Valtabex.Message.Hoist.Mpc
 		public GetInstallationMotorStatusMessage(DestinationAddress destinationAddress) : base(destinationAddress)
 		{
 			this.TelegramType = TelegramType.MpcRequest;
-			var dataArrayCreator = new DataArrayCreator((MessageType) MessageTypeMpc.GetRequest_InstallationMotorStatus, this.TelegramType);this.DataBytes = dataArrayCreator.DataBytes;
+			var dataArrayCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_GET_INSTALLATION_MOTOR_STATUS, this.TelegramType);this.DataBytes = dataArrayCreator.DataBytes;
 			this.CreateMessage();
 		}
 		

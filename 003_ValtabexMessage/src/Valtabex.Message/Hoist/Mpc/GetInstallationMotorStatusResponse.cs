@@ -14,7 +14,7 @@ namespace Valtabex.Message.Hoist.Mpc
 			: base(destinationAddress, sourceAddress)
 		{
 			this.TelegramType = TelegramType.MpcResponse;
-			var dataArrayCreator = new DataArrayCreator((MessageType) MessageTypeMpc.GetRequest_InstallationMotorStatus, this.TelegramType);
+			var dataArrayCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_GET_INSTALLATION_MOTOR_STATUS, this.TelegramType);
 			dataArrayCreator.AddByte((Byte) State);
 			this.State = State;
 			dataArrayCreator.AddBool(Installed);

@@ -17,7 +17,7 @@ namespace Valtabex.Message.Hoist.Mpc
 		public GetIrSettingsMessage(DestinationAddress destinationAddress) : base(destinationAddress)
 		{
 			this.TelegramType = TelegramType.MpcRequest;
-			var dataArrayCreator = new DataArrayCreator((MessageType) MessageTypeToughMpc.GetRequest_IrSettings, this.TelegramType);this.DataBytes = dataArrayCreator.DataBytes;
+			var dataArrayCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_GET_IR_SETTINGS, this.TelegramType);this.DataBytes = dataArrayCreator.DataBytes;
 			this.CreateMessage();
 		}
 		

@@ -17,7 +17,7 @@ namespace Valtabex.Message.Hoist.Mpc
 		public GetLiftProductionTestStatusMessage(DestinationAddress destinationAddress) : base(destinationAddress)
 		{
 			this.TelegramType = TelegramType.MpcRequest;
-			var dataArrayCreator = new DataArrayCreator((MessageType) MessageTypeFabric.GetRequest_LiftProductionTestStatus, this.TelegramType);this.DataBytes = dataArrayCreator.DataBytes;
+			var dataArrayCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_GET_LIFT_PRODUCTION_TEST_STATUS, this.TelegramType);this.DataBytes = dataArrayCreator.DataBytes;
 			this.CreateMessage();
 		}
 		

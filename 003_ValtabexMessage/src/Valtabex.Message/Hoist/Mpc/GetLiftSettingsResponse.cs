@@ -14,7 +14,7 @@ namespace Valtabex.Message.Hoist.Mpc
 			: base(destinationAddress, sourceAddress)
 		{
 			this.TelegramType = TelegramType.MpcResponse;
-			var dataArrayCreator = new DataArrayCreator((MessageType) MessageTypeFabric.GetResponse_LiftSettings, this.TelegramType);
+			var dataArrayCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_GET_LIFT_SETTINGS, this.TelegramType);
 			dataArrayCreator.AddWord(NormalSpeedMmPerS);
 			this.NormalSpeedMmPerS = NormalSpeedMmPerS;
 			this.DataBytes = dataArrayCreator.DataBytes;

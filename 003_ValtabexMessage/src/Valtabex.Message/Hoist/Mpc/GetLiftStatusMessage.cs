@@ -17,7 +17,7 @@ namespace Valtabex.Message.Hoist.Mpc
 		public GetLiftStatusMessage(DestinationAddress destinationAddress) : base(destinationAddress)
 		{
 			this.TelegramType = TelegramType.MpcRequest;
-			var dataArrayCreator = new DataArrayCreator((MessageType) MessageTypeMpc.GetRequest_LiftStatus, this.TelegramType);this.DataBytes = dataArrayCreator.DataBytes;
+			var dataArrayCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_GET_LIFT_STATUS, this.TelegramType);this.DataBytes = dataArrayCreator.DataBytes;
 			this.CreateMessage();
 		}
 		

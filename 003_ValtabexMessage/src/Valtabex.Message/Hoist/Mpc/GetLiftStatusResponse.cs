@@ -14,7 +14,7 @@ namespace Valtabex.Message.Hoist.Mpc
 			: base(destinationAddress, sourceAddress)
 		{
 			this.TelegramType = TelegramType.MpcResponse;
-			var dataArrayCreator = new DataArrayCreator((MessageType) MessageTypeMpc.GetResponse_LiftStatus, this.TelegramType);
+			var dataArrayCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_GET_LIFT_STATUS, this.TelegramType);
 			dataArrayCreator.AddByte((Byte) LiftState);
 			this.LiftState = LiftState;
 			dataArrayCreator.AddWord(LoadWatt);

@@ -17,7 +17,7 @@ namespace Valtabex.Message.Hoist.Mpc
 		public GetLiftTurboSettingsMessage(DestinationAddress destinationAddress) : base(destinationAddress)
 		{
 			this.TelegramType = TelegramType.MpcRequest;
-			var dataArrayCreator = new DataArrayCreator((MessageType) MessageTypeMpc.GetRequest_LiftTurboSettings, this.TelegramType);this.DataBytes = dataArrayCreator.DataBytes;
+			var dataArrayCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_GET_LIFT_TURBO_SETTINGS, this.TelegramType);this.DataBytes = dataArrayCreator.DataBytes;
 			this.CreateMessage();
 		}
 		

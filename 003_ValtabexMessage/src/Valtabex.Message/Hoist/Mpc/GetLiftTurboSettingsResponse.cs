@@ -14,7 +14,7 @@ namespace Valtabex.Message.Hoist.Mpc
 			: base(destinationAddress, sourceAddress)
 		{
 			this.TelegramType = TelegramType.MpcResponse;
-			var dataArrayCreator = new DataArrayCreator((MessageType) MessageTypeMpc.GetRequest_LiftTurboSettings, this.TelegramType);
+			var dataArrayCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_GET_LIFT_TURBO_SETTINGS, this.TelegramType);
 			dataArrayCreator.AddBool(Enabled);
 			this.Enabled = Enabled;
 			dataArrayCreator.AddDoubleWord(StartLimitGram);

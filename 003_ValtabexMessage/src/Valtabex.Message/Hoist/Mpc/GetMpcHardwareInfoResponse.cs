@@ -9,7 +9,7 @@ namespace Valtabex.Message.Hoist.Mpc
 		public GetMpcHardwareInfoResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, MpcBoardType MpcBoardType, bool MdBasicPresent, bool MdAdvanced1Present, bool MdAdvanced2Present) : base(destinationAddress, sourceAddress)
 		{
 			TelegramType = TelegramType.MpcResponse;
-			var dataArrayCreator = new DataArrayCreator(MessageType.GetMpcHardwareInfo, TelegramType);
+			var dataArrayCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_GET_MPC_HARDWARE_INFO, TelegramType);
 			dataArrayCreator.AddByte((byte)MpcBoardType);
 			this.MpcBoardType = MpcBoardType;
 			dataArrayCreator.AddBool(MdBasicPresent);

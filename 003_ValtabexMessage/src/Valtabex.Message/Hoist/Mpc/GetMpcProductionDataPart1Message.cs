@@ -31,7 +31,7 @@ namespace Valtabex.Message.Hoist.Mpc
 		public GetMpcProductionDataPart1Message(DestinationAddress destinationAddress) : base(destinationAddress)
 		{
 			TelegramType = TelegramType.MpcRequest;
-			var dataArrayCreator = new DataArrayCreator(MessageType.GetMpcProductionDataPart1, TelegramType);
+			var dataArrayCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_GET_MPC_PRODUCTION_DATA_PART_1, TelegramType);
 			DataBytes = dataArrayCreator.DataBytes;
 			CreateMessage();
 		}

@@ -9,7 +9,7 @@ namespace Valtabex.Message.Hoist.Mpc
 		public GetMpcProductionDataPart1Response(DestinationAddress destinationAddress, SourceAddress sourceAddress, uint ProductionTimestamp, ulong SerialNumber, ulong BatchNumber) : base(destinationAddress, sourceAddress)
 		{
 			TelegramType = TelegramType.MpcResponse;
-			var dataArrayCreator = new DataArrayCreator(MessageType.GetMpcProductionDataPart1, TelegramType);
+			var dataArrayCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_GET_MPC_PRODUCTION_DATA_PART_1, TelegramType);
 			dataArrayCreator.AddDoubleWord(ProductionTimestamp);
 			this.ProductionTimestamp = ProductionTimestamp;
 			dataArrayCreator.AddUInt64(SerialNumber);

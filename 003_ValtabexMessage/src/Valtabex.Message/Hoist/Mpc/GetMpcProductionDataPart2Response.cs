@@ -9,7 +9,7 @@ namespace Valtabex.Message.Hoist.Mpc
 		public GetMpcProductionDataPart2Response(DestinationAddress destinationAddress, SourceAddress sourceAddress, ulong EanNumber, ushort BomMajorVersion, ushort BomMinorVersion, ushort PcbMajorVersion, ushort PcbMinorVersion) : base(destinationAddress, sourceAddress)
 		{
 			TelegramType = TelegramType.MpcResponse;
-			var dataArrayCreator = new DataArrayCreator(MessageType.GetMpcProductionDataPart2, TelegramType);
+			var dataArrayCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_GET_MPC_PRODUCTION_DATA_PART_2, TelegramType);
 			dataArrayCreator.AddUInt64(EanNumber);
 			this.EanNumber = EanNumber;
 			dataArrayCreator.AddWord(BomMajorVersion);

@@ -14,7 +14,7 @@ namespace Valtabex.Message.Hoist.Mpc
 		public GetMpcProductionDataPart3Response(DestinationAddress destinationAddress, SourceAddress sourceAddress, int[] AdcCalibrationOffset, float[] AdcCalibrationGain) : base(destinationAddress, sourceAddress)
 		{
 			TelegramType = TelegramType.MpcResponse;
-			var dataArrayCreator = new DataArrayCreator(MessageType.GetMpcProductionDataPart3, TelegramType);
+			var dataArrayCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_GET_MPC_PRODUCTION_DATA_PART_3, TelegramType);
 			   if(AdcCalibrationOffset.Length != AdcCalibrationOffsetMaxLength)
 			   {
 				   throw new System.ArgumentException("AdcCalibrationOffset has length of " + AdcCalibrationOffset.Length + ", the expected length is " + AdcCalibrationOffsetMaxLength);

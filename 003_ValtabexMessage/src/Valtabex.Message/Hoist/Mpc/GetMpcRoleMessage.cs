@@ -31,7 +31,7 @@ namespace Valtabex.Message.Hoist.Mpc
 		public GetMpcRoleMessage(DestinationAddress destinationAddress) : base(destinationAddress)
 		{
 			TelegramType = TelegramType.MpcRequest;
-			var dataArrayCreator = new DataArrayCreator(MessageType.GetMpcRole, TelegramType);
+			var dataArrayCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_GET_MPC_ROLE, TelegramType);
 			DataBytes = dataArrayCreator.DataBytes;
 			CreateMessage();
 		}

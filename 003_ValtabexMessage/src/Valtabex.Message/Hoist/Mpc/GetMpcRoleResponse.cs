@@ -9,7 +9,7 @@ namespace Valtabex.Message.Hoist.Mpc
 		public GetMpcRoleResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, MpcRole Role) : base(destinationAddress, sourceAddress)
 		{
 			TelegramType = TelegramType.MpcResponse;
-			var dataArrayCreator = new DataArrayCreator(MessageType.GetMpcRole, TelegramType);
+			var dataArrayCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_GET_MPC_ROLE, TelegramType);
 			dataArrayCreator.AddByte((byte)Role);
 			this.Role = Role;
 			DataBytes = dataArrayCreator.DataBytes;

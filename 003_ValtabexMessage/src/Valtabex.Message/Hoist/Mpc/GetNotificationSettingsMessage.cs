@@ -31,7 +31,7 @@ namespace Valtabex.Message.Hoist.Mpc
 		public GetNotificationSettingsMessage(DestinationAddress destinationAddress) : base(destinationAddress)
 		{
 			TelegramType = TelegramType.MpcRequest;
-			var dataArrayCreator = new DataArrayCreator(MessageType.GetNotificationSettings, TelegramType);
+			var dataArrayCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_GET_NOTIFICATION_SETTINGS, TelegramType);
 			DataBytes = dataArrayCreator.DataBytes;
 			CreateMessage();
 		}

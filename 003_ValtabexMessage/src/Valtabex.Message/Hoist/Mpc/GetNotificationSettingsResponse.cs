@@ -9,7 +9,7 @@ namespace Valtabex.Message.Hoist.Mpc
 		public GetNotificationSettingsResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, BuzzerLevel BuzzerLevel) : base(destinationAddress, sourceAddress)
 		{
 			TelegramType = TelegramType.MpcResponse;
-			var dataArrayCreator = new DataArrayCreator(MessageType.GetNotificationSettings, TelegramType);
+			var dataArrayCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_GET_NOTIFICATION_SETTINGS, TelegramType);
 			dataArrayCreator.AddByte((byte)BuzzerLevel);
 			this.BuzzerLevel = BuzzerLevel;
 			DataBytes = dataArrayCreator.DataBytes;

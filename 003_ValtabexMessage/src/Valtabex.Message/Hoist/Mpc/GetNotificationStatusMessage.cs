@@ -31,7 +31,7 @@ namespace Valtabex.Message.Hoist.Mpc
 		public GetNotificationStatusMessage(DestinationAddress destinationAddress) : base(destinationAddress)
 		{
 			TelegramType = TelegramType.MpcRequest;
-			var dataArrayCreator = new DataArrayCreator(MessageType.GetNotificationStatus, TelegramType);
+			var dataArrayCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_GET_NOTIFICATION_STATUS, TelegramType);
 			DataBytes = dataArrayCreator.DataBytes;
 			CreateMessage();
 		}

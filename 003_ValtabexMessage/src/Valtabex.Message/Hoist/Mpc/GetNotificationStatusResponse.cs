@@ -13,7 +13,7 @@ namespace Valtabex.Message.Hoist.Mpc
 		public GetNotificationStatusResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, NotificationPublic ActiveBuzzerNotification, NotificationPublic ActiveApplicationInfo, NotificationPublic[] ActiveNotifications) : base(destinationAddress, sourceAddress)
 		{
 			TelegramType = TelegramType.MpcResponse;
-			var dataArrayCreator = new DataArrayCreator(MessageType.GetNotificationStatus, TelegramType);
+			var dataArrayCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_GET_NOTIFICATION_STATUS, TelegramType);
 			dataArrayCreator.AddWord((ushort)ActiveBuzzerNotification);
 			this.ActiveBuzzerNotification = ActiveBuzzerNotification;
 			dataArrayCreator.AddWord((ushort)ActiveApplicationInfo);

@@ -9,7 +9,7 @@ namespace Valtabex.Message.Hoist.Mpc
 		public GetProtocolVersionResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, ushort Major, ushort Minor, ushort Revision) : base(destinationAddress, sourceAddress)
 		{
 			TelegramType = TelegramType.MpcResponse;
-			var dataArrayCreator = new DataArrayCreator(MessageType.GetProtocolVersion, TelegramType);
+			var dataArrayCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_GET_PROTOCOL_VERSION, TelegramType);
 			dataArrayCreator.AddWord(Major);
 			this.Major = Major;
 			dataArrayCreator.AddWord(Minor);

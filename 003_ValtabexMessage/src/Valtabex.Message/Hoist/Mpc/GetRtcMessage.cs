@@ -31,7 +31,7 @@ namespace Valtabex.Message.Hoist.Mpc
 		public GetRtcMessage(DestinationAddress destinationAddress) : base(destinationAddress)
 		{
 			TelegramType = TelegramType.MpcRequest;
-			var dataArrayCreator = new DataArrayCreator(MessageType.GetRtc, TelegramType);
+			var dataArrayCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_GET_RTC, TelegramType);
 			DataBytes = dataArrayCreator.DataBytes;
 			CreateMessage();
 		}

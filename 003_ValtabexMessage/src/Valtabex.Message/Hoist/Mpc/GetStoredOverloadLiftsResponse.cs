@@ -17,7 +17,7 @@ namespace Valtabex.Message.Hoist.Mpc
         {
             TelegramType = TelegramType.MpcResponse;
             var dataArrayCreator =
-                new DataArrayCreator(MessageType.GetStoredOverloadLifts, TelegramType);
+                new DataArrayCreator(MessageType.MPC_MESSAGE_GET_STORED_OVERLOAD_LIFTS, TelegramType);
             if (OverloadLifts.Length != OverloadLiftsMaxLength)
             {
                 throw new ArgumentException($"{nameof(OverloadLifts)} has length of {OverloadLifts.Length}, the expected length is {OverloadLiftsMaxLength}");

@@ -14,7 +14,7 @@ namespace Valtabex.Message.Hoist.Mpc
         public GetStoredScaleTaringCounterMessage(DestinationAddress destinationAddress) : base(destinationAddress)
         {
             TelegramType = TelegramType.MpcRequest;
-            var dataArrayCreator = new HoistParser.DataArrayCreator(MessageType.GetStoredScaleTaringCounter, TelegramType);
+            var dataArrayCreator = new HoistParser.DataArrayCreator(MessageType.MPC_MESSAGE_GET_STORED_SCALE_TARING_COUNTER, TelegramType);
             DataBytes = dataArrayCreator.DataBytes;
             CreateMessage();
         }

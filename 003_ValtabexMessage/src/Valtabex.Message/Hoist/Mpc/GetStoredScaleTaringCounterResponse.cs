@@ -17,7 +17,7 @@ namespace Valtabex.Message.Hoist.Mpc
         {
             TelegramType = TelegramType.MpcResponse;
             var dataArrayCreator =
-                new DataArrayCreator(MessageType.GetStoredScaleTaringCounter, TelegramType);
+                new DataArrayCreator(MessageType.MPC_MESSAGE_GET_STORED_SCALE_TARING_COUNTER, TelegramType);
             if (ScaleTaringCounter.Length != ScaleTaringCounterMaxLength)
             {
                 throw new ArgumentException($"{nameof(ScaleTaringCounter)} has length of {ScaleTaringCounter.Length}, the expected length is {ScaleTaringCounterMaxLength}");

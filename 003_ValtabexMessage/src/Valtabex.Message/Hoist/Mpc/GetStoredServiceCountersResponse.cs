@@ -17,7 +17,7 @@ namespace Valtabex.Message.Hoist.Mpc
         {
             TelegramType = TelegramType.MpcResponse;
             var dataArrayCreator =
-                new DataArrayCreator(MessageType.GetStoredServiceCounters, TelegramType);
+                new DataArrayCreator(MessageType.MPC_MESSAGE_GET_STORED_SERVICE_COUNTERS, TelegramType);
             if (ServiceCounters.Length != ServiceCountersMaxLength)
             {
                 throw new ArgumentException($"{nameof(ServiceCounters)} has length of {ServiceCounters.Length}, the expected length is {ServiceCountersMaxLength}");

@@ -14,7 +14,7 @@ namespace Valtabex.Message.Hoist.Mpc
         public GetStoredTachoPositionMessage(DestinationAddress destinationAddress) : base(destinationAddress)
         {
             TelegramType = TelegramType.MpcRequest;
-            var dataArrayCreator = new HoistParser.DataArrayCreator(MessageType.GetStoredTachoPosition, TelegramType);
+            var dataArrayCreator = new HoistParser.DataArrayCreator(MessageType.MPC_MESSAGE_GET_STORED_TACHO_POSITION, TelegramType);
             DataBytes = dataArrayCreator.DataBytes;
             CreateMessage();
         }

@@ -12,7 +12,7 @@ namespace Valtabex.Message.Hoist.Mpc
         {
             TelegramType = TelegramType.MpcResponse;
             var dataArrayCreator =
-                new DataArrayCreator(MessageType.GetStoredTachoPosition, TelegramType);
+                new DataArrayCreator(MessageType.MPC_MESSAGE_GET_STORED_TACHO_POSITION, TelegramType);
             dataArrayCreator.AddDoubleWord(Tacho);
             this.Tacho = Tacho;
             DataBytes = dataArrayCreator.DataBytes;

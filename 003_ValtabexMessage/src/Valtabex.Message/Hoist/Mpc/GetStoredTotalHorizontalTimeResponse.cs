@@ -17,7 +17,7 @@ namespace Valtabex.Message.Hoist.Mpc
         {
             TelegramType = TelegramType.MpcResponse;
             var dataArrayCreator =
-                new DataArrayCreator(MessageType.GetStoredTotalHorizontalTime, TelegramType);
+                new DataArrayCreator(MessageType.MPC_MESSAGE_GET_STORED_TOTAL_HORIZONTAL_TIME, TelegramType);
             if (TotalHorizontalTimeS.Length != TotalHorizontalTimeSMaxLength)
             {
                 throw new ArgumentException($"{nameof(TotalHorizontalTimeS)} has length of {TotalHorizontalTimeS.Length}, the expected length is {TotalHorizontalTimeSMaxLength}");

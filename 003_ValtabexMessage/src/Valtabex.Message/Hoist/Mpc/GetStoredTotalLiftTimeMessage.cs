@@ -14,7 +14,7 @@ namespace Valtabex.Message.Hoist.Mpc
         public GetStoredTotalLiftTimeMessage(DestinationAddress destinationAddress) : base(destinationAddress)
         {
             TelegramType = TelegramType.MpcRequest;
-            var dataArrayCreator = new HoistParser.DataArrayCreator(MessageType.GetStoredTotalLiftTime, TelegramType);
+            var dataArrayCreator = new HoistParser.DataArrayCreator(MessageType.MPC_MESSAGE_GET_STORED_TOTAL_LIFT_TIME, TelegramType);
             DataBytes = dataArrayCreator.DataBytes;
             CreateMessage();
         }

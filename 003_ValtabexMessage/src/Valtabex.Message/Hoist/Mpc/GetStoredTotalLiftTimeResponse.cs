@@ -17,7 +17,7 @@ namespace Valtabex.Message.Hoist.Mpc
         {
             TelegramType = TelegramType.MpcResponse;
             var dataArrayCreator =
-                new DataArrayCreator(MessageType.GetStoredTotalLiftTime, TelegramType);
+                new DataArrayCreator(MessageType.MPC_MESSAGE_GET_STORED_TOTAL_LIFT_TIME, TelegramType);
             if (TotalLiftTimeS.Length != TotalLiftTimeSMaxLength)
             {
                 throw new ArgumentException($"{nameof(TotalLiftTimeS)} has length of {TotalLiftTimeS.Length}, the expected length is {TotalLiftTimeSMaxLength}");

@@ -14,7 +14,7 @@ namespace Valtabex.Message.Hoist.Mpc
         public GetStoredTotalLiftsMessage(DestinationAddress destinationAddress) : base(destinationAddress)
         {
             TelegramType = TelegramType.MpcRequest;
-            var dataArrayCreator = new HoistParser.DataArrayCreator(MessageType.GetStoredTotalLifts, TelegramType);
+            var dataArrayCreator = new HoistParser.DataArrayCreator(MessageType.MPC_MESSAGE_GET_STORED_TOTAL_LIFTS, TelegramType);
             DataBytes = dataArrayCreator.DataBytes;
             CreateMessage();
         }

@@ -17,7 +17,7 @@ namespace Valtabex.Message.Hoist.Mpc
         {
             TelegramType = TelegramType.MpcResponse;
             var dataArrayCreator =
-                new DataArrayCreator(MessageType.GetStoredTotalLifts, TelegramType);
+                new DataArrayCreator(MessageType.MPC_MESSAGE_GET_STORED_TOTAL_LIFTS, TelegramType);
             if (TotalLifts.Length != TotalLiftsMaxLength)
             {
                 throw new ArgumentException($"{nameof(TotalLifts)} has length of {TotalLifts.Length}, the expected length is {TotalLiftsMaxLength}");

@@ -17,7 +17,7 @@ namespace Valtabex.Message.Hoist.Mpc
         {
             TelegramType = TelegramType.MpcResponse;
             var dataArrayCreator =
-                new DataArrayCreator(MessageType.GetStoredTotalTrainerTime, TelegramType);
+                new DataArrayCreator(MessageType.MPC_MESSAGE_GET_STORED_TOTAL_TRAINER_TIME, TelegramType);
             if (TotalTrainerTimeS.Length != TotalTrainerTimeSMaxLength)
             {
                 throw new ArgumentException($"{nameof(TotalTrainerTimeS)} has length of {TotalTrainerTimeS.Length}, the expected length is {TotalTrainerTimeSMaxLength}");

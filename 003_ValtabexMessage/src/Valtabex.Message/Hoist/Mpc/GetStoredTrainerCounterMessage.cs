@@ -14,7 +14,7 @@ namespace Valtabex.Message.Hoist.Mpc
         public GetStoredTrainerCounterMessage(DestinationAddress destinationAddress) : base(destinationAddress)
         {
             TelegramType = TelegramType.MpcRequest;
-            var dataArrayCreator = new HoistParser.DataArrayCreator(MessageType.GetStoredTrainerCounter, TelegramType);
+            var dataArrayCreator = new HoistParser.DataArrayCreator(MessageType.MPC_MESSAGE_GET_STORED_TRAINER_COUNTER, TelegramType);
             DataBytes = dataArrayCreator.DataBytes;
             CreateMessage();
         }

@@ -17,7 +17,7 @@ namespace Valtabex.Message.Hoist.Mpc
         {
             TelegramType = TelegramType.MpcResponse;
             var dataArrayCreator =
-                new DataArrayCreator(MessageType.GetStoredTrainerCounter, TelegramType);
+                new DataArrayCreator(MessageType.MPC_MESSAGE_GET_STORED_TRAINER_COUNTER, TelegramType);
             if (TrainerCounter.Length != TrainerCounterMaxLength)
             {
                 throw new ArgumentException($"{nameof(TrainerCounter)} has length of {TrainerCounter.Length}, the expected length is {TrainerCounterMaxLength}");

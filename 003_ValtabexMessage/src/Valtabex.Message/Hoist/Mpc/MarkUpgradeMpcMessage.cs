@@ -18,7 +18,7 @@ namespace Valtabex.Message.Hoist.Mpc
     public MarkUpgradeMpcMessage(DestinationAddress destinationAddress) : base(destinationAddress)
     {
       TelegramType = TelegramType.MpcRequest;
-      var dataCreator = new DataArrayCreator(MessageType.VersionMessage, TelegramType);
+      var dataCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_MARK_UPGRADE_MPC, TelegramType);
 
       DataBytes = dataCreator.DataBytes;
       CreateMessage();

@@ -14,7 +14,7 @@ namespace Valtabex.Message.Hoist.Mpc
     public MarkUpgradeMpcResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress) : base(destinationAddress, sourceAddress)
     {
       TelegramType = TelegramType.MpcResponse;
-      var dataCreator = new DataArrayCreator(MessageType.VersionMessage, TelegramType);
+      var dataCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_MARK_UPGRADE_MPC, TelegramType);
 
       DataBytes = dataCreator.DataBytes;
       CreateMessage();

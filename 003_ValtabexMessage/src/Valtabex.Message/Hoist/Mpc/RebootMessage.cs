@@ -18,7 +18,7 @@ namespace Valtabex.Message.Hoist.Mpc
     public RebootMessage(DestinationAddress destinationAddress) : base(destinationAddress)
     {
       TelegramType = TelegramType.MpcRequest;
-      var dataCreator = new DataArrayCreator(MessageType.RebootMessage, TelegramType);
+      var dataCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_REBOOT, TelegramType);
 
       DataBytes = dataCreator.DataBytes;
       CreateMessage();

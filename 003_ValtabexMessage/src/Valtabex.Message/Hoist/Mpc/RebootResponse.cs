@@ -14,7 +14,7 @@ namespace Valtabex.Message.Hoist.Mpc
     public RebootResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress) : base(destinationAddress, sourceAddress)
     {
       TelegramType = TelegramType.MpcResponse;
-      var dataCreator = new DataArrayCreator(MessageType.RebootMessage, TelegramType);
+      var dataCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_REBOOT, TelegramType);
 
       DataBytes = dataCreator.DataBytes;
       CreateMessage();

@@ -18,7 +18,7 @@ namespace Valtabex.Message.Hoist.Mpc
     public ResetBatteryStatesMessage(DestinationAddress destinationAddress) : base(destinationAddress)
     {
       TelegramType = TelegramType.MpcRequest;
-      var dataCreator = new DataArrayCreator(MessageType.BatteryState, TelegramType);
+      var dataCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_RESET_BATTERY_STATES, TelegramType);
 
       DataBytes = dataCreator.DataBytes;
       CreateMessage();

@@ -14,7 +14,7 @@ namespace Valtabex.Message.Hoist.Mpc
     public ResetBatteryStatesResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress) : base(destinationAddress, sourceAddress)
     {
       TelegramType = TelegramType.MpcResponse;
-      var dataCreator = new DataArrayCreator(MessageType.BatteryState, TelegramType);
+      var dataCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_RESET_BATTERY_STATES, TelegramType);
 
       DataBytes = dataCreator.DataBytes;
       CreateMessage();

@@ -18,7 +18,7 @@ namespace Valtabex.Message.Hoist.Mpc
     public SetBatterySettingsMessage(DestinationAddress destinationAddress, UInt16 LevelCharged, UInt16 LevelLow, UInt16 LevelCriticalUnloaded, UInt16 LevelCriticalLoaded, UInt16 LevelHypercritical, UInt16 ResistanceMilliohm, UInt16 SurgeTimeMs, UInt16 DeadTimeMs, UInt16 LevelLowTrainer) : base(destinationAddress)
     {
       TelegramType = TelegramType.MpcRequest;
-      var dataCreator = new DataArrayCreator(MessageType.BatterySettings, TelegramType);
+      var dataCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_SET_BATTERY_SETTINGS, TelegramType);
       dataCreator.AddWord(LevelCharged);
       this.LevelCharged = LevelCharged;
       dataCreator.AddWord(LevelLow);

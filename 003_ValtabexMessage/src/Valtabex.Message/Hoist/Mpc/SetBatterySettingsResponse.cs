@@ -15,7 +15,7 @@ namespace Valtabex.Message.Hoist.Mpc
     public SetBatterySettingsResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, UInt16 LevelCharged, UInt16 LevelLow, UInt16 LevelCriticalUnloaded, UInt16 LevelCriticalLoaded, UInt16 LevelHypercritical, UInt16 ResistanceMilliohm, UInt16 SurgeTimeMs, UInt16 DeadTimeMs, UInt16 LevelLowTrainer) : base(destinationAddress, sourceAddress)
     {
       TelegramType = TelegramType.MpcResponse;
-      var dataCreator = new DataArrayCreator(MessageType.BatterySettings, TelegramType);
+      var dataCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_SET_BATTERY_SETTINGS, TelegramType);
       dataCreator.AddWord(LevelCharged);
       this.LevelCharged = LevelCharged;
       dataCreator.AddWord(LevelLow);

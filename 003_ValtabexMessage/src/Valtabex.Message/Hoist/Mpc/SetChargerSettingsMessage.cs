@@ -18,7 +18,7 @@ namespace Valtabex.Message.Hoist.Mpc
     public SetChargerSettingsMessage(DestinationAddress destinationAddress, bool SuppressWarningChargerOff, bool SuppressWarningChargerOn, bool SuppressWarningChargerOffBuzzer, bool StandbyOnChargerOn) : base(destinationAddress)
     {
       TelegramType = TelegramType.MpcRequest;
-      var dataCreator = new DataArrayCreator(MessageType.ChargerSettings, TelegramType);
+      var dataCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_SET_CHARGER_SETTINGS, TelegramType);
       dataCreator.AddBool(SuppressWarningChargerOff);
       this.SuppressWarningChargerOff = SuppressWarningChargerOff;
       dataCreator.AddBool(SuppressWarningChargerOn);

@@ -14,7 +14,7 @@ namespace Valtabex.Message.Hoist.Mpc
     public SetChargerSettingsResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, bool SuppressWarningChargerOff, bool SuppressWarningChargerOn, bool SuppressWarningChargerOffBuzzer, bool StandbyOnChargerOn) : base(destinationAddress, sourceAddress)
     {
       TelegramType = TelegramType.MpcResponse;
-      var dataCreator = new DataArrayCreator(MessageType.ChargerSettings, TelegramType);
+      var dataCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_SET_CHARGER_SETTINGS, TelegramType);
       dataCreator.AddBool(SuppressWarningChargerOff);
       this.SuppressWarningChargerOff = SuppressWarningChargerOff;
       dataCreator.AddBool(SuppressWarningChargerOn);

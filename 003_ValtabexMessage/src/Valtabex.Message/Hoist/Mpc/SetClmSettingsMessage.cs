@@ -18,7 +18,7 @@ namespace Valtabex.Message.Hoist.Mpc
     public SetClmSettingsMessage(DestinationAddress destinationAddress, bool Enabled, UInt32 ExpirationDate) : base(destinationAddress)
     {
       TelegramType = TelegramType.MpcRequest;
-      var dataCreator = new DataArrayCreator(MessageType.CLM, TelegramType);
+      var dataCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_SET_CLM_SETTINGS, TelegramType);
       dataCreator.AddBool(Enabled);
       this.Enabled = Enabled;
       dataCreator.AddDoubleWord(ExpirationDate);

@@ -10,7 +10,7 @@ namespace Valtabex.Message.Hoist.Mpc
         {
             TelegramType = TelegramType.MpcResponse;
 
-            var tempDataBytes = new DataArrayCreator(MessageType.MPC_IR_SETTINGS, TelegramType);
+            var tempDataBytes = new DataArrayCreator(MessageType.MPC_MESSAGE_SET_IR_SETTINGS, TelegramType);
 
             tempDataBytes.AddBool(Enabled);          //Enabled
             this.Enabled = Enabled;

@@ -15,7 +15,7 @@ namespace Valtabex.Message.Hoist.Mpc
         {
             TelegramType = TelegramType.MpcRequest;
 
-            var tempDataBytes = new DataArrayCreator(MessageType.MPC_MOTION_SETTINGS, TelegramType);
+            var tempDataBytes = new DataArrayCreator(MessageType.MPC_MESSAGE_SET_LIFT_SETTINGS, TelegramType);
 
             tempDataBytes.AddWord(NormalSpeedMmPerS);          //NormalSpeedMmPerS
             this.NormalSpeedMmPerS = NormalSpeedMmPerS;

@@ -10,7 +10,7 @@ namespace Valtabex.Message.Hoist.Mpc
         {
             TelegramType = TelegramType.MpcResponse;
 
-            var tempDataBytes = new DataArrayCreator(MessageType.MPC_MOTION_SETTINGS, TelegramType);
+            var tempDataBytes = new DataArrayCreator(MessageType.MPC_MESSAGE_SET_LIFT_SETTINGS, TelegramType);
 
             tempDataBytes.AddWord(NormalSpeedMmPerS);          //NormalSpeedMmPerS
             this.NormalSpeedMmPerS = NormalSpeedMmPerS;

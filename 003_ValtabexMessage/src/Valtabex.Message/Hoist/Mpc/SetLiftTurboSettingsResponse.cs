@@ -10,7 +10,7 @@ namespace Valtabex.Message.Hoist.Mpc
         {
             TelegramType = TelegramType.MpcResponse;
 
-            var tempDataBytes = new DataArrayCreator(MessageType.MPC_TURBO_SETTINGS, TelegramType);
+            var tempDataBytes = new DataArrayCreator(MessageType.MPC_MESSAGE_SET_LIFT_TURBO_SETTINGS, TelegramType);
 
             tempDataBytes.AddBool(Enabled);          //Enabled
             this.Enabled = Enabled;

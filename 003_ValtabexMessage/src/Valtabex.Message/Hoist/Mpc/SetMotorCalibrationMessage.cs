@@ -15,7 +15,7 @@ namespace Valtabex.Message.Hoist.Mpc
         {
             TelegramType = TelegramType.MpcRequest;
 
-            var tempDataBytes = new DataArrayCreator(MessageType.MPC_MOTOR_CALIBRATION, TelegramType);
+            var tempDataBytes = new DataArrayCreator(MessageType.MPC_MESSAGE_SET_MOTOR_CALIBRATION, TelegramType);
 
             tempDataBytes.AddWord(GainMwPerKg);          //GainMwPerKg
             this.GainMwPerKg = GainMwPerKg;

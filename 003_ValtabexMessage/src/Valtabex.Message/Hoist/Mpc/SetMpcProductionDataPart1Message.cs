@@ -15,7 +15,7 @@ namespace Valtabex.Message.Hoist.Mpc
         {
             TelegramType = TelegramType.MpcRequest;
 
-            var tempDataBytes = new DataArrayCreator(MessageType.MPC_PRODUCTION_DATA_PART1, TelegramType);
+            var tempDataBytes = new DataArrayCreator(MessageType.MPC_MESSAGE_SET_MPC_PRODUCTION_DATA_PART_1, TelegramType);
 
             tempDataBytes.AddDoubleWord(ProductionTimestamp);          //ProductionTimestamp
             this.ProductionTimestamp = ProductionTimestamp;

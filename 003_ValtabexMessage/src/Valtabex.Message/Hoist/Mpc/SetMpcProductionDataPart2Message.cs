@@ -15,7 +15,7 @@ namespace Valtabex.Message.Hoist.Mpc
         {
             TelegramType = TelegramType.MpcRequest;
 
-            var tempDataBytes = new DataArrayCreator(MessageType.MPC_PRODUCTION_DATA_PART2, TelegramType);
+            var tempDataBytes = new DataArrayCreator(MessageType.MPC_MESSAGE_SET_MPC_PRODUCTION_DATA_PART_2, TelegramType);
 
             tempDataBytes.AddUInt64(EanNumber);          //EanNumber
             this.EanNumber = EanNumber;

@@ -20,7 +20,7 @@ namespace Valtabex.Message.Hoist.Mpc
         {
             TelegramType = TelegramType.MpcRequest;
 
-            var tempDataBytes = new DataArrayCreator(MessageType.MPC_PRODUCTION_DATA_PART3, TelegramType);
+            var tempDataBytes = new DataArrayCreator(MessageType.MPC_MESSAGE_SET_MPC_PRODUCTION_DATA_PART_3, TelegramType);
 
             if (AdcCalibrationOffset.Length != 2)
                 throw new ArgumentException("AdcCalibrationOffset has length of " + AdcCalibrationOffset.Length.ToString() +", the expected length is " + 2.ToString());

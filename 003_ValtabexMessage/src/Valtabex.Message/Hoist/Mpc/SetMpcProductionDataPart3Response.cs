@@ -10,7 +10,7 @@ namespace Valtabex.Message.Hoist.Mpc
         {
             TelegramType = TelegramType.MpcResponse;
 
-            var tempDataBytes = new DataArrayCreator(MessageType.MPC_PRODUCTION_DATA_PART3, TelegramType);
+            var tempDataBytes = new DataArrayCreator(MessageType.MPC_MESSAGE_SET_MPC_PRODUCTION_DATA_PART_3, TelegramType);
 
             this.DataBytes = tempDataBytes.DataBytes;
             this.CreateMessage();

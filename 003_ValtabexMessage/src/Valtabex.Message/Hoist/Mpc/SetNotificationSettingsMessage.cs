@@ -15,7 +15,7 @@ namespace Valtabex.Message.Hoist.Mpc
         {
             TelegramType = TelegramType.MpcRequest;
 
-            var tempDataBytes = new DataArrayCreator(MessageType.MPC_NOTIFICATION_SETTINGS, TelegramType);
+            var tempDataBytes = new DataArrayCreator(MessageType.MPC_MESSAGE_SET_NOTIFICATION_SETTINGS, TelegramType);
 
             tempDataBytes.AddByte((byte)BuzzerLevel);          //BuzzerLevel
             this.BuzzerLevel = BuzzerLevel;

@@ -8,7 +8,7 @@ namespace Valtabex.Message.Hoist.Mpc
             : base(destinationAddress, sourceAddress)
         {
             TelegramType = Valtabex.Message.Enums.TelegramType.MpcResponse;
-            var dataArray = new Valtabex.Message.HoistParser.DataArrayCreator(Valtabex.Message.Enums.MessageType.SetNotificationSettings, TelegramType);
+            var dataArray = new Valtabex.Message.HoistParser.DataArrayCreator(Valtabex.Message.Enums.MessageType.MPC_MESSAGE_SET_NOTIFICATION_SETTINGS, TelegramType);
             dataArray.AddByte((byte)BuzzerLevel);
             this.BuzzerLevel = BuzzerLevel;
             DataBytes = dataArray.DataBytes;

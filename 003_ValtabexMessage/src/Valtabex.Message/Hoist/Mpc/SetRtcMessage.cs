@@ -13,7 +13,7 @@ namespace Valtabex.Message.Hoist.Mpc
             : base(destinationAddress)
         {
             TelegramType = Valtabex.Message.Enums.TelegramType.MpcRequest;
-            var dataArray = new Valtabex.Message.HoistParser.DataArrayCreator(Valtabex.Message.Enums.MessageType.SetRtc, TelegramType);
+            var dataArray = new Valtabex.Message.HoistParser.DataArrayCreator(Valtabex.Message.Enums.MessageType.MPC_MESSAGE_SET_RTC, TelegramType);
             dataArray.AddDoubleWord(DateTimeSUnix);
             this.DateTimeSUnix = DateTimeSUnix;
             DataBytes = dataArray.DataBytes;

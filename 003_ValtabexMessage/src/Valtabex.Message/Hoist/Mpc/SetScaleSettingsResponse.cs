@@ -8,7 +8,7 @@ namespace Valtabex.Message.Hoist.Mpc
             : base(destinationAddress, sourceAddress)
         {
             TelegramType = Valtabex.Message.Enums.TelegramType.MpcResponse;
-            var dataArray = new Valtabex.Message.HoistParser.DataArrayCreator(Valtabex.Message.Enums.MessageType.SetScaleSettings, TelegramType);
+            var dataArray = new Valtabex.Message.HoistParser.DataArrayCreator(Valtabex.Message.Enums.MessageType.MPC_MESSAGE_SET_SCALE_SETTINGS, TelegramType);
             dataArray.AddByte((byte)ScaleType);
             this.ScaleType = ScaleType;
             dataArray.AddDoubleWord(ExpirationDate);

@@ -8,7 +8,7 @@ namespace Valtabex.Message.Hoist.Mpc
             : base(destinationAddress, sourceAddress)
         {
             TelegramType = Valtabex.Message.Enums.TelegramType.MpcResponse;
-            var dataArray = new Valtabex.Message.HoistParser.DataArrayCreator(Valtabex.Message.Enums.MessageType.SetServiceSettings, TelegramType);
+            var dataArray = new Valtabex.Message.HoistParser.DataArrayCreator(Valtabex.Message.Enums.MessageType.MPC_MESSAGE_SET_SERVICE_SETTINGS, TelegramType);
             dataArray.AddDoubleWord(LastServiceDate);
             this.LastServiceDate = LastServiceDate;
             dataArray.AddDoubleWord(NextServiceDate);

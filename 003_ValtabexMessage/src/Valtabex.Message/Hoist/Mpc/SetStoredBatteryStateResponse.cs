@@ -15,7 +15,7 @@ namespace Valtabex.Message.Hoist.Mpc
             : base(destinationAddress, sourceAddress)
         {
             TelegramType = Valtabex.Message.Enums.TelegramType.MpcResponse;
-            var dataArray = new Valtabex.Message.HoistParser.DataArrayCreator(Valtabex.Message.Enums.MessageType.SetStoredBatteryState, TelegramType);
+            var dataArray = new Valtabex.Message.HoistParser.DataArrayCreator(Valtabex.Message.Enums.MessageType.MPC_MESSAGE_SET_STORED_BATTERY_STATE, TelegramType);
             if (BatteryState.Length != BatteryStateMaxLength)
                 throw new ArgumentException("BatteryState has length of " + BatteryState.Length + ", the expected length is " + BatteryStateMaxLength);
             foreach (var item in BatteryState)

@@ -20,7 +20,7 @@ namespace Valtabex.Message.Hoist.Mpc
         {
 
             TelegramType = Valtabex.Message.Enums.TelegramType.MpcRequest;
-            var dataArray = new Valtabex.Message.HoistParser.DataArrayCreator(Valtabex.Message.Enums.MessageType.SetStoredEmergencyLowerCounter, TelegramType);
+            var dataArray = new Valtabex.Message.HoistParser.DataArrayCreator(Valtabex.Message.Enums.MessageType.MPC_MESSAGE_SET_STORED_EMERGENCY_LOWER_COUNTER, TelegramType);
             if (EmergencyLowerCounter.Length != EmergencyLowerCounterMaxLength)
                 throw new ArgumentException("EmergencyLowerCounter has length of " + EmergencyLowerCounter.Length + ", the expected length is " + EmergencyLowerCounterMaxLength);
             foreach (var item in EmergencyLowerCounter)

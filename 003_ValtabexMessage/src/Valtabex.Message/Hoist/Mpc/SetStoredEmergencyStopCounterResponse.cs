@@ -15,7 +15,7 @@ namespace Valtabex.Message.Hoist.Mpc
             : base(destinationAddress, sourceAddress)
         {
             TelegramType = Valtabex.Message.Enums.TelegramType.MpcResponse;
-            var dataArray = new Valtabex.Message.HoistParser.DataArrayCreator(Valtabex.Message.Enums.MessageType.SetStoredEmergencyStopCounter, TelegramType);
+            var dataArray = new Valtabex.Message.HoistParser.DataArrayCreator(Valtabex.Message.Enums.MessageType.MPC_MESSAGE_SET_STORED_EMERGENCY_STOP_COUNTER, TelegramType);
             if (EmergencyStopCounter.Length != EmergencyStopCounterMaxLength)
                 throw new ArgumentException("EmergencyStopCounter has length of " + EmergencyStopCounter.Length + ", the expected length is " + EmergencyStopCounterMaxLength);
             foreach (var item in EmergencyStopCounter)

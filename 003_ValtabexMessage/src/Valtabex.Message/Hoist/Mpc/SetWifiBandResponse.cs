@@ -3,7 +3,6 @@ using Valtabex.Message.Hoist;
 using Valtabex.Message.Hoist.Mpc;
 using Valtabex.Message.Enums;
 using Valtabex.Message.HoistParser;
-using Valtabex.Message.Constants;
 
 namespace Valtabex.Message.Hoist.Mpc
 {

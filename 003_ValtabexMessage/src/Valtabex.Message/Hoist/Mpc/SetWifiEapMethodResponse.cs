@@ -1,4 +1,3 @@
-using Valtabex.Message.Constants;
 using Valtabex.Message.Enums;
 using Valtabex.Message.Hoist;
 using Valtabex.Message.Hoist.Mpc;

@@ -1,3 +1,4 @@
+using NotificationPublic = Valtabex.Message.Enums.Sc.NotificationPublic;
 using System;
 using System.Collections.Generic;
 using Valtabex.Message.Enums;
@@ -22,7 +23,7 @@ namespace Valtabex.Message.Hoist.Sc
         ): base(destinationAddress)
         {
             TelegramType = Enums.TelegramType.ScRequest;
-            var data = new DataArrayCreator(MessageType.AddLogError, TelegramType);
+            var data = new DataArrayCreator(MessageType.SC_MESSAGE_ADD_LOG_ERROR, TelegramType);
 
             data.AddWord((UInt16) Notification); this.Notification = Notification;
             data.AddBool (Present              ); this.Present      = Present      ;

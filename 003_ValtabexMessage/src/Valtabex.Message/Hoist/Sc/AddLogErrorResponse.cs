@@ -15,7 +15,7 @@ namespace Valtabex.Message.Hoist.Sc
         ): base(destinationAddress, sourceAddress)
         {
             TelegramType = Enums.TelegramType.ScResponse;
-            var data = new DataArrayCreator(MessageType.AddLogError, TelegramType);
+            var data = new DataArrayCreator(MessageType.SC_MESSAGE_ADD_LOG_ERROR, TelegramType);
 
             data.AddBool (Accepted); this.Accepted = Accepted;
 

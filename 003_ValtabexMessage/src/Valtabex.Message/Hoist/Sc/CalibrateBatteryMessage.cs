@@ -1,3 +1,4 @@
+using BatteryCalibrationStep = Valtabex.Message.Enums.Sc.BatteryCalibrationStep;
 using System;
 using System.Collections.Generic;
 using Valtabex.Message.Enums;
@@ -23,7 +24,7 @@ namespace Valtabex.Message.Hoist.Sc
         ): base(destinationAddress)
         {
             TelegramType = Enums.TelegramType.ScRequest;
-            var data = new DataArrayCreator(MessageType.CalibrateBattery, TelegramType);
+            var data = new DataArrayCreator(MessageType.SC_MESSAGE_CALIBRATE_BATTERY, TelegramType);
 
             data.AddByte ((Byte) Channel        ); this.Channel         = Channel        ;
             data.AddByte ((Byte) CalibrationStep); this.CalibrationStep = CalibrationStep;

@@ -15,7 +15,7 @@ namespace Valtabex.Message.Hoist.Sc
         ): base(destinationAddress, sourceAddress)
         {
             TelegramType = Enums.TelegramType.ScResponse;
-            var data = new DataArrayCreator(MessageType.CalibrateBattery, TelegramType);
+            var data = new DataArrayCreator(MessageType.SC_MESSAGE_CALIBRATE_BATTERY, TelegramType);
 
             data.AddBool (Result); this.Result = Result;
 

@@ -19,7 +19,7 @@ namespace Valtabex.Message.Hoist.Sc
         ): base(destinationAddress)
         {
             TelegramType = Enums.TelegramType.ScRequest;
-            var data = new DataArrayCreator(MessageType.DefaultSettings, TelegramType);
+            var data = new DataArrayCreator(MessageType.SC_MESSAGE_DEFAULT_SETTINGS, TelegramType);
 
             DataBytes = data.DataBytes;
             CreateMessage();

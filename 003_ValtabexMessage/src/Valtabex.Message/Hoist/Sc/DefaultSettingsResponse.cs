@@ -14,7 +14,7 @@ namespace Valtabex.Message.Hoist.Sc
         ): base(destinationAddress, sourceAddress)
         {
             TelegramType = Enums.TelegramType.ScResponse;
-            var data = new DataArrayCreator(MessageType.DefaultSettings, TelegramType);
+            var data = new DataArrayCreator(MessageType.SC_MESSAGE_DEFAULT_SETTINGS, TelegramType);
 
             DataBytes = data.DataBytes;
             CreateMessage();

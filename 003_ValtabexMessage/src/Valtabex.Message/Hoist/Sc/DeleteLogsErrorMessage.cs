@@ -20,7 +20,7 @@ namespace Valtabex.Message.Hoist.Sc
         ): base(destinationAddress)
         {
             TelegramType = Enums.TelegramType.ScRequest;
-            var data = new DataArrayCreator(MessageType.DeleteLogsError, TelegramType);
+            var data = new DataArrayCreator(MessageType.SC_MESSAGE_DELETE_LOGS_ERROR, TelegramType);
 
             data.AddDoubleWord (Pin); this.Pin = Pin;
 

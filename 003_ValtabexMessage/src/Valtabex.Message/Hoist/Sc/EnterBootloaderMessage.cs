@@ -19,7 +19,7 @@ namespace Valtabex.Message.Hoist.Sc
         ): base(destinationAddress)
         {
             TelegramType = Enums.TelegramType.ScRequest;
-            var data = new DataArrayCreator(MessageType.EnterBootloader, TelegramType);
+            var data = new DataArrayCreator(MessageType.SC_MESSAGE_ENTER_BOOTLOADER, TelegramType);
 
             DataBytes = data.DataBytes;
             CreateMessage();

@@ -15,7 +15,7 @@ namespace Valtabex.Message.Hoist.Sc
         ): base(destinationAddress, sourceAddress)
         {
             TelegramType = Enums.TelegramType.ScResponse;
-            var data = new DataArrayCreator(MessageType.EnterBootloader, TelegramType);
+            var data = new DataArrayCreator(MessageType.SC_MESSAGE_ENTER_BOOTLOADER, TelegramType);
 
             data.AddBool (Accepted); this.Accepted = Accepted;
 

@@ -3,13 +3,12 @@ using System.Collections.Generic;
 using Valtabex.Message.Attributes;
 using Valtabex.Message.Enums;
 using Valtabex.Message.HoistParser;
-using Valtabex.Message.Utils;
 
 namespace Valtabex.Message.Hoist.Sc
 {
 
-    [ResponseTo(MessageType.Sc_CAN_GetHoistSettings)]
-    [MessageCode(MessageType.Sc_CAN_GetHoistSettings)]
+    [ResponseTo(MessageType.SC_MESSAGE_GET_HOIST_SETTINGS)]
+    [MessageCode(MessageType.SC_MESSAGE_GET_HOIST_SETTINGS)]
     public class GetHoistSettingsResponse : Message
     {
         public ushort SwlKg { get; }
@@ -20,7 +19,7 @@ namespace Valtabex.Message.Hoist.Sc
         {
             TelegramType = TelegramType.ScResponse;
             var data =
-                new DataArrayCreator(MessageType.Sc_CAN_GetHoistSettings, TelegramType);
+                new DataArrayCreator(MessageType.SC_MESSAGE_GET_HOIST_SETTINGS, TelegramType);
 
             data.AddWord(SwlKg);
             this.SwlKg = SwlKg;

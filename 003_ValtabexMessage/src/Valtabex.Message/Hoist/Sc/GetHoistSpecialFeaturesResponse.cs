@@ -2,12 +2,11 @@ using System.Collections.Generic;
 using Valtabex.Message.Attributes;
 using Valtabex.Message.Enums;
 using Valtabex.Message.HoistParser;
-using Valtabex.Message.Utils;
 
 namespace Valtabex.Message.Hoist.Sc
 {
-    [ResponseTo(MessageType.Sc_CAN_GetHoistSpecialFeatures)]
-    [MessageCode(MessageType.Sc_CAN_GetHoistSpecialFeatures)]
+    [ResponseTo(MessageType.SC_MESSAGE_GET_HOIST_SPECIAL_FEATURES)]
+    [MessageCode(MessageType.SC_MESSAGE_GET_HOIST_SPECIAL_FEATURES)]
     public class GetHoistSpecialFeaturesResponse : Message
     {
         public bool PowerAverageDisabled { get; }
@@ -16,7 +15,7 @@ namespace Valtabex.Message.Hoist.Sc
         {
             TelegramType = TelegramType.ScResponse;
             var data =
-                new DataArrayCreator(MessageType.Sc_CAN_GetHoistSpecialFeatures, TelegramType);
+                new DataArrayCreator(MessageType.SC_MESSAGE_GET_HOIST_SPECIAL_FEATURES, TelegramType);
 
             data.AddBool(PowerAverageDisabled);
             this.PowerAverageDisabled = PowerAverageDisabled;

@@ -2,12 +2,11 @@ using System.Collections.Generic;
 using Valtabex.Message.Attributes;
 using Valtabex.Message.Enums;
 using Valtabex.Message.HoistParser;
-using Valtabex.Message.Utils;
 
 namespace Valtabex.Message.Hoist.Sc
 {
-    [ResponseTo(MessageType.Sc_CAN_GetLiftSettings)]
-    [MessageCode(MessageType.Sc_CAN_GetLiftSettings)]
+    [ResponseTo(MessageType.SC_MESSAGE_GET_LIFT_SETTINGS)]
+    [MessageCode(MessageType.SC_MESSAGE_GET_LIFT_SETTINGS)]
     public class GetLiftSettingsResponse : Message
     {
         public ushort NormalSpeedMmPerS { get; }
@@ -16,7 +15,7 @@ namespace Valtabex.Message.Hoist.Sc
         {
             TelegramType = TelegramType.ScResponse;
             var data =
-                new DataArrayCreator(MessageType.Sc_CAN_GetLiftSettings, TelegramType);
+                new DataArrayCreator(MessageType.SC_MESSAGE_GET_LIFT_SETTINGS, TelegramType);
 
             data.AddWord(NormalSpeedMmPerS);
             this.NormalSpeedMmPerS = NormalSpeedMmPerS;

@@ -3,12 +3,11 @@ using Valtabex.Message.Attributes;
 using Valtabex.Message.Enums;
 using Valtabex.Message.Enums.Sc;
 using Valtabex.Message.HoistParser;
-using Valtabex.Message.Utils;
 
 namespace Valtabex.Message.Hoist.Sc
 {
-    [ResponseTo(MessageType.Sc_CAN_GetLiftStatus)]
-    [MessageCode(MessageType.Sc_CAN_GetLiftStatus)]
+    [ResponseTo(MessageType.SC_MESSAGE_GET_LIFT_STATUS)]
+    [MessageCode(MessageType.SC_MESSAGE_GET_LIFT_STATUS)]
     public class GetLiftStatusResponse : Message
     {
         public MotorHandlerState MotorHandlerState { get; }
@@ -27,7 +26,7 @@ namespace Valtabex.Message.Hoist.Sc
         {
             TelegramType = TelegramType.ScResponse;
             var data =
-                new DataArrayCreator(MessageType.Sc_CAN_GetLiftStatus, TelegramType);
+                new DataArrayCreator(MessageType.SC_MESSAGE_GET_LIFT_STATUS, TelegramType);
 
             data.AddByte((byte)MotorHandlerState);
             this.MotorHandlerState = MotorHandlerState;

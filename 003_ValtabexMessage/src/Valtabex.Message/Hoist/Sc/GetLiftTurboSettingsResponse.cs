@@ -2,12 +2,11 @@ using System.Collections.Generic;
 using Valtabex.Message.Attributes;
 using Valtabex.Message.Enums;
 using Valtabex.Message.HoistParser;
-using Valtabex.Message.Utils;
 
 namespace Valtabex.Message.Hoist.Sc
 {
-    [ResponseTo(MessageType.Sc_CAN_GetLiftTurboSettings)]
-    [MessageCode(MessageType.Sc_CAN_GetLiftTurboSettings)]
+    [ResponseTo(MessageType.SC_MESSAGE_GET_LIFT_TURBO_SETTINGS)]
+    [MessageCode(MessageType.SC_MESSAGE_GET_LIFT_TURBO_SETTINGS)]
     public class GetLiftTurboSettingsResponse : Message
     {
         public bool Enabled { get; }
@@ -20,7 +19,7 @@ namespace Valtabex.Message.Hoist.Sc
         {
             TelegramType = TelegramType.ScResponse;
             var data =
-                new DataArrayCreator(MessageType.Sc_CAN_GetLiftTurboSettings, TelegramType);
+                new DataArrayCreator(MessageType.SC_MESSAGE_GET_LIFT_TURBO_SETTINGS, TelegramType);
 
             data.AddBool(Enabled);
             this.Enabled = Enabled;

@@ -1,16 +1,16 @@
+using GmProtocolGetLogMethod = Valtabex.Message.Enums.Sc.GmProtocolGetLogMethod;
 using System;
 using System.Collections.Generic;
 using Valtabex.Message.Attributes;
 using Valtabex.Message.Enums;
 using Valtabex.Message.Enums.Sc;
 using Valtabex.Message.HoistParser;
-using Valtabex.Message.Utils;
 
 
 namespace Valtabex.Message.Hoist.Sc
 {
     [ResponseType(typeof(GetLogErrorResponse))]
-    [MessageCode(MessageType.Sc_GM_GetLog)]
+    [MessageCode(MessageType.SC_MESSAGE_GET_LOG_ERROR)]
     public class GetLogErrorMessage : RequestMessage
     {
         protected override int DefaultAttempts => 3;
@@ -21,7 +21,7 @@ namespace Valtabex.Message.Hoist.Sc
         {
             TelegramType = TelegramType.ScRequest;
             var data =
-                new DataArrayCreator(MessageType.Sc_GM_GetLog, TelegramType);
+                new DataArrayCreator(MessageType.SC_MESSAGE_GET_LOG_ERROR, TelegramType);
 
             data.AddDoubleWord(LogId);
             this.LogId = LogId;

@@ -1,14 +1,14 @@
+using NotificationPublic = Valtabex.Message.Enums.Sc.NotificationPublic;
 using System.Collections.Generic;
 using Valtabex.Message.Attributes;
 using Valtabex.Message.Enums;
 using Valtabex.Message.Enums.Sc;
 using Valtabex.Message.HoistParser;
-using Valtabex.Message.Utils;
 
 namespace Valtabex.Message.Hoist.Sc
 {
-    [ResponseTo(MessageType.Sc_GM_GetLog)]
-    [MessageCode(MessageType.Sc_GM_GetLog)]
+    [ResponseTo(MessageType.SC_MESSAGE_GET_LOG_ERROR)]
+    [MessageCode(MessageType.SC_MESSAGE_GET_LOG_ERROR)]
     public class GetLogErrorResponse : Message
     {
         public uint LogId { get; }
@@ -21,7 +21,7 @@ namespace Valtabex.Message.Hoist.Sc
         {
             TelegramType = TelegramType.ScResponse;
             var data =
-                new DataArrayCreator(MessageType.Sc_GM_GetLog, TelegramType);
+                new DataArrayCreator(MessageType.SC_MESSAGE_GET_LOG_ERROR, TelegramType);
 
             data.AddDoubleWord(LogId);
             this.LogId = LogId;

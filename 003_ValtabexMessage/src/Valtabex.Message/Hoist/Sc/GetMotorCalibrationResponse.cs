@@ -2,12 +2,11 @@ using System.Collections.Generic;
 using Valtabex.Message.Attributes;
 using Valtabex.Message.Enums;
 using Valtabex.Message.HoistParser;
-using Valtabex.Message.Utils;
 
 namespace Valtabex.Message.Hoist.Sc
 {
-    [ResponseTo(MessageType.Sc_CAN_GetMotorCalibration)]
-    [MessageCode(MessageType.Sc_CAN_GetMotorCalibration)]
+    [ResponseTo(MessageType.SC_MESSAGE_GET_MOTOR_CALIBRATION)]
+    [MessageCode(MessageType.SC_MESSAGE_GET_MOTOR_CALIBRATION)]
     public class GetMotorCalibrationResponse : Message
     {
         public ushort GainMwPerKg { get; }
@@ -18,7 +17,7 @@ namespace Valtabex.Message.Hoist.Sc
         {
             TelegramType = TelegramType.ScResponse;
             var data =
-                new DataArrayCreator(MessageType.Sc_CAN_GetMotorCalibration, TelegramType);
+                new DataArrayCreator(MessageType.SC_MESSAGE_GET_MOTOR_CALIBRATION, TelegramType);
 
             data.AddWord(GainMwPerKg);
             this.GainMwPerKg = GainMwPerKg;

@@ -3,13 +3,12 @@ using System.Collections.Generic;
 using Valtabex.Message.Attributes;
 using Valtabex.Message.Enums;
 using Valtabex.Message.HoistParser;
-using Valtabex.Message.Utils;
 
 
 namespace Valtabex.Message.Hoist.Sc
 {
     [ResponseType(typeof(GetMotorStatusResponse))]
-    [MessageCode(MessageType.Sc_CAN_GetMotorStatus)]
+    [MessageCode(MessageType.SC_MESSAGE_GET_MOTOR_STATUS)]
     public class GetMotorStatusMessage : RequestMessage
     {
         protected override int DefaultAttempts => 3;
@@ -20,7 +19,7 @@ namespace Valtabex.Message.Hoist.Sc
         {
             TelegramType = TelegramType.ScRequest;
             var data =
-                new DataArrayCreator(MessageType.Sc_CAN_GetMotorStatus, TelegramType);
+                new DataArrayCreator(MessageType.SC_MESSAGE_GET_MOTOR_STATUS, TelegramType);
 
             DataBytes = data.DataBytes;
 

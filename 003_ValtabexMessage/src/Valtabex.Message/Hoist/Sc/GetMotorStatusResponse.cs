@@ -22,7 +22,7 @@ namespace Valtabex.Message.Hoist.Sc
         {
             TelegramType = TelegramType.ScResponse;
 
-            var data = new DataArrayCreator(MessageType.McuApp_GetMotorStatus, TelegramType);
+            var data = new DataArrayCreator(MessageType.SC_MESSAGE_GET_MOTOR_STATUS, TelegramType);
 
             if (MotorCurrent.Length != MotorCurrentMaxLength)
                 throw new ArgumentException("MotorCurrent has length of " + MotorCurrent.Length + ", the expected length is " + MotorCurrentMaxLength);

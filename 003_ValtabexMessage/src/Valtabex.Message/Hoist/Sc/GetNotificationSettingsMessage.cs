@@ -1,3 +1,4 @@
+using BuzzerLevel = Valtabex.Message.Enums.Sc.BuzzerLevel;
 #pragma warning disable CS1591
 
 using System;
@@ -23,7 +24,7 @@ namespace Valtabex.Message.Hoist.Sc
         {
             TelegramType = TelegramType.ScRequest;
 
-            var data = new DataArrayCreator(MessageType.McuApp_GetNotificationSettings, TelegramType);
+            var data = new DataArrayCreator(MessageType.SC_MESSAGE_GET_NOTIFICATION_SETTINGS, TelegramType);
 
             DataBytes = data.DataBytes;
             CreateMessage();
@@ -51,7 +52,7 @@ namespace Valtabex.Message.Hoist.Sc
         {
             TelegramType = TelegramType.ScResponse;
 
-            var data = new DataArrayCreator(MessageType.McuApp_GetNotificationSettings, TelegramType);
+            var data = new DataArrayCreator(MessageType.SC_MESSAGE_GET_NOTIFICATION_SETTINGS, TelegramType);
 
             data.AddByte((byte)BuzzerLevel);
             this.BuzzerLevel = BuzzerLevel;

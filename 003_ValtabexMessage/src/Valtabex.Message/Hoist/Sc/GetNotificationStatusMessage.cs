@@ -1,3 +1,4 @@
+using NotificationPublic = Valtabex.Message.Enums.Sc.NotificationPublic;
 #pragma warning disable CS1591
 
 using System;
@@ -25,7 +26,7 @@ namespace Valtabex.Message.Hoist.Sc
         {
             TelegramType = TelegramType.ScRequest;
 
-            var data = new DataArrayCreator(MessageType.McuApp_GetNotificationStatus, TelegramType);
+            var data = new DataArrayCreator(MessageType.SC_MESSAGE_GET_NOTIFICATION_STATUS, TelegramType);
 
             DataBytes = data.DataBytes;
             CreateMessage();
@@ -53,7 +54,7 @@ namespace Valtabex.Message.Hoist.Sc
         {
             TelegramType = TelegramType.ScResponse;
 
-            var data = new DataArrayCreator(MessageType.McuApp_GetNotificationStatus, TelegramType);
+            var data = new DataArrayCreator(MessageType.SC_MESSAGE_GET_NOTIFICATION_STATUS, TelegramType);
 
             data.AddWord((ushort)ActiveBuzzerNotification);
             this.ActiveBuzzerNotification = ActiveBuzzerNotification;

@@ -23,7 +23,7 @@ namespace Valtabex.Message.Hoist.Sc
         {
             TelegramType = TelegramType.ScRequest;
 
-            var data = new DataArrayCreator(MessageType.McuApp_GetProductionDataPart1, TelegramType);
+            var data = new DataArrayCreator(MessageType.SC_MESSAGE_GET_PRODUCTION_DATA_PART_1, TelegramType);
 
             DataBytes = data.DataBytes;
             CreateMessage();
@@ -51,7 +51,7 @@ namespace Valtabex.Message.Hoist.Sc
         {
             TelegramType = TelegramType.ScResponse;
 
-            var data = new DataArrayCreator(MessageType.McuApp_GetProductionDataPart1, TelegramType);
+            var data = new DataArrayCreator(MessageType.SC_MESSAGE_GET_PRODUCTION_DATA_PART_1, TelegramType);
 
             data.AddDoubleWord(ProductionDateTimeSUnix);
             this.ProductionDateTimeSUnix = ProductionDateTimeSUnix;

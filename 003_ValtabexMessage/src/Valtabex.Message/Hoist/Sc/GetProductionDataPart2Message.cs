@@ -23,7 +23,7 @@ namespace Valtabex.Message.Hoist.Sc
         {
             TelegramType = TelegramType.ScRequest;
 
-            var data = new DataArrayCreator(MessageType.McuApp_GetProductionDataPart2, TelegramType);
+            var data = new DataArrayCreator(MessageType.SC_MESSAGE_GET_PRODUCTION_DATA_PART_2, TelegramType);
 
             DataBytes = data.DataBytes;
             CreateMessage();
@@ -52,7 +52,7 @@ namespace Valtabex.Message.Hoist.Sc
         {
             TelegramType = TelegramType.ScResponse;
 
-            var data = new DataArrayCreator(MessageType.McuApp_GetProductionDataPart2, TelegramType);
+            var data = new DataArrayCreator(MessageType.SC_MESSAGE_GET_PRODUCTION_DATA_PART_2, TelegramType);
 
             data.AddUInt64(EanNumber);
             this.EanNumber = EanNumber;

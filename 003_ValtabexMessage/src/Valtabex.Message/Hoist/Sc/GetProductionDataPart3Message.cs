@@ -25,7 +25,7 @@ namespace Valtabex.Message.Hoist.Sc
         {
             TelegramType = TelegramType.ScRequest;
 
-            var data = new DataArrayCreator(MessageType.McuApp_GetProductionDataPart3, TelegramType);
+            var data = new DataArrayCreator(MessageType.SC_MESSAGE_GET_PRODUCTION_DATA_PART_3, TelegramType);
 
             DataBytes = data.DataBytes;
             CreateMessage();
@@ -53,7 +53,7 @@ namespace Valtabex.Message.Hoist.Sc
         {
             TelegramType = TelegramType.ScResponse;
 
-            var data = new DataArrayCreator(MessageType.McuApp_GetProductionDataPart3, TelegramType);
+            var data = new DataArrayCreator(MessageType.SC_MESSAGE_GET_PRODUCTION_DATA_PART_3, TelegramType);
 
             if (BatteryCalibrationOffset.Length != BatteryCalibrationOffsetMaxLength)
                 throw new ArgumentException("BatteryCalibrationOffset has length of " + BatteryCalibrationOffset.Length + ", the expected length is " + BatteryCalibrationOffsetMaxLength);

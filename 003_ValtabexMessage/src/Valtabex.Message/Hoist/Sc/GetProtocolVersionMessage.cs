@@ -23,7 +23,7 @@ namespace Valtabex.Message.Hoist.Sc
         {
             TelegramType = TelegramType.ScRequest;
 
-            var data = new DataArrayCreator(MessageType.McuApp_GetProtocolVersion, TelegramType);
+            var data = new DataArrayCreator(MessageType.SC_MESSAGE_GET_PROTOCOL_VERSION, TelegramType);
 
             DataBytes = data.DataBytes;
             CreateMessage();
@@ -51,7 +51,7 @@ namespace Valtabex.Message.Hoist.Sc
         {
             TelegramType = TelegramType.ScResponse;
 
-            var data = new DataArrayCreator(MessageType.McuApp_GetProtocolVersion, TelegramType);
+            var data = new DataArrayCreator(MessageType.SC_MESSAGE_GET_PROTOCOL_VERSION, TelegramType);
 
             data.AddWord(Major);
             this.Major = Major;

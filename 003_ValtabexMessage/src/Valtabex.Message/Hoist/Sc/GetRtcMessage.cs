@@ -23,7 +23,7 @@ namespace Valtabex.Message.Hoist.Sc
         {
             TelegramType = TelegramType.ScRequest;
 
-            var data = new DataArrayCreator(MessageType.McuApp_GetRtc, TelegramType);
+            var data = new DataArrayCreator(MessageType.SC_MESSAGE_GET_RTC, TelegramType);
 
             DataBytes = data.DataBytes;
             CreateMessage();

@@ -11,7 +11,7 @@ namespace Valtabex.Message.Hoist.Sc
         public GetStoredTotalLiftTimeResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, uint[] TotalLiftTimeS) : base(destinationAddress, sourceAddress)
         {
             TelegramType = Enums.TelegramType.ScResponse;
-            var parser = new DataArrayCreator(Enums.MessageType.GetStoredTotalLiftTime, TelegramType);
+            var parser = new DataArrayCreator(Enums.MessageType.SC_MESSAGE_GET_STORED_TOTAL_LIFT_TIME, TelegramType);
             if (TotalLiftTimeS.Length != TotalLiftTimeSMaxLength)
             {
                 throw new System.ArgumentException("TotalLiftTimeS has length of " + TotalLiftTimeS.Length + ", the expected length is " + TotalLiftTimeSMaxLength);

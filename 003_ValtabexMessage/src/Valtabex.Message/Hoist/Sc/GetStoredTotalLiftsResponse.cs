@@ -11,7 +11,7 @@ namespace Valtabex.Message.Hoist.Sc
         public GetStoredTotalLiftsResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, uint[] TotalLifts) : base(destinationAddress, sourceAddress)
         {
             TelegramType = Enums.TelegramType.ScResponse;
-            var parser = new DataArrayCreator(Enums.MessageType.GetStoredTotalLifts, TelegramType);
+            var parser = new DataArrayCreator(Enums.MessageType.SC_MESSAGE_GET_STORED_TOTAL_LIFTS, TelegramType);
             if (TotalLifts.Length != TotalLiftsMaxLength)
             {
                 throw new System.ArgumentException("TotalLifts has length of " + TotalLifts.Length + ", the expected length is " + TotalLiftsMaxLength);

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Valtabex.Message.Hoist.HelperClasses;
 using Valtabex.Message.HoistParser;
-using Valtabex.Message.Interfaces;
 using Valtabex.Message.Enums;
 
 namespace Valtabex.Message.Hoist.Sc
@@ -27,7 +26,7 @@ namespace Valtabex.Message.Hoist.Sc
                                             : base(destinationAddress)
         {
             TelegramType = TelegramType.ScRequest;
-            DataArrayCreator dataarraycreatorobj = new DataArrayCreator(MessageType.SetStoredTachoPosition, TelegramType);
+            DataArrayCreator dataarraycreatorobj = new DataArrayCreator(MessageType.SC_MESSAGE_SET_STORED_TACHO_POSITION, TelegramType);
             
             dataarraycreatorobj.AddSignedDoubleWord(Tacho);
             this.Tacho = Tacho;

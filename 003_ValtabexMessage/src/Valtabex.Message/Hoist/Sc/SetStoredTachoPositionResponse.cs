@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Valtabex.Message.Hoist.HelperClasses;
 using Valtabex.Message.HoistParser;
-using Valtabex.Message.Interfaces;
 using Valtabex.Message.Enums;
 
 namespace Valtabex.Message.Hoist.Sc
@@ -21,7 +20,7 @@ namespace Valtabex.Message.Hoist.Sc
                                             : base(destinationAddress, sourceAddress)
         {
             TelegramType = TelegramType.ScResponse;
-            DataArrayCreator dataarraycreatorobj = new DataArrayCreator(MessageType.SetStoredTachoPosition, TelegramType);
+            DataArrayCreator dataarraycreatorobj = new DataArrayCreator(MessageType.SC_MESSAGE_SET_STORED_TACHO_POSITION, TelegramType);
             
             dataarraycreatorobj.AddSignedDoubleWord(Tacho);
             this.Tacho = Tacho;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Valtabex.Message.Hoist.HelperClasses;
 using Valtabex.Message.HoistParser;
-using Valtabex.Message.Interfaces;
 using Valtabex.Message.Enums;
 using System.ComponentModel;
 
@@ -38,7 +37,7 @@ namespace Valtabex.Message.Hoist.Sc
                                             : base(destinationAddress)
         {
             TelegramType = TelegramType.ScRequest;
-            DataArrayCreator dataarraycreatorobj = new DataArrayCreator(MessageType.SetStoredTotalLifts, TelegramType);
+            DataArrayCreator dataarraycreatorobj = new DataArrayCreator(MessageType.SC_MESSAGE_SET_STORED_TOTAL_LIFTS, TelegramType);
             
             if (TotalLifts.Length != TotalLiftsMaxLength)
             {

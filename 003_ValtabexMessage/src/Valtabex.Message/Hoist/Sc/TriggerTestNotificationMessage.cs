@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Valtabex.Message.Hoist.HelperClasses;
 using Valtabex.Message.HoistParser;
-using Valtabex.Message.Interfaces;
 using Valtabex.Message.Enums;
 
 namespace Valtabex.Message.Hoist.Sc
@@ -25,7 +24,7 @@ namespace Valtabex.Message.Hoist.Sc
                                             : base(destinationAddress)
         {
             TelegramType = TelegramType.ScRequest;
-            DataArrayCreator dataarraycreatorobj = new DataArrayCreator(MessageType.TestNotification, TelegramType);
+            DataArrayCreator dataarraycreatorobj = new DataArrayCreator(MessageType.SC_MESSAGE_TRIGGER_TEST_NOTIFICATION, TelegramType);
             
 
             DataBytes = dataarraycreatorobj.DataBytes;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Valtabex.Message.Hoist.HelperClasses;
 using Valtabex.Message.HoistParser;
-using Valtabex.Message.Interfaces;
 using Valtabex.Message.Enums;
 
 namespace Valtabex.Message.Hoist.Sc
@@ -19,7 +18,7 @@ namespace Valtabex.Message.Hoist.Sc
                                             : base(destinationAddress, sourceAddress)
         {
             TelegramType = TelegramType.ScResponse;
-            DataArrayCreator dataarraycreatorobj = new DataArrayCreator(MessageType.TestNotification, TelegramType);
+            DataArrayCreator dataarraycreatorobj = new DataArrayCreator(MessageType.SC_MESSAGE_TRIGGER_TEST_NOTIFICATION, TelegramType);
             
 
             DataBytes = dataarraycreatorobj.DataBytes;

@@ -21,7 +21,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
 
         public GetTotalLiftMessage(DestinationAddress destinationAddress) : base(destinationAddress)
         {
-            var creator = new DataArrayCreator(MessageType.MESS_GET_TOT_LIFT);
+            var creator = new DataArrayCreator(MessageType.MESS_GET_TOTAL_LIFT);
 
             DataBytes = creator.DataBytes;
 

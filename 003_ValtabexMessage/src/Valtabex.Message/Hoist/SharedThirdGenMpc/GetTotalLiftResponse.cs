@@ -10,7 +10,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
             uint liftCount)
             : base(destinationAddress, sourceAddress)
         {
-            var creator = new DataArrayCreator(MessageType.MESS_GET_TOT_LIFT);
+            var creator = new DataArrayCreator(MessageType.MESS_GET_TOTAL_LIFT);
 
             creator.AddDoubleWord(liftCount);
             LiftCount = liftCount;

@@ -28,7 +28,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
 
         public GetTrainerStateMessage(DestinationAddress destinationAddress) : base(destinationAddress)
         {
-            var creator = new DataArrayCreator(MessageType.MESS_TRAINER_STATE);
+            var creator = new DataArrayCreator(MessageType.MESS_GET_TRAINER_STATE);
 
             DataBytes = creator.DataBytes;
 

@@ -31,7 +31,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
             HardwareLimit = hardwareLimit;
             TimeLimit = timeLimit;
 
-            var creator = new DataArrayCreator(MessageType.MESS_TRAINER_STATE);
+            var creator = new DataArrayCreator(MessageType.MESS_GET_TRAINER_STATE);
 
             creator.AddByte((byte)State);
             creator.AddSignedWord(TargetWeightKg);

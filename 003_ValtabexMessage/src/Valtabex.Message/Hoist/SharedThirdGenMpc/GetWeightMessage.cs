@@ -24,7 +24,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
         public GetWeightMessage(DestinationAddress destinationAddress)
             : base(destinationAddress)
         {
-            var creator = new DataArrayCreator(MessageType.MESS_WEIGHT);
+            var creator = new DataArrayCreator(MessageType.MESS_GET_WEIGHT);
             DataBytes = creator.DataBytes;
 
             TelegramType = TelegramType.Normal;

@@ -15,7 +15,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
             int weightFilter,
             byte samples) : base(destinationAddress, sourceAddress)
         {
-            var creator = new DataArrayCreator(MessageType.MESS_WEIGHT);
+            var creator = new DataArrayCreator(MessageType.MESS_GET_WEIGHT);
 
             creator.AddSignedDoubleWord(weight);
             Weight = weight;

@@ -22,7 +22,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
         public KeepAliveMessage(DestinationAddress destinationAddress, byte value)
             : base(destinationAddress)
         {
-            var creator = new DataArrayCreator(MessageType.MESS_KEEPALIVE);
+            var creator = new DataArrayCreator(MessageType.MESS_KEEP_ALIVE);
 
             creator.AddByte(value);
             Value = value;

@@ -9,7 +9,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
         public KeepAliveResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, byte value)
             : base(destinationAddress, sourceAddress)
         {
-            var creator = new DataArrayCreator(MessageType.MESS_KEEPALIVE);
+            var creator = new DataArrayCreator(MessageType.MESS_KEEP_ALIVE);
 
             creator.AddByte(value);
             Value = value;

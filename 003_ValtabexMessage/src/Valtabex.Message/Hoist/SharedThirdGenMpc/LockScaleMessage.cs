@@ -28,7 +28,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
 
         public LockScaleMessage(DestinationAddress destinationAddress) : base(destinationAddress)
         {
-            var creator = new DataArrayCreator(MessageType.MESS_LOCK_WEIGHT);
+            var creator = new DataArrayCreator(MessageType.MESS_LOCK_SCALE);
 
             DataBytes = creator.DataBytes;
 

@@ -16,7 +16,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
         public LockScaleResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress)
             : base(destinationAddress, sourceAddress)
         {
-            var creator = new DataArrayCreator(MessageType.MESS_LOCK_WEIGHT);
+            var creator = new DataArrayCreator(MessageType.MESS_LOCK_SCALE);
 
             DataBytes = creator.DataBytes;
             TelegramType = TelegramType.Response;

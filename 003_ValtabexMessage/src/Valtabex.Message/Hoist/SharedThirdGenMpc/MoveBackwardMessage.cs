@@ -22,7 +22,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
         public MoveBackwardMessage(DestinationAddress destinationAddress)
             : base(destinationAddress)
         {
-            var creator = new DataArrayCreator(MessageType.MESS_RUN_BACK);
+            var creator = new DataArrayCreator(MessageType.MESS_MOVE_BACKWARD);
 
             DataBytes = creator.DataBytes;
 

@@ -9,7 +9,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
         public MoveBackwardResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress)
             : base(destinationAddress, sourceAddress)
         {
-            var creator = new DataArrayCreator(MessageType.MESS_RUN_BACK);
+            var creator = new DataArrayCreator(MessageType.MESS_MOVE_BACKWARD);
 
             DataBytes = creator.DataBytes;
             TelegramType = TelegramType.Response;

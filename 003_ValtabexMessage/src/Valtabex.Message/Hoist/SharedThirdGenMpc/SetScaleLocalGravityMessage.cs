@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Valtabex.Message.Enums;
 using Valtabex.Message.HoistParser;
-using Valtabex.Message.Interfaces;
 
 namespace Valtabex.Message.Hoist.SharedThirdGenMpc
 {
@@ -25,7 +24,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
             TelegramType = TelegramType.Normal;
             DataBytes = dataBytes as List<byte>;
 
-            DataArrayConsumer consumer = new DataArrayConsumer(DataBytes, (byte)HoistBufferTypes.Words);
+            DataArrayConsumer consumer = new DataArrayConsumer(DataBytes, TelegramType.Normal);
 
             Gravity = consumer.GetFloat();
         }
@@ -63,7 +62,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
         {
             Gravity = gravity;
 
-            DataArrayCreator creator = new DataArrayCreator((ushort)MessageType.MESS_SET_SCALE_LOCAL_GRAVITY1);
+            DataArrayCreator creator = new DataArrayCreator(MessageType.MESS_SET_SCALE_LOCAL_GRAVITY);
 
             creator.AddFloat(Gravity);
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Valtabex.Message.Enums;
 using Valtabex.Message.HoistParser;
-using Valtabex.Message.Interfaces;
 
 namespace Valtabex.Message.Hoist.SharedThirdGenMpc
 {
@@ -16,7 +15,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
             TelegramType = TelegramType.Response;
             DataBytes = dataBytes as List<byte>;
 
-            DataArrayConsumer consumer = new DataArrayConsumer(DataBytes, (byte)HoistBufferTypes.Words);
+            DataArrayConsumer consumer = new DataArrayConsumer(DataBytes, TelegramType.Normal);
 
             Gravity = consumer.GetFloat();
             Result = (ScaleChangeResult)consumer.GetByte();
@@ -29,7 +28,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
             ScaleChangeResult result)
             : base(destinationAddress, sourceAddress)
         {
-            DataArrayCreator creator = new DataArrayCreator((ushort)MessageType.MESS_SET_SCALE_LOCAL_GRAVITY1);
+            DataArrayCreator creator = new DataArrayCreator(MessageType.MESS_SET_SCALE_LOCAL_GRAVITY);
 
             Gravity = gravity;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Valtabex.Message.Enums;
 using Valtabex.Message.HoistParser;
-using Valtabex.Message.Interfaces;
 
 namespace Valtabex.Message.Hoist.SharedThirdGenMpc
 {
@@ -23,7 +22,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
             TelegramType = TelegramType.Normal;
             DataBytes = dataBytes as List<byte>;
 
-            DataArrayConsumer consumer = new DataArrayConsumer(DataBytes, (byte)HoistBufferTypes.Words);
+            DataArrayConsumer consumer = new DataArrayConsumer(DataBytes, TelegramType.Normal);
 
             Position = (ScalePosition)consumer.GetByte();
         }
@@ -55,7 +54,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
         {
             Position = position;
 
-            DataArrayCreator creator = new DataArrayCreator((ushort)MessageType.MESS_SET_SCALE_POSITION1);
+            DataArrayCreator creator = new DataArrayCreator(MessageType.MESS_SET_SCALE_POSITION);
 
             creator.AddByte((byte)Position);
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Valtabex.Message.Enums;
 using Valtabex.Message.HoistParser;
-using Valtabex.Message.Interfaces;
 
 namespace Valtabex.Message.Hoist.SharedThirdGenMpc
 {
@@ -34,7 +33,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
             short targetWeightKg)
             : base(destinationAddress)
         {
-            DataArrayCreator creator = new DataArrayCreator((ushort)MessageType.MESS_SET_TRAINER_TARGET);
+            DataArrayCreator creator = new DataArrayCreator(MessageType.MESS_SET_TRAINER_TARGET);
 
             TargetWeightKg = targetWeightKg;
 
@@ -56,7 +55,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
             TelegramType = TelegramType.Normal;
             DataBytes = dataBytes as List<byte>;
 
-            DataArrayConsumer consumer = new DataArrayConsumer(DataBytes, (byte)HoistBufferTypes.Words);
+            DataArrayConsumer consumer = new DataArrayConsumer(DataBytes, TelegramType.Normal);
 
             TargetWeightKg = consumer.GetSignedWord();
         }

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Valtabex.Message.Enums;
 using Valtabex.Message.HoistParser;
-using Valtabex.Message.Interfaces;
 
 namespace Valtabex.Message.Hoist.SharedThirdGenMpc
 {
@@ -13,7 +12,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
             short targetWeightKg)
             : base(destinationAddress, sourceAddress)
         {
-            DataArrayCreator creator = new DataArrayCreator((ushort)MessageType.MESS_SET_TRAINER_TARGET);
+            DataArrayCreator creator = new DataArrayCreator(MessageType.MESS_SET_TRAINER_TARGET);
 
             TargetWeightKg = targetWeightKg;
 
@@ -31,7 +30,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
             TelegramType = TelegramType.Response;
             DataBytes = dataBytes as List<byte>;
 
-            DataArrayConsumer consumer = new DataArrayConsumer(DataBytes, (byte)HoistBufferTypes.Words);
+            DataArrayConsumer consumer = new DataArrayConsumer(DataBytes, TelegramType.Normal);
 
             TargetWeightKg = consumer.GetSignedWord();
         }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Valtabex.Message.Enums;
 using Valtabex.Message.HoistParser;
-using Valtabex.Message.Interfaces;
 
 namespace Valtabex.Message.Hoist.SharedThirdGenMpc
 {
@@ -21,7 +20,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
 
         public StopMoveMessage(DestinationAddress destinationAddress) : base(destinationAddress)
         {
-            DataArrayCreator creator = new DataArrayCreator((ushort)MessageType.MESS_STOP_MOVE);
+            DataArrayCreator creator = new DataArrayCreator(MessageType.MESS_STOP_MOVE);
 
             DataBytes = creator.DataBytes;
 

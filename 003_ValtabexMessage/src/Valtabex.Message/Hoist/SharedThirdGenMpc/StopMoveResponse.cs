@@ -11,7 +11,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
             SourceAddress sourceAddress)
             : base(destinationAddress, sourceAddress)
         {
-            DataArrayCreator creator = new DataArrayCreator((ushort)MessageType.MESS_STOP_MOVE);
+            DataArrayCreator creator = new DataArrayCreator(MessageType.MESS_STOP_MOVE);
 
             DataBytes = creator.DataBytes;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Valtabex.Message.Enums;
 using Valtabex.Message.HoistParser;
-using Valtabex.Message.Interfaces;
 
 namespace Valtabex.Message.Hoist.SharedThirdGenMpc
 {
@@ -32,7 +31,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
             DestinationAddress destinationAddress)
             : base(destinationAddress)
         {
-            DataArrayCreator creator = new DataArrayCreator((ushort)MessageType.MESS_TARE);
+            DataArrayCreator creator = new DataArrayCreator(MessageType.MESS_TARE);
 
             DataBytes = creator.DataBytes;
 

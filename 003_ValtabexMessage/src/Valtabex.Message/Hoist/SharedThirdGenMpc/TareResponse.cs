@@ -14,7 +14,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
             SourceAddress sourceAddress)
             : base(destinationAddress, sourceAddress)
         {
-            DataArrayCreator creator = new DataArrayCreator((ushort)MessageType.MESS_TARE);
+            DataArrayCreator creator = new DataArrayCreator(MessageType.MESS_TARE);
 
             DataBytes = creator.DataBytes;
 

@@ -15,7 +15,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
             bool result)
             : base(destinationAddress, sourceAddress)
         {
-            DataArrayCreator creator = new DataArrayCreator((ushort)MessageType.MESS_TARE_SCALE1);
+            DataArrayCreator creator = new DataArrayCreator(MessageType.MESS_TARE_SCALE);
 
             Result = result;
 
@@ -37,7 +37,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
             TelegramType = TelegramType.Response;
             DataBytes = dataBytes as List<byte>;
 
-            DataArrayConsumer consumer = new DataArrayConsumer(DataBytes, (byte)HoistBufferTypes.Words);
+            DataArrayConsumer consumer = new DataArrayConsumer(DataBytes, TelegramType.Normal);
 
             Result = consumer.GetBool();
         }

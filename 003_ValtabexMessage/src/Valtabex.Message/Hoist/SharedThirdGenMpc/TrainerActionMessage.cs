@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Valtabex.Message.Enums;
 using Valtabex.Message.HoistParser;
-using Valtabex.Message.Interfaces;
 
 namespace Valtabex.Message.Hoist.SharedThirdGenMpc
 {
@@ -36,7 +35,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
         {
             Action = action;
 
-            DataArrayCreator creator = new DataArrayCreator((ushort)MessageType.MESS_TRAINER_ACTION);
+            DataArrayCreator creator = new DataArrayCreator(MessageType.MESS_TRAINER_ACTION);
 
             creator.AddByte((byte)Action);
 
@@ -56,7 +55,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
             TelegramType = TelegramType.Normal;
             DataBytes = dataBytes as List<byte>;
 
-            DataArrayConsumer consumer = new DataArrayConsumer(DataBytes, (byte)HoistBufferTypes.Words);
+            DataArrayConsumer consumer = new DataArrayConsumer(DataBytes, TelegramType.Normal);
 
             Action = (TrainerAction)consumer.GetByte();
         }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Valtabex.Message.Enums;
 using Valtabex.Message.HoistParser;
-using Valtabex.Message.Interfaces;
 
 namespace Valtabex.Message.Hoist.SharedThirdGenMpc
 {
@@ -30,7 +29,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
             TelegramType = TelegramType.Normal;
             DataBytes = dataBytes as List<byte>;
 
-            DataArrayConsumer consumer = new DataArrayConsumer(DataBytes, (byte)HoistBufferTypes.Words);
+            DataArrayConsumer consumer = new DataArrayConsumer(DataBytes, TelegramType.Normal);
 
             UnlockPin = consumer.GetDoubleWord();
         }
@@ -56,7 +55,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
             uint unlockPin)
             : base(destinationAddress)
         {
-            DataArrayCreator creator = new DataArrayCreator((ushort)MessageType.MESS_UNLOCK_SCALE);
+            DataArrayCreator creator = new DataArrayCreator(MessageType.MESS_UNLOCK_SCALE);
 
             UnlockPin = unlockPin;
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Valtabex.Message.Enums;
 using Valtabex.Message.HoistParser;
-using Valtabex.Message.Interfaces;
 
 namespace Valtabex.Message.Hoist.SharedThirdGenMpc
 {
@@ -16,7 +15,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
             TelegramType = TelegramType.Response;
             DataBytes = dataBytes as List<byte>;
 
-            DataArrayConsumer consumer = new DataArrayConsumer(DataBytes, (byte)HoistBufferTypes.Words);
+            DataArrayConsumer consumer = new DataArrayConsumer(DataBytes, TelegramType.Normal);
 
             ReceivedPin = consumer.GetDoubleWord();
             Result = (UnlockScaleResult)consumer.GetByte();
@@ -26,7 +25,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
         public UnlockScaleResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress,
             uint receivedPin, UnlockScaleResult result) : base(destinationAddress, sourceAddress)
         {
-            DataArrayCreator creator = new DataArrayCreator((ushort) MessageType.MESS_UNLOCK_SCALE);
+            DataArrayCreator creator = new DataArrayCreator(MessageType.MESS_UNLOCK_SCALE);
 
             ReceivedPin = receivedPin;
 

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Valtabex.Communication.Networks;
 using Valtabex.Message.Enums;
 using Valtabex.Message.HoistParser;
 
@@ -25,7 +24,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
         /// <param name="module8Error">The module 8 error</param>
         public CurrentModuleErrorResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, ushort module1Error, ushort module2Error, ushort module3Error, ushort module4Error, ushort module5Error, ushort module6Error, ushort module7Error, ushort module8Error) : base(destinationAddress, sourceAddress)
         {
-            var builder = new DataArrayCreator(MessageType.CCommCurrentModuleError);
+            var builder = new DataArrayCreator(MessageType.MESS_CURRENT_MODULE_ERROR);
 
             builder.AddWord(module1Error);
             Module1Error = module1Error;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Valtabex.Communication.Networks;
 using Valtabex.Message.Enums;
 using Valtabex.Message.HoistParser;
 using Newtonsoft.Json;
@@ -47,7 +46,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
         /// <param name="debug">The debug</param>
         public DebugMessage(DestinationAddress destinationAddress, byte debug) : base(destinationAddress)
         {
-            var builder = new DataArrayCreator(MessageType.CCommDebug);
+            var builder = new DataArrayCreator(MessageType.MESS_DEBUG);
 
             builder.AddByte(debug);
             Debug = debug;

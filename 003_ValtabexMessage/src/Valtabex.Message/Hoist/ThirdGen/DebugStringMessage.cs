@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Valtabex.Communication.Networks;
 using Valtabex.Message.Enums;
 using Valtabex.Message.HoistParser;
 

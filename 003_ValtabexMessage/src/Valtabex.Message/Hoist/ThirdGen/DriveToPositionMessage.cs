@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Valtabex.Communication.Networks;
 using Valtabex.Message.Enums;
 using Valtabex.Message.HoistParser;
 using Newtonsoft.Json;
@@ -49,7 +48,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
         /// <param name="position">The position</param>
         public DriveToPositionMessage(DestinationAddress destinationAddress, byte preventTurbo, short position) : base(destinationAddress)
         {
-            var builder = new DataArrayCreator(MessageType.CCommDriveToPosition);
+            var builder = new DataArrayCreator(MessageType.MESS_DRIVE_TO_POSITION);
 
             builder.AddByte(preventTurbo);
             PreventTurbo = preventTurbo;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Valtabex.Communication.Networks;
 using Valtabex.Message.Enums;
 using Valtabex.Message.HoistParser;
 using Newtonsoft.Json;
@@ -49,7 +48,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
         /// <param name="errorCounter">The error counter</param>
         public ErrorCounterMessage(DestinationAddress destinationAddress, byte flag, byte errorCounter) : base(destinationAddress)
         {
-            var builder = new DataArrayCreator(MessageType.CCommErrorCounter);
+            var builder = new DataArrayCreator(MessageType.MESS_ERROR_COUNTER);
 
             builder.AddByte(flag);
             Flag = flag;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Valtabex.Communication.Networks;
 using Valtabex.Message.Enums;
 using Valtabex.Message.HoistParser;
 
@@ -20,7 +19,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
         /// <param name="value">The value</param>
         public ErrorCounterResponse(DestinationAddress destination, SourceAddress sourceAddress, byte flag, byte errorCounter, byte value) : base(destination, sourceAddress)
         {
-            var builder = new DataArrayCreator(MessageType.CCommErrorCounter);
+            var builder = new DataArrayCreator(MessageType.MESS_ERROR_COUNTER);
 
             builder.AddByte(flag);
             Flag = flag;

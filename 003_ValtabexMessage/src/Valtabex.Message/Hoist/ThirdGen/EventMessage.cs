@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Valtabex.Communication.Networks;
 using Valtabex.Message.Enums;
 using Valtabex.Message.HoistParser;
 using Newtonsoft.Json;
@@ -49,7 +48,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
         /// <param name="errorCode">The error code</param>
         public EventMessage(DestinationAddress destinationAddress, byte address, ushort errorCode) : base(destinationAddress)
         {
-            var builder = new DataArrayCreator(MessageType.CCommEvent);
+            var builder = new DataArrayCreator(MessageType.MESS_EVENT);
 
             builder.AddByte(address);
             Address = address;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Valtabex.Communication.Networks;
 using Valtabex.Message.Enums;
 using Valtabex.Message.HoistParser;
 
@@ -17,7 +16,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
         /// <param name="sourceAddress">The source address (hoist ID)</param>
         public EventResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress) : base(destinationAddress, sourceAddress)
         {
-            var builder = new DataArrayCreator(MessageType.CCommEvent);
+            var builder = new DataArrayCreator(MessageType.MESS_EVENT);
 
             DataBytes = builder.DataBytes;
             TelegramType = TelegramType.Response;

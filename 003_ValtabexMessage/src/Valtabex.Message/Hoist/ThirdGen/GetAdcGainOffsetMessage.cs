@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Valtabex.Communication.Networks;
 using Valtabex.Message.Enums;
 using Valtabex.Message.HoistParser;
 
@@ -46,7 +45,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
         /// <param name="index">The index</param>
         public GetAdcGainOffsetMessage(DestinationAddress destinationAddress, uint index) : base(destinationAddress)
         {
-            var builder = new DataArrayCreator(MessageType.CCommGetADCGainOffset);
+            var builder = new DataArrayCreator(MessageType.MESS_GET_ADC_GAIN_OFFSET);
 
             builder.AddDoubleWord(index);
             Index = index;

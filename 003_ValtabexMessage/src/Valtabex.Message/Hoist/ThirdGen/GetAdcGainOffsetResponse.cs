@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Valtabex.Communication.Networks;
 using Valtabex.Message.Enums;
 using Valtabex.Message.HoistParser;
 
@@ -19,7 +18,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
         /// <param name="offset">The offset</param>
         public GetAdcGainOffsetResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, float gain, uint offset) : base(destinationAddress, sourceAddress)
         {
-            var builder = new DataArrayCreator(MessageType.CCommGetADCGainOffset);
+            var builder = new DataArrayCreator(MessageType.MESS_GET_ADC_GAIN_OFFSET);
 
             builder.AddFloat(gain);
             Gain = gain;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Valtabex.Communication.Networks;
 using Valtabex.Message.Enums;
 using Valtabex.Message.HoistParser;
 
@@ -20,7 +19,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
         /// <param name="power">The power</param>
         public GetAdcResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, ushort oc, ushort hbridge, ushort power) : base(destinationAddress, sourceAddress)
         {
-            var builder = new DataArrayCreator(MessageType.CCommGetADC);
+            var builder = new DataArrayCreator(MessageType.MESS_GET_ADC);
 
             builder.AddWord(oc);
             Oc = oc;

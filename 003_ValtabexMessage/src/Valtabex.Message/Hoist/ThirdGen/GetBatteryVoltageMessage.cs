@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Valtabex.Communication.Networks;
 using Valtabex.Message.Enums;
 using Valtabex.Message.HoistParser;
 using Newtonsoft.Json;
@@ -45,7 +44,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
         /// <param name="destinationAddress">The destination address</param>
         public GetBatteryVoltageMessage(DestinationAddress destinationAddress) : base(destinationAddress)
         {
-            var builder = new DataArrayCreator(MessageType.CCommGetBatteryVoltage);
+            var builder = new DataArrayCreator(MessageType.MESS_GET_BATTERY_VOLTAGE);
 
             DataBytes = builder.DataBytes;
             TelegramType = TelegramType.Normal;

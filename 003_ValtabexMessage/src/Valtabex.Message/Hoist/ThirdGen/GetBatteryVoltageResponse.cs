@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Valtabex.Communication.Networks;
 using Valtabex.Message.Enums;
 using Valtabex.Message.HoistParser;
 
@@ -18,7 +17,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
         /// <param name="battVolt">The batt volt</param>
         public GetBatteryVoltageResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, ushort battVolt) : base(destinationAddress, sourceAddress)
         {
-            var builder = new DataArrayCreator(MessageType.CCommGetBatteryVoltage);
+            var builder = new DataArrayCreator(MessageType.MESS_GET_BATTERY_VOLTAGE);
 
             builder.AddWord(battVolt);
             BattVolt = battVolt;

@@ -16,7 +16,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
 
         public SetAdcGainOffsetMessage(DestinationAddress destinationAddress, float gain, uint offset) : base(destinationAddress)
         {
-            var dataArrayCreator = new DataArrayCreator(MessageType.SetAdcGainOffset);
+            var dataArrayCreator = new DataArrayCreator(MessageType.MESS_SET_ADC_GAIN_OFFSET);
             dataArrayCreator.AddFloat(gain);
             Gain = gain;
             dataArrayCreator.AddDoubleWord(offset);
@@ -54,7 +54,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
     {
         public SetAdcGainOffsetResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress) : base(destinationAddress, sourceAddress)
         {
-            var dataArrayCreator = new DataArrayCreator(MessageType.SetAdcGainOffset);
+            var dataArrayCreator = new DataArrayCreator(MessageType.MESS_SET_ADC_GAIN_OFFSET);
             DataBytes = dataArrayCreator.DataBytes;
             TelegramType = TelegramType.Response;
             CreateMessage();

@@ -16,7 +16,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
 
         public SetBrakeMessage(DestinationAddress destinationAddress, byte value) : base(destinationAddress)
         {
-            var dataArrayCreator = new DataArrayCreator(MessageType.SetBrake);
+            var dataArrayCreator = new DataArrayCreator(MessageType.MESS_SET_BRAKE);
             dataArrayCreator.AddByte(value);
             Value = value;
 
@@ -47,7 +47,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
     {
         public SetBrakeResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, byte value) : base(destinationAddress, sourceAddress)
         {
-            var dataArrayCreator = new DataArrayCreator(MessageType.SetBrake);
+            var dataArrayCreator = new DataArrayCreator(MessageType.MESS_SET_BRAKE);
             dataArrayCreator.AddByte(value);
             Value = value;
 

@@ -16,7 +16,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
 
         public SetDefaultMessage(DestinationAddress destinationAddress) : base(destinationAddress)
         {
-            var dataArrayCreator = new DataArrayCreator(MessageType.SetDefault);
+            var dataArrayCreator = new DataArrayCreator(MessageType.MESS_SET_DEFAULT);
 
             DataBytes = dataArrayCreator.DataBytes;
             TelegramType = TelegramType.Normal;
@@ -39,7 +39,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
     {
         public SetDefaultResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress) : base(destinationAddress, sourceAddress)
         {
-            var dataArrayCreator = new DataArrayCreator(MessageType.SetDefault);
+            var dataArrayCreator = new DataArrayCreator(MessageType.MESS_SET_DEFAULT);
             DataBytes = dataArrayCreator.DataBytes;
             TelegramType = TelegramType.Response;
 

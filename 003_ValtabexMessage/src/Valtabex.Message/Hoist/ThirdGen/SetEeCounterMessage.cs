@@ -16,7 +16,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
 
         public SetEeCounterMessage(DestinationAddress destinationAddress, ushort parameter, uint value) : base(destinationAddress)
         {
-            var dataArrayCreator = new DataArrayCreator(MessageType.SetEeCounter);
+            var dataArrayCreator = new DataArrayCreator(MessageType.MESS_SET_EE_COUNTER);
             dataArrayCreator.AddWord(parameter);
             Parameter = parameter;
             dataArrayCreator.AddDoubleWord(value);
@@ -54,7 +54,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
     {
         public SetEeCounterResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress) : base(destinationAddress, sourceAddress)
         {
-            var dataArrayCreator = new DataArrayCreator(MessageType.SetEeCounter);
+            var dataArrayCreator = new DataArrayCreator(MessageType.MESS_SET_EE_COUNTER);
             DataBytes = dataArrayCreator.DataBytes;
             TelegramType = TelegramType.Response;
 

@@ -16,7 +16,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
 
         public SetEeParameterMessage(DestinationAddress destinationAddress, ushort parameter, ushort value) : base(destinationAddress)
         {
-            var dataArrayCreator = new DataArrayCreator(MessageType.SetEeParameter);
+            var dataArrayCreator = new DataArrayCreator(MessageType.MESS_SET_EE_PARAMETER);
             dataArrayCreator.AddWord(parameter);
             Parameter = parameter;
             dataArrayCreator.AddWord(value);
@@ -54,7 +54,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
     {
         public SetEeParameterResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress) : base(destinationAddress, sourceAddress)
         {
-            var dataArrayCreator = new DataArrayCreator(MessageType.SetEeParameter);
+            var dataArrayCreator = new DataArrayCreator(MessageType.MESS_SET_EE_PARAMETER);
             DataBytes = dataArrayCreator.DataBytes;
             TelegramType = TelegramType.Response;
 

@@ -23,7 +23,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
                 throw new ArgumentException("Length of string is " + serialNo.Length + ", but max length is " + MaxLength);
             }
             
-            var dataArrayCreator = new DataArrayCreator(MessageType.SetHoistSerial);
+            var dataArrayCreator = new DataArrayCreator(MessageType.MESS_SET_HOIST_SERIAL);
             
             dataArrayCreator.AddString(serialNo);
             SerialNo = serialNo;
@@ -56,7 +56,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
     {
         public SetHoistSerialResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress) : base(destinationAddress, sourceAddress)
         {
-            var dataArrayCreator = new DataArrayCreator(MessageType.SetHoistSerial);
+            var dataArrayCreator = new DataArrayCreator(MessageType.MESS_SET_HOIST_SERIAL);
             DataBytes = dataArrayCreator.DataBytes;
             
             TelegramType = TelegramType.Response;

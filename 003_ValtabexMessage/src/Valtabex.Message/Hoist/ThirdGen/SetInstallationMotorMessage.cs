@@ -16,7 +16,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
 
         public SetInstallationMotorMessage(DestinationAddress destinationAddress, byte installationMotor) : base(destinationAddress)
         {
-            var dataArrayCreator = new DataArrayCreator(MessageType.SetInstallationMotor);
+            var dataArrayCreator = new DataArrayCreator(MessageType.MESS_SET_INSTALLATION_MOTOR);
             dataArrayCreator.AddByte(installationMotor);
             InstallationMotor = installationMotor;
 
@@ -49,7 +49,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
     {
         public SetInstallationMotorResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, byte installationMotor) : base(destinationAddress, sourceAddress)
         {
-            var dataArrayCreator = new DataArrayCreator(MessageType.SetInstallationMotor);
+            var dataArrayCreator = new DataArrayCreator(MessageType.MESS_SET_INSTALLATION_MOTOR);
             dataArrayCreator.AddByte(installationMotor);
             InstallationMotor = installationMotor;
 

@@ -16,7 +16,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
 
         public SetPositionMessage(DestinationAddress destinationAddress, ushort position) : base(destinationAddress)
         {
-            var dataArrayCreator = new DataArrayCreator(MessageType.SetPosition);
+            var dataArrayCreator = new DataArrayCreator(MessageType.MESS_SET_POSITION);
             dataArrayCreator.AddWord(position);
             Position = position;
 
@@ -49,7 +49,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
     {
         public SetPositionResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress) : base(destinationAddress, sourceAddress)
         {
-            var dataArrayCreator = new DataArrayCreator(MessageType.SetPosition);
+            var dataArrayCreator = new DataArrayCreator(MessageType.MESS_SET_POSITION);
             DataBytes = dataArrayCreator.DataBytes;
             TelegramType = TelegramType.Response;
 

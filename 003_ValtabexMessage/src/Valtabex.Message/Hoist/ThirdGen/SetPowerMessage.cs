@@ -16,7 +16,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
 
         public SetPowerMessage(DestinationAddress destinationAddress, byte power) : base(destinationAddress)
         {
-            var dataArrayCreator = new DataArrayCreator(MessageType.SetPower);
+            var dataArrayCreator = new DataArrayCreator(MessageType.MESS_SET_POWER);
             dataArrayCreator.AddByte(power);
             Power = power;
 
@@ -49,7 +49,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
     {
         public SetPowerResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress) : base(destinationAddress, sourceAddress)
         {
-            var dataArrayCreator = new DataArrayCreator(MessageType.SetPower);
+            var dataArrayCreator = new DataArrayCreator(MessageType.MESS_SET_POWER);
             DataBytes = dataArrayCreator.DataBytes;
             TelegramType = TelegramType.Response;
 

@@ -9,7 +9,7 @@ public class AuxDataMessage : Message
     public AuxDataMessage(DestinationAddress destinationAddress, SourceAddress sourceAddress, ushort auxState, ushort current)
         : base(destinationAddress, sourceAddress)
     {
-        DataArrayCreator dataArrayCreator = new DataArrayCreator(MessageType.AuxData);
+        DataArrayCreator dataArrayCreator = new DataArrayCreator(MessageType.MESS_AUX_DATA);
         dataArrayCreator.AddWord(auxState);
         AuxState = auxState;
         dataArrayCreator.AddWord(current);

@@ -13,7 +13,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
 			byte ocDetected,
 			ushort watt) : base(destinationAddress, sourceAddress)
 		{
-			var dataArrayCreator = new DataArrayCreator(MessageType.AuxOverCurrent);
+			var dataArrayCreator = new DataArrayCreator(MessageType.MESS_AUX_OVER_CURRENT);
 			dataArrayCreator.AddByte(state);
 			State = state;
 			dataArrayCreator.AddByte(ocDetected);

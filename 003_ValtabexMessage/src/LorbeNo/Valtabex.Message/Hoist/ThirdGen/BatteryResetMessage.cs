@@ -24,7 +24,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
 			DestinationAddress destinationAddress)
 			: base(destinationAddress)
 		{
-			var dataArrayCreator = new DataArrayCreator(MessageType.BatteryReset);
+			var dataArrayCreator = new DataArrayCreator(MessageType.MESS_BATTERY_RESET);
 			DataBytes = dataArrayCreator.DataBytes;
 			TelegramType = TelegramType.Normal;
 			CreateMessage();

@@ -39,7 +39,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
 				throw new ArgumentException($"Length of tachoPosition array is {TachoPosition.Count()}, while expected length is 8");
 			}
 
-			var dataArrayCreator = new DataArrayCreator(MessageType.Calibrate2);
+			var dataArrayCreator = new DataArrayCreator(MessageType.MESS_CALIBRATE_2);
 			dataArrayCreator.AddWord(margin);
 			Margin = margin;
 			dataArrayCreator.AddByte(noOfWeights);

@@ -10,7 +10,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
 			DestinationAddress destinationAddress,
 			SourceAddress sourceAddress) : base(destinationAddress, sourceAddress)
 		{
-			var dataArrayCreator = new DataArrayCreator(MessageType.Calibrate2);
+			var dataArrayCreator = new DataArrayCreator(MessageType.MESS_CALIBRATE_2);
 			DataBytes = dataArrayCreator.DataBytes;
 			TelegramType = TelegramType.Response;
 			CreateMessage();

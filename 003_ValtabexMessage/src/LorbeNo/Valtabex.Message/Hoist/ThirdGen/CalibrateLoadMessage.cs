@@ -26,7 +26,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
 			uint loadGrams)
 			: base(destinationAddress)
 		{
-			var dataArrayCreator = new DataArrayCreator(MessageType.CalibrateLoad);
+			var dataArrayCreator = new DataArrayCreator(MessageType.MESS_CALIBRATE_LOAD);
 			dataArrayCreator.AddDoubleWord(loadGrams);
 			LoadGrams = loadGrams;
 			DataBytes = dataArrayCreator.DataBytes;

@@ -10,7 +10,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
 			DestinationAddress destinationAddress,
 			SourceAddress sourceAddress) : base(destinationAddress, sourceAddress)
 		{
-			var dataArrayCreator = new DataArrayCreator(MessageType.CalibrateLoad);
+			var dataArrayCreator = new DataArrayCreator(MessageType.MESS_CALIBRATE_LOAD);
 			DataBytes = dataArrayCreator.DataBytes;
 			TelegramType = TelegramType.Response;
 			CreateMessage();

@@ -15,7 +15,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
 			byte turboOnUp,
 			uint errorMask) : base(destinationAddress, sourceAddress)
 		{
-			var dataArrayCreator = new DataArrayCreator(MessageType.CalibratePosition);
+			var dataArrayCreator = new DataArrayCreator(MessageType.MESS_CALIBRATE_POSITION);
 			dataArrayCreator.AddByte(stopCode);
 			StopCode = stopCode;
 			dataArrayCreator.AddWord(stableWatt);

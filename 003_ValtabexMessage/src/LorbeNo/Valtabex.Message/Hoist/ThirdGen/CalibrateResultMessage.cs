@@ -16,7 +16,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
 			ushort speed,
 			byte samples) : base(destinationAddress, sourceAddress)
 		{
-			var dataArrayCreator = new DataArrayCreator(MessageType.CalibrateResult);
+			var dataArrayCreator = new DataArrayCreator(MessageType.MESS_CALIBRATE_RESULT);
 			dataArrayCreator.AddByte(index);
 			Index = index;
 			dataArrayCreator.AddWord(stableWeightWatt);

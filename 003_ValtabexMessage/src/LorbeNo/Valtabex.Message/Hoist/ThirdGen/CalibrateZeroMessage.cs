@@ -23,7 +23,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
 		public CalibrateZeroMessage(DestinationAddress destinationAddress)
 			: base(destinationAddress)
 		{
-			var dataArrayCreator = new DataArrayCreator(MessageType.CalibrateZero);
+			var dataArrayCreator = new DataArrayCreator(MessageType.MESS_CALIBRATE_ZERO);
 			DataBytes = dataArrayCreator.DataBytes;
 			TelegramType = TelegramType.Normal;
 			CreateMessage();

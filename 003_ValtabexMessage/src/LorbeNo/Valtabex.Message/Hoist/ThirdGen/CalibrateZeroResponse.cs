@@ -10,7 +10,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
 			DestinationAddress destinationAddress,
 			SourceAddress sourceAddress) : base(destinationAddress, sourceAddress)
 		{
-			var dataArrayCreator = new DataArrayCreator(MessageType.CalibrateZero);
+			var dataArrayCreator = new DataArrayCreator(MessageType.MESS_CALIBRATE_ZERO);
 			DataBytes = dataArrayCreator.DataBytes;
 			TelegramType = TelegramType.Response;
 			CreateMessage();

@@ -24,7 +24,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
 			DestinationAddress destinationAddress) :
 			base(destinationAddress)
 		{
-			var dataArrayCreator = new DataArrayCreator(MessageType.ClearCounters);
+			var dataArrayCreator = new DataArrayCreator(MessageType.MESS_CLEAR_COUNTERS);
 			DataBytes = dataArrayCreator.DataBytes;
 			TelegramType = TelegramType.Normal;
 			CreateMessage();

@@ -10,7 +10,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
 			DestinationAddress destinationAddress,
 			SourceAddress sourceAddress) : base(destinationAddress, sourceAddress)
 		{
-			var dataArrayCreator = new DataArrayCreator(MessageType.ClearCounters);
+			var dataArrayCreator = new DataArrayCreator(MessageType.MESS_CLEAR_COUNTERS);
 			DataBytes = dataArrayCreator.DataBytes;
 			TelegramType = TelegramType.Response;
 			CreateMessage();

@@ -16,7 +16,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
 			ushort errorMask,
 			ushort moduleSetup) : base(destinationAddress, sourceAddress)
 		{
-			var dataArrayCreator = new DataArrayCreator(MessageType.CommandData);
+			var dataArrayCreator = new DataArrayCreator(MessageType.MESS_COMMUNICATION_DATA);
 			dataArrayCreator.AddSignedDoubleWord(weight);
 			Weight = weight;
 			dataArrayCreator.AddWord(popupMask);

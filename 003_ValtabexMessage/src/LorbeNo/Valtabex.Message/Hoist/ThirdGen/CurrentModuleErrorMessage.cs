@@ -24,7 +24,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
 			DestinationAddress destinationAddress)
 			: base(destinationAddress)
 		{
-			var dataArrayCreator = new DataArrayCreator(MessageType.CurrentModuleError);
+			var dataArrayCreator = new DataArrayCreator(MessageType.MESS_CURRENT_MODULE_ERROR);
 			DataBytes = dataArrayCreator.DataBytes;
 			TelegramType = TelegramType.Normal;
 			CreateMessage();

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using Valtabex.Communication.Utilities;
 using Valtabex.Message;
 using Valtabex.Message.Enums;
 using Valtabex.Message.HoistParser;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.ComponentModel;
-using Valtabex.Communication.Utilities;
 using Valtabex.Message;
 using Valtabex.Message.Enums;
 using Valtabex.Message.HoistParser;

@@ -1,3 +1,4 @@
+using BatteryState = Valtabex.Message.Enums.Sc.BatteryState;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -16,7 +17,7 @@ namespace Valtabex.Message.Hoist.Sc
             BatteryState[] BatteryState) : base(destinationAddress, sourceAddress)
         {
             TelegramType = TelegramType.ScResponse;
-            var arrayCreator = new DataArrayCreator(MessageType.MessageTypeScSetStoredBatteryState, TelegramType);
+            var arrayCreator = new DataArrayCreator(MessageType.SC_MESSAGE_SET_STORED_BATTERY_STATE, TelegramType);
             if (BatteryState.Length != BatteryStateMaxLength)
                 throw new ArgumentException("BatteryState has length of " + BatteryState.Length +
                                             ", the expected length is " + BatteryStateMaxLength);

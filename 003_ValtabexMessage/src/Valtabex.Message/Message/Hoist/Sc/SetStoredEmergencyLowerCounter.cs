@@ -15,7 +15,7 @@ namespace Valtabex.Message.Hoist.Sc
             uint[] EmergencyLowerCounter) : base(destinationAddress)
         {
             TelegramType = TelegramType.ScRequest;
-            var arrayCreator = new DataArrayCreator(MessageType.MessageTypeScSetStoredEmergencyLowerCounter, TelegramType);
+            var arrayCreator = new DataArrayCreator(MessageType.SC_MESSAGE_SET_STORED_EMERGENCY_LOWER_COUNTER, TelegramType);
             if (EmergencyLowerCounter.Length != EmergencyLowerCounterMaxLength)
                 throw new ArgumentException("EmergencyLowerCounter has length of " + EmergencyLowerCounter.Length +
                                             ", the expected length is " + EmergencyLowerCounterMaxLength);
@@ -56,7 +56,7 @@ namespace Valtabex.Message.Hoist.Sc
             SourceAddress sourceAddress, uint[] EmergencyLowerCounter) : base(destinationAddress, sourceAddress)
         {
             TelegramType = TelegramType.ScResponse;
-            var arrayCreator = new DataArrayCreator(MessageType.MessageTypeScSetStoredEmergencyLowerCounter, TelegramType);
+            var arrayCreator = new DataArrayCreator(MessageType.SC_MESSAGE_SET_STORED_EMERGENCY_LOWER_COUNTER, TelegramType);
             if (EmergencyLowerCounter.Length != EmergencyLowerCounterMaxLength)
                 throw new ArgumentException("EmergencyLowerCounter has length of " + EmergencyLowerCounter.Length +
                                             ", the expected length is " + EmergencyLowerCounterMaxLength);

@@ -15,7 +15,7 @@ namespace Valtabex.Message.Hoist.Sc
             uint[] EmergencyStopCounter) : base(destinationAddress)
         {
             TelegramType = TelegramType.ScRequest;
-            var arrayCreator = new DataArrayCreator(MessageType.MessageTypeScSetStoredEmergencyStopCounter, TelegramType);
+            var arrayCreator = new DataArrayCreator(MessageType.SC_MESSAGE_SET_STORED_EMERGENCY_STOP_COUNTER, TelegramType);
             if (EmergencyStopCounter.Length != EmergencyStopCounterMaxLength)
                 throw new ArgumentException("EmergencyStopCounter has length of " + EmergencyStopCounter.Length +
                                             ", the expected length is " + EmergencyStopCounterMaxLength);
@@ -56,7 +56,7 @@ namespace Valtabex.Message.Hoist.Sc
             SourceAddress sourceAddress, uint[] EmergencyStopCounter) : base(destinationAddress, sourceAddress)
         {
             TelegramType = TelegramType.ScResponse;
-            var arrayCreator = new DataArrayCreator(MessageType.MessageTypeScSetStoredEmergencyStopCounter, TelegramType);
+            var arrayCreator = new DataArrayCreator(MessageType.SC_MESSAGE_SET_STORED_EMERGENCY_STOP_COUNTER, TelegramType);
             if (EmergencyStopCounter.Length != EmergencyStopCounterMaxLength)
                 throw new ArgumentException("EmergencyStopCounter has length of " + EmergencyStopCounter.Length +
                                             ", the expected length is " + EmergencyStopCounterMaxLength);

@@ -15,7 +15,7 @@ namespace Valtabex.Message.Hoist.Sc
             uint[] HeavyLifts) : base(destinationAddress)
         {
             TelegramType = TelegramType.ScRequest;
-            var arrayCreator = new DataArrayCreator(MessageType.MessageTypeScSetStoredHeavyLifts, TelegramType);
+            var arrayCreator = new DataArrayCreator(MessageType.SC_MESSAGE_SET_STORED_HEAVY_LIFTS, TelegramType);
             if (HeavyLifts.Length != HeavyLiftsMaxLength)
                 throw new ArgumentException("HeavyLifts has length of " + HeavyLifts.Length +
                                             ", the expected length is " + HeavyLiftsMaxLength);
@@ -56,7 +56,7 @@ namespace Valtabex.Message.Hoist.Sc
             SourceAddress sourceAddress, uint[] HeavyLifts) : base(destinationAddress, sourceAddress)
         {
             TelegramType = TelegramType.ScResponse;
-            var arrayCreator = new DataArrayCreator(MessageType.MessageTypeScSetStoredHeavyLifts, TelegramType);
+            var arrayCreator = new DataArrayCreator(MessageType.SC_MESSAGE_SET_STORED_HEAVY_LIFTS, TelegramType);
             if (HeavyLifts.Length != HeavyLiftsMaxLength)
                 throw new ArgumentException("HeavyLifts has length of " + HeavyLifts.Length +
                                             ", the expected length is " + HeavyLiftsMaxLength);

@@ -15,7 +15,7 @@ namespace Valtabex.Message.Hoist.Sc
             uint[] NormalizedLifts) : base(destinationAddress)
         {
             TelegramType = TelegramType.ScRequest;
-            var arrayCreator = new DataArrayCreator(MessageType.MessageTypeScSetStoredNormalizedLifts, TelegramType);
+            var arrayCreator = new DataArrayCreator(MessageType.SC_MESSAGE_SET_STORED_NORMALIZED_LIFTS, TelegramType);
             if (NormalizedLifts.Length != NormalizedLiftsMaxLength)
                 throw new ArgumentException("NormalizedLifts has length of " + NormalizedLifts.Length +
                                             ", the expected length is " + NormalizedLiftsMaxLength);
@@ -56,7 +56,7 @@ namespace Valtabex.Message.Hoist.Sc
             SourceAddress sourceAddress, uint[] NormalizedLifts) : base(destinationAddress, sourceAddress)
         {
             TelegramType = TelegramType.ScResponse;
-            var arrayCreator = new DataArrayCreator(MessageType.MessageTypeScSetStoredNormalizedLifts, TelegramType);
+            var arrayCreator = new DataArrayCreator(MessageType.SC_MESSAGE_SET_STORED_NORMALIZED_LIFTS, TelegramType);
             if (NormalizedLifts.Length != NormalizedLiftsMaxLength)
                 throw new ArgumentException("NormalizedLifts has length of " + NormalizedLifts.Length +
                                             ", the expected length is " + NormalizedLiftsMaxLength);

@@ -15,7 +15,7 @@ namespace Valtabex.Message.Hoist.Sc
             uint[] OverloadLifts) : base(destinationAddress)
         {
             TelegramType = TelegramType.ScRequest;
-            var arrayCreator = new DataArrayCreator(MessageType.MessageTypeScSetStoredOverloadLifts, TelegramType);
+            var arrayCreator = new DataArrayCreator(MessageType.SC_MESSAGE_SET_STORED_OVERLOAD_LIFTS, TelegramType);
             if (OverloadLifts.Length != OverloadLiftsMaxLength)
                 throw new ArgumentException("OverloadLifts has length of " + OverloadLifts.Length +
                                             ", the expected length is " + OverloadLiftsMaxLength);
@@ -56,7 +56,7 @@ namespace Valtabex.Message.Hoist.Sc
             SourceAddress sourceAddress, uint[] OverloadLifts) : base(destinationAddress, sourceAddress)
         {
             TelegramType = TelegramType.ScResponse;
-            var arrayCreator = new DataArrayCreator(MessageType.MessageTypeScSetStoredOverloadLifts, TelegramType);
+            var arrayCreator = new DataArrayCreator(MessageType.SC_MESSAGE_SET_STORED_OVERLOAD_LIFTS, TelegramType);
             if (OverloadLifts.Length != OverloadLiftsMaxLength)
                 throw new ArgumentException("OverloadLifts has length of " + OverloadLifts.Length +
                                             ", the expected length is " + OverloadLiftsMaxLength);

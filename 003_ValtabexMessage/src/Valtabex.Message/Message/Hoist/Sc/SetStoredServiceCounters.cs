@@ -15,7 +15,7 @@ namespace Valtabex.Message.Hoist.Sc
             uint[] ServiceCounters) : base(destinationAddress)
         {
             TelegramType = TelegramType.ScRequest;
-            var arrayCreator = new DataArrayCreator(MessageType.MessageTypeScSetStoredServiceCounters, TelegramType);
+            var arrayCreator = new DataArrayCreator(MessageType.SC_MESSAGE_SET_STORED_SERVICE_COUNTERS, TelegramType);
             if (ServiceCounters.Length != ServiceCountersMaxLength)
                 throw new ArgumentException("ServiceCounters has length of " + ServiceCounters.Length +
                                             ", the expected length is " + ServiceCountersMaxLength);
@@ -56,7 +56,7 @@ namespace Valtabex.Message.Hoist.Sc
             SourceAddress sourceAddress, uint[] ServiceCounters) : base(destinationAddress, sourceAddress)
         {
             TelegramType = TelegramType.ScResponse;
-            var arrayCreator = new DataArrayCreator(MessageType.MessageTypeScSetStoredServiceCounters, TelegramType);
+            var arrayCreator = new DataArrayCreator(MessageType.SC_MESSAGE_SET_STORED_SERVICE_COUNTERS, TelegramType);
             if (ServiceCounters.Length != ServiceCountersMaxLength)
                 throw new ArgumentException("ServiceCounters has length of " + ServiceCounters.Length +
                                             ", the expected length is " + ServiceCountersMaxLength);

@@ -23,7 +23,7 @@ namespace Valtabex.Message.WiFi
         public WifiMessageConfigPassword(DestinationAddress destinationAddress, SourceAddress sourceAddress, byte controlByte)
             : base(destinationAddress, sourceAddress)
         {
-            var dataBytes = new DataArrayCreator(MessageType.WIFI_CONFIG_PASSWORD);
+            var dataBytes = new DataArrayCreator(MessageType.MESS_WIFI_CONFIG_PASSWORD);
             dataBytes.AddByte(controlByte);
 
             ControlByte = controlByte;
@@ -48,7 +48,7 @@ namespace Valtabex.Message.WiFi
                 throw new System.ArgumentException("String has length " + passwordBytes.Length + " but the max allowed length is " + MaxLength);
             }
 
-            var dataBytes = new DataArrayCreator(MessageType.WIFI_CONFIG_PASSWORD);
+            var dataBytes = new DataArrayCreator(MessageType.MESS_WIFI_CONFIG_PASSWORD);
             dataBytes.AddByte(controlByte);
             ControlByte = controlByte;
             dataBytes.AddString(passwordBytes, MaxLength);

@@ -24,7 +24,7 @@ namespace Valtabex.Message.WiFi
         public WifiMessageEapUsername(DestinationAddress destinationAddress, SourceAddress sourceAddress, byte controlByte)
             : base(destinationAddress, sourceAddress)
         {
-            var dataBytes = new DataArrayCreator(MessageType.WIFI_EAP_USERNAME);
+            var dataBytes = new DataArrayCreator(MessageType.MESS_WIFI_EAP_USERNAME);
             dataBytes.AddByte(controlByte);
 
             ControlByte = controlByte;
@@ -49,7 +49,7 @@ namespace Valtabex.Message.WiFi
                 throw new System.ArgumentException("String has length " + username.Length + " but the max allowed length is " + MaxLength);
             }
 
-            var dataBytes = new DataArrayCreator(MessageType.WIFI_EAP_USERNAME);
+            var dataBytes = new DataArrayCreator(MessageType.MESS_WIFI_EAP_USERNAME);
             dataBytes.AddByte(controlByte);
             ControlByte = controlByte;
             dataBytes.AddString(username, MaxLength);

@@ -18,7 +18,7 @@ namespace Valtabex.Message.Hoist.Mpc
     public LiftAutoMoveMessage(DestinationAddress destinationAddress, LiftAutoMove Mode, UInt16 TargetPositionMm) : base(destinationAddress)
     {
       TelegramType = TelegramType.MpcRequest;
-      var dataCreator = new DataArrayCreator(MessageType.LiftAutoMoveMessage, TelegramType);
+      var dataCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_LIFT_AUTO_MOVE, TelegramType);
       dataCreator.AddByte((byte)Mode);
       this.Mode = Mode;
       dataCreator.AddWord(TargetPositionMm);

@@ -14,7 +14,7 @@ namespace Valtabex.Message.Hoist.Mpc
     public LiftAutoMoveResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, bool Accepted) : base(destinationAddress, sourceAddress)
     {
       TelegramType = TelegramType.MpcResponse;
-      var dataCreator = new DataArrayCreator(MessageType.LiftAutoMoveMessage, TelegramType);
+      var dataCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_LIFT_AUTO_MOVE, TelegramType);
       dataCreator.AddBool(Accepted);
       this.Accepted = Accepted;
 

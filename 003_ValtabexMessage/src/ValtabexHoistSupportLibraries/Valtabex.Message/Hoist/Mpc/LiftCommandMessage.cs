@@ -18,7 +18,7 @@ namespace Valtabex.Message.Hoist.Mpc
     public LiftCommandMessage(DestinationAddress destinationAddress, LiftState RequestedLiftState, bool FastStop) : base(destinationAddress)
     {
       TelegramType = TelegramType.MpcRequest;
-      var dataCreator = new DataArrayCreator(MessageType.LiftCommandMessage, TelegramType);
+      var dataCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_LIFT_COMMAND, TelegramType);
       dataCreator.AddByte((byte)RequestedLiftState);
       this.RequestedLiftState = RequestedLiftState;
       dataCreator.AddBool(FastStop);

@@ -14,7 +14,7 @@ namespace Valtabex.Message.Hoist.Mpc
     public LiftCommandResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress) : base(destinationAddress, sourceAddress)
     {
       TelegramType = TelegramType.MpcResponse;
-      var dataCreator = new DataArrayCreator(MessageType.LiftCommandMessage, TelegramType);
+      var dataCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_LIFT_COMMAND, TelegramType);
 
       DataBytes = dataCreator.DataBytes;
       CreateMessage();

@@ -17,7 +17,7 @@ namespace Valtabex.Message.Hoist.Mpc
         public SetWifiHostNameMessage(DestinationAddress destinationAddress, byte Number, byte Quantity, string Buffer) : base(destinationAddress)
         {
             TelegramType = TelegramType.MpcRequest;
-            var dataArray = new DataArrayCreator((MessageType)MpcMessageType.SetWifiHostName, TelegramType);
+            var dataArray = new DataArrayCreator(MessageType.MPC_MESSAGE_SET_WIFI_HOST_NAME, TelegramType);
             dataArray.AddByte(Number);
             this.Number = Number;
             dataArray.AddByte(Quantity);

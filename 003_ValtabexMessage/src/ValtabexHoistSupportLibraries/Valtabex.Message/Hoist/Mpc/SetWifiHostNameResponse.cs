@@ -10,7 +10,7 @@ namespace Valtabex.Message.Hoist.Mpc
                 : base(destinationAddress, sourceAddress)
         {
             TelegramType = TelegramType.MpcResponse;
-            var dataArray = new DataArrayCreator((MessageType)MpcMessageType.SetWifiHostName, TelegramType);
+            var dataArray = new DataArrayCreator(MessageType.MPC_MESSAGE_SET_WIFI_HOST_NAME, TelegramType);
             dataArray.AddByte(Number);
             this.Number = Number;
             dataArray.AddByte(Quantity);

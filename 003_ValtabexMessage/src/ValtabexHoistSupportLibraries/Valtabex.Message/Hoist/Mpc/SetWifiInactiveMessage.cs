@@ -15,7 +15,7 @@ namespace Valtabex.Message.Hoist.Mpc
         public SetWifiInactiveMessage(DestinationAddress destinationAddress) : base(destinationAddress)
         {
             TelegramType = TelegramType.MpcRequest;
-            var dataArray = new DataArrayCreator((MessageType)MpcMessageType.SetWifiInactive, TelegramType);
+            var dataArray = new DataArrayCreator(MessageType.MPC_MESSAGE_SET_WIFI_INACTIVE, TelegramType);
             DataBytes = dataArray.DataBytes;
             CreateMessage();
         }

@@ -10,7 +10,7 @@ namespace Valtabex.Message.Hoist.Mpc
                 : base(destinationAddress, sourceAddress)
         {
             TelegramType = TelegramType.MpcResponse;
-            var dataArray = new DataArrayCreator((MessageType)MpcMessageType.SetWifiInactive, TelegramType);
+            var dataArray = new DataArrayCreator(MessageType.MPC_MESSAGE_SET_WIFI_INACTIVE, TelegramType);
             DataBytes = dataArray.DataBytes;
             CreateMessage();
         }

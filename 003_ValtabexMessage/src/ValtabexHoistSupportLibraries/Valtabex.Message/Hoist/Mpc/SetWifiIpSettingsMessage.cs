@@ -16,7 +16,7 @@ namespace Valtabex.Message.Hoist.Mpc
         public SetWifiIpSettingsMessage(DestinationAddress destinationAddress, WifiIpSettings Ip) : base(destinationAddress)
         {
             TelegramType = TelegramType.MpcRequest;
-            var dataArray = new DataArrayCreator((MessageType)MpcMessageType.SetWifiIpSettings, TelegramType);
+            var dataArray = new DataArrayCreator(MessageType.MPC_MESSAGE_SET_WIFI_IP_SETTINGS, TelegramType);
             Ip.AddClassBytes(dataArray);
             this.Ip = Ip;
             DataBytes = dataArray.DataBytes;

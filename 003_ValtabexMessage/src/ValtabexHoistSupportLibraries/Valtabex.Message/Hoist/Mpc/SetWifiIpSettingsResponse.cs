@@ -11,7 +11,7 @@ namespace Valtabex.Message.Hoist.Mpc
                 : base(destinationAddress, sourceAddress)
         {
             TelegramType = TelegramType.MpcResponse;
-            var dataArray = new DataArrayCreator((MessageType)MpcMessageType.SetWifiIpSettings, TelegramType);
+            var dataArray = new DataArrayCreator(MessageType.MPC_MESSAGE_SET_WIFI_IP_SETTINGS, TelegramType);
             Ip.AddClassBytes(dataArray);
             this.Ip = Ip;
             DataBytes = dataArray.DataBytes;

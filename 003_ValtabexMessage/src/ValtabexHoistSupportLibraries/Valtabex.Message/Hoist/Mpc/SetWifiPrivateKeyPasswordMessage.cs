@@ -17,7 +17,7 @@ namespace Valtabex.Message.Hoist.Mpc
         public SetWifiPrivateKeyPasswordMessage(DestinationAddress destinationAddress, byte Number, byte Quantity, string Buffer) : base(destinationAddress)
         {
             TelegramType = TelegramType.MpcRequest;
-            var dataArray = new DataArrayCreator((MessageType)MpcMessageType.SetWifiPrivateKeyPassword, TelegramType);
+            var dataArray = new DataArrayCreator(MessageType.MPC_MESSAGE_SET_WIFI_PRIVATE_KEY_PASSWORD, TelegramType);
             dataArray.AddByte(Number);
             this.Number = Number;
             dataArray.AddByte(Quantity);

@@ -10,7 +10,7 @@ namespace Valtabex.Message.Hoist.Mpc
                 : base(destinationAddress, sourceAddress)
         {
             TelegramType = TelegramType.MpcResponse;
-            var dataArray = new DataArrayCreator((MessageType)MpcMessageType.SetWifiPrivateKeyPassword, TelegramType);
+            var dataArray = new DataArrayCreator(MessageType.MPC_MESSAGE_SET_WIFI_PRIVATE_KEY_PASSWORD, TelegramType);
             dataArray.AddByte(Number);
             this.Number = Number;
             dataArray.AddByte(Quantity);

@@ -15,7 +15,7 @@ namespace Valtabex.Message.Hoist.Mpc
         public SetWifiSecurityModeMessage(DestinationAddress destinationAddress, WifiSecurityMode Mode) : base(destinationAddress)
         {
             TelegramType = TelegramType.MpcRequest;
-            var dataArray = new DataArrayCreator((MessageType)MpcMessageType.SetWifiSecurityMode, TelegramType);
+            var dataArray = new DataArrayCreator(MessageType.MPC_MESSAGE_SET_WIFI_SECURITY_MODE, TelegramType);
             dataArray.AddByte((byte)Mode);
             this.Mode = Mode;
             DataBytes = dataArray.DataBytes;

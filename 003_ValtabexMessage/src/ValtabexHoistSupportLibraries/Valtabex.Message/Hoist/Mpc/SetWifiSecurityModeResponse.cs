@@ -10,7 +10,7 @@ namespace Valtabex.Message.Hoist.Mpc
                 : base(destinationAddress, sourceAddress)
         {
             TelegramType = TelegramType.MpcResponse;
-            var dataArray = new DataArrayCreator((MessageType)MpcMessageType.SetWifiSecurityMode, TelegramType);
+            var dataArray = new DataArrayCreator(MessageType.MPC_MESSAGE_SET_WIFI_SECURITY_MODE, TelegramType);
             dataArray.AddByte((byte)Mode);
             this.Mode = Mode;
             DataBytes = dataArray.DataBytes;

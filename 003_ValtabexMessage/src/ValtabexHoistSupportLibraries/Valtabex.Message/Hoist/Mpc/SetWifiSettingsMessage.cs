@@ -21,7 +21,7 @@ namespace Valtabex.Message.Hoist.Mpc
                                       ) : base(destinationAddress)
         {
             TelegramType = TelegramType.MpcRequest;
-            var dataArray = new DataArrayCreator((MessageType)MpcMessageType.SetWifiSettings, TelegramType);
+            var dataArray = new DataArrayCreator(MessageType.MPC_MESSAGE_SET_WIFI_SETTINGS, TelegramType);
             dataArray.AddBool(Enabled);
             this.Enabled = Enabled;
             dataArray.AddBool(TestEnabled);

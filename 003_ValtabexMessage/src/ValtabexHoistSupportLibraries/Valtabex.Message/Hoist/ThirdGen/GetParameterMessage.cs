@@ -8,7 +8,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
     {   
         public GetParameterMessage(DestinationAddress destinationAddress, byte address, byte parameterSet) : 
         base(destinationAddress) {
-            var data = new DataArrayCreator(MessageType.MESS_PARAMETER);
+            var data = new DataArrayCreator(MessageType.MESS_GET_PARAMETER);
             data.AddByte(address);
             Address = address;
             data.AddByte(parameterSet);

@@ -14,7 +14,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
             if(parameters.Count != ArraySize) {
                 throw new ArgumentException($"Array count is expected to be {ArraySize} but is {parameters.Count}");
             }
-            var data = new DataArrayCreator(MessageType.MESS_PARAMETER);
+            var data = new DataArrayCreator(MessageType.MESS_GET_PARAMETER);
             data.AddByte(address);
             Address = address;
             data.AddByte(parameterSet);

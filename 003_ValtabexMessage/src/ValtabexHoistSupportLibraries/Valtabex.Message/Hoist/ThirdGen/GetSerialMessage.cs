@@ -8,7 +8,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
     {
         public GetSerialMessage(DestinationAddress destinationAddress)
         :base(destinationAddress) {
-            var data = new DataArrayCreator(MessageType.MESS_SERIAL_GET);
+            var data = new DataArrayCreator(MessageType.MESS_GET_SERIAL);
             
             DataBytes = data.DataBytes;
             TelegramType = TelegramType.Normal;

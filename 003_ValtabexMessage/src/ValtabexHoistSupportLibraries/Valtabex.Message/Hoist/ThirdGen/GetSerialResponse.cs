@@ -13,7 +13,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
             if(serialNo.Length > MaxStringLength) {
                 throw new ArgumentException($"Max string length is {MaxStringLength} and the parameter string is {serialNo.Length}");
             }
-            var data = new DataArrayCreator(MessageType.MESS_SERIAL_GET);
+            var data = new DataArrayCreator(MessageType.MESS_GET_SERIAL);
 
             data.AddString(serialNo);
             SerialNo = serialNo;

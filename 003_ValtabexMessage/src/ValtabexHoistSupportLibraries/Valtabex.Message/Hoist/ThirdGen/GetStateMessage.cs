@@ -9,7 +9,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
         public GetStateMessage(DestinationAddress destinationAddress)
         :base(destinationAddress)
         {
-            var data = new DataArrayCreator(MessageType.MESS_STATE);
+            var data = new DataArrayCreator(MessageType.MESS_GET_STATE);
             
             DataBytes = data.DataBytes;
             TelegramType = TelegramType.Normal;

@@ -24,7 +24,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
         public PdaFunctionMessage(DestinationAddress destinationAddress, byte function, byte parameter) :
             base(destinationAddress)
         {
-            var dataArrayCreator = new DataArrayCreator(MessageType.PdaFunction);
+            var dataArrayCreator = new DataArrayCreator(MessageType.MESS_PDA_FUNCTION);
 
             dataArrayCreator.AddByte(function);
             Function = function;
@@ -46,7 +46,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
 
             DataBytes = dataBytes as List<byte>;
 
-            var dataArrayConsumer = new DataArrayConsumer(DataBytes, TelegramType.InquireResponse);
+            var dataArrayConsumer = new DataArrayConsumer(DataBytes, TelegramType.Response);
 
             Function = dataArrayConsumer.GetByte();
             Parameter = dataArrayConsumer.GetByte();

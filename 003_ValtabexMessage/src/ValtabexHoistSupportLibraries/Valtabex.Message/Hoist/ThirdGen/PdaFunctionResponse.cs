@@ -9,7 +9,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
         public PdaFunctionResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress) : 
             base(destinationAddress, sourceAddress)
         {
-            var dataArrayCreator = new DataArrayCreator(MessageType.PdaFunction);
+            var dataArrayCreator = new DataArrayCreator(MessageType.MESS_PDA_FUNCTION);
 
             DataBytes = dataArrayCreator.DataBytes;
 

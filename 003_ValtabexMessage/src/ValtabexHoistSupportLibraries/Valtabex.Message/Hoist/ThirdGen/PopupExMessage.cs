@@ -22,7 +22,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
         public PopupExMessage(DestinationAddress destinationAddress, byte popupIndex, byte address,
             ushort errorCode) : base(destinationAddress)
         {
-            var dataArrayCreator = new DataArrayCreator(MessageType.PopupEx);
+            var dataArrayCreator = new DataArrayCreator(MessageType.MESS_POPUP_EX);
 
             dataArrayCreator.AddByte(popupIndex);
             PopupIndex = popupIndex;
@@ -47,7 +47,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
 
             DataBytes = dataBytes as List<byte>;
 
-            var dataArrayConsumer = new DataArrayConsumer(DataBytes, TelegramType.InquireResponse);
+            var dataArrayConsumer = new DataArrayConsumer(DataBytes, TelegramType.Response);
 
             PopupIndex = dataArrayConsumer.GetByte();
             Address = dataArrayConsumer.GetByte();

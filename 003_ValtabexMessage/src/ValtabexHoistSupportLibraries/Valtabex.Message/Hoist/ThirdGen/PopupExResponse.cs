@@ -9,7 +9,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
         public PopupExResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress) : 
             base(destinationAddress, sourceAddress)
         {
-            var dataArrayCreator = new DataArrayCreator(MessageType.PopupEx);
+            var dataArrayCreator = new DataArrayCreator(MessageType.MESS_POPUP_EX);
 
             DataBytes = dataArrayCreator.DataBytes;
 

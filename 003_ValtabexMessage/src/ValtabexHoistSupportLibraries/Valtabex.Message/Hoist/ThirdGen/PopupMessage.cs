@@ -20,7 +20,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
 
         public PopupMessage(DestinationAddress destinationAddress, byte popupIndex) : base(destinationAddress)
         {
-            var dataArrayCreator = new DataArrayCreator(MessageType.Popup);
+            var dataArrayCreator = new DataArrayCreator(MessageType.MESS_POPUP);
 
             dataArrayCreator.AddByte(popupIndex);
             PopupIndex = popupIndex;
@@ -39,7 +39,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
 
             DataBytes = dataBytes as List<byte>;
 
-            var dataArrayConsumer = new DataArrayConsumer(DataBytes, TelegramType.InquireResponse);
+            var dataArrayConsumer = new DataArrayConsumer(DataBytes, TelegramType.Response);
 
             PopupIndex = dataArrayConsumer.GetByte();
         }

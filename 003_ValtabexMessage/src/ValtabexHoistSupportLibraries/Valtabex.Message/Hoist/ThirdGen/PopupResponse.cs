@@ -9,7 +9,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
         public PopupResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress) : 
             base(destinationAddress, sourceAddress)
         {
-            var dataArrayCreator = new DataArrayCreator(MessageType.Popup);
+            var dataArrayCreator = new DataArrayCreator(MessageType.MESS_POPUP);
 
             DataBytes = dataArrayCreator.DataBytes;
 

@@ -22,7 +22,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
 
         public PositionMessage(DestinationAddress destinationAddress) : base(destinationAddress)
         {
-            var dataArrayCreator = new DataArrayCreator(MessageType.Position);
+            var dataArrayCreator = new DataArrayCreator(MessageType.MESS_POSITION);
 
             DataBytes = dataArrayCreator.DataBytes;
 

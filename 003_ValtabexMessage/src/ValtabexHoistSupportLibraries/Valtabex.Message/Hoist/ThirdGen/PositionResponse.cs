@@ -11,7 +11,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
         public PositionResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, short position) :
             base(destinationAddress, sourceAddress)
         {
-            var dataArrayCreator = new DataArrayCreator(MessageType.Position);
+            var dataArrayCreator = new DataArrayCreator(MessageType.MESS_POSITION);
 
             dataArrayCreator.AddWord((ushort) position);
             Position = position;
@@ -30,7 +30,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
 
             DataBytes = dataBytes as List<byte>;
 
-            var dataArrayConsumer = new DataArrayConsumer(DataBytes, TelegramType.InquireResponse);
+            var dataArrayConsumer = new DataArrayConsumer(DataBytes, TelegramType.Response);
 
             Position = (short) dataArrayConsumer.GetWord();
         }

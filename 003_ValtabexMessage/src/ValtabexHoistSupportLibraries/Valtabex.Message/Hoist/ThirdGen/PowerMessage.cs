@@ -22,7 +22,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
 
         public PowerMessage(DestinationAddress destinationAddress, byte power) : base(destinationAddress)
         {
-            var dataArrayCreator = new DataArrayCreator(MessageType.Power);
+            var dataArrayCreator = new DataArrayCreator(MessageType.MESS_POWER);
 
             dataArrayCreator.AddByte(power);
             Power = power;
@@ -41,7 +41,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
 
             DataBytes = dataBytes as List<byte>;
 
-            var dataArrayConsumer = new DataArrayConsumer(DataBytes, TelegramType.InquireResponse);
+            var dataArrayConsumer = new DataArrayConsumer(DataBytes, TelegramType.Response);
 
             Power = dataArrayConsumer.GetByte();
         }

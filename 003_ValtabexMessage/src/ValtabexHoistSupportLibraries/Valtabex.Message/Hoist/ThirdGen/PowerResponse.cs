@@ -13,7 +13,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
             byte batteryLoaded, ushort batteryLowMaster, ushort batteryLowSlave) : base(destinationAddress,
             sourceAddress)
         {
-            var dataArrayCreator = new DataArrayCreator(MessageType.Power);
+            var dataArrayCreator = new DataArrayCreator(MessageType.MESS_POWER);
 
             dataArrayCreator.AddWord(voltage);
             Voltage = voltage;
@@ -53,7 +53,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
 
             DataBytes = dataBytes as List<byte>;
 
-            var dataArrayConsumer = new DataArrayConsumer(DataBytes, TelegramType.InquireResponse);
+            var dataArrayConsumer = new DataArrayConsumer(DataBytes, TelegramType.Response);
 
             Voltage = dataArrayConsumer.GetWord();
             Current = dataArrayConsumer.GetWord();

@@ -23,7 +23,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
         public PwmDirectionMessage(DestinationAddress destinationAddress, byte direction, byte power) : base(
             destinationAddress)
         {
-            var dataArrayCreator = new DataArrayCreator(MessageType.PwmDirection);
+            var dataArrayCreator = new DataArrayCreator(MessageType.MESS_PWM_DIRECTION);
 
             dataArrayCreator.AddByte(direction);
             Direction = direction;
@@ -44,7 +44,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
 
             DataBytes = dataBytes as List<byte>;
 
-            var dataArrayConsumer = new DataArrayConsumer(DataBytes, TelegramType.InquireResponse);
+            var dataArrayConsumer = new DataArrayConsumer(DataBytes, TelegramType.Response);
 
             Direction = dataArrayConsumer.GetByte();
         }

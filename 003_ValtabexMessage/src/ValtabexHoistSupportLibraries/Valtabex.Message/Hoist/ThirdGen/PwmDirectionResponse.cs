@@ -11,7 +11,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
         public PwmDirectionResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, byte direction) : 
             base(destinationAddress, sourceAddress)
         {
-            var dataArrayCreator = new DataArrayCreator(MessageType.PwmDirection);
+            var dataArrayCreator = new DataArrayCreator(MessageType.MESS_PWM_DIRECTION);
 
             dataArrayCreator.AddByte(direction);
             Direction = direction;
@@ -30,7 +30,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
 
             DataBytes = dataBytes as List<byte>;
 
-            var dataArrayConsumer = new DataArrayConsumer(DataBytes, TelegramType.InquireResponse);
+            var dataArrayConsumer = new DataArrayConsumer(DataBytes, TelegramType.Response);
 
             Direction = dataArrayConsumer.GetByte();
         }

@@ -22,7 +22,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
 
         public PwmMessage(DestinationAddress destinationAddress, int pwmA, int pwmB) : base(destinationAddress)
         {
-            var dataArrayCreator = new DataArrayCreator(MessageType.Pwm);
+            var dataArrayCreator = new DataArrayCreator(MessageType.MESS_PWM);
 
             dataArrayCreator.AddSignedDoubleWord(pwmA);
             PwmA = pwmA;
@@ -44,7 +44,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
 
             DataBytes = dataBytes as List<byte>;
 
-            var dataArrayConsumer = new DataArrayConsumer(DataBytes, TelegramType.InquireResponse);
+            var dataArrayConsumer = new DataArrayConsumer(DataBytes, TelegramType.Response);
 
             PwmA = dataArrayConsumer.GetSignedDoubleWord();
             PwmB = dataArrayConsumer.GetSignedDoubleWord();

@@ -11,7 +11,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
         public PwmResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, int pwmA, int pwmB) :
             base(destinationAddress, sourceAddress)
         {
-            var dataArrayCreator = new DataArrayCreator(MessageType.Pwm);
+            var dataArrayCreator = new DataArrayCreator(MessageType.MESS_PWM);
 
             dataArrayCreator.AddSignedDoubleWord(pwmA);
             PwmA = pwmA;
@@ -33,7 +33,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
 
             DataBytes = dataBytes as List<byte>;
 
-            var dataArrayConsumer = new DataArrayConsumer(DataBytes, TelegramType.InquireResponse);
+            var dataArrayConsumer = new DataArrayConsumer(DataBytes, TelegramType.Response);
 
             PwmA = dataArrayConsumer.GetSignedDoubleWord();
             PwmB = dataArrayConsumer.GetSignedDoubleWord();

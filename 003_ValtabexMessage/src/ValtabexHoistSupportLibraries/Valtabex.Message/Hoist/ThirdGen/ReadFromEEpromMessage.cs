@@ -49,7 +49,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
                 throw new ArgumentException($"EEPROM address is {eepromDataLength}, but maximum is {memory}");
             }
 
-            var dataArrayCreator = new DataArrayCreator(MessageType.ReadFromEepromMessage);
+            var dataArrayCreator = new DataArrayCreator(MessageType.MESS_READ_FROM_EEPROM);
 
             dataArrayCreator.AddWord(eepromAddress);
             dataArrayCreator.AddByte(eepromDataLength);
@@ -71,7 +71,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
 
             DataBytes = dataBytes as List<byte>;
 
-            var dataArrayConsumer = new DataArrayConsumer(DataBytes, TelegramType.InquireResponse);
+            var dataArrayConsumer = new DataArrayConsumer(DataBytes, TelegramType.Response);
 
             EepromAddress = dataArrayConsumer.GetWord();
             EepromDataLength = dataArrayConsumer.GetByte();

@@ -11,7 +11,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
         public SlaveStateMessage(Valtabex.Message.Enums.DestinationAddress destinationAddress, Valtabex.Message.Enums.SourceAddress sourceAddress, Valtabex.Message.Enums.HBridgeState hBridgeState, Valtabex.Message.Enums.ChargerState chargerState, Valtabex.Message.Enums.PrimaryPowerState powerState, Valtabex.Message.Enums.BrakeState brakeState, Valtabex.Message.Enums.BatteryStateGen3 batteryState, Valtabex.Message.Enums.TimeoutState timeoutState, ushort watt)
             : base(destinationAddress, sourceAddress)
         {
-            var dataArrayCreator = new DataArrayCreator(MessageType.SlaveState);
+            var dataArrayCreator = new DataArrayCreator(MessageType.MESS_SLAVE_STATE);
             dataArrayCreator.AddByte((byte)hBridgeState);
             HBridgeState = hBridgeState;
             dataArrayCreator.AddByte((byte)chargerState);

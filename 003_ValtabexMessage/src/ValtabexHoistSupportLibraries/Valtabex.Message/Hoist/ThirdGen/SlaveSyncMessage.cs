@@ -11,7 +11,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
         public SlaveSyncMessage(Valtabex.Message.Enums.DestinationAddress destinationAddress, Valtabex.Message.Enums.SourceAddress sourceAddress, byte calState)
             : base(destinationAddress, sourceAddress)
         {
-            var dataArrayCreator = new DataArrayCreator(MessageType.SlaveSync);
+            var dataArrayCreator = new DataArrayCreator(MessageType.MESS_SLAVE_SYNC);
             dataArrayCreator.AddByte(calState);
             CalState = calState;
             DataBytes = dataArrayCreator.DataBytes;

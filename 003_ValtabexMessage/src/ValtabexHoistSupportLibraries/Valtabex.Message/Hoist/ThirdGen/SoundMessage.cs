@@ -24,7 +24,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
         public SoundMessage(DestinationAddress destinationAddress, byte soundCount, byte soundLevel, ushort soundOn, ushort soundOff)
             : base(destinationAddress)
         {
-            var dataArrayCreator = new DataArrayCreator(MessageType.Sound);
+            var dataArrayCreator = new DataArrayCreator(MessageType.MESS_SOUND);
             dataArrayCreator.AddByte(soundCount);
             SoundCount = soundCount;
             dataArrayCreator.AddByte(soundLevel);

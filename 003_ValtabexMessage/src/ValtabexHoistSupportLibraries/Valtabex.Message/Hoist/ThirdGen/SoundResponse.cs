@@ -9,7 +9,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
         public SoundResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress)
             : base(destinationAddress, sourceAddress)
         {
-            var dataArrayCreator = new DataArrayCreator(MessageType.Sound);
+            var dataArrayCreator = new DataArrayCreator(MessageType.MESS_SOUND);
             DataBytes = dataArrayCreator.DataBytes;
             TelegramType = TelegramType.Response;
             CreateMessage();

@@ -24,7 +24,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
         public StatClearMessage(DestinationAddress destinationAddress, byte function)
             : base(destinationAddress)
         {
-            var dataArrayCreator = new DataArrayCreator(MessageType.StatClear);
+            var dataArrayCreator = new DataArrayCreator(MessageType.MESS_STAT_CLEAR);
             dataArrayCreator.AddByte(function);
             Function = function;
             DataBytes = dataArrayCreator.DataBytes;

@@ -9,7 +9,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
         public StatClearResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress)
             : base(destinationAddress, sourceAddress)
         {
-            var dataArrayCreator = new DataArrayCreator(MessageType.StatClear);
+            var dataArrayCreator = new DataArrayCreator(MessageType.MESS_STAT_CLEAR);
             DataBytes = dataArrayCreator.DataBytes;
             TelegramType = TelegramType.Response;
             CreateMessage();

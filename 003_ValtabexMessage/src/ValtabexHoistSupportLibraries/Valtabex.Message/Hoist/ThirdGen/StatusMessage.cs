@@ -24,7 +24,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
         public StatusMessage(DestinationAddress destinationAddress)
             : base(destinationAddress)
         {
-            var dataArrayCreator = new DataArrayCreator(MessageType.Status);
+            var dataArrayCreator = new DataArrayCreator(MessageType.MESS_STATUS);
             DataBytes = dataArrayCreator.DataBytes;
             TelegramType = TelegramType.Normal;
             CreateMessage();

@@ -1,6 +1,7 @@
 namespace Valtabex.Message.Hoist.ThirdGen
 {
     using System.Collections.Generic;
+    using static System.String;
     using Enums;
     using HoistParser;
 
@@ -9,7 +10,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
         public StatusMessageResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, uint errorMaskHoist, uint errorMaskComm, ushort strapCommTimeOut, ushort commTimeOut, byte strapCommState, byte commState)
             : base(destinationAddress, sourceAddress)
         {
-            var dataArrayCreator = new DataArrayCreator(MessageType.Status);
+            var dataArrayCreator = new DataArrayCreator(MessageType.MESS_STATUS);
             dataArrayCreator.AddDoubleWord(errorMaskHoist);
             ErrorMaskHoist = errorMaskHoist;
             dataArrayCreator.AddDoubleWord(errorMaskComm);

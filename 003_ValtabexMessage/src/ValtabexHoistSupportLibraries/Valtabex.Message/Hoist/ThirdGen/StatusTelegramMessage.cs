@@ -8,7 +8,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
 
     public class StatusTelegramMessage : RequestMessage
     {
-        private const ModuleState ReservedModuleState = ModuleState.OK;
+        private const ModuleState ReservedModuleState = ModuleState.Firmware;
         private const uint ReservedDoubleWordValue = 0;
 
         #region Constructors
@@ -54,7 +54,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
         }
 
         public StatusTelegramMessage(DestinationAddress destination, SourceAddress sourceAddress,
-            ushort version, ModuleState state = ModuleState.OK, uint reserved2 = 0, uint reserved3 = 0)
+            ushort version, ModuleState state = ModuleState.Firmware, uint reserved2 = 0, uint reserved3 = 0)
             : this(destination, version, state, reserved2, reserved3)
         {
             SetSource(sourceAddress); 

@@ -17,7 +17,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
         public StepForwardMessage(DestinationAddress destinationAddress)
             : base(destinationAddress)
         {
-            var dataArrayCreator = new DataArrayCreator(MessageType.StepForward);
+            var dataArrayCreator = new DataArrayCreator(MessageType.MESS_STEP_FORWARD);
             DataBytes = dataArrayCreator.DataBytes;
             TelegramType = TelegramType.Normal;
             CreateMessage();

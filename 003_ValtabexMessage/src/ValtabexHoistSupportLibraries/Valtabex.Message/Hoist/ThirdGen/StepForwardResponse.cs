@@ -9,7 +9,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
         public StepForwardResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress)
             : base(destinationAddress, sourceAddress)
         {
-            var dataArrayCreator = new DataArrayCreator(MessageType.StepForward);
+            var dataArrayCreator = new DataArrayCreator(MessageType.MESS_STEP_FORWARD);
             DataBytes = dataArrayCreator.DataBytes;
             TelegramType = TelegramType.Response;
             CreateMessage();

@@ -14,7 +14,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
             byte turboSetting, byte overCurrent, byte slaveState)
             : base(destinationAddress, sourceAddress)
         {
-            var dataArrayCreator = new DataArrayCreator(MessageType.StrapData);
+            var dataArrayCreator = new DataArrayCreator(MessageType.MESS_STRAP_DATA);
             dataArrayCreator.AddWord(tacho);
             Tacho = tacho;
             dataArrayCreator.AddByte(state);

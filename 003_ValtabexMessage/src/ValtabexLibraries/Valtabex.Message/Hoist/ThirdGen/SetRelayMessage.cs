@@ -16,7 +16,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
 
         public SetRelayMessage(DestinationAddress destinationAddress, byte value) : base(destinationAddress)
         {
-            DataArrayCreator creator = new DataArrayCreator(MessageType.Relay);
+            DataArrayCreator creator = new DataArrayCreator(MessageType.MESS_SET_RELAY);
             creator.AddByte(value);
             Value = value;
             DataBytes = creator.DataBytes;

@@ -8,7 +8,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
     {
         public SetRelayResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, byte value) : base(destinationAddress, sourceAddress)
         {
-            DataArrayCreator creator = new DataArrayCreator(MessageType.Relay);
+            DataArrayCreator creator = new DataArrayCreator(MessageType.MESS_SET_RELAY);
             creator.AddByte(value);
             Value = value;
             DataBytes = creator.DataBytes;

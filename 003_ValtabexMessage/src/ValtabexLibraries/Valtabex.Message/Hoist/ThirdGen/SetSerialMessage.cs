@@ -23,7 +23,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
                 throw new ArgumentException("Max string length is " + MaxStringLength + " and the parameter string is " + serialNo.Length);
             }
 
-            DataArrayCreator creator = new DataArrayCreator(MessageType.Serial);
+            DataArrayCreator creator = new DataArrayCreator(MessageType.MESS_SET_SERIAL);
             creator.AddString(serialNo);
             SerialNo = serialNo;
             DataBytes = creator.DataBytes;

@@ -8,7 +8,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
     {
         public SetSerialResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress) : base(destinationAddress, sourceAddress)
         {
-            DataArrayCreator creator = new DataArrayCreator(MessageType.Serial);
+            DataArrayCreator creator = new DataArrayCreator(MessageType.MESS_SET_SERIAL);
             DataBytes = creator.DataBytes;
             TelegramType = TelegramType.Response;
 

@@ -16,7 +16,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
 
         public SetServiceMessage(DestinationAddress destinationAddress, uint date) : base(destinationAddress)
         {
-            DataArrayCreator creator = new DataArrayCreator(MessageType.Service);
+            DataArrayCreator creator = new DataArrayCreator(MessageType.MESS_SET_SERVICE);
             creator.AddDoubleWord(date);
             Date = date;
             DataBytes = creator.DataBytes;

@@ -8,7 +8,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
     {
         public SetServiceResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, uint lastServiceDate, uint nextserviceDate) : base(destinationAddress, sourceAddress)
         {
-            DataArrayCreator creator = new DataArrayCreator(MessageType.Service);
+            DataArrayCreator creator = new DataArrayCreator(MessageType.MESS_SET_SERVICE);
             creator.AddDoubleWord(lastServiceDate);
             LastServiceDate = lastServiceDate;
             creator.AddDoubleWord(nextserviceDate);

@@ -16,7 +16,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
 
         public SetSystemIdMessage(DestinationAddress destinationAddress, uint systemId) : base(destinationAddress)
         {
-            DataArrayCreator creator = new DataArrayCreator(MessageType.SystemId);
+            DataArrayCreator creator = new DataArrayCreator(MessageType.MESS_SET_SYSTEM_ID);
             creator.AddDoubleWord(systemId);
             SystemId = systemId;
             DataBytes = creator.DataBytes;

@@ -8,7 +8,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
     {
         public SetSystemIdResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, uint systemId, uint moduleId) : base(destinationAddress, sourceAddress)
         {
-            DataArrayCreator creator = new DataArrayCreator(MessageType.SystemId);
+            DataArrayCreator creator = new DataArrayCreator(MessageType.MESS_SET_SYSTEM_ID);
             creator.AddDoubleWord(systemId);
             SystemId = systemId;
             creator.AddDoubleWord(moduleId);

@@ -16,7 +16,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
 
         public SetTimeMessage(DestinationAddress destinationAddress, uint date, uint time) : base(destinationAddress)
         {
-            DataArrayCreator creator = new DataArrayCreator(MessageType.Time);
+            DataArrayCreator creator = new DataArrayCreator(MessageType.MESS_SET_TIME);
             creator.AddDoubleWord(date);
             Date = date;
             creator.AddDoubleWord(time);

@@ -8,7 +8,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
     {
         public SetTimeResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress) : base(destinationAddress, sourceAddress)
         {
-            DataArrayCreator creator = new DataArrayCreator(MessageType.Time);
+            DataArrayCreator creator = new DataArrayCreator(MessageType.MESS_SET_TIME);
             DataBytes = creator.DataBytes;
             TelegramType = TelegramType.Response;
 

@@ -16,7 +16,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
 
         public ShowParametersMessage(DestinationAddress destinationAddress, byte firstParameter, byte lastParameter) : base(destinationAddress)
         {
-            DataArrayCreator creator = new DataArrayCreator(MessageType.ActuatorParameter);
+            DataArrayCreator creator = new DataArrayCreator(MessageType.MESS_SHOW_PARAMETERS);
             creator.AddByte(firstParameter);
             FirstParameter = firstParameter;
             creator.AddByte(lastParameter);

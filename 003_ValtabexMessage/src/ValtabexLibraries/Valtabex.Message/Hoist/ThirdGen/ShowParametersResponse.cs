@@ -8,7 +8,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
     {
         public ShowParametersResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress) : base(destinationAddress, sourceAddress)
         {
-            DataArrayCreator creator = new DataArrayCreator(MessageType.ActuatorParameter);
+            DataArrayCreator creator = new DataArrayCreator(MessageType.MESS_SHOW_PARAMETERS);
             DataBytes = creator.DataBytes;
             TelegramType = TelegramType.Response;
 

@@ -8,7 +8,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
     {
         public SlaveCommandMessage(DestinationAddress destinationAddress, SourceAddress sourceAddress, ushort newState, ushort pwm) : base(destinationAddress, sourceAddress)
         {
-            DataArrayCreator creator = new DataArrayCreator(MessageType.SlaveCommandMessage);
+            DataArrayCreator creator = new DataArrayCreator(MessageType.MESS_SLAVE_COMMAND);
             creator.AddWord(newState);
             NewState = newState;
             creator.AddWord(pwm);

@@ -9,7 +9,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
         public SlaveDataMessage(DestinationAddress destinationAddress, SourceAddress sourceAddress,
             ushort slaveState, ushort current, ushort voltage, byte direction, byte chargeStatus, byte brakeStatus, ushort slavePwm, byte slaveDirection) : base(destinationAddress, sourceAddress)
         {
-            DataArrayCreator creator = new DataArrayCreator(MessageType.SlaveDataMessage);
+            DataArrayCreator creator = new DataArrayCreator(MessageType.MESS_SLAVE_DATA);
             creator.AddWord(slaveState);
             SlaveState = slaveState;
             creator.AddWord(current);

@@ -23,7 +23,7 @@ namespace Valtabex.Message.WiFi
         public WifiMessageArea(DestinationAddress destinationAddress, SourceAddress sourceAddress, byte controlByte)
             : base(destinationAddress, sourceAddress)
         {
-            var dataBytes = new DataArrayCreator(MessageType.WIFI_AREA);
+            var dataBytes = new DataArrayCreator(MessageType.MESS_WIFI_AREA);
             dataBytes.AddByte(controlByte);
 
             ControlByte = controlByte;
@@ -44,7 +44,7 @@ namespace Valtabex.Message.WiFi
         public WifiMessageArea(DestinationAddress destinationAddress, SourceAddress sourceAddress, byte controlByte, WifiArea area)
             : base(destinationAddress, sourceAddress)
         {
-            var dataBytes = new DataArrayCreator(MessageType.WIFI_AREA);
+            var dataBytes = new DataArrayCreator(MessageType.MESS_WIFI_AREA);
             dataBytes.AddByte(controlByte);
             ControlByte = controlByte;
             dataBytes.AddByte((byte)area);

@@ -22,7 +22,7 @@ namespace Valtabex.Message.WiFi
         public WifiMessageBand(DestinationAddress destinationAddress, SourceAddress sourceAddress, byte controlByte, WifiBand band)
             : base(destinationAddress, sourceAddress)
         {
-            var dataBytes = new DataArrayCreator(MessageType.WIFI_BAND);
+            var dataBytes = new DataArrayCreator(MessageType.MESS_WIFI_BAND);
             dataBytes.AddByte(controlByte);
             ControlByte = controlByte;
             dataBytes.AddByte((byte)band);
@@ -60,7 +60,7 @@ namespace Valtabex.Message.WiFi
         public WifiMessageBand(DestinationAddress destinationAddress, SourceAddress sourceAddress, byte controlByte)
            : base(destinationAddress, sourceAddress)
         {
-            var dataBytes = new DataArrayCreator(MessageType.WIFI_BAND);
+            var dataBytes = new DataArrayCreator(MessageType.MESS_WIFI_BAND);
             dataBytes.AddByte(controlByte);
 
             ControlByte = controlByte;

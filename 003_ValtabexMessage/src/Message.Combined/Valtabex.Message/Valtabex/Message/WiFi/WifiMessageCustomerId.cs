@@ -31,7 +31,7 @@ namespace Valtabex.Message.WiFi
         public WifiMessageCustomerId(DestinationAddress destination, SourceAddress source, byte controlByte)
             : base(destination, source)
         {
-            var dataBytes = new DataArrayCreator(MessageType.WIFI_CUSTOMER_ID);
+            var dataBytes = new DataArrayCreator(MessageType.MESS_WIFI_CUSTOMER_ID);
             dataBytes.AddByte(controlByte);
 
             ControlByte = controlByte;
@@ -56,7 +56,7 @@ namespace Valtabex.Message.WiFi
                 throw new ArgumentException(string.Format("Customer ID is of length {0}, but only {1} bytes are allowed in it", customerId.Length, CustomerIdLength));
             }
 
-            var dataBytes = new DataArrayCreator(MessageType.WIFI_CUSTOMER_ID);
+            var dataBytes = new DataArrayCreator(MessageType.MESS_WIFI_CUSTOMER_ID);
             dataBytes.AddByte(controlByte);
             ControlByte = controlByte;
 

@@ -22,7 +22,7 @@ namespace Valtabex.Message.WiFi
         public WifiMessageDns(DestinationAddress destinationAddress, SourceAddress sourceAddress, byte controlByte)
             : base(destinationAddress, sourceAddress)
         {
-            var dataBytes = new DataArrayCreator(MessageType.WIFI_DNS);
+            var dataBytes = new DataArrayCreator(MessageType.MESS_WIFI_DNS);
             dataBytes.AddByte(controlByte);
 
             ControlByte = (ControlByte)controlByte;
@@ -42,7 +42,7 @@ namespace Valtabex.Message.WiFi
         public WifiMessageDns(DestinationAddress destinationAddress, SourceAddress sourceAddress, byte controlByte, string dns)
             : base(destinationAddress, sourceAddress)
         {
-            var dataBytes = new DataArrayCreator(MessageType.WIFI_DNS);
+            var dataBytes = new DataArrayCreator(MessageType.MESS_WIFI_DNS);
             dataBytes.AddByte(controlByte);
             ControlByte = (ControlByte)controlByte;
             dataBytes.AddString(dns, MaxLength);

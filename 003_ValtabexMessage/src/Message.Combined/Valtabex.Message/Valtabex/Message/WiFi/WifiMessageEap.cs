@@ -21,7 +21,7 @@ namespace Valtabex.Message.WiFi
         public WifiMessageEap(DestinationAddress destinationAddress, SourceAddress sourceAddress, byte controlByte)
             : base(destinationAddress, sourceAddress)
         {
-            var dataBytes = new DataArrayCreator(MessageType.WIFI_EAP);
+            var dataBytes = new DataArrayCreator(MessageType.MESS_WIFI_EAP_METHOD);
             dataBytes.AddByte(controlByte);
 
             ControlByte = controlByte;
@@ -41,7 +41,7 @@ namespace Valtabex.Message.WiFi
         public WifiMessageEap(DestinationAddress destinationAddress, SourceAddress sourceAddress, byte controlByte, EapMethod eapMethod)
             : base(destinationAddress, sourceAddress)
         {
-            var dataBytes = new DataArrayCreator(MessageType.WIFI_EAP);
+            var dataBytes = new DataArrayCreator(MessageType.MESS_WIFI_EAP_METHOD);
             dataBytes.AddByte(controlByte);
             ControlByte = controlByte;
             dataBytes.AddByte((byte)eapMethod);

@@ -24,7 +24,7 @@ namespace Valtabex.Message.WiFi
         public WifiMessageEapPassword(DestinationAddress destinationAddress, SourceAddress sourceAddress, byte controlByte)
             : base(destinationAddress, sourceAddress)
         {
-            var dataBytes = new DataArrayCreator(MessageType.WIFI_EAP_PASSWORD);
+            var dataBytes = new DataArrayCreator(MessageType.MESS_WIFI_EAP_PASSWORD);
             dataBytes.AddByte(controlByte);
 
             ControlByte = controlByte;
@@ -49,7 +49,7 @@ namespace Valtabex.Message.WiFi
                 throw new System.ArgumentException("String has length " + password.Length + " but the max allowed length is " + MaxLength);
             }
 
-            var dataBytes = new DataArrayCreator(MessageType.WIFI_EAP_PASSWORD);
+            var dataBytes = new DataArrayCreator(MessageType.MESS_WIFI_EAP_PASSWORD);
             dataBytes.AddByte(controlByte);
             ControlByte = controlByte;
             dataBytes.AddString(password, MaxLength);

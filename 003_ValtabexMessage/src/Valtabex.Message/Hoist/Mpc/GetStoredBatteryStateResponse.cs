@@ -1,0 +1,40 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+
+namespace Valtabex.Message.Hoist.Mpc
+{
+    public class GetStoredBatteryStateResponse : Message
+    {
+        private const int BatteryStateMaxLength = 2;
+        [Description(("2"))]
+        public Valtabex.Message.Enums.BatteryState[] BatteryState { get; }
+
+        public GetStoredBatteryStateResponse(Valtabex.Message.Enums.DestinationAddress destinationAddress, Valtabex.Message.Enums.SourceAddress sourceAddress, Valtabex.Message.Enums.BatteryState[] BatteryState)
+            : base(destinationAddress, sourceAddress)
+        {
+            TelegramType = Valtabex.Message.Enums.TelegramType.MpcResponse;
+            var dataArray = new Valtabex.Message.HoistParser.DataArrayCreator(Valtabex.Message.Enums.MessageType.MPC_MESSAGE_GET_STORED_BATTERY_STATE, TelegramType);
+            if (BatteryState.Length != BatteryStateMaxLength)
+                throw new ArgumentException("BatteryState has length of " + BatteryState.Length + ", the expected length is " + BatteryStateMaxLength);
+            foreach (var item in BatteryState)
+                dataArray.AddByte((byte)item);
+            this.BatteryState = BatteryState;
+            DataBytes = dataArray.DataBytes;
+            CreateMessage();
+        }
+
+        public GetStoredBatteryStateResponse(Valtabex.Message.Enums.DestinationAddress destinationAddress, Valtabex.Message.Enums.SourceAddress sourceAddress, IEnumerable<byte> dataBytes)
+            : base(destinationAddress, sourceAddress)
+        {
+            TelegramType = Valtabex.Message.Enums.TelegramType.MpcResponse;
+            DataBytes = dataBytes as List<byte>;
+            var dataArray = new Valtabex.Message.HoistParser.DataArrayConsumer(DataBytes, TelegramType);
+            BatteryState = dataArray.GetByteArray(BatteryStateMaxLength).ToArray().Select(i => (Valtabex.Message.Enums.BatteryState)i).ToArray();
+        }
+
+        public override string ToString() =>
+            base.ToString() + ", BatteryState: " + string.Join(", ", BatteryState);
+    }
+}

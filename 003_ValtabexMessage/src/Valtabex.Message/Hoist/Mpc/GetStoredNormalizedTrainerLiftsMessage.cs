@@ -1,0 +1,34 @@
+using System;
+using System.Collections.Generic;
+using Valtabex.Message.Enums;
+
+namespace Valtabex.Message.Hoist.Mpc
+{
+    public class GetStoredNormalizedTrainerLiftsMessage : RequestMessage
+    {
+        protected override int DefaultAttempts { get; } = 3;
+        protected override int DefaultTimeMs { get; } = 1000;
+        
+        protected override Type DefaultResponse { get; } = typeof(GetStoredNormalizedTrainerLiftsResponse);
+
+        public GetStoredNormalizedTrainerLiftsMessage(DestinationAddress destinationAddress) : base(destinationAddress)
+        {
+            TelegramType = TelegramType.MpcRequest;
+            var dataArrayCreator = new HoistParser.DataArrayCreator(MessageType.MPC_MESSAGE_GET_STORED_NORMALIZED_TRAINER_LIFTS, TelegramType);
+            DataBytes = dataArrayCreator.DataBytes;
+            CreateMessage();
+        }
+        
+        public GetStoredNormalizedTrainerLiftsMessage(DestinationAddress destinationAddress,
+            SourceAddress sourceAddress, IEnumerable<byte> dataBytes) : base(destinationAddress)
+        {
+            TelegramType = TelegramType.MpcRequest;
+            DataBytes = dataBytes as List<byte>;
+        }
+
+        public override string ToString()
+        {
+            return $"{base.ToString()}";
+        }
+    }
+}

@@ -1,0 +1,52 @@
+using Valtabex.Message.Enums;
+using Valtabex.Message.HoistParser;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Valtabex.Message.Hoist.Mpc
+{
+    public class SetStoredInstallationCounterMessage : RequestMessage
+    {
+        private const int InstallationCounterMaxLength = 3;
+
+        protected override int DefaultAttempts => 3;
+        protected override int DefaultTimeMs => 1000;
+        protected override System.Type DefaultResponse => typeof(SetStoredInstallationCounterResponse);
+
+        public SetStoredInstallationCounterMessage(DestinationAddress destinationAddress, uint[] InstallationCounter)
+            : base(destinationAddress)
+        {
+            TelegramType = TelegramType.MpcRequest;
+            var dataArrayCreator = new DataArrayCreator((MessageType)MessageType.MPC_MESSAGE_SET_STORED_INSTALLATION_COUNTER, TelegramType);
+            if (InstallationCounter.Length != InstallationCounterMaxLength)
+            {
+                throw new ArgumentException($"InstallationCounter has length of {InstallationCounter.Length}, the expected length is {InstallationCounterMaxLength}");
+            }
+            foreach (var val in InstallationCounter)
+            {
+                dataArrayCreator.AddDoubleWord(val);
+            }
+            this.InstallationCounter = InstallationCounter;
+            DataBytes = dataArrayCreator.DataBytes;
+            CreateMessage();
+        }
+
+        public SetStoredInstallationCounterMessage(DestinationAddress destinationAddress, SourceAddress sourceAddress, IEnumerable<byte> dataBytes)
+            : base(destinationAddress)
+        {
+            TelegramType = TelegramType.MpcRequest;
+            DataBytes = dataBytes as List<byte>;
+            var dataArrayConsumer = new DataArrayConsumer(DataBytes, TelegramType);
+            InstallationCounter = dataArrayConsumer.GetDoubleWordArray(InstallationCounterMaxLength).ToArray();
+        }
+
+        [System.ComponentModel.Description("3")]
+        public uint[] InstallationCounter { get; }
+
+        public override string ToString()
+        {
+            return base.ToString() + ", InstallationCounter: " + string.Join(", ", InstallationCounter);
+        }
+    }
+}

@@ -1,0 +1,29 @@
+using System;
+using System.Collections.Generic;
+using Valtabex.Message.Enums;
+using Valtabex.Message.HoistParser;
+namespace Valtabex.Message.Hoist.Sc
+{
+    public class GetStoredEmergencyLowerCounterMessage : RequestMessage
+    {
+        protected override int DefaultAttempts => 3;
+        protected override int DefaultTimeMs => 1000;
+        protected override Type DefaultResponse => typeof(GetStoredEmergencyLowerCounterResponse);
+        public GetStoredEmergencyLowerCounterMessage(DestinationAddress destinationAddress) : base(destinationAddress)
+        {
+            TelegramType = Enums.TelegramType.ScRequest;
+            var parser = new DataArrayCreator(Enums.MessageType.SC_MESSAGE_GET_STORED_EMERGENCY_LOWER_COUNTER, TelegramType);
+            DataBytes = parser.DataBytes;
+            CreateMessage();
+        }
+        public GetStoredEmergencyLowerCounterMessage(DestinationAddress destinationAddress, SourceAddress sourceAddress, IEnumerable<byte> dataBytes) : base(destinationAddress)
+        {
+            TelegramType = Enums.TelegramType.ScRequest;
+            DataBytes = dataBytes as List<byte>;
+        }
+        public override string ToString()
+        {
+            return base.ToString() ?? "";
+        }
+    }
+}
