@@ -1,4 +1,4 @@
-using Valtabex.Core.Exception;
+using Valtabex.Core.Exceptions;
 using Valtabex.Core.ProductCommunicationHandlers;
 using Valtabex.Core.ProductSerialHandler;
 using Valtabex.Message.Enums;

@@ -3,6 +3,7 @@ namespace Valtabex.Message.Enums
     public enum WiFiModuleType : byte
     {
         WC301 = 0,
-        RS9116 = 1
+        RS9116 = 1,
+        Unknown = 0xFF
     }
 }

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Valtabex.Core.Enums;
-using Valtabex.Core.Exception;
+using Valtabex.Core.Exceptions;
 using Valtabex.Core.Extensions;
 using Valtabex.Core.ProductCommunicationHandlers;
 using Valtabex.Message.Enums;

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Reflection;
 using System;
 using Valtabex.Core.Model;
-using Valtabex.Message.Model;
 using Valtabex.Message.Enums;
 using Valtabex.Core.Features.Settings;
 using Valtabex.Core.Enums;

@@ -3,7 +3,6 @@ using Valtabex.Core.Exceptions.FirmwareUpload;
 using Valtabex.Core.Model;
 using Valtabex.Core.ModuleHandler.Mpc;
 using Valtabex.Core.ModuleHandler.Mpc.Firmware;
-using Valtabex.Core.Security;
 using Valtabex.Message.Attributes;
 using Valtabex.Message.Enums;
 using Valtabex.Message.Link;

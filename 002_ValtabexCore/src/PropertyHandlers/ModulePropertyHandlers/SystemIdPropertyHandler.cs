@@ -1,5 +1,5 @@
 using Valtabex.Core.EventHandlers;
-using Valtabex.Core.Exception;
+using Valtabex.Core.Exceptions;
 using Valtabex.Core.Extensions;
 using Valtabex.Core.Model.Properties;
 using Valtabex.Core.ProductCommunicationHandlers;

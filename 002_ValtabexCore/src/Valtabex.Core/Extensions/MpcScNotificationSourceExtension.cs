@@ -1,5 +1,4 @@
 using Valtabex.Message.Enums;
-using Valtabex.Message.Enums.Valtabex.Message.Enums;
 
 namespace Valtabex.Core.Extensions
 {
@@ -10,13 +9,13 @@ namespace Valtabex.Core.Extensions
             string strDescription = string.Empty;
             switch (source)
             {
-                case MpcScNotificationSource.MPC_LEADER:
+                case MpcScNotificationSource.NOTIFICATION_SOURCE_MPC_LEADER:
                     strDescription = "MPC Leader";
                     break;
-                case MpcScNotificationSource.MPC_FOLLOWER:
+                case MpcScNotificationSource.NOTIFICATION_SOURCE_MPC_FOLLOWER:
                     strDescription = "MPC Follower";
                     break;
-                case MpcScNotificationSource.SC_SIMPLE:
+                case MpcScNotificationSource.NOTIFICATION_SOURCE_SC:
                     strDescription = "Simple Controller";
                     break;
             }

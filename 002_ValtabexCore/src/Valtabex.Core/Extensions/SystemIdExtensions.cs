@@ -1,8 +1,6 @@
-using Valtabex.Core.Constants;
 using Valtabex.Core.Enums;
 using Valtabex.Core.ModuleHandler.ThirdGen.Identification;
 using Valtabex.Message.Enums;
-using Valtabex.Message.Payloads;
 
 namespace Valtabex.Core.Extensions
 {

@@ -10,7 +10,6 @@ using Valtabex.Message.Enums;
 using Valtabex.Core.Modules.MpcPlatform.Md;
 using Valtabex.Core.Utils;
 using Valtabex.Core.Modules.MpcPlatform.Mpc;
-using Valtabex.Core.Config.Products;
 using Valtabex.Core.ModuleHandler.Mpc.Firmware;
 using Valtabex.Core.EventHandlers;
 using Valtabex.Core.Exceptions.FirmwareUpgrade;

@@ -4,7 +4,7 @@ namespace Valtabex.Core.Features.WiFi
 {
     public class WiFiProcessState
     {
-        private const WiFiModuleCommand DefaultWiFiModuleCommandValue = WiFiModuleCommand.None;
+        private const WiFiModuleCommand DefaultWiFiModuleCommandValue = WiFiModuleCommand.NONE;
         private const int DefaultErrorCodeValue = 0;
         private const WiFiModuleType DefaultWiFiModuleTypeValue = WiFiModuleType.Unknown;
         private const string DefaultWiFiFwVersionValue = "";

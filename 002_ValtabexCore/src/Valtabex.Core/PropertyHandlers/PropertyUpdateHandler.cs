@@ -5,7 +5,7 @@ using Valtabex.Core.ClmLogHandler;
 using Valtabex.Core.DateTimeHandler;
 using Valtabex.Core.Enums;
 using Valtabex.Core.EventHandlers;
-using Valtabex.Core.Exception;
+using Valtabex.Core.Exceptions;
 using Valtabex.Core.HoistIdHandler;
 using Valtabex.Core.Model;
 using Valtabex.Core.Model.Properties;

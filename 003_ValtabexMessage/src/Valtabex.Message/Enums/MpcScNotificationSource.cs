@@ -1,4 +1,4 @@
-namespace Valtabex.Message.Enums.Valtabex.Message.Enums
+namespace Valtabex.Message.Enums
 {
     public enum MpcScNotificationSource : byte
     {

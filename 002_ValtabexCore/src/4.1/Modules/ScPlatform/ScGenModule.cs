@@ -14,6 +14,10 @@ using Valtabex.Message.Enums.Sc;
 using Valtabex.Message.Hoist;
 using Valtabex.Message.Hoist.Sc;
 using Valtabex.Message.Link;
+using BatteryCalibrationStep = Valtabex.Message.Enums.Sc.BatteryCalibrationStep;
+using BuzzerLevel = Valtabex.Message.Enums.Sc.BuzzerLevel;
+using ChargeMode = Valtabex.Message.Enums.Sc.ChargeMode;
+using FirmwareMode = Valtabex.Message.Enums.Sc.FirmwareMode;
 
 namespace Valtabex.Core.Modules.ScPlatform
 {

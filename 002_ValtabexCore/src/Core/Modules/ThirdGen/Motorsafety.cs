@@ -3,6 +3,7 @@ using Valtabex.Core.Enums;
 using Valtabex.Core.Exceptions.Config;
 using Valtabex.Core.Extensions;
 using Valtabex.Core.ModuleHandler.ThirdGen.Settings;
+using Setting = Valtabex.Core.ModuleHandler.ThirdGen.Settings.Setting;
 using Valtabex.Core.Model;
 using Valtabex.Message.Enums;
 using Valtabex.Message.Hoist;
@@ -11,8 +12,6 @@ using Valtabex.Message.Hoist.ThirdGen;
 using System.Linq;
 using Valtabex.Core.Exceptions.ThirdGen;
 using Valtabex.Core.Extensions.LiftTypes;
-using static Valtabex.Core.DataStructures.HoistStatsPacket;
-using Valtabex.Core.DataStructures;
 using System.Collections.Generic;
 
 namespace Valtabex.Core.Modules.ThirdGen

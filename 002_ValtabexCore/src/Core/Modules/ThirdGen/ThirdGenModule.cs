@@ -9,12 +9,13 @@ using Valtabex.Core.Exceptions.ThirdGen;
 using Valtabex.Core.ModuleFlags.ThirdGen;
 using Valtabex.Message.Enums;
 using Valtabex.Core.ModuleHandler.ThirdGen.Settings;
+using Setting = Valtabex.Core.ModuleHandler.ThirdGen.Settings.Setting;
 using Valtabex.Message.Hoist.SharedThirdGenMpc;
 using Valtabex.Message.Hoist.ThirdGen;
 using Valtabex.Message.Hoist;
 using Valtabex.Core.Enums;
 using Valtabex.Core.ModuleHandler.ThirdGen.Firmware;
-using Valtabex.Core.ModuleHandler.ThirdGen.Link;
+using Valtabex.Core.ModuleHandler.ThirdGen.Requests;
 using Valtabex.Message.Link;
 
 namespace Valtabex.Core.Modules.ThirdGen
@@ -189,6 +190,11 @@ namespace Valtabex.Core.Modules.ThirdGen
             }
 
             return new SuperFirmwareVersion(version);
+        }
+
+        public override SuperFirmwareVersion GetBootloaderVersion()
+        {
+            return GetBootloaderVersionRaw();
         }
 
         internal SuperFirmwareVersion GetBootloaderVersionRaw()

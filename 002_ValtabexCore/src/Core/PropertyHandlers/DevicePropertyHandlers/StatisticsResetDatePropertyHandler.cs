@@ -1,6 +1,6 @@
 using Valtabex.Core.Enums;
 using Valtabex.Core.EventHandlers;
-using Valtabex.Core.Exception;
+using Valtabex.Core.Exceptions;
 using Valtabex.Core.Extensions;
 using Valtabex.Core.ProductCommunicationHandlers;
 using Valtabex.Core.SettingsHandler;

@@ -1,5 +1,5 @@
 using Valtabex.Core.Enums;
-using Valtabex.Core.Exception;
+using Valtabex.Core.Exceptions;
 using Valtabex.Core.Extensions;
 using Valtabex.Core.Handlers.WiFiHandlers.EapPasswordHandler;
 using Valtabex.Core.Model.Properties.DeviceProperties.WiFiDeviceProperties;

@@ -1,6 +1,6 @@
 using System.Net;
 using Valtabex.Core.Enums;
-using Valtabex.Core.Exception;
+using Valtabex.Core.Exceptions;
 using Valtabex.Core.Extensions;
 using Valtabex.Core.Handlers.WiFiHandlers.GatewayHandler;
 using Valtabex.Core.Model.Properties.DeviceProperties.WiFiDeviceProperties;

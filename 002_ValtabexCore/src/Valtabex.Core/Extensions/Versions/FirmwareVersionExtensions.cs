@@ -1,4 +1,3 @@
-using Valtabex.Core.Constants;
 using Valtabex.Core.Enums;
 
 namespace Valtabex.Core.Extensions.Versions

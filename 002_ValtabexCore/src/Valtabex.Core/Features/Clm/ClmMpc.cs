@@ -1,11 +1,6 @@
 using Valtabex.Core.Enums;
-using Valtabex.Core.Exceptions.Timeout;
-using Valtabex.Core.Helpers.Extensions;
 using Valtabex.Core.Model;
 using Valtabex.Core.Modules.MpcPlatform.Mpc;
-using Valtabex.Message.Communication;
-using Valtabex.Message.MessageType;
-using Valtabex.Message.Module;
 using System;
 using System.Linq;
 

@@ -1,12 +1,7 @@
 using Valtabex.Core.Enums;
-using Valtabex.Core.Exceptions.Timeout;
-using Valtabex.Core.Helpers.Extensions;
 using Valtabex.Core.Model;
 using Valtabex.Core.Modules.ThirdGen.Communication;
 using Valtabex.Core.Modules.ThirdGen;
-using Valtabex.Message.Communication;
-using Valtabex.Message.MessageType;
-using Valtabex.Message.Module;
 using System;
 using System.Linq;
 

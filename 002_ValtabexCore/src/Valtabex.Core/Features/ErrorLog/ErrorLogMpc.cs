@@ -1,5 +1,4 @@
 using Valtabex.Core.EventHandlers;
-using Valtabex.Core.Helpers;
 using Valtabex.Core.Model;
 using Valtabex.Core.Modules.MpcPlatform.Mpc;
 using System.Collections.Generic;

@@ -1,5 +1,4 @@
 using Valtabex.Core.EventHandlers;
-using Valtabex.Core.Helpers;
 using Valtabex.Core.ModuleHandler.Mpc.Clm;
 using Valtabex.Core.Modules.MpcPlatform.Mpc;
 using Valtabex.Core.Model;

@@ -1,17 +1,10 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
-using Valtabex.Message.Codec;
-using Valtabex.Message.Frame;
 using Valtabex.Message.Enums;
-using Valtabex.Message.Hoist.GeneralPurpose;
-using Valtabex.Message.Module;
 using Valtabex.Core.Enums;
-using Valtabex.Core.Extensions.Module;
-using Valtabex.Message.Module.GeneralPurpose;
 using Valtabex.Core.ModuleHandler.ThirdGen.Clm;
 using Valtabex.Core.EventHandlers;
-using Valtabex.Core.Helpers;
 using Valtabex.Core.Model;
 
 namespace Valtabex.Core.Features.LiftLog

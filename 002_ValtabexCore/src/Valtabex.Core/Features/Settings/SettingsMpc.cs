@@ -199,7 +199,7 @@ namespace Valtabex.Core.Features.Settings
     /// Retrieves the LiftTurboWeight Settings(it can be null)
     /// </summary>
     /// <returns></returns>
-    public LiftTurboWeightSettings? GetLiftTurboWeightSettings()
+    public LiftTurboWeightSettings GetLiftTurboWeightSettings()
     {
       return Product.GetMpcModules().First().GetLiftTurboWeightSettings();
     }

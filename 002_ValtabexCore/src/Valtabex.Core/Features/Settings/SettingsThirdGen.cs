@@ -2,15 +2,10 @@ using System;
 using System.Linq;
 using System.Net;
 using System.Threading;
-using Valtabex.Communication.Udp;
 using Valtabex.Core.Enums;
 using Valtabex.Core.Extensions;
 using Valtabex.Core.Model;
-using Valtabex.Core.Modules.ThirdGen.Calibration;
 using Valtabex.Core.Modules.ThirdGen.Communication;
-using Valtabex.Core.Modules.ThirdGen.Configuration;
-using Valtabex.Core.Modules.ThirdGen.External;
-using Valtabex.Core.Modules.ThirdGen.MotionPilot;
 using ValtabexBuzzerLevel = Valtabex.Message.Enums.BuzzerLevel;
 
 namespace Valtabex.Core.Features.Settings
@@ -387,7 +382,7 @@ namespace Valtabex.Core.Features.Settings
 
             IPAddress dns1;
             IPAddress dns2;
-            if (dnsMode == DNSMode.Auto)
+            if (dnsMode == DnsMode.Auto)
             {
                 dns1 = new IPAddress(0);
                 dns2 = new IPAddress(0);
@@ -429,11 +424,11 @@ namespace Valtabex.Core.Features.Settings
                 {
                     commModule.SetWiFiDNSIPAddress1(ipSettings.PreferredDns);
                     commModule.SetWiFiDNSIPAddress2(ipSettings.AlternativeDns);
-                    commModule.SetWiFiDNSMode(DNSMode.Auto);
+                    commModule.SetWiFiDNSMode(DnsMode.Auto);
                 }
                 else
                 {
-                    commModule.SetWiFiDNSMode(DNSMode.Manual);
+                    commModule.SetWiFiDNSMode(DnsMode.Manual);
                     commModule.SetWiFiDNSIPAddress1(ipSettings.PreferredDns);
                     commModule.SetWiFiDNSIPAddress2(ipSettings.AlternativeDns);
                 }

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Threading;
 using Valtabex.Core.EventHandlers;
 using Valtabex.Core.Model;
-using Valtabex.Core.ModuleHandler.Log.Logging;
 using Valtabex.Core.ModuleHandler.Mpc.WiFi;
 using Valtabex.Core.Modules.MpcPlatform.Mpc;
 

@@ -13,12 +13,12 @@ namespace Valtabex.Core.Model
         /// </summary>
         /// <param name="IPAddress1">Preferred IPAddress</param>
         /// <param name="IPAddress2">Alternative IPAddress</param>
-        /// <param name="DNSMode">Mode being used</param>
-        public DnsInfo(IPAddress IPAddress1, IPAddress IPAddress2, DNSMode DNSMode)
+        /// <param name="DnsMode">Mode being used</param>
+        public DnsInfo(IPAddress IPAddress1, IPAddress IPAddress2, DnsMode DnsMode)
         {
             this.IPAddress1 = IPAddress1;
             this.IPAddress2 = IPAddress2;
-            this.DNSMode = DNSMode;
+            this.DnsMode = DnsMode;
         }
 
 
@@ -34,9 +34,9 @@ namespace Valtabex.Core.Model
         public IPAddress IPAddress2 { get; }
 
         /// <summary>
-        /// Gets the used DNSMode
+        /// Gets the used DnsMode
         /// </summary>
-        public DNSMode DNSMode { get; }
+        public DnsMode DnsMode { get; }
 
 
         /// <summary>
@@ -48,7 +48,7 @@ namespace Valtabex.Core.Model
             return $"DNS found network info; IsRead: " +
                    $"IPAddress1: {IPAddress1}; " +
                    $"IPAddress2: {IPAddress2}; " +
-                   $"DNSMode: {DNSMode};";
+                   $"DnsMode: {DnsMode};";
         }
     }
 

@@ -182,7 +182,7 @@ namespace Valtabex.Core.ProductFeatureHandler
                 case ProductType.Beta:
                 case ProductType.Gamma:
                     return SlowTurbo;
-                case ProductType.Floorlifter:
+                case ProductType.FloorLifter:
                     return speed;
                 case ProductType.Delta:
                 case ProductType.Epsilon:

@@ -1,6 +1,6 @@
 using Valtabex.Core.CountersHandler;
 using Valtabex.Core.Enums;
-using Valtabex.Core.Exception;
+using Valtabex.Core.Exceptions;
 using Valtabex.Core.Model.Properties;
 using Valtabex.Core.ProductCommunicationHandlers;
 using Valtabex.Message.Enums;

@@ -1,7 +1,7 @@
 using Valtabex.Core.CountersHandler;
 using Valtabex.Core.Enums;
 using Valtabex.Core.EventHandlers;
-using Valtabex.Core.Exception;
+using Valtabex.Core.Exceptions;
 using Valtabex.Core.Model;
 using Valtabex.Core.Model.Properties;
 using Valtabex.Core.ProductCommunicationHandlers;

@@ -6,7 +6,7 @@ using Valtabex.Core.ProductCommunicationHandlers;
 using Valtabex.Core.EventHandlers;
 using Valtabex.Message.Hoist;
 using Valtabex.Message.Enums;
-using Valtabex.Core.Exception;
+using Valtabex.Core.Exceptions;
 using Valtabex.Core.Enums;
 
 namespace Valtabex.Core.PropertyHandlers.ProductPropertyHandlers

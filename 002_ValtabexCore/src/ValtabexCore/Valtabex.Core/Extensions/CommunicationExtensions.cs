@@ -1,5 +1,5 @@
 using System;
-using Valtabex.Core.Exception;
+using Valtabex.Core.Exceptions;
 using Valtabex.Message.CommunicationWrapper;
 using Valtabex.Message.Hoist;
 

@@ -1,6 +1,6 @@
 using System;
 
-namespace Valtabex.Core.Exception
+namespace Valtabex.Core.Exceptions.ThirdGen
 {
 	public class ClearClmLogException : System.Exception
 	{
@@ -10,6 +10,11 @@ namespace Valtabex.Core.Exception
 			base(string.Format("CLM log was requested to be cleared, but the remaining number of CLM log items is {0}", remainingNumberOfClmLogItems))
         {
 			RemainingNumberOfCLMLogItems = remainingNumberOfClmLogItems;
+		}
+
+		public ClearClmLogException(uint remainingNumberOfClmLogItems)
+			: this((int)remainingNumberOfClmLogItems)
+		{
 		}
 	}
 }

@@ -2,7 +2,7 @@ using System;
 using Valtabex.Core.CountersHandler;
 using Valtabex.Core.Enums;
 
-namespace Valtabex.Core.Exception
+namespace Valtabex.Core.Exceptions
 {
 	public class CounterUnavailableException : System.Exception
 	{

@@ -1,7 +1,8 @@
+using Valtabex.Message.Enums;
 using System;
 using Valtabex.Core.Enums;
 
-namespace Valtabex.Core.Exception
+namespace Valtabex.Core.Exceptions.ThirdGen
 {
 	public class CounterWriteException : System.Exception
 	{
@@ -13,6 +14,14 @@ namespace Valtabex.Core.Exception
 			Module = module;
 			RequestedValue = requestedValue;
 			RemainingValue = remainingValue;
+		}
+
+		public CounterWriteException(ushort counterIndex, DestinationAddress module, uint requestedValue, uint remainingValue)
+			: base($"Counter {counterIndex} was requested to be written to {requestedValue} on module {module}, but its value remains {remainingValue}")
+		{
+			CounterIndex = counterIndex;
+			RequestedValue = (int)requestedValue;
+			RemainingValue = (int)remainingValue;
 		}
 
 		public int CounterIndex { get; }

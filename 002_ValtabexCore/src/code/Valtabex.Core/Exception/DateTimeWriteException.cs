@@ -1,7 +1,7 @@
 using System;
 using Valtabex.Core.Enums;
 
-namespace Valtabex.Core.Exception
+namespace Valtabex.Core.Exceptions
 {
 	public class DateTimeWriteException : System.Exception
 	{

@@ -1,7 +1,7 @@
 using Valtabex.Core.Enums;
 using Valtabex.Message.Enums;
 
-namespace Valtabex.Core.Exception
+namespace Valtabex.Core.Exceptions
 {
 	public class ModuleStateException : System.Exception
 	{

@@ -1,6 +1,6 @@
 using Valtabex.Message.Enums;
 
-namespace Valtabex.Core.Exception
+namespace Valtabex.Core.Exceptions
 {
 	public class
 		ProductSerialWriteException : System.Exception

@@ -2,7 +2,7 @@ using Valtabex.Core.Model.Properties;
 using Valtabex.Core.PropertyHandlers;
 using System;
 
-namespace Valtabex.Core.Exception
+namespace Valtabex.Core.Exceptions
 {
 	public class PropertyUpdateException : System.Exception
 	{

@@ -1,6 +1,6 @@
 using System;
 
-namespace Valtabex.Core.Exception
+namespace Valtabex.Core.Exceptions
 {
 	public class ReadClmLogException : System.Exception	
 	{

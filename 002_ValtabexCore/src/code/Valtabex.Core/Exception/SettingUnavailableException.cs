@@ -1,7 +1,7 @@
 using Valtabex.Core.SettingsHandler;
 using Valtabex.Message.Enums;
 
-namespace Valtabex.Core.Exception
+namespace Valtabex.Core.Exceptions.ThirdGen.ModuleSettings
 {
 	public class SettingUnavailableException : System.Exception
 	{
@@ -9,6 +9,12 @@ namespace Valtabex.Core.Exception
 			: base($"Setting {setting.Index} does not exists on module {module}")
 		{
 			Setting = setting;
+			Module = module;
+		}
+
+		public SettingUnavailableException(ushort settingIndex, DestinationAddress module)
+			: base($"Setting {settingIndex} does not exists on module {module}")
+		{
 			Module = module;
 		}
 

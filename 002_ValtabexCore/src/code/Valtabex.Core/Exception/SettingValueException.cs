@@ -1,7 +1,7 @@
 using Valtabex.Core.SettingsHandler;
 using Valtabex.Message.Enums;
 
-namespace Valtabex.Core.Exception
+namespace Valtabex.Core.Exceptions.ThirdGen.ModuleSettings
 {
 	public class SettingValueException : System.Exception
 	{
@@ -10,6 +10,13 @@ namespace Valtabex.Core.Exception
 			: base($"Setting {setting.Index} was requested to be written to {requestedValue} on module {module}, but its value remains {setting.Value}")
 		{
 			Setting = setting;
+			Module = module;
+			RequestedValue = requestedValue;
+		}
+
+		public SettingValueException(ushort settingIndex, DestinationAddress module, ushort requestedValue, uint remainingValue)
+			: base($"Setting {settingIndex} was requested to be written to {requestedValue} on module {module}, but its value remains {remainingValue}")
+		{
 			Module = module;
 			RequestedValue = requestedValue;
 		}

@@ -1,4 +1,6 @@
-namespace Valtabex.Core.Exception
+using Valtabex.Message.Hoist;
+
+namespace Valtabex.Core.Exceptions.ThirdGen
 {
 	public class ValueWriteException : System.Exception
 	{
@@ -6,5 +8,10 @@ namespace Valtabex.Core.Exception
 			base("Failed to write a value into the product")
 		{
 		} 
+
+		public ValueWriteException(RequestMessage request) :
+			base($"Failed to write a value into the product with {request}")
+		{
+		}
 	}
 }

@@ -1,6 +1,6 @@
 using System;
 
-namespace Valtabex.Core.Exception
+namespace Valtabex.Core.Exceptions
 {
 	class WiFiParameterStringEmptyException : System.Exception
 	{

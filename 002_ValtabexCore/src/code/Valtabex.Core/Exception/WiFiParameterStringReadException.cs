@@ -1,7 +1,7 @@
 using System;
 using Valtabex.Message.Enums;
 
-namespace Valtabex.Core.Exception
+namespace Valtabex.Core.Exceptions
 {
 	public class WiFiParameterStringReadException : System.Exception
 	{

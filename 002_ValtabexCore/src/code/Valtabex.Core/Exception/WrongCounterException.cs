@@ -1,6 +1,6 @@
 using Valtabex.Core.Enums;
 
-namespace Valtabex.Core.Exception
+namespace Valtabex.Core.Exceptions
 {
 	public class WrongCounterException : System.Exception
 	{

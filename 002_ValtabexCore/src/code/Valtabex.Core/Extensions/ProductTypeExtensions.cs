@@ -1,6 +1,6 @@
 using System.ComponentModel;
 using System.Reflection;
-using Valtabex.Core.Enums;
+using Valtabex.Message.Enums;
 
 namespace Valtabex.Core.Extensions
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Valtabex.Core.Modules.ThirdGen.HandControl;
 using Valtabex.Core.ModuleHandler.ThirdGen.Bootloader;
 using Valtabex.Message.Enums;
-using Valtabex.Message.Hoist.Bootloader.ThirdGen;
 
 namespace Valtabex.Core.Identification.States.ThirdGen
 {

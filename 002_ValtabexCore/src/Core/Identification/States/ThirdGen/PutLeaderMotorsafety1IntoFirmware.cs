@@ -5,7 +5,6 @@ using Valtabex.Core.Modules.ThirdGen;
 using Valtabex.Core.Modules.ThirdGen.HandControl;
 using Valtabex.Core.ModuleHandler.ThirdGen.Bootloader;
 using Valtabex.Message.Enums;
-using Valtabex.Message.Hoist.Bootloader.ThirdGen;
 
 namespace Valtabex.Core.Identification.States.ThirdGen
 {

@@ -4,7 +4,6 @@ using System.Diagnostics;
 using Valtabex.Core.Enums;
 using Valtabex.Core.Features.Battery;
 using Valtabex.Core.Features.Clm;
-using Valtabex.Core.Features.ConnectionSettings;
 using Valtabex.Core.Features.ErrorLog;
 using Valtabex.Core.Features.LiftLog;
 using Valtabex.Core.Features.Notification;
@@ -20,24 +19,11 @@ using Valtabex.Core.Modules.MpcPlatform.Md;
 using Valtabex.Core.Modules.MpcPlatform.Mpc;
 using Valtabex.Core.Modules.MpcPlatform.WiFi;
 using Valtabex.Core.Modules.ThirdGen.HandControl;
-using Valtabex.Core.Modules.ThirdGen.Leader;
-using Valtabex.Core.Modules.ThirdGen.MotorControl;
-using Valtabex.Core.Modules.ThirdGen.Motors;
-using Valtabex.Core.Modules.ThirdGen.Safety;
-using Valtabex.Core.Modules.ThirdGen.Scale;
-using Valtabex.Core.Modules.ThirdGen.Sensor;
-using Valtabex.Core.Modules.ThirdGen.Squirrel;
-using Valtabex.Core.Modules.ThirdGen.Torch;
-using Valtabex.Core.Modules.ThirdGen.VerticalAxis;
-using Valtabex.Core.Modules.ThirdGen.WiFiRemote;
-using Valtabex.Core.Modules.Touch;
-using Valtabex.Core.Startup.State;
-using Valtabex.Core.WiFiLogic;
 using Valtabex.Message.Enums;
 using Valtabex.Message.Hoist;
 using Valtabex.Message.Hoist.Mpc;
 using Valtabex.Message.Hoist.ThirdGen;
-using IdentificationType = Valtabex.Core.Startup.State.IdentificationType;
+using IdentificationType = Valtabex.Core.Enums.IdentificationType;
 
 // ReSharper disable once CheckNamespace
 namespace Valtabex.Core.Identification.States.Mpc

@@ -1,6 +1,6 @@
 using System.Threading;
 using Valtabex.Core.Enums;
-using Valtabex.Core.ModuleHandler.ThirdGen.Link;
+using Valtabex.Core.ModuleHandler.ThirdGen.Requests;
 using Valtabex.Message.Enums;
 using Valtabex.Message.Exceptions;
 using Valtabex.Message.Hoist.ThirdGen;

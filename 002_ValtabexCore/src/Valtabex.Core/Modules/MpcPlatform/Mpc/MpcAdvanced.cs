@@ -168,12 +168,12 @@ namespace Valtabex.Core.Modules.MpcPlatform.Mpc
             }
         }
 
-        internal Core.Enums.EapMethod GetEapMethod() {
+        internal EapMethod GetEapMethod() {
             var response = (GetWifiEapMethodResponse)Link.Send(new GetWifiEapMethodMessage(Address));
-            return (Core.Enums.EapMethod)response.MethodType;
+            return (EapMethod)response.MethodType;
         }
 
-        internal void SetWiFiEapMethod(Core.Enums.EapMethod method) {
+        internal void SetWiFiEapMethod(EapMethod method) {
             Link.Send(new SetWifiEapMethodMessage(Address, (WifiEapMethod)(byte)method));
 
             var setMessage = new SetWifiEapMethodMessage(Address, (WifiEapMethod)(byte)method);

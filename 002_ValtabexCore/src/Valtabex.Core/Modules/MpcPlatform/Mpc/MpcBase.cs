@@ -1,5 +1,4 @@
 using System.Threading;
-using Valtabex.Communication.Connection;
 using Valtabex.Core.Model;
 using Valtabex.Message.Enums;
 using Valtabex.Message.Hoist.Mpc;

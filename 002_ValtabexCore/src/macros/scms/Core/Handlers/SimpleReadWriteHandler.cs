@@ -1,5 +1,5 @@
 using System;
-using Valtabex.Core.Exception;
+using Valtabex.Core.Exceptions;
 using Valtabex.Core.ProductCommunicationHandlers;
 
 namespace Valtabex.Core.Handlers

@@ -6,7 +6,7 @@ using Valtabex.Message.Hoist;
 using Valtabex.Message.Hoist.ThirdGen;
 using Valtabex.Message.Link;
 
-namespace Valtabex.Core.ModuleHandler.ThirdGen.Link
+namespace Valtabex.Core.ModuleHandler.ThirdGen.Requests
 {
     public static class ThirdGenRequestHandler
     {

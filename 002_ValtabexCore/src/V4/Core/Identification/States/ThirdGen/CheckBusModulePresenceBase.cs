@@ -4,7 +4,7 @@ using Valtabex.Core.Extensions.Versions;
 using Valtabex.Core.ModuleErrors.ThirdGen;
 using Valtabex.Core.ModuleFlags.ThirdGen;
 using Valtabex.Core.ModuleHandler.ThirdGen.Bootloader;
-using Valtabex.Core.ModuleHandler.ThirdGen.Link;
+using Valtabex.Core.ModuleHandler.ThirdGen.Requests;
 using Valtabex.Core.Modules.ThirdGen;
 using Valtabex.Core.Modules.ThirdGen.HandControl;
 using Valtabex.Core.Model;

@@ -11,6 +11,7 @@ using Valtabex.Message.Hoist;
 using Valtabex.Message.Hoist.SharedThirdGenMpc;
 using Valtabex.Message.Hoist.ThirdGen;
 using Valtabex.Message.WiFi;
+using DnsMode = Valtabex.Core.Enums.DnsMode;
 
 namespace Valtabex.Core.Modules.ThirdGen.Communication
 {
@@ -524,18 +525,18 @@ namespace Valtabex.Core.Modules.ThirdGen.Communication
         /// <summary>
         /// Gets the wifi DNS mode
         /// </summary>
-        public DNSMode GetWiFiDNSMode()
+        public DnsMode GetWiFiDNSMode()
         {
             var message = new RequestWrapper(new WifiMessageDns(Address, SourceAddress.Interface, 0x80))
                     .SetResponse(typeof(WifiMessageDns));
 
             if ((((Link.Send(message) as WifiMessageDns).ControlByte & (int)WiFiMessageControlFlag.DnsSkip) > 0))
             {
-                return DNSMode.Auto;
+                return DnsMode.Auto;
             }
             else
             {
-                return DNSMode.Manual;
+                return DnsMode.Manual;
             }
         }
 
@@ -543,19 +544,19 @@ namespace Valtabex.Core.Modules.ThirdGen.Communication
         /// Sets the wifi DNS mode
         /// </summary>
         /// <param name="mode">DNS mode</param>
-        public void SetWiFiDNSMode(DNSMode mode)
+        public void SetWiFiDNSMode(DnsMode mode)
         {
             switch (mode)
             {
-                case DNSMode.Auto:
+                case DnsMode.Auto:
                     SetWiFiDNSModeToAuto();
                     break;
 
-                case DNSMode.Skip:
+                case DnsMode.Skip:
                     SetWiFiDNSModeToSkip();
                     break;
 
-                case DNSMode.Manual:
+                case DnsMode.Manual:
                     var address = GetWiFiDNSIPAddress(WiFiMessageControlFlag.DnsOne);
                     SetWiFiDNSIPAddress(address, WiFiMessageControlFlag.DnsOne, false);
                     break;
@@ -623,7 +624,7 @@ namespace Valtabex.Core.Modules.ThirdGen.Communication
             bool wasSetToAuto = false;
             if (preserveMode)
             {
-                wasSetToAuto = (GetWiFiDNSMode() == DNSMode.Auto);
+                wasSetToAuto = (GetWiFiDNSMode() == DnsMode.Auto);
             }
 
             var message = new RequestWrapper(new WifiMessageDns(Address, SourceAddress.Interface, (byte)(0 | (byte)dnsAddress), address.ToString())).SetResponse(typeof(WifiMessageResponse));
@@ -671,7 +672,7 @@ namespace Valtabex.Core.Modules.ThirdGen.Communication
             {
                 Link.Send(message);
                 System.Threading.Thread.Sleep(100);
-                if (GetWiFiDNSMode() == DNSMode.Auto) return;
+                if (GetWiFiDNSMode() == DnsMode.Auto) return;
             }
             throw new ValueWriteException(message);
         }
@@ -688,7 +689,7 @@ namespace Valtabex.Core.Modules.ThirdGen.Communication
             {
                 Link.Send(message);
                 System.Threading.Thread.Sleep(100);
-                if (GetWiFiDNSMode() == default(DNSMode)) return;
+                if (GetWiFiDNSMode() == default(DnsMode)) return;
             }
             throw new ValueWriteException(message);
         }

@@ -1,0 +1,10 @@
+namespace Valtabex.Core.Enums
+{
+    public enum ChargeMethod
+    {
+        Unknown,
+        Permanent,
+        PermanentMuted,
+        Docking
+    }
+}

@@ -1,0 +1,12 @@
+namespace Valtabex.Core.Enums
+{
+    public enum FirmwareUpgradeStatus
+    {
+        UpgradeNotNeeded,
+        UploadStarted,
+        Uploading,
+        UploadFinished,
+        UpdateStarted,
+        UpdateFinished
+    }
+}

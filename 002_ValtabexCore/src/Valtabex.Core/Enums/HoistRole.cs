@@ -1,0 +1,8 @@
+namespace Valtabex.Core.Enums
+{
+    public enum HoistRole
+    {
+        LeaderHoist,
+        FollowerHoist
+    }
+}

@@ -1,0 +1,10 @@
+namespace Valtabex.Core.Enums
+{
+    public enum HorizontalSpeed
+    {
+        Unknown,
+        Normal,
+        Reduced,
+        Slow
+    }
+}

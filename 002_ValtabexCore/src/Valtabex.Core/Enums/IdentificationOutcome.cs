@@ -1,0 +1,9 @@
+namespace Valtabex.Core.Enums
+{
+    public enum IdentificationOutcome
+    {
+        ProductFound,
+        NoProductFound,
+        UnexpectedError
+    }
+}

@@ -1,0 +1,8 @@
+namespace Valtabex.Core.Enums
+{
+    public enum IdentificationType
+    {
+        Full,
+        Basic
+    }
+}

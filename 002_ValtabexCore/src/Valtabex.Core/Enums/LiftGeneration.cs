@@ -1,0 +1,9 @@
+namespace Valtabex.Core.Enums
+{
+    public enum LiftGeneration
+    {
+        Gen3,
+        Mpc,
+        Sc
+    }
+}

@@ -1,0 +1,11 @@
+
+namespace Valtabex.Core.Exceptions.Identification
+{
+	public class IdentificationTreeException : System.Exception
+	{
+		public IdentificationTreeException(string message)
+			: base(message)
+		{
+		}
+	}
+}
