@@ -22,7 +22,7 @@ namespace Valtabex.Core.Utils
                 settings = new List<AddressSetting>()
             };            
 
-            DestinationAddress scAddress = DestinationAddress.SteeringUnit;            
+            DestinationAddress scAddress = DestinationAddress.SimpleController;            
             Setting currentSetting = (Setting)defaultSetting.Clone();
             ISettingsSc settingsSc = product.GetFeature<ISettingsSc>();
             LiftTurboSettings liftTurboSetting = settingsSc.GetLiftTurboSettings();

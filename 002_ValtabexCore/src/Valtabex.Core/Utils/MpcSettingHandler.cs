@@ -28,10 +28,10 @@ namespace Valtabex.Core.Utils
             hoist.productType = product.Type; //default
             hoist.settings = new List<AddressSetting>();
             List<DestinationAddress> addresses = new List<DestinationAddress>();
-            addresses.Add(DestinationAddress.Lift);
+            addresses.Add(DestinationAddress.Mpc_Leader);
             if (product.Type == ProductType.MPC3)
             {
-                addresses.Add(DestinationAddress.MpcSlave);
+                addresses.Add(DestinationAddress.Mpc_Follower);
             }
             foreach (DestinationAddress add in addresses)
             {
@@ -68,7 +68,7 @@ namespace Valtabex.Core.Utils
                 GetHoistSettingsResponse hoistSet = link.Send(new GetHoistSettingsMessage(add)) as GetHoistSettingsResponse;
                 setting.HoistSwlKg = hoistSet.SwlKg;
                 setting.HoistDualMotor = hoistSet.DualMotor;
-                if (add == DestinationAddress.Lift)
+                if (add == DestinationAddress.Mpc_Leader)
                 {
                     hoist.productType = hoistSet.Type;
                 }
@@ -82,7 +82,7 @@ namespace Valtabex.Core.Utils
                 setting.NotificationBuzzerLevel = (byte)notSet.BuzzerLevel;
                 GetHoistProductInfoResponse prodInfo = link.Send(new GetHoistProductInfoMessage(add)) as GetHoistProductInfoResponse;
                 setting.SerialNumber = (long)prodInfo.SerialNumber;
-                if (add == DestinationAddress.Lift)
+                if (add == DestinationAddress.Mpc_Leader)
                 {
                     hoist.productNumber = prodInfo.ProductNumber;
                 }
@@ -259,7 +259,7 @@ namespace Valtabex.Core.Utils
                     MergeDictionaryIntoSetting(setting, reducedSpeedSettings);
                 }
                 bool rebootNeeded = false;
-                if (address == DestinationAddress.Lift)
+                if (address == DestinationAddress.Mpc_Leader)
                 {
                     bool currentTwin = (link.Send(new GetHoistSettingsMessage(address)) as GetHoistSettingsResponse).Twin;
                     if (currentTwin != setting.HoistTwinEnabled)
@@ -282,7 +282,7 @@ namespace Valtabex.Core.Utils
                 uint next = (uint)setting.ServiceNextServiceDate;
                 if (!setServiceDateAndWiFi)
                 {
-                    GetServiceSettingsResponse currentServiceRes = link.Send(new GetServiceSettingsMessage(DestinationAddress.Lift)) as GetServiceSettingsResponse;
+                    GetServiceSettingsResponse currentServiceRes = link.Send(new GetServiceSettingsMessage(DestinationAddress.Mpc_Leader)) as GetServiceSettingsResponse;
                     last = currentServiceRes.LastServiceDate;
                     next = currentServiceRes.NextServiceDate;
                 }
@@ -343,7 +343,7 @@ namespace Valtabex.Core.Utils
             foreach (MpcCounter c in Enum.GetValues(typeof(MpcCounter)))
             {
                 string s = string.Format("Valtabex.Message.Hoist.Mpc.Get{0}Message, Valtabex.Message", c.ToString());
-                List<object> arguments = new List<object> { DestinationAddress.Lift };
+                List<object> arguments = new List<object> { DestinationAddress.Mpc_Leader };
 
                 RequestMessage msg = (RequestMessage)Activator.CreateInstance(Type.GetType(s), arguments.ToArray());
 
@@ -397,7 +397,7 @@ namespace Valtabex.Core.Utils
                 foreach (Counter c in counters)
                 {
                     string s = string.Format("Valtabex.Message.Hoist.Mpc.Set{0}Message, Valtabex.Message", c.name);
-                    List<object> arguments = new List<object> { DestinationAddress.Lift };
+                    List<object> arguments = new List<object> { DestinationAddress.Mpc_Leader };
                     object valueObject = null;
                     foreach (PropertyInfo prop in (from x in Type.GetType(s).GetProperties() where x.CustomAttributes.Count() > 0 select x).ToList())
                     {
@@ -438,7 +438,7 @@ namespace Valtabex.Core.Utils
 
         public void ClearAllCounters(ILink link)
         {
-            List<object> arguments = new List<object> { DestinationAddress.Lift };
+            List<object> arguments = new List<object> { DestinationAddress.Mpc_Leader };
             foreach (MpcCounter c in Enum.GetValues(typeof(MpcCounter)))
             {
                 string s = string.Format("Valtabex.Message.Hoist.Mpc.Set{0}Message, Valtabex.Message", c);

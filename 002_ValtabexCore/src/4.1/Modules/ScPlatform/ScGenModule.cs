@@ -23,7 +23,7 @@ namespace Valtabex.Core.Modules.ScPlatform
 {
   public class ScGenModule : Module
   {
-    public virtual DestinationAddress Address => DestinationAddress.ADDR_HOIST;
+    public virtual DestinationAddress Address => DestinationAddress.SimpleController;
 
     public Link Link => (Link)Product.Link;
 

@@ -82,7 +82,7 @@ namespace Valtabex.Core.Modules.MpcPlatform.WiFi
             while (repeat)
             {
                 Thread.Sleep(500);
-                GetWifiFwUpgradeStatusMessage msgUpgradeStatus = new GetWifiFwUpgradeStatusMessage(DestinationAddress.LeaderHoistModule);
+                GetWifiFwUpgradeStatusMessage msgUpgradeStatus = new GetWifiFwUpgradeStatusMessage(DestinationAddress.Mpc_Leader);
                 if (((GetWifiFwUpgradeStatusResponse)Link.Send(msgUpgradeStatus)).UpgradeDone)
                     repeat = false;
             }

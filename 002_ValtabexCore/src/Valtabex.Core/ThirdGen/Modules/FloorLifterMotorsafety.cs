@@ -5,7 +5,7 @@ namespace Valtabex.Core.Modules.ThirdGen
 
     public class FloorLifterMotorsafety : Motorsafety
     {
-        public FloorLifterMotorsafety() : base(DestinationAddress.FloorlifterMotorsafety1)
+        public FloorLifterMotorsafety() : base(DestinationAddress.Master_MS1)
         {
         }
 

@@ -5,7 +5,7 @@ namespace Valtabex.Core.Modules.ThirdGen
 {
 	public class FollowerMotorsafety1 : Motorsafety
 	{
-		public FollowerMotorsafety1() : base(DestinationAddress.FollowerHoistMotorsafety1)
+		public FollowerMotorsafety1() : base(DestinationAddress.Slave_MS1)
 		{
 		}
 

@@ -5,7 +5,7 @@ namespace Valtabex.Core.Modules.ThirdGen
 {
 	public class FollowerMotorsafety2 : Motorsafety
 	{
-		public FollowerMotorsafety2() : base(DestinationAddress.FollowerHoistMotorsafety2)
+		public FollowerMotorsafety2() : base(DestinationAddress.Slave_MS2)
 		{
 		}
 

@@ -5,7 +5,7 @@ namespace Valtabex.Core.Modules.ThirdGen
 
     public class LeaderMotorsafety1 : Motorsafety
 	{
-		public LeaderMotorsafety1() : base(DestinationAddress.LeaderHoistMotorsafety1)
+		public LeaderMotorsafety1() : base(DestinationAddress.Master_MS1)
 		{
 		}
 

@@ -5,7 +5,7 @@ namespace Valtabex.Core.Modules.ThirdGen
 {
 	public class LeaderMotorsafety2 : Motorsafety
 	{
-		public LeaderMotorsafety2() : base(DestinationAddress.LeaderHoistMotorsafety2)
+		public LeaderMotorsafety2() : base(DestinationAddress.Master_MS2)
 		{
 		}
 

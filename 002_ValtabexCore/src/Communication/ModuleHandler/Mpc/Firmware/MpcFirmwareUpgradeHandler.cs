@@ -43,7 +43,7 @@ namespace Valtabex.Core.ModuleHandler.Mpc.Firmware
 
             if (firmwareBundle == null)
             {
-                throw new FirmwareUpgradeException(DestinationAddress.DestinationAddressUnit, "Firmware bundle is null, critical error.");
+                throw new FirmwareUpgradeException(DestinationAddress.Mpc_Leader, "Firmware bundle is null, critical error.");
             }
             if (identifiedProduct != null)
                 product = identifiedProduct;
@@ -115,10 +115,10 @@ namespace Valtabex.Core.ModuleHandler.Mpc.Firmware
                 }
             }
 
-            var rawSettings = (GetHoistSettingsResponse)product.Link.Send(new GetHoistSettingsMessage(DestinationAddress.DestinationAddressUnit));
+            var rawSettings = (GetHoistSettingsResponse)product.Link.Send(new GetHoistSettingsMessage(DestinationAddress.Mpc_Leader));
             if (setAsTwin)
             {
-                product.Link.Send(new SetHoistSettingsMessage(DestinationAddress.DestinationAddressUnit, rawSettings.SwlKg, rawSettings.DualMotor, rawSettings.Type, rawSettings.StandbyTimeS, true));
+                product.Link.Send(new SetHoistSettingsMessage(DestinationAddress.Mpc_Leader, rawSettings.SwlKg, rawSettings.DualMotor, rawSettings.Type, rawSettings.StandbyTimeS, true));
                 product.GetModule<LeaderMpcAdvanced>().Reboot(optimizeIfTwinIsInBootloader: true);
                 if (!IdentifyHoist(true))
                 {
@@ -278,7 +278,7 @@ namespace Valtabex.Core.ModuleHandler.Mpc.Firmware
                 var success = SetHcInBootloader();
                 if (!success)
                 {
-                    throw new FirmwareUpgradeException(DestinationAddress.DestinationAddressHc, "Unable to set HC in bootloader mode");
+                    throw new FirmwareUpgradeException(DestinationAddress.Basic_Hand_Control, "Unable to set HC in bootloader mode");
                 }
             }
 
@@ -342,7 +342,7 @@ namespace Valtabex.Core.ModuleHandler.Mpc.Firmware
             try
             {
                 //MPC will reset when setting in bootloader mode
-                hcModule.Link.Send(new SetHcBootloaderActiveMessage(DestinationAddress.DestinationAddressMpcSc, true));
+                hcModule.Link.Send(new SetHcBootloaderActiveMessage(DestinationAddress.Mpc_Leader, true));
                 Thread.Sleep(1000);
                 var success = hcModule.EnterBootloader();
                 return success;

@@ -76,7 +76,7 @@ namespace Valtabex.Core.ModuleHandler.Mpc.Firmware
 
                     Trace.WriteLine(i + 1 + " of " + numberOfChunks + ". chunkStartAddr: " + chunkStartAddr);
 
-                    var writeProgram = new WriteProgramMessage(DestinationAddress.DestinationAddressMpcSc, chunkStartAddr, chunk, productArea);
+                    var writeProgram = new WriteProgramMessage(DestinationAddress.Mpc_Leader, chunkStartAddr, chunk, productArea);
                     var result = link.Send(writeProgram) as WriteProgramResponse;
 
                     if (result.Result != WriteProgramResult.Success)

@@ -224,7 +224,7 @@ namespace Valtabex.Core.Identification.States.ThirdGen
 
         private int ReadParameterValue(MotorsafetyParameter parameter)
         {
-            var message = new GetEeParameterMessage(DestinationAddress.MolChassisTransparent, (ushort)parameter);
+            var message = new GetEeParameterMessage(DestinationAddress.Master_MS1, (ushort)parameter);
             var response = Context.Link.Send(message) as GetEeParameterResponse;
 
             if (response.Parameter == ushort.MaxValue)

@@ -20,7 +20,7 @@ namespace Valtabex.Core.Identification.States.ThirdGen
 
         protected override Type RunAndGetTypeOfNext()
         {
-            var message = new StatusTelegramMessage(DestinationAddress.HandControlTransparent).SetTime(300).SetAttempts(2);
+            var message = new StatusTelegramMessage(DestinationAddress.Basic_Hand_Control).SetTime(300).SetAttempts(2);
             try
             {
                 var statusResponse = Context.Link.Send(message) as StatusTelegramMessage;

@@ -21,7 +21,7 @@ namespace Valtabex.Core.Identification.States.ThirdGen
 
         protected override Type RunAndGetTypeOfNext()
         {
-            var message = new StatusTelegramMessage(DestinationAddress.MolChassisTransparent).SetTime(100);
+            var message = new StatusTelegramMessage(DestinationAddress.Master_MS1).SetTime(100);
             StatusTelegramMessage response = null;
 
             try

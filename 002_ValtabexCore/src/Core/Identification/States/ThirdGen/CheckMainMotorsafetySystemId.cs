@@ -22,7 +22,7 @@ namespace Valtabex.Core.Identification.States.ThirdGen
 
         protected override Type RunAndGetTypeOfNext()
         {
-            var message = new GetParameterMessage(DestinationAddress.MolChassisTransparent, DummyAddress, SystemIdParameterSet);
+            var message = new GetParameterMessage(DestinationAddress.Master_MS1, DummyAddress, SystemIdParameterSet);
             var response = Context.Link.Send(message) as GetParameterResponse;
             var systemId = (Enums.SystemId)response.Parameters[SystemIdPositionInParameterSet];
             Context.MainMotorsafetySystemId = systemId;

@@ -15,7 +15,7 @@ namespace Valtabex.Core.Identification.States.ThirdGen
 
         protected override Type RunAndGetTypeOfNext()
         {
-            if (ThirdGenBootloaderHandler.GoToFirmware(DestinationAddress.HandControlTransparent, Context.Link) != GoToFirmwareMessage.ResultOk)
+            if (ThirdGenBootloaderHandler.GoToFirmware(DestinationAddress.Basic_Hand_Control, Context.Link) != GoToFirmwareMessage.ResultOk)
             {
                 Context.Product.GetAllModules<HandControl>()[0].AddError(new ModuleErrors.ThirdGen.ThirdGenMissingFirmwareError());
             }

@@ -18,7 +18,7 @@ namespace Valtabex.Core.Identification.States.ThirdGen
 
         protected override Type RunAndGetTypeOfNext()
         {
-            ThirdGenModuleMode mode = ThirdGenBootloaderHandler.GoToBootloaderTransparent(DestinationAddress.HandControlTransparent, Context.Link);
+            ThirdGenModuleMode mode = ThirdGenBootloaderHandler.GoToBootloaderTransparent(DestinationAddress.Basic_Hand_Control, Context.Link);
 
             if (mode != ThirdGenModuleMode.BootloaderTransparent)
             {

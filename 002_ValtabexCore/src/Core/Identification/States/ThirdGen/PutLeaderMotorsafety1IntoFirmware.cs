@@ -19,7 +19,7 @@ namespace Valtabex.Core.Identification.States.ThirdGen
 
         protected override Type RunAndGetTypeOfNext()
         {
-            if (ThirdGenBootloaderHandler.GoToFirmware(DestinationAddress.MolChassisTransparent, Context.Link) != GoToFirmwareMessage.ResultOk)
+            if (ThirdGenBootloaderHandler.GoToFirmware(DestinationAddress.Master_MS1, Context.Link) != GoToFirmwareMessage.ResultOk)
             {
                 Context.Product.GetModule<LeaderMotorsafety1>().AddError(new ThirdGenMissingFirmwareError());
 

@@ -18,7 +18,7 @@ namespace Valtabex.Core.Identification.States.ThirdGen
 
         protected override Type RunAndGetTypeOfNext()
         {
-            ThirdGenModuleMode mode = ThirdGenBootloaderHandler.GoToBootloaderTransparent(DestinationAddress.MolChassisTransparent, Context.Link);
+            ThirdGenModuleMode mode = ThirdGenBootloaderHandler.GoToBootloaderTransparent(DestinationAddress.Master_MS1, Context.Link);
 
             if (mode != ThirdGenModuleMode.BootloaderTransparent)
             {

@@ -30,7 +30,7 @@ namespace Valtabex.Core.ModuleHandler.ThirdGen.Firmware
             SuperFirmwareVersion firmwareVersion;
 
             if (firmwareBundle == null) {
-                throw new FirmwareUpgradeException(DestinationAddress.DestinationAdress_Display_Master, "Firmware bundle is null, critical error.");
+                throw new FirmwareUpgradeException(DestinationAddress.Basic_Hand_Control, "Firmware bundle is null, critical error.");
             }
 
             if (identifiedProduct != null) {

@@ -31,7 +31,7 @@ namespace Valtabex.Core.Identification.States
 		{
 			try
 			{
-				var request = new Valtabex.Message.Hoist.Mpc.GetProtocolVersionMessage(DestinationAddress.MPC_Leader)
+				var request = new Valtabex.Message.Hoist.Mpc.GetProtocolVersionMessage(DestinationAddress.Mpc_Leader)
 					.SetTime(100)
 					.SetAttempts(2);
 
@@ -76,7 +76,7 @@ namespace Valtabex.Core.Identification.States
 					// in bootloader mode. For this reason the mpc has not discovered the hand control.
 					try
 					{
-						var req_hc = new GetVersionMessage(DestinationAddress.Hand_Control)
+						var req_hc = new GetVersionMessage(DestinationAddress.Basic_Hand_Control)
 							.SetTime(300)
 							.SetAttempts(2);
 
@@ -96,7 +96,7 @@ namespace Valtabex.Core.Identification.States
 
 			try
 			{
-				var request = new Valtabex.Message.Hoist.Sc.GetProtocolVersionMessage(DestinationAddress.ScBus0)
+				var request = new Valtabex.Message.Hoist.Sc.GetProtocolVersionMessage(DestinationAddress.SimpleController)
 					.SetTime(100)
 					.SetAttempts(2);
 

@@ -40,7 +40,7 @@ namespace Valtabex.Core.Identification.States.Mpc
 
         protected override Type RunAndGetTypeOfNext()
         {
-            var addressForMpcFeatures = Valtabex.Message.Enums.DestinationAddress.Mpc;
+            var addressForMpcFeatures = Valtabex.Message.Enums.DestinationAddress.Mpc_Leader;
 
             var stopWatch = new Stopwatch();
             stopWatch.Start();
@@ -64,7 +64,7 @@ namespace Valtabex.Core.Identification.States.Mpc
             {
                 try
                 {
-                    const DestinationAddress followerAddress = DestinationAddress.Follower;
+                    const DestinationAddress followerAddress = DestinationAddress.Mpc_Follower;
                     requestMessage = new GetHoistSettingsMessage(followerAddress)
                         .SetTime(TimeoutMsIdentification);
                     twinHoistSettings = (GetHoistSettingsResponse)Context.Link.Send(requestMessage);
@@ -81,7 +81,7 @@ namespace Valtabex.Core.Identification.States.Mpc
             try
             {
                 // Hand control v2
-                requestMessage = new GetVersionMessage(DestinationAddress.HandControl)
+                requestMessage = new GetVersionMessage(DestinationAddress.Basic_Hand_Control)
                     .SetTime(TimeoutMsHandControl)
                     .SetAttempts(2);
                 _ = (GetVersionResponse)Context.Link.Send(requestMessage);

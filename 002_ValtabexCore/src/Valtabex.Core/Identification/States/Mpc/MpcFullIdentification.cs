@@ -32,7 +32,7 @@ namespace Valtabex.Core.Identification.States.Mpc
 
         protected override Type RunAndGetTypeOfNext()
         {
-            var addressForMpcFeatures = Valtabex.Message.Enums.DestinationAddress.Mpc;
+            var addressForMpcFeatures = Valtabex.Message.Enums.DestinationAddress.Mpc_Leader;
 
             var stopWatch = new Stopwatch();
             stopWatch.Start();
@@ -54,7 +54,7 @@ namespace Valtabex.Core.Identification.States.Mpc
             {
                 scaleSettings = new GetScaleSettingsResponse(
                     addressForMpcFeatures,
-                    SourceAddress.App,
+                    SourceAddress.Service_PC,
                     ScaleType.Disabled,
                     uint.MaxValue);
             }
@@ -80,8 +80,8 @@ namespace Valtabex.Core.Identification.States.Mpc
             catch
             {
                 horizontalSettings = new GetHorizontalSettingsResponse(
-                    DestinationAddress.App,
-                    SourceAddress.Mpc,
+                    DestinationAddress.Service_PC,
+                    SourceAddress.Mpc_Leader,
                     0,
                     false,
                     0);

@@ -25,7 +25,7 @@ namespace Valtabex.Core.ModuleHandler.Sc.Firmware
 
       if (firmwareBundle == null)
       {
-        throw new FirmwareUpgradeException(DestinationAddress.Ctrl, "Firmware bundle is null, critical error.");
+        throw new FirmwareUpgradeException(DestinationAddress.SimpleController, "Firmware bundle is null, critical error.");
       }
 
       if (identifiedProduct != null)
@@ -73,7 +73,7 @@ namespace Valtabex.Core.ModuleHandler.Sc.Firmware
       }
       else
       {
-        throw new FirmwareUpgradeException(DestinationAddress.Main, $"No firmware found for {FirmwarePlatform.HoistSc}");
+        throw new FirmwareUpgradeException(DestinationAddress.SimpleController, $"No firmware found for {FirmwarePlatform.HoistSc}");
       }
       
       return wasUpgraded;

@@ -87,7 +87,7 @@ namespace Valtabex.Core.ModuleHandler.Sc.Firmware
 
           System.Diagnostics.Trace.WriteLine($"{i + 1} of {chunks}. chunkStartAddr: {chunkStartAddr}");
           var telegram = new WriteProgramMessage(
-            DestinationAddress.Main,
+            DestinationAddress.SimpleController,
             chunkStartAddr,
             chunk,
             ProtocolArea.Primary);

@@ -11,7 +11,7 @@ namespace Valtabex.Core.Modules.MpcPlatform.Md
         }
 
         public override DestinationAddress Address {
-            get { return DestinationAddress.FollowerHoist; }
+            get { return DestinationAddress.Mpc_Follower; }
         }
 
         public override ModuleType GetModuleType() {

@@ -11,7 +11,7 @@ namespace Valtabex.Core.Modules.ThirdGen.HandControl
         /// <summary>
         /// Initialize the HandControl v1 with address: FixedDisplay.
         /// </summary>
-        public HandControlV1() : base(DestinationAddress.FixedDisplay)
+        public HandControlV1() : base(DestinationAddress.Basic_Hand_Control)
         {
         }
 

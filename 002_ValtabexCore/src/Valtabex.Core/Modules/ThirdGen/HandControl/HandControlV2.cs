@@ -19,7 +19,7 @@ namespace Valtabex.Core.Modules.ThirdGen.HandControl
         /// <summary>
         /// Initialize the HandControl v2 with address: FixedDisplay.
         /// </summary>
-        public HandControlV2() : base(DestinationAddress.FixedDisplay)
+        public HandControlV2() : base(DestinationAddress.Basic_Hand_Control)
         {
         }
 

@@ -57,7 +57,7 @@ namespace Valtabex.Core.ModuleHandler.ThirdGen.Requests
 
         private static Valtabex.Message.Hoist.Message PollForReply(RequestMessage request, ILink link)
         {
-            var tokenMessage = new TokenMessage(request.DestinationAddress, SourceAddress.HostPc);
+            var tokenMessage = new TokenMessage(request.DestinationAddress, SourceAddress.Service_PC);
 
             for (var i = 0; i < request.Attempts; i++)
             {

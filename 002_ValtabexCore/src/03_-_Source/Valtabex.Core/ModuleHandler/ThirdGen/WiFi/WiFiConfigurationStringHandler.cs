@@ -309,7 +309,7 @@ namespace Valtabex.Core.ModuleHandler.ThirdGen.WiFi
     internal class WiFiConfigurationStringMessage : Valtabex.Message.Hoist.Message
     {
         public WiFiConfigurationStringMessage(DestinationAddress address, MessageType messageType, byte flag = 0x80, byte[] value = null)
-            : base(address, SourceAddress.HostPc)
+            : base(address, SourceAddress.Service_PC)
         {
             var dataCreator = new DataArrayCreator(messageType);
             TelegramType = TelegramType.RequestWithReply;

@@ -10,7 +10,7 @@ namespace Valtabex.Core.Modules.MpcPlatform.Md
     {
         public override ProtocolArea FirmwareArea => ProtocolArea.NonSecureApp;
 
-        public override DestinationAddress Address => DestinationAddress.MD;
+        public override DestinationAddress Address => DestinationAddress.Mpc_Leader;
 
         /// <summary>
         /// Pa advanced boards, there will be one main MD and a motor MD.

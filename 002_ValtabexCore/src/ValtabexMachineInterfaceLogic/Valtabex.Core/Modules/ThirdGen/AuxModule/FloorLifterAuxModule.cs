@@ -5,7 +5,7 @@ namespace Valtabex.Core.Modules.ThirdGen.AuxModule
 {
     public class FloorLifterAuxModule : AuxModule
     {
-        public FloorLifterAuxModule() : base(DestinationAddress.LeaderAuxModule)
+        public FloorLifterAuxModule() : base(DestinationAddress.Master_AUX)
         {
         }
 

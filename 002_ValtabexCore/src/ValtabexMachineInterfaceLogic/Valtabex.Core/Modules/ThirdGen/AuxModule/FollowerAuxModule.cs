@@ -5,7 +5,7 @@ namespace Valtabex.Core.Modules.ThirdGen.AuxModule
 {
     public class FollowerAuxModule : AuxModule
     {
-        public FollowerAuxModule() : base(DestinationAddress.FollowerAuxModule)
+        public FollowerAuxModule() : base(DestinationAddress.Slave_AUX)
         {
         }
 

@@ -5,7 +5,7 @@ namespace Valtabex.Core.Modules.ThirdGen.AuxModule
 {
     public class LeaderAuxModule : AuxModule
     {
-        public LeaderAuxModule() : base(DestinationAddress.LeaderAuxModule)
+        public LeaderAuxModule() : base(DestinationAddress.Master_AUX)
         {
         }
 

@@ -5,7 +5,7 @@ namespace Valtabex.Core.Modules.ThirdGen.Communication
 {
 	public class FollowerCommModule : CommModule
 	{
-		public FollowerCommModule() : base(DestinationAddress.FollowerCommModule)
+		public FollowerCommModule() : base(DestinationAddress.Slave_Comm_Module)
 		{
 		}
 

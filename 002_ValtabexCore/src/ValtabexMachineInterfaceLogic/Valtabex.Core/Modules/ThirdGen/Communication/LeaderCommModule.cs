@@ -5,7 +5,7 @@ namespace Valtabex.Core.Modules.ThirdGen.Communication
 {
 	public class LeaderCommModule : CommModule
 	{
-		public LeaderCommModule() : base(DestinationAddress.LeaderCommModule)
+		public LeaderCommModule() : base(DestinationAddress.Master_Comm_Module)
 		{
 		}
 

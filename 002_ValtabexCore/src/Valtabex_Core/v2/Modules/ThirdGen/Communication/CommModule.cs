@@ -186,7 +186,7 @@ namespace Valtabex.Core.Modules.ThirdGen.Communication
 
         public void ResetWiFiConfiguration()
         {
-            var message = new RequestWrapper(new WifiMessageConfigPassword(Address, SourceAddress.Interface, 1)).SetResponse(typeof(WifiMessageResponse)).SetTime(6000);
+            var message = new RequestWrapper(new WifiMessageConfigPassword(Address, SourceAddress.Service_PC, 1)).SetResponse(typeof(WifiMessageResponse)).SetTime(6000);
             Link.Send(message);
         }
 
@@ -286,7 +286,7 @@ namespace Valtabex.Core.Modules.ThirdGen.Communication
         /// </summary>
         public WifiArea GetWiFiArea()
         {
-            var message = new RequestWrapper(new WifiMessageArea(Address, SourceAddress.Interface, 0x80))
+            var message = new RequestWrapper(new WifiMessageArea(Address, SourceAddress.Service_PC, 0x80))
                     .SetResponse(typeof(WifiMessageArea));
 
             return (Link.Send(message) as WifiMessageArea).Area;
@@ -298,7 +298,7 @@ namespace Valtabex.Core.Modules.ThirdGen.Communication
         /// <param name="area">Area</param>
         public void SetWiFiArea(WifiArea area)
         {
-            var message = new RequestWrapper(new WifiMessageArea(Address, SourceAddress.Interface, 0, area))
+            var message = new RequestWrapper(new WifiMessageArea(Address, SourceAddress.Service_PC, 0, area))
                 .SetResponse(typeof(WifiMessageResponse));
 
             for (var i = 0; i < NumberOfWriteAttempts; ++i)
@@ -314,7 +314,7 @@ namespace Valtabex.Core.Modules.ThirdGen.Communication
         /// </summary>
         public WifiBand GetWiFiBand()
         {
-            var message = new RequestWrapper(new WifiMessageBand(Address, SourceAddress.Interface, 0x80))
+            var message = new RequestWrapper(new WifiMessageBand(Address, SourceAddress.Service_PC, 0x80))
                     .SetResponse(typeof(WifiMessageBand));
 
             return (Link.Send(message) as WifiMessageBand).Band;
@@ -326,7 +326,7 @@ namespace Valtabex.Core.Modules.ThirdGen.Communication
         /// <param name="band">Band</param>
         public void SetWiFiBand(WifiBand band)
         {
-            var message = new RequestWrapper(new WifiMessageBand(Address, SourceAddress.Interface, 0, band))
+            var message = new RequestWrapper(new WifiMessageBand(Address, SourceAddress.Service_PC, 0, band))
                 .SetResponse(typeof(WifiMessageResponse));
 
             for (var i = 0; i < NumberOfWriteAttempts; ++i)
@@ -342,7 +342,7 @@ namespace Valtabex.Core.Modules.ThirdGen.Communication
         /// </summary>
         public EapMethod GetWiFiEapMethod()
         {
-            var message = new RequestWrapper(new WifiMessageEap(Address, SourceAddress.Interface, 0x80))
+            var message = new RequestWrapper(new WifiMessageEap(Address, SourceAddress.Service_PC, 0x80))
                     .SetResponse(typeof(WifiMessageEap));
 
             return (Link.Send(message) as WifiMessageEap).EapMethod;
@@ -354,7 +354,7 @@ namespace Valtabex.Core.Modules.ThirdGen.Communication
         /// <param name="method">EAP method</param>
         public void SetWiFiEapMethod(EapMethod method)
         {
-            var message = new RequestWrapper(new WifiMessageEap(Address, SourceAddress.Interface, 0, method))
+            var message = new RequestWrapper(new WifiMessageEap(Address, SourceAddress.Service_PC, 0, method))
                 .SetResponse(typeof(WifiMessageResponse));
 
             for (var i = 0; i < NumberOfWriteAttempts; ++i)
@@ -370,7 +370,7 @@ namespace Valtabex.Core.Modules.ThirdGen.Communication
         /// </summary>
         public System.Net.IPAddress GetWiFiGatewayIPAddress()
         {
-            var message = new RequestWrapper(new WifiMessageGateway(Address, SourceAddress.Interface, 0x80))
+            var message = new RequestWrapper(new WifiMessageGateway(Address, SourceAddress.Service_PC, 0x80))
                     .SetResponse(typeof(WifiMessageGateway));
 
             return GetIp((Link.Send(message) as WifiMessageGateway).Gateway);
@@ -382,7 +382,7 @@ namespace Valtabex.Core.Modules.ThirdGen.Communication
         /// <param name="address">New gateway IP</param>
         public void SetWiFiGatewayIPAddress(System.Net.IPAddress address)
         {
-            var message = new RequestWrapper(new WifiMessageGateway(Address, SourceAddress.Interface, 0, address.ToString()))
+            var message = new RequestWrapper(new WifiMessageGateway(Address, SourceAddress.Service_PC, 0, address.ToString()))
                     .SetResponse(typeof(WifiMessageResponse));
 
             for (var i = 0; i < NumberOfWriteAttempts; ++i)
@@ -398,7 +398,7 @@ namespace Valtabex.Core.Modules.ThirdGen.Communication
         /// </summary>
         public System.Net.IPAddress GetWiFiHoistIPAddress()
         {
-            var message = new RequestWrapper(new WifiMessageIp(Address, SourceAddress.Interface, 0x80))
+            var message = new RequestWrapper(new WifiMessageIp(Address, SourceAddress.Service_PC, 0x80))
                     .SetResponse(typeof(WifiMessageIp));
 
             return GetIp((Link.Send(message) as WifiMessageIp).Ip);
@@ -410,7 +410,7 @@ namespace Valtabex.Core.Modules.ThirdGen.Communication
         /// <param name="address">IP address</param>
         public void SetWiFiHoistIPAddress(System.Net.IPAddress address)
         {
-            var message = new RequestWrapper(new WifiMessageIp(Address, SourceAddress.Interface, 0, address.ToString()))
+            var message = new RequestWrapper(new WifiMessageIp(Address, SourceAddress.Service_PC, 0, address.ToString()))
                 .SetResponse(typeof(WifiMessageResponse));
 
             for (var i = 0; i < NumberOfWriteAttempts; ++i)
@@ -426,7 +426,7 @@ namespace Valtabex.Core.Modules.ThirdGen.Communication
         /// </summary>
         public System.Net.IPAddress GetWiFiHostIPAddress()
         {
-            var message = new RequestWrapper(new WifiMessageHostIp(Address, SourceAddress.Interface, 0x80))
+            var message = new RequestWrapper(new WifiMessageHostIp(Address, SourceAddress.Service_PC, 0x80))
                     .SetResponse(typeof(WifiMessageHostIp));
 
             return GetIp((Link.Send(message) as WifiMessageHostIp).Ip);
@@ -438,7 +438,7 @@ namespace Valtabex.Core.Modules.ThirdGen.Communication
         /// <param name="address">IP address</param>
         public void SetWiFiHostIPAddress(System.Net.IPAddress address)
         {
-            var message = new RequestWrapper(new WifiMessageHostIp(Address, SourceAddress.Interface, 0, address.ToString()))
+            var message = new RequestWrapper(new WifiMessageHostIp(Address, SourceAddress.Service_PC, 0, address.ToString()))
                 .SetResponse(typeof(WifiMessageResponse));
 
             for (var i = 0; i < NumberOfWriteAttempts; ++i)
@@ -454,7 +454,7 @@ namespace Valtabex.Core.Modules.ThirdGen.Communication
         /// </summary>
         public System.Net.IPAddress GetWiFiSubnetIPAddress()
         {
-            var message = new RequestWrapper(new WifiMessageSubnet(Address, SourceAddress.Interface, 0x80))
+            var message = new RequestWrapper(new WifiMessageSubnet(Address, SourceAddress.Service_PC, 0x80))
                     .SetResponse(typeof(WifiMessageSubnet));
 
             return GetIp((Link.Send(message) as WifiMessageSubnet).Subnet);
@@ -466,7 +466,7 @@ namespace Valtabex.Core.Modules.ThirdGen.Communication
         /// <param name="address">New subnet IP</param>
         public void SetWiFiSubnetIPAddress(System.Net.IPAddress address)
         {
-            var message = new RequestWrapper(new WifiMessageSubnet(Address, SourceAddress.Interface, 0, address.ToString()))
+            var message = new RequestWrapper(new WifiMessageSubnet(Address, SourceAddress.Service_PC, 0, address.ToString()))
                 .SetResponse(typeof(WifiMessageResponse));
 
             for (var i = 0; i < NumberOfWriteAttempts; ++i)
@@ -516,7 +516,7 @@ namespace Valtabex.Core.Modules.ThirdGen.Communication
         /// </summary>
         public System.Net.NetworkInformation.PhysicalAddress GetWiFiMACAddress()
         {
-            var message = new RequestWrapper(new WifiMessageMacAddress(Address, SourceAddress.Interface, 0x80))
+            var message = new RequestWrapper(new WifiMessageMacAddress(Address, SourceAddress.Service_PC, 0x80))
                     .SetResponse(typeof(WifiMessageMacAddress));
 
             return (Link.Send(message) as WifiMessageMacAddress).MacAddress;
@@ -527,7 +527,7 @@ namespace Valtabex.Core.Modules.ThirdGen.Communication
         /// </summary>
         public DnsMode GetWiFiDNSMode()
         {
-            var message = new RequestWrapper(new WifiMessageDns(Address, SourceAddress.Interface, 0x80))
+            var message = new RequestWrapper(new WifiMessageDns(Address, SourceAddress.Service_PC, 0x80))
                     .SetResponse(typeof(WifiMessageDns));
 
             if ((((Link.Send(message) as WifiMessageDns).ControlByte & (int)WiFiMessageControlFlag.DnsSkip) > 0))
@@ -568,7 +568,7 @@ namespace Valtabex.Core.Modules.ThirdGen.Communication
         /// </summary>
         public ushort GetWiFiHostPort()
         {
-            var message = new RequestWrapper(new WifiMessageHostPort(Address, SourceAddress.Interface, 0x80))
+            var message = new RequestWrapper(new WifiMessageHostPort(Address, SourceAddress.Service_PC, 0x80))
                     .SetResponse(typeof(WifiMessageHostPort));
 
             return (Link.Send(message) as WifiMessageHostPort).PortNumber;
@@ -580,7 +580,7 @@ namespace Valtabex.Core.Modules.ThirdGen.Communication
         /// <param name="port">Port number</param>
         public void SetWiFiHostPort(ushort port)
         {
-            var message = new RequestWrapper(new WifiMessageHostPort(Address, SourceAddress.Interface, 0, port))
+            var message = new RequestWrapper(new WifiMessageHostPort(Address, SourceAddress.Service_PC, 0, port))
                 .SetResponse(typeof(WifiMessageResponse));
 
             for (var i = 0; i < NumberOfWriteAttempts; ++i)
@@ -596,7 +596,7 @@ namespace Valtabex.Core.Modules.ThirdGen.Communication
         /// </summary>
         public ProtectionMode GetWiFiProtectionMode()
         {
-            var message = new RequestWrapper(new WifiMessageProtection(Address, SourceAddress.Interface, 0x80))
+            var message = new RequestWrapper(new WifiMessageProtection(Address, SourceAddress.Service_PC, 0x80))
                     .SetResponse(typeof(WifiMessageProtection));
 
             return (Link.Send(message) as WifiMessageProtection).Protection;
@@ -608,7 +608,7 @@ namespace Valtabex.Core.Modules.ThirdGen.Communication
         /// <param name="protectionMode">Protection mode</param>
         public void SetWiFiProtectionMode(ProtectionMode protectionMode)
         {
-            var message = new RequestWrapper(new WifiMessageProtection(Address, SourceAddress.Interface, 0, protectionMode))
+            var message = new RequestWrapper(new WifiMessageProtection(Address, SourceAddress.Service_PC, 0, protectionMode))
                 .SetResponse(typeof(WifiMessageResponse));
 
             for (var i = 0; i < NumberOfWriteAttempts; ++i)
@@ -627,7 +627,7 @@ namespace Valtabex.Core.Modules.ThirdGen.Communication
                 wasSetToAuto = (GetWiFiDNSMode() == DnsMode.Auto);
             }
 
-            var message = new RequestWrapper(new WifiMessageDns(Address, SourceAddress.Interface, (byte)(0 | (byte)dnsAddress), address.ToString())).SetResponse(typeof(WifiMessageResponse));
+            var message = new RequestWrapper(new WifiMessageDns(Address, SourceAddress.Service_PC, (byte)(0 | (byte)dnsAddress), address.ToString())).SetResponse(typeof(WifiMessageResponse));
 
             try
             {
@@ -654,7 +654,7 @@ namespace Valtabex.Core.Modules.ThirdGen.Communication
 
         private System.Net.IPAddress GetWiFiDNSIPAddress(WiFiMessageControlFlag dnsAddress)
         {
-            var message = new RequestWrapper(new WifiMessageDns(Address, SourceAddress.Interface, (byte)(0x80 | (byte)dnsAddress)))
+            var message = new RequestWrapper(new WifiMessageDns(Address, SourceAddress.Service_PC, (byte)(0x80 | (byte)dnsAddress)))
                 .SetResponse(typeof(WifiMessageDns));
 
             return GetIp((Link.Send(message) as WifiMessageDns).Dns);
@@ -665,7 +665,7 @@ namespace Valtabex.Core.Modules.ThirdGen.Communication
         /// </summary>
         private void SetWiFiDNSModeToAuto()
         {
-            var message = new RequestWrapper(new WifiMessageDns(Address, SourceAddress.Interface, (byte)WiFiMessageControlFlag.DnsSkip))
+            var message = new RequestWrapper(new WifiMessageDns(Address, SourceAddress.Service_PC, (byte)WiFiMessageControlFlag.DnsSkip))
                     .SetResponse(typeof(WifiMessageResponse));
 
             for (var i = 0; i < NumberOfWriteAttempts; ++i)
@@ -682,7 +682,7 @@ namespace Valtabex.Core.Modules.ThirdGen.Communication
         /// </summary>
         private void SetWiFiDNSModeToSkip()
         {
-            var message = new RequestWrapper(new WifiMessageDns(Address, SourceAddress.Interface, (byte)WiFiMessageControlFlag.DnsOverride))
+            var message = new RequestWrapper(new WifiMessageDns(Address, SourceAddress.Service_PC, (byte)WiFiMessageControlFlag.DnsOverride))
                     .SetResponse(typeof(WifiMessageResponse));
 
             for (var i = 0; i < NumberOfWriteAttempts; ++i)
