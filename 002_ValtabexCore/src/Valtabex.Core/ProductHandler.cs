@@ -85,7 +85,7 @@ namespace Valtabex.Core
         {
             if (Link == null)
                 return
-                    new IdentificationResult(null, IdentificationOutcome.UnexpectedError);
+                    new IdentificationResult(null, IdentificationOutcome.UnexpectedError, false, false);
             
             IdentificationContext identificationTask;
             identificationTask = new IdentificationContext(Link, new StartGenerationIdentification(), identificationType);

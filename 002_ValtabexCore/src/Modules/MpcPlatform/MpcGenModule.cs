@@ -21,11 +21,11 @@ namespace Valtabex.Core.Modules.MpcPlatform
         {
             get
             {
-                return ProtocolArea.Application;
+                return ProtocolArea.AREA_MPC_FW;
             }
         }
 
-        public Link Link
+        public ILink Link
         {
             get
             {

@@ -8,13 +8,13 @@ namespace Valtabex.Core.Extensions
         {
             switch(state)
             {
-                case BatteryState.Ok:
+                case BatteryState.BATTERY_OK:
                     return "Ok";
-                case BatteryState.Low:
+                case BatteryState.BATTERY_LOW:
                     return "Low";
-                case BatteryState.CriticallyLow:
+                case BatteryState.BATTERY_CRITICAL:
                     return "Critically low";
-                case BatteryState.Hypercritical:
+                case BatteryState.BATTERY_HYPERCRITICAL:
                     return "Hypercritical";
             }
             return "Unknown";

@@ -8,15 +8,15 @@ namespace Valtabex.Core.Extensions
         {
             switch(mode)
             {
-                case ChargeMode.ChargerMissing:
+                case ChargeMode.CHARGE_MODE_CHARGER_MISSING:
                     return "Charger missing";
-                case ChargeMode.SupplyMissing:
+                case ChargeMode.CHARGE_MODE_SUPPLY_MISSING:
                     return "Supply missing";
-                case ChargeMode.Charging0_5:
+                case ChargeMode.CHARGE_MODE_CHARGING_0_5A:
                     return "Charging 0.5A";
-                case ChargeMode.Charging1:
+                case ChargeMode.CHARGE_MODE_CHARGING_1A:
                     return "Charging 1A";
-                case ChargeMode.Charging2:
+                case ChargeMode.CHARGE_MODE_CHARGING_2A:
                     return "Charging 2A";
             }
             return "Unknown";
@@ -25,15 +25,15 @@ namespace Valtabex.Core.Extensions
         {
             switch (mode)
             {
-                case Message.Enums.Sc.ChargeMode.ChargerMissing:
+                case Message.Enums.Sc.ChargeMode.CHARGE_MODE_CHARGER_MISSING:
                     return "Charger missing";
-                case Message.Enums.Sc.ChargeMode.SupplyMissing:
+                case Message.Enums.Sc.ChargeMode.CHARGE_MODE_SUPPLY_MISSING:
                     return "Supply missing";
-                case Message.Enums.Sc.ChargeMode.Charging0_5:
+                case Message.Enums.Sc.ChargeMode.CHARGE_MODE_CHARGING_0_5A:
                     return "Charging 0.5A";
-                case Message.Enums.Sc.ChargeMode.Charging1:
+                case Message.Enums.Sc.ChargeMode.CHARGE_MODE_CHARGING_1A:
                     return "Charging 1A";
-                case Message.Enums.Sc.ChargeMode.Charging2:
+                case Message.Enums.Sc.ChargeMode.CHARGE_MODE_CHARGING_2A:
                     return "Charging 2A";
             }
             return "Unknown";

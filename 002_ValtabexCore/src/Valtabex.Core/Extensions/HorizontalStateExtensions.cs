@@ -8,13 +8,13 @@ namespace Valtabex.Core.Extensions
         {
             switch (state)
             {
-                case HorizontalState.Idle:
+                case HorizontalState.HORIZONTAL_STATE_IDLE:
                     return "Idle";
-                case HorizontalState.WaitForStart:
+                case HorizontalState.HORIZONTAL_STATE_WAIT_FOR_START:
                     return "Wait For Start";
-                case HorizontalState.Moving:
+                case HorizontalState.HORIZONTAL_STATE_MOVING:
                     return "Moving";
-                case HorizontalState.WaitForStop:
+                case HorizontalState.HORIZONTAL_STATE_WAIT_FOR_STOP:
                     return "Wait For Stop";
             }
             return "Unknown";

@@ -8,25 +8,25 @@ namespace Valtabex.Core.Extensions
         {
             switch (state)
             {
-                case InstallationMotorState.Idle:
+                case InstallationMotorState.INSTALLATION_MOTOR_STATE_IDLE:
                     return "Idle";
-                case InstallationMotorState.InstallationMode:
+                case InstallationMotorState.INSTALLATION_MOTOR_STATE_INSTALLATION_MODE:
                     return "Installation Mode";
-                case InstallationMotorState.StrapCheck:
+                case InstallationMotorState.INSTALLATION_MOTOR_STATE_STRAP_CHECK:
                     return "Strap Check";
-                case InstallationMotorState.DetectInitialPosition:
+                case InstallationMotorState.INSTALLATION_MOTOR_STATE_DETECT_INITIAL_POSITION:
                     return "Detect Initial Position";
-                case InstallationMotorState.StartUninstallationFromLock:
+                case InstallationMotorState.INSTALLATION_MOTOR_STATE_UNINSTALL_FROM_LOCK:
                     return "Uninstall From Lock";
-                case InstallationMotorState.UninstallVerify:
+                case InstallationMotorState.INSTALLATION_MOTOR_STATE_UNINSTALL_VERIFY:
                     return "Uninstall Verify";
-                case InstallationMotorState.StartUninstallationToTrolley:
+                case InstallationMotorState.INSTALLATION_MOTOR_STATE_UNINSTALL_TO_TROLLEY:
                     return "Uninstall To Trolley";
-                case InstallationMotorState.Install:
+                case InstallationMotorState.INSTALLATION_MOTOR_STATE_INSTALL:
                     return "Install";
-                case InstallationMotorState.InstallVerify:
+                case InstallationMotorState.INSTALLATION_MOTOR_STATE_INSTALL_VERIFY:
                     return "Install Verify";
-                case InstallationMotorState.Pause:
+                case InstallationMotorState.INSTALLATION_MOTOR_STATE_PAUSE:
                     return "Pause";
             }
             return "Unknown";

@@ -9,35 +9,35 @@ namespace Valtabex.Core.Extensions
 
             switch (notification)
             {
-                case LiftState.IDLE:
+                case LiftState.LIFT_STATE_IDLE:
                     return "Idle";
-                case LiftState.STOPPING:
+                case LiftState.LIFT_STATE_STOPPING:
                     return "Stopping";
-                case LiftState.STOPPING_WFC:
+                case LiftState.LIFT_STATE_WAIT_FOR_STOP_CONFIRMATION:
                     return "Stopping WFC";
-                case LiftState.MOVING_UP_WFC:
+                case LiftState.LIFT_STATE_MOVING_UP_WAIT_FOR_CONFIRMATION:
                     return "Moving Up WFC";
-                case LiftState.MOVING_UP_NORMAL:
+                case LiftState.LIFT_STATE_MOVING_UP_NORMAL_SPEED:
                     return "Moving Up Normal";
-                case LiftState.MOVING_UP_TURBO:
+                case LiftState.LIFT_STATE_MOVING_UP_TURBO_SPEED:
                     return "Moving Up Turbo";
-                case LiftState.MOVING_UP_SLOW:
+                case LiftState.LIFT_STATE_MOVING_UP_SLOW_SPEED:
                     return "Moving Up Slow";
-                case LiftState.MOVING_DOWN_WFC:
+                case LiftState.LIFT_STATE_MOVING_DOWN_WAIT_FOR_CONFIRMATION:
                     return "Moving Down WFC";
-                case LiftState.MOVING_DOWN_NORMAL:
+                case LiftState.LIFT_STATE_MOVING_DOWN_NORMAL_SPEED:
                     return "Moving Down Normal";
-                case LiftState.MOVING_DOWN_TURBO:
+                case LiftState.LIFT_STATE_MOVING_DOWN_TURBO_SPEED:
                     return "Moving Down Turbo";
-                case LiftState.EMERGENCY_LOWERING:
+                case LiftState.LIFT_STATE_EMERGENCY_LOWERING:
                     return "Emergency Lowering";
-                case LiftState.SYNC_TO_TOP_START_WFC:
+                case LiftState.LIFT_STATE_TWIN_SYNC_TO_TOP_WAIT_FOR_START_CONFIRMATION:
                     return "Sync To Top Start WFC";
-                case LiftState.SYNC_TO_TOP_REACHED_WFC:
+                case LiftState.LIFT_STATE_TWIN_SYNC_TO_TOP_WAIT_FOR_TOP_REACHED:
                     return "Sync To Top Reached WFC";
-                case LiftState.SYNC_TO_BOTTOM_START_WFC:
+                case LiftState.LIFT_STATE_TWIN_SYNC_TO_BOTTOM_WAIT_FOR_START_CONFIRMATION:
                     return "Sync To Bottom Start WFC";
-                case LiftState.SYNC_TO_BOTTOM_REACHED_WFC:
+                case LiftState.LIFT_STATE_TWIN_SYNC_TO_BOTTOM_WAIT_FOR_BOTTOM_REACHED:
                     return "Sync To Bottom Reached WFC";
                 default:
                     return "Unknown";

@@ -11,33 +11,33 @@ namespace Valtabex.Core.Extensions
         {
             switch (notification)
             {
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_BRAKE_FAULT:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_PRIMARY_BRAKE_FAULT:
                     return "Primary Brake Fault";
                 case MpcScNotificationPublic.NOTIFICATION_PUBLIC_SECONDARY_BRAKE_FAULT:
                     return "Secondary Brake Fault";
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_OVER_CURRENT:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_PRIMARY_OVER_CURRENT:
                     return "Primary Over Current";
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_INVERT_OVER_CURRENT:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_SECONDARY_OVER_CURRENT:
                     return "Secondary Over Current";
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_H_BRIDGE_FAULT:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_PRIMARY_H_BRIDGE_FAULT:
                     return "Primary H-Bridge Fault";
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_INVERTER_H_BRIDGE_FAULT:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_SECONDARY_H_BRIDGE_FAULT:
                     return "Secondary H-Bridge Fault";
                 case MpcScNotificationPublic.NOTIFICATION_PUBLIC_TACHO_STUCK:
                     return "Tacho Stuck";
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_HYPER_CRITICAL_BATTERY:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_PRIMARY_BATTERY_HYPER_CRITICAL:
                     return "Primary Battery Hyper Critical";
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_SECONDARY_HYPER_CRITICAL_BATTERY:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_SECONDARY_BATTERY_HYPER_CRITICAL:
                     return "Secondary Battery Hyper Critical";
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_CRITICAL_BATTERY:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_PRIMARY_BATTERY_CRITICAL:
                     return "Primary Battery Critical";
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_SECONDARY_CRITICAL_BATTERY:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_SECONDARY_BATTERY_CRITICAL:
                     return "Secondary Battery Critical";
                 case MpcScNotificationPublic.NOTIFICATION_PUBLIC_LIFT_OVERLOAD:
                     return "Lift Overload";
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_LOW_BATTERY:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_PRIMARY_BATTERY_LOW:
                     return "Primary Battery Low";
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_SECONDARY_LOW_BATTERY:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_SECONDARY_BATTERY_LOW:
                     return "Secondary Battery Low";
                 case MpcScNotificationPublic.NOTIFICATION_PUBLIC_CHARGER_OFF:
                     return "Charger Off";
@@ -45,7 +45,7 @@ namespace Valtabex.Core.Extensions
                     return "Charger Off Muted";
                 case MpcScNotificationPublic.NOTIFICATION_PUBLIC_CHARGER_ON:
                     return "Charger On";
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_CONFIGURATION_WRITE_FAILED:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_CONFIG_WRITE_FAILED:
                     return "Config Write Failed";
                 case MpcScNotificationPublic.NOTIFICATION_PUBLIC_SC_TEST:
                     return "SC Test";
@@ -65,134 +65,132 @@ namespace Valtabex.Core.Extensions
                     return "Production Data Write Failed";
                 case MpcScNotificationPublic.NOTIFICATION_PUBLIC_CLOCK_NOT_SET:
                     return "Clock Not Set";
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_MD_ADVANCED1_BRAKE_FAULT:
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_MD_ADVANCED1_BRAKE_FAULT_RIGHT:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_MD_ADV_1_BRAKE_FAULT_ALARM:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_MD_ADV_1_BRAKE_FAULT_APP_INFO:
                     return "MD Advanced1 Brake Fault";
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_MD_ADVANCED2_BRAKE_FAULT:
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_MD_ADVANCED2_BRAKE_FAULT_RIGHT:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_MD_ADV_2_BRAKE_FAULT_ALARM:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_MD_ADV_2_BRAKE_FAULT_APP_INFO:
                     return "MD Advanced2 Brake Fault";
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_MD_ADVANCED1_OVER_CURRENT:
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_MD_ADVANCED1_OVER_CURRENT_RIGHT:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_MD_ADV_1_OVER_CURRENT_ALARM:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_MD_ADV_1_OVER_CURRENT_INFO:
                     return "MD Advanced1 Over Current";
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_MD_ADVANCED2_OVER_CURRENT:
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_MD_ADVANCED2_OVER_CURRENT_RIGHT:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_MD_ADV_2_OVER_CURRENT_ALARM:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_MD_ADV_2_OVER_CURRENT_INFO:
                     return "MD Advanced2 Over Current";
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_MD_BASIC_OVER_CURRENT:
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_MD_BASIC_OVER_CURRENT_RIGHT:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_MD_BASIC_OVER_CURRENT_ALARM:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_MD_BASIC_OVER_CURRENT_INFO:
                     return "MD Basic Over Current";
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_MD_ADVANCED1_POWER_MISSING:
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_MD_ADVANCED1_POWER_MISSING_RIGHT:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_MD_ADV_1_POWER_MISSING_ALARM:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_MD_ADV_1_POWER_MISSING_APP_INFO:
                     return "MD Advanced1 Power Missing";
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_MD_ADVANCED2_POWER_MISSING:
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_MD_ADVANCED2_POWER_MISSING_RIGHT:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_MD_ADV_2_POWER_MISSING_ALARM:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_MD_ADV_2_POWER_MISSING_APP_INFO:
                     return "MD Advanced2 Power Missing";
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_MD_BASIC_POWER_MISSING:
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_MD_BASIC_POWER_MISSING_RIGHT:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_MD_BASIC_POWER_MISSING_ALARM:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_MD_BASIC_POWER_MISSING_APP_INFO:
                     return "MD Basic Power Missing";
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_MD_ADVANCED1_H_BRIDGE_FAULT:
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_MD_ADVANCED1_H_BRIDGE_FAULT_RIGHT:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_MD_ADV_1_H_BRIDGE_FAULT_ALARM:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_MD_ADV_1_H_BRIDGE_FAULT_APP_INFO:
                     return "MD Advanced1 H-Bridge Fault";
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_MD_ADVANCED2_H_BRIDGE_FAULT:
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_MD_ADVANCED2_H_BRIDGE_FAULT_RIGHT:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_MD_ADV_2_H_BRIDGE_FAULT_ALARM:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_MD_ADV_2_H_BRIDGE_FAULT_APP_INFO:
                     return "MD Advanced2 H-Bridge Fault";
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_MD_BASIC_H_BRIDGE_FAULT:
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_MD_BASIC_H_BRIDGE_FAULT_RIGHT:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_MD_BASIC_H_BRIDGE_FAULT_ALARM:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_MD_BASIC_H_BRIDGE_FAULT_APP_INFO:
                     return "MD Basic H-Bridge Fault";
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_MD_ADVANCED1_TACHO_STUCK:
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_MD_ADVANCED1_TACHO_STUCK_RIGHT:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_MD_ADV_1_TACHO_STUCK_ALARM:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_MD_ADV_1_TACHO_STUCK_APP_INFO:
                     return "MD Advanced1 Tacho Stuck";
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_MD_ADVANCED2_TACHO_STUCK:
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_MD_ADVANCED2_TACHO_STUCK_RIGHT:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_MD_ADV_2_TACHO_STUCK_ALARM:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_MD_ADV_2_TACHO_STUCK_APP_INFO:
                     return "MD Advanced2 Tacho Stuck";
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_MD_ADVANCED1_MISSING:
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_MD_ADVANCED1_MISSING_RIGHT:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_MD_ADV_1_MISSING_ALARM:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_MD_ADV_1_MISSING_APP_INFO:
                     return "MD Advanced1 Missing";
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_MD_ADVANCED2_MISSING:
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_MD_ADVANCED2_MISSING_RIGHT:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_MD_ADV_2_MISSING_ALARM:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_MD_ADV_2_MISSING_APP_INFO:
                     return "MD Advanced2 Missing";
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_MD_ADVANCED1_REJECTED_COMMAND:
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_MD_ADVANCED1_REJECTED_COMMAND_RIGHT:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_MD_ADV_1_REJECTED_COMMAND_ALARM:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_MD_ADV_1_REJECTED_COMMAND_APP_INFO:
                     return "MD Advanced1 Rejected Command";
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_MD_ADVANCED2_REJECTED_COMMAND:
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_MD_ADVANCED2_REJECTED_COMMAND_RIGHT:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_MD_ADV_2_REJECTED_COMMAND_ALARM:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_MD_ADV_2_REJECTED_COMMAND_APP_INFO:
                     return "MD Advanced2 Rejected Command";
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_MD_BASIC_REJECTED_COMMAND:
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_MD_BASIC_REJECTED_COMMAND_RIGHT:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_MD_BASIC_REJECTED_COMMAND_ALARM:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_MD_BASIC_REJECTED_COMMAND_APP_INFO:
                     return "MD Basic Rejected Command";
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_TWIN_MISSING:
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_TWIN_MISSING_RIGHT:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_TWIN_MISSING_ALARM:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_TWIN_MISSING_APP_INFO:
                     return "Twin Missing";
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_HYPER_CRITICAL_BATTERY_PRIMARY:
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_HYPER_CRITICAL_BATTERY_SECONDARY:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_BATTERY_HYPER_CRITICAL_ALARM:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_BATTERY_HYPER_CRITICAL_APP_INFO:
                     return "Hyper Critical Battery";
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_CRITICAL_BATTERY_PRIMARY:
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_CRITICAL_BATTERY_SECONDARY:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_BATTERY_CRITICAL_WARNING:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_BATTERY_CRITICAL_APP_INFO:
                     return "Critical Battery";
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_LIFT_OVERLOAD_PRIMARY:
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_LIFT_OVERLOAD_SECONDARY:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_LIFT_OVERLOAD_WARNING:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_LIFT_OVERLOAD_APP_INFO:
                     return "Lift Overload";
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_TRAINER_LIMIT_LOW:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_TRAINER_LIMIT_LOW_WARNING:
                     return "Trainer Limit Low";
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_MD_BASIC_MISSING:
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_MD_BASIC_MISSING_RIGHT:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_MD_BASIC_MISSING_ALARM:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_MD_BASIC_MISSING_APP_INFO:
                     return "MD Basic Missing";
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_SCALE_FAULT:
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_SCALE_FAULT_RIGHT:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_SCALE_FAULT_ALARM:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_SCALE_FAULT_APP_INFO:
                     return "Scale Fault";
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_LOW_BATTERY_ON:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_BATTERY_LOW_WARNING:
                     return "Low Battery";
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_CHARGER_ON_CONFIRMED:
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_CHARGER_OFF_CONFIRMED:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_CHARGER_OFF_WARNING:
                     return "Charger Off";
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_CHARGER_ON_CONFIRMED_OLD:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_CHARGER_ON_WARNING:
                     return "Charger On";
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_INSTALLATION_COMPLETED:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_INSTALLATION_COMPLETED_ALARM:
                     return "Installation Completed";
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_INSTALLATION_MODE:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_INSTALLATION_MODE_WARNING:
                     return "Installation Mode";
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_INSTALLATION_INCOMPLETE:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_INSTALLATION_INCOMPLETE_ALARM:
                     return "Installation Incomplete";
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_SERVICE_DATE_TODAY:
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_SERVICE_DATE_TODAY_RIGHT:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_SERVICE_DATE_EXCEEDED_60_DAY_WARNING:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_SERVICE_DATE_EXCEEDED_60_DAY_APP_INFO:
                     return "Service Date Exceeded 60 Days Or More";
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_SERVICE_DATE:
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_SERVICE_DATE_RIGHT:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_SERVICE_DATE_EXCEEDED_0_DAY_WARNING:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_SERVICE_DATE_EXCEEDED_0_DAY_APP_INFO:
                     return "Service Date Exceeded";
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_SERVICE_DATE_REMINDER:
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_SERVICE_DATE_REMINDER_RIGHT:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_SERVICE_DATE_REMINDER_WARNING:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_SERVICE_DATE_REMINDER_APP_INFO:
                     return "Service Date Reminder";
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_CONFIGURATION_WRITE_FAILED_INSTALLATION:
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_CONFIGURATION_WRITE_FAILED_INSTALLATION_RIGHT:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_CONFIG_WRITE_FAILED_ALARM:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_CONFIG_WRITE_FAILED_APP_INFO:
                     return "Config Write Failed";
                 case MpcScNotificationPublic.NOTIFICATION_PUBLIC_TEST:
                     return "Test";
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_INVALID_HOIST_TYPE_INSTALLATION:
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_INVALID_HOIST_TYPE_INSTALLATION_RIGHT:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_INVALID_HOIST_TYPE_ALARM:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_INVALID_HOIST_TYPE_APP_INFO:
                     return "Invalid hoist type";
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_LOG_WRITE_FAILED_INSTALLATION:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_LOG_WRITE_FAILED_ALARM:
                     return "Log Write Failed";
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_INSTALLATION_FAILED:
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_INSTALLATION_FAILED_MPC:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_INSTALLATION_FAILED_GENERIC_ALARM:
                     return "Installation Failed";
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_INSTALLATION_FAILED_SD:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_INSTALLATION_FAILED_STRAP_DETECTION_ALARM:
                     return "Installation Failed Strap Detection";
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_INSTALLATION_FAILED_SSS:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_INSTALLATION_FAILED_SWITCH_STUCK_ALARM:
                     return "Installation Failed Switch Stuck";
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_INSTALLATION_FAILED_STT:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_INSTALLATION_FAILED_LOCK_TOGGLE_ALARM:
                     return "Installation Failed Lock Toggle";
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_TURBO_FEATURE_DISABLED_EVENT:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_TURBO_FEATURE_DISABLED_WARNING:
                     return "Turbo Feature Disabled";
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_TURBO_FEATURE_ENABLED_EVENT:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_TURBO_FEATURE_ENABLED_WARNING:
                     return "Turbo Feature Enabled";
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_FEATURE_SERVICE_EXPIRED:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_FEATURE_SERVICE_EXPIRED_WARNING:
                     return "Feature Service Expired";
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_FEATURE_CLM_EXPIRED:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_FEATURE_CLM_EXPIRED_WARNING:
                     return "Feature CLM Expired";
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_FEATURE_SCALE_EXPIRED:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_FEATURE_SCALE_EXPIRED_WARNING:
                     return "Feature Scale Expired";
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_FEATURE_TRAINER_EXPIRED:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_FEATURE_TRAINER_EXPIRED_WARNING:
                     return "Feature Trainer Expired";
-                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_FEATURE_WIFI_EXPIRED:
+                case MpcScNotificationPublic.NOTIFICATION_PUBLIC_FEATURE_WIFI_EXPIRED_WARNING:
                     return "Feature WiFi Expired";
                 case MpcScNotificationPublic.NOTIFICATION_PUBLIC_NONE:
                     return "None";

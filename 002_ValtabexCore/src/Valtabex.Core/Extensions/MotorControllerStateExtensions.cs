@@ -8,19 +8,19 @@ namespace Valtabex.Core.Extensions
         {
             switch (state)
             {
-                case MotorControllerState.IDLE:
+                case MotorControllerState.MOTOR_CONTROLLER_STATE_IDLE:
                     return "Idle";
-                case MotorControllerState.STOPPING:
+                case MotorControllerState.MOTOR_CONTROLLER_STATE_STOPPING:
                     return "Stopping";
-                case MotorControllerState.MOVING_UP_NORMAL_SPEED:
+                case MotorControllerState.MOTOR_CONTROLLER_STATE_MOVING_UP_NORMAL_SPEED:
                     return "Moving Up Normal Speed";
-                case MotorControllerState.MOVING_UP_TURBO_SPEED:
+                case MotorControllerState.MOTOR_CONTROLLER_STATE_MOVING_UP_TURBO_SPEED:
                     return "Moving Up Turbo Speed";
-                case MotorControllerState.MOVING_DOWN_NORMAL_SPEED:
+                case MotorControllerState.MOTOR_CONTROLLER_STATE_MOVING_DOWN_NORMAL_SPEED:
                     return "Moving Down Normal Speed";
-                case MotorControllerState.MOVING_DOWN_TURBO_SPEED:
+                case MotorControllerState.MOTOR_CONTROLLER_STATE_MOVING_DOWN_TURBO_SPEED:
                     return "Moving Down Turbo Speed";
-                case MotorControllerState.EMERGENCY_LOWERING:
+                case MotorControllerState.MOTOR_CONTROLLER_STATE_EMERGENCY_LOWERING:
                     return "Emergency Lowering";
                 default:
                     return "Unknown";

@@ -8,33 +8,33 @@ namespace Valtabex.Core.Extensions
         {
             switch (state)
             {
-                case MotorHandlerState.STOPPED:
+                case MotorHandlerState.MOTOR_HANDLER_STATE_STOPPED:
                     return "Stopped";
-                case MotorHandlerState.RELEASING_BRAKE_UP:
+                case MotorHandlerState.MOTOR_HANDLER_STATE_RELEASING_BRAKE_UP:
                     return "Releasing Brake Up";
-                case MotorHandlerState.RELEASING_BRAKE_DOWN:
+                case MotorHandlerState.MOTOR_HANDLER_STATE_RELEASING_BRAKE_DOWN:
                     return "Releasing Brake Down";
-                case MotorHandlerState.INCREASING_SPEED_UP:
+                case MotorHandlerState.MOTOR_HANDLER_STATE_INCREASING_SPEED_UP:
                     return "Increasing Speed Up";
-                case MotorHandlerState.MOVING_UP:
+                case MotorHandlerState.MOTOR_HANDLER_STATE_MOVING_UP:
                     return "Moving Up";
-                case MotorHandlerState.DECREASING_SPEED_UP:
+                case MotorHandlerState.MOTOR_HANDLER_STATE_DECREASING_SPEED_UP:
                     return "Decreasing Speed Up";
-                case MotorHandlerState.STOPPING_UP:
+                case MotorHandlerState.MOTOR_HANDLER_STATE_STOPPING_UP:
                     return "Stopping Up";
-                case MotorHandlerState.HOLDING_BRAKE:
+                case MotorHandlerState.MOTOR_HANDLER_STATE_HOLDING_BRAKE:
                     return "Holding Brake";
-                case MotorHandlerState.INCREASING_SPEED_DOWN:
+                case MotorHandlerState.MOTOR_HANDLER_STATE_INCREASING_SPEED_DOWN:
                     return "Increasing Speed Down";
-                case MotorHandlerState.MOVING_DOWN:
+                case MotorHandlerState.MOTOR_HANDLER_STATE_MOVING_DOWN:
                     return "Moving Down";
-                case MotorHandlerState.DECREASING_SPEED_DOWN:
+                case MotorHandlerState.MOTOR_HANDLER_STATE_DECREASING_SPEED_DOWN:
                     return "Decreasing Speed Down";
-                case MotorHandlerState.STOPPING_DOWN:
+                case MotorHandlerState.MOTOR_HANDLER_STATE_STOPPING_DOWN:
                     return "Stopping Down";
-                case MotorHandlerState.ERROR:
+                case MotorHandlerState.MOTOR_HANDLER_STATE_ERROR:
                     return "Error";
-                case MotorHandlerState.EMERGENCY_LOWER:
+                case MotorHandlerState.MOTOR_HANDLER_STATE_EMERGENCY_LOWER:
                     return "Emergency Lower";
 
                 default:

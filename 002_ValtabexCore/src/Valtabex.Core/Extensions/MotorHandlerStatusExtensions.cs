@@ -8,17 +8,17 @@ namespace Valtabex.Core.Extensions
         {
             switch (status)
             {
-                case MotorHandlerStatus.STOPPED:
+                case MotorHandlerStatus.MOTOR_HANDLER_STATUS_STOPPED:
                     return "Stopped";
-                case MotorHandlerStatus.MOVING_UP_CHANGING_SPEED:
+                case MotorHandlerStatus.MOTOR_HANDLER_STATUS_MOVING_UP_CHANGING_SPEED:
                     return "Moving Up Changing Speed";
-                case MotorHandlerStatus.MOVING_UP_STEADY_SPEED:
+                case MotorHandlerStatus.MOTOR_HANDLER_STATUS_MOVING_UP_STEADY_SPEED:
                     return "Moving Up Steady Speed";
-                case MotorHandlerStatus.MOVING_DOWN_CHANGING_SPEED:
+                case MotorHandlerStatus.MOTOR_HANDLER_STATUS_MOVING_DOWN_CHANGING_SPEED:
                     return "Moving Down Changing Speed";
-                case MotorHandlerStatus.MOVING_DOWN_STEADY_SPEED:
+                case MotorHandlerStatus.MOTOR_HANDLER_STATUS_MOVING_DOWN_STEADY_SPEED:
                     return "Moving Down Steady Speed";
-                case MotorHandlerStatus.EMERGENCY_LOWER:
+                case MotorHandlerStatus.MOTOR_HANDLER_STATUS_EMERGENCY_LOWER:
                     return "Emergency Lower";
                 default:
                     return "Unknown";

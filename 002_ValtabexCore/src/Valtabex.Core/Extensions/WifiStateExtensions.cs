@@ -8,41 +8,41 @@ namespace Valtabex.Core.Extensions
         {
             switch (state)
             {
-                case WifiState.Idle:
+                case WifiState.WIFI_IDLE:
                     return "Idle";
-                case WifiState.Init:
+                case WifiState.WIFI_INIT:
                     return "Init";
-                case WifiState.Reconnect:
+                case WifiState.WIFI_RECONNECT:
                     return "Reconnect";
-                case WifiState.Scan:
+                case WifiState.WIFI_SCAN:
                     return "Scan";
-                case WifiState.NetworkConnect:
+                case WifiState.WIFI_NETWORK_CONNECT:
                     return "Network Connect";
-                case WifiState.WebUpdate:
+                case WifiState.WIFI_GET_NTP_TIME:
                     return "Get NTP Time";
-                case WifiState.CloudConnect:
+                case WifiState.WIFI_CLOUD_CONNECT:
                     return "Cloud Connect";
-                case WifiState.CloudConnecting:
+                case WifiState.WIFI_CLOUD_CONNECTING:
                     return "Cloud Connecting";
-                case WifiState.CloudIdle:
+                case WifiState.WIFI_CLOUD_IDLE:
                     return "Cloud Idle";
-                case WifiState.CloudPublish:
+                case WifiState.WIFI_CLOUD_PUBLISH:
                     return "Cloud Publish";
-                case WifiState.CloudPublishing:
+                case WifiState.WIFI_CLOUD_PUBLISHING:
                     return "Cloud Publishing";
-                case WifiState.CloudReconnect:
+                case WifiState.WIFI_CLOUD_RECONNECT:
                     return "Cloud Reconnect";
-                case WifiState.FirmwareUpgrade:
+                case WifiState.WIFI_FW_UPDATE:
                     return "Firmware Update";
-                case WifiState.Ping:
+                case WifiState.WIFI_PING:
                     return "Ping";
-                case WifiState.PingIdle:
+                case WifiState.WIFI_PING_IDLE:
                     return "Ping Idle";
-                case WifiState.Inactive:
+                case WifiState.WIFI_INACTIVE:
                     return "Inactive";
-                case WifiState.Disabled:
+                case WifiState.WIFI_DISABLED:
                     return "Disabled";
-                case WifiState.Error:
+                case WifiState.WIFI_ERROR:
                     return "Error";
                 default:
                     return "Unknown";

@@ -533,7 +533,7 @@ namespace Valtabex.Core.Model
             var finalList = new List<Motorsafety>(list);
             foreach (var item in list)
             {
-                if ((item.SystemIdMask & this.GetHwSystemId()) != item.SystemIdMask)
+                if ((item.SystemIdMask & ProductHandler.GetHwSystemId(this)) != item.SystemIdMask)
                 {
                     finalList.Remove(item);
                 }
@@ -563,7 +563,7 @@ namespace Valtabex.Core.Model
             var finalList = new List<CommModule>(list);
             foreach (var item in list)
             {
-                if ((item.SystemIdMask & this.GetHwSystemId()) != item.SystemIdMask)
+                if ((item.SystemIdMask & ProductHandler.GetHwSystemId(this)) != item.SystemIdMask)
                 {
                     finalList.Remove(item);
                 }
@@ -593,7 +593,7 @@ namespace Valtabex.Core.Model
             var finalList = new List<AuxModule>(list);
             foreach (var item in list)
             {
-                if ((item.SystemIdMask & this.GetHwSystemId()) != item.SystemIdMask)
+                if ((item.SystemIdMask & ProductHandler.GetHwSystemId(this)) != item.SystemIdMask)
                 {
                     finalList.Remove(item);
                 }

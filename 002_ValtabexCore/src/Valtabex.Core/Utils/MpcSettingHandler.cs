@@ -113,7 +113,7 @@ namespace Valtabex.Core.Utils
                 setting.WifiFeatureExpirationDate = wifiSet.ExpirationDate;
                 GetWifiBandResponse bandSet = link.Send(new GetWifiBandMessage(add)) as GetWifiBandResponse;
                 setting.WifiBand = (byte)bandSet.Band;
-                setting.WifiSsid = MpcWiFiConfigurationStringHandler.Read(MessageType.WifiConfigurationSsid, add, link);
+                setting.WifiSsid = MpcWiFiConfigurationStringHandler.Read(MessageType.MPC_MESSAGE_GET_WIFI_SSID, add, link);
                 GetWifiIpSettingsResponse ipSet = link.Send(new GetWifiIpSettingsMessage(add)) as GetWifiIpSettingsResponse;
                 setting.WifiDhcpEnabled = ipSet.Ip.DhcpEnabled;
                 setting.WifiIp = GetAddress(ipSet.Ip.Address);
@@ -121,16 +121,16 @@ namespace Valtabex.Core.Utils
                 setting.WifiGateway = GetAddress(ipSet.Ip.Gateway);
                 setting.WifiPreferredDns = GetAddress(ipSet.Ip.PreferredDns);
                 setting.WifiAlternativeDns = GetAddress(ipSet.Ip.AlternativeDns);
-                setting.WifiApUsername = MpcWiFiConfigurationStringHandler.Read(MessageType.WifiConfigurationApUsername, add, link);
-                setting.WifiApPassword = MpcWiFiConfigurationStringHandler.Read(MessageType.WifiConfigurationApPassword, add, link);
-                setting.WifiCloudDeviceId = MpcWiFiConfigurationStringHandler.Read(MessageType.WifiConfigurationCloudDeviceId, add, link);
-                setting.WifiCloudHostName = MpcWiFiConfigurationStringHandler.Read(MessageType.WifiConfigurationCloudHostName, add, link);
+                setting.WifiApUsername = MpcWiFiConfigurationStringHandler.Read(MessageType.MPC_MESSAGE_GET_WIFI_EAP_USERNAME, add, link);
+                setting.WifiApPassword = MpcWiFiConfigurationStringHandler.Read(MessageType.MPC_MESSAGE_GET_WIFI_EAP_PASSWORD, add, link);
+                setting.WifiCloudDeviceId = MpcWiFiConfigurationStringHandler.Read(MessageType.MPC_MESSAGE_GET_WIFI_DEVICE_ID, add, link);
+                setting.WifiCloudHostName = MpcWiFiConfigurationStringHandler.Read(MessageType.MPC_MESSAGE_GET_WIFI_HOST_NAME, add, link);
                 GetWifiSecurityModeResponse secMode = link.Send(new GetWifiSecurityModeMessage(add)) as GetWifiSecurityModeResponse;
                 setting.WifiSecurityMode = (byte)secMode.Mode;
                 GetWifiEapMethodResponse eapMeth = link.Send(new GetWifiEapMethodMessage(add)) as GetWifiEapMethodResponse;
                 setting.WifiEapMethod = (byte)eapMeth.MethodType;
-                setting.WifiPrivateKeyPassword = MpcWiFiConfigurationStringHandler.Read(MessageType.WifiConfigurationClientKeyPassword, add, link);
-                setting.WifiNtpHostName = MpcWiFiConfigurationStringHandler.Read(MessageType.WifiConfigurationNtpHostname, add, link);
+                setting.WifiPrivateKeyPassword = MpcWiFiConfigurationStringHandler.Read(MessageType.MPC_MESSAGE_GET_WIFI_PRIVATE_KEY_PASSWORD, add, link);
+                setting.WifiNtpHostName = MpcWiFiConfigurationStringHandler.Read(MessageType.MPC_MESSAGE_GET_WIFI_NTP_HOST, add, link);
                 GetInstallationMotorSettingsResponse instMot = link.Send(new GetInstallationMotorSettingsMessage(add)) as GetInstallationMotorSettingsResponse;
                 setting.InstallationMotorMaxLoadToInstallWatt = instMot.MaxLoadToInstallWatt;
                 setting.InstallationMotorOverloadedWatt = instMot.OverloadedWatt;
@@ -301,11 +301,11 @@ namespace Valtabex.Core.Utils
                 link.Send(new SetHorizontalSettingsMessage(address, (byte)setting.HorizontalSpeedPct, (bool)setting.HorizontalMotorEnabled, (byte)setting.HorizontalAmountOfMotors));
                 link.Send(new SetIrSettingsMessage(address, (bool)setting.IrEnabled, (IrChannel)setting.IrChannel.Value));
                 link.Send(new SetWifiSettingsMessage(address, (bool)setting.WifiEnabled, (bool)setting.WifiTestEnabled, (bool)setting.WifiLocationDataEnabled, (bool)setting.WifiSendDataEnabled, (uint)setting.WifiFeatureExpirationDate));
-                MpcWiFiConfigurationStringHandler.Write(MessageType.SetWifiConfigurationCloudDeviceId, setting.SerialNumber.ToString(), address, link);
+                MpcWiFiConfigurationStringHandler.Write(MessageType.MPC_MESSAGE_SET_WIFI_DEVICE_ID, setting.SerialNumber.ToString(), address, link);
                 if (setServiceDateAndWiFi)
                 {
                     link.Send(new SetWifiBandMessage(address, (WifiBand)setting.WifiBand.Value));
-                    MpcWiFiConfigurationStringHandler.Write(MessageType.SetWifiConfigurationSsid, setting.WifiSsid, address, link);
+                    MpcWiFiConfigurationStringHandler.Write(MessageType.MPC_MESSAGE_SET_WIFI_SSID, setting.WifiSsid, address, link);
 
                     bool dhcp = (bool)setting.WifiDhcpEnabled;
                     byte[] ip = GetAddress(setting.WifiIp, address);
@@ -317,14 +317,14 @@ namespace Valtabex.Core.Utils
                     WifiIpSettings set = new WifiIpSettings(dhcp, ip, mask, gateway, dns, dns2);
                     link.Send(new SetWifiIpSettingsMessage(address, set));
 
-                    MpcWiFiConfigurationStringHandler.Write(MessageType.SetWifiConfigurationApUsername, setting.WifiApUsername, address, link);
-                    MpcWiFiConfigurationStringHandler.Write(MessageType.SetWifiConfigurationApPassword, setting.WifiApPassword, address, link);
+                    MpcWiFiConfigurationStringHandler.Write(MessageType.MPC_MESSAGE_SET_WIFI_EAP_USERNAME, setting.WifiApUsername, address, link);
+                    MpcWiFiConfigurationStringHandler.Write(MessageType.MPC_MESSAGE_SET_WIFI_EAP_PASSWORD, setting.WifiApPassword, address, link);
 
-                    MpcWiFiConfigurationStringHandler.Write(MessageType.SetWifiConfigurationCloudHostName, setting.WifiCloudHostName, address, link);
+                    MpcWiFiConfigurationStringHandler.Write(MessageType.MPC_MESSAGE_SET_WIFI_HOST_NAME, setting.WifiCloudHostName, address, link);
                     link.Send(new SetWifiSecurityModeMessage(address, (WifiSecurityMode)setting.WifiSecurityMode.Value));
                     link.Send(new SetWifiEapMethodMessage(address, (WifiEapMethod)setting.WifiEapMethod.Value));
-                    MpcWiFiConfigurationStringHandler.Write(MessageType.SetWifiConfigurationClientKeyPassword, setting.WifiPrivateKeyPassword, address, link);
-                    MpcWiFiConfigurationStringHandler.Write(MessageType.SetWifiConfigurationNtpHostname, setting.WifiNtpHostName, address, link);
+                    MpcWiFiConfigurationStringHandler.Write(MessageType.MPC_MESSAGE_SET_WIFI_PRIVATE_KEY_PASSWORD, setting.WifiPrivateKeyPassword, address, link);
+                    MpcWiFiConfigurationStringHandler.Write(MessageType.MPC_MESSAGE_SET_WIFI_NTP_HOST, setting.WifiNtpHostName, address, link);
                 }
 
                 link.Send(new SetInstallationMotorSettingsMessage(address, (ushort)setting.InstallationMotorMaxLoadToInstallWatt, (ushort)setting.InstallationMotorOverloadedWatt, (ushort)setting.InstallationMotorBlockedWatt, (ushort)setting.InstallationMotorDirectionDiffWatt, (bool)setting.InstallationMotorEnabled));

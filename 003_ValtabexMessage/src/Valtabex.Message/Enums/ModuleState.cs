@@ -10,6 +10,11 @@ namespace Valtabex.Message.Enums
         Firmware = 1,
 
         /// <summary>
+        /// Error state, reached with SystemAction.Assert (which has the same number)
+        /// </summary>
+        Error = 2,
+
+        /// <summary>
         /// Bootloader mode
         /// </summary>
         Bootloader = 3,

@@ -18,6 +18,7 @@ using BatteryCalibrationStep = Valtabex.Message.Enums.Sc.BatteryCalibrationStep;
 using BuzzerLevel = Valtabex.Message.Enums.Sc.BuzzerLevel;
 using ChargeMode = Valtabex.Message.Enums.Sc.ChargeMode;
 using FirmwareMode = Valtabex.Message.Enums.Sc.FirmwareMode;
+using GmProtocolGetLogMethod = Valtabex.Message.Enums.Sc.GmProtocolGetLogMethod;
 
 namespace Valtabex.Core.Modules.ScPlatform
 {
@@ -108,7 +109,7 @@ namespace Valtabex.Core.Modules.ScPlatform
       List<MpcScNotificationPublic> notifications = new List<MpcScNotificationPublic>();
       foreach (var notification in resp.ActiveNotifications)
       {
-        notifications.Add(notification);
+        notifications.Add((MpcScNotificationPublic)notification);
       }
 
       return notifications;
@@ -119,10 +120,10 @@ namespace Valtabex.Core.Modules.ScPlatform
     {
       var resultList = new List<ErrorLogEntry>();
 
-      GetLogErrorMessage requestMessage = new GetLogErrorMessage(Address, 0, GmProtocolGetLogMethod.GetLatestError);
+      GetLogErrorMessage requestMessage = new GetLogErrorMessage(Address, 0, GmProtocolGetLogMethod.GET_LOG_METHOD_LAST);
       GetLogErrorResponse response = this.Link.Send(requestMessage) as GetLogErrorResponse;
 
-      GetLogErrorMessage requestMessage1 = new GetLogErrorMessage(Address, 0, GmProtocolGetLogMethod.GetFirstError);
+      GetLogErrorMessage requestMessage1 = new GetLogErrorMessage(Address, 0, GmProtocolGetLogMethod.GET_LOG_METHOD_FIRST);
       GetLogErrorResponse response1 = this.Link.Send(requestMessage1) as GetLogErrorResponse;
 
       if (response.LogId == InvalidLogId)
@@ -135,9 +136,9 @@ namespace Valtabex.Core.Modules.ScPlatform
       for (uint i = response1.LogId; i <= response.LogId; i++)
       {
         eventHandler?.Invoke((int) (i - response1.LogId), (int) nLogsTotal);
-        GetLogErrorMessage message = new GetLogErrorMessage(Address, i, GmProtocolGetLogMethod.GetErrorByIndex);
+        GetLogErrorMessage message = new GetLogErrorMessage(Address, i, GmProtocolGetLogMethod.GET_LOG_METHOD_ID);
         GetLogErrorResponse resp = this.Link.Send(message) as GetLogErrorResponse;
-        resultList.Add(new ErrorLogEntry(resp.LogId, resp.LogTime.ConvertToDateTime(false), resp.Notification, MpcScNotificationSource.MpcSc, resp.Present));
+        resultList.Add(new ErrorLogEntry(resp.LogId, UnixTimeHelper.ConvertToDateTime(resp.LogTime, false), (MpcScNotificationPublic)resp.Notification, MpcScNotificationSource.NOTIFICATION_SOURCE_SC, resp.Present));
         token.ThrowIfCancellationRequested();
       }
 
@@ -150,7 +151,7 @@ namespace Valtabex.Core.Modules.ScPlatform
     {
       DeleteLogsErrorMessage requestMessage = new DeleteLogsErrorMessage(Address, ClearLogsPin);
       DeleteLogsErrorResponse response = this.Link.Send(requestMessage) as DeleteLogsErrorResponse;
-      GetLogErrorMessage requestMessage1 = new GetLogErrorMessage(Address, 0, GmProtocolGetLogMethod.GetLatestError);
+      GetLogErrorMessage requestMessage1 = new GetLogErrorMessage(Address, 0, GmProtocolGetLogMethod.GET_LOG_METHOD_LAST);
       GetLogErrorResponse response1 = this.Link.Send(requestMessage1) as GetLogErrorResponse;
 
       if (response1.LogId != InvalidLogId)
@@ -163,23 +164,23 @@ namespace Valtabex.Core.Modules.ScPlatform
 
     internal ErrorLogEntry GetErrorLog(uint logId)
     {
-      GetLogErrorMessage message = new GetLogErrorMessage(Address, logId, GmProtocolGetLogMethod.GetErrorByIndex);
+      GetLogErrorMessage message = new GetLogErrorMessage(Address, logId, GmProtocolGetLogMethod.GET_LOG_METHOD_ID);
       GetLogErrorResponse resp = this.Link.Send(message) as GetLogErrorResponse;
-      return new ErrorLogEntry(resp.LogId, resp.LogTime.ConvertToDateTime(false), resp.Notification, MpcScNotificationSource.MpcSc, resp.Present);
+      return new ErrorLogEntry(resp.LogId, UnixTimeHelper.ConvertToDateTime(resp.LogTime, false), (MpcScNotificationPublic)resp.Notification, MpcScNotificationSource.NOTIFICATION_SOURCE_SC, resp.Present);
     }
 
     internal ErrorLogEntry GetLatestErrorLog()
     {
-      GetLogErrorMessage message = new GetLogErrorMessage(Address, 0, GmProtocolGetLogMethod.GetLatestError);
+      GetLogErrorMessage message = new GetLogErrorMessage(Address, 0, GmProtocolGetLogMethod.GET_LOG_METHOD_LAST);
       GetLogErrorResponse resp = this.Link.Send(message) as GetLogErrorResponse;
-      return new ErrorLogEntry(resp.LogId, resp.LogTime.ConvertToDateTime(false), resp.Notification, MpcScNotificationSource.MpcSc, resp.Present);
+      return new ErrorLogEntry(resp.LogId, UnixTimeHelper.ConvertToDateTime(resp.LogTime, false), (MpcScNotificationPublic)resp.Notification, MpcScNotificationSource.NOTIFICATION_SOURCE_SC, resp.Present);
     }
 
     internal ErrorLogEntry GetFirstErrorLog()
     {
-      GetLogErrorMessage message = new GetLogErrorMessage(Address, 0, GmProtocolGetLogMethod.GetFirstError);
+      GetLogErrorMessage message = new GetLogErrorMessage(Address, 0, GmProtocolGetLogMethod.GET_LOG_METHOD_FIRST);
       GetLogErrorResponse resp = this.Link.Send(message) as GetLogErrorResponse;
-      return new ErrorLogEntry(resp.LogId, resp.LogTime.ConvertToDateTime(false), resp.Notification, MpcScNotificationSource.MpcSc, resp.Present);
+      return new ErrorLogEntry(resp.LogId, UnixTimeHelper.ConvertToDateTime(resp.LogTime, false), (MpcScNotificationPublic)resp.Notification, MpcScNotificationSource.NOTIFICATION_SOURCE_SC, resp.Present);
     }
 
     public BatterySettings GetBatterySettings()
@@ -194,8 +195,8 @@ namespace Valtabex.Core.Modules.ScPlatform
         batterySetResp.LevelHypercritical,
         batterySetResp.ResistanceMilliohm,
         batterySetResp.SurgeTimeMs,
-        batterySetResp.DeadTimeMs,
-        Normalized: null);
+        batterySetResp.DeadTimeMs
+        /* , Normalized: null -- the model ctor has no such parameter */);
     }
 
     public void SetBatterySettings(BatterySettings settings)
@@ -253,8 +254,8 @@ namespace Valtabex.Core.Modules.ScPlatform
         currentSettingsResp.StartLimitWatt,
         currentSettingsResp.StopLimitWatt,
         currentSettingsResp.SpeedMmPerS,
-        currentSettingsResp.ToggleDelayMs,
-        Normalized: null);
+        currentSettingsResp.ToggleDelayMs
+        /* , Normalized: null -- the model ctor has no such parameter */);
     }
 
     public void SetLiftTurboSettings(LiftTurboSettings settings)
@@ -305,12 +306,12 @@ namespace Valtabex.Core.Modules.ScPlatform
     {
       var msg = new GetRtcMessage(Address);
       var response = this.Link.Send(msg) as GetRtcResponse;
-      return response.DateTimeSUnix.ConvertToDateTime(false);
+      return UnixTimeHelper.ConvertToDateTime(response.DateTimeSUnix, false);
     }
 
     internal void SetHoistDateTime(DateTime dateTime)
     {
-      var message = new SetRtcMessage(Address, dateTime.ConvertToUnixTime());
+      var message = new SetRtcMessage(Address, UnixTimeHelper.ConvertToUnixTime(dateTime));
       var response = this.Link.Send(message) as SetRtcResponse;
       if (message.DateTimeSUnix != response.DateTimeSUnix)
       {
@@ -354,7 +355,7 @@ namespace Valtabex.Core.Modules.ScPlatform
       return new ProductInfo(
         hoistPInfoResp.SerialNumber,
         hoistPInfoResp.ProductNumber,
-        Date: null);
+        hoistProductionDate: null);
     }
 
     public void SetHoistProductInfo(ProductInfo info)
@@ -385,8 +386,8 @@ namespace Valtabex.Core.Modules.ScPlatform
         response.SwlKg,
         productionDataResponse.DualMotor,
         response.Type,
-        response.StandbyTimeS,
-        Normalized: null);
+        response.StandbyTimeS
+        /* , Normalized: null -- the model ctor has no such parameter */);
     }
 
     public void SetHoistSettings(HoistSettings settings)
@@ -746,7 +747,7 @@ namespace Valtabex.Core.Modules.ScPlatform
       for (int i = 0; i < resp.State.Length; i++)
       {
         listBatteryStatus.Add(new BatteryStatus(
-          (BatteryState)resp.State[i],
+          (Valtabex.Message.Enums.BatteryState)resp.State[i],
           resp.VoltageMv[i],
           resp.Adc[i]));
       }

@@ -274,7 +274,7 @@ namespace Valtabex.Core.Modules.ThirdGen
         internal DateTime GetStatisticsResetDate()
         {
             ushort daysSinceReset = GetMotorsafetyParameter(MotorsafetyParameter.Dayssincereset).Value;
-            return daysSinceReset.HoistTimestampToDate();
+            return ((int)daysSinceReset).HoistTimestampToDate();
         }
 
         internal void SetStatisticsResetDate(DateTime time)
@@ -333,7 +333,7 @@ namespace Valtabex.Core.Modules.ThirdGen
 
             var x2ControlStatus = (ThirdGenErrors)x2Response.Parameters[2];
 
-            if (x2ControlStatus == ThirdGenErrors.ErrorNone)
+            if (x2ControlStatus == ThirdGenErrors.ErrorFlagNone)
             {
                 errors.Add(ThirdGenErrors.ErrorFlagNone);
                 return errors.ToArray();
@@ -342,7 +342,7 @@ namespace Valtabex.Core.Modules.ThirdGen
             var flags = Enum.GetValues(typeof(ThirdGenErrors));
             foreach (ThirdGenErrors flag in flags)
             {
-                if (flag == ThirdGenErrors.ErrorNone)
+                if (flag == ThirdGenErrors.ErrorFlagNone)
                 {
                     continue;
                 }

@@ -119,13 +119,13 @@ namespace Valtabex.Core.Modules.ThirdGen
         public virtual bool EnterBootloader()
         {
 
-            return PerformSystemAction(SystemAction.ResetToBootloader, true);
+            return PerformSystemAction(SystemAction.SystemActionNormalBootloader, true);
         }
 
 
         public virtual bool ExitBootloader()
         {
-            return PerformSystemAction(SystemAction.SoftwareReset, true);
+            return PerformSystemAction(SystemAction.SystemActionRestart, true);
         }
 
         protected bool PerformSystemAction(SystemAction action, bool useThirdGenRequester)
@@ -156,11 +156,11 @@ namespace Valtabex.Core.Modules.ThirdGen
                 ? (StatusTelegramMessage)ThirdGenRequestHandler.Send(getStateMessage, Link)
                 : (StatusTelegramMessage)Link.Send(getStateMessage);
 
-            if (action == default(SystemAction) && response.State == ModuleState.MainProgram)
+            if (action == default(SystemAction) && response.State == ModuleState.Firmware)
             {
                 return true;
             }
-            else if (action == SystemAction.SoftwareReset && response.State == ModuleState.MainProgram)
+            else if (action == SystemAction.SystemActionRestart && response.State == ModuleState.Firmware)
             {
                 return true;
             }
@@ -168,7 +168,7 @@ namespace Valtabex.Core.Modules.ThirdGen
             {
                 return true;
             }
-            else if (action == SystemAction.ResetToBootloader && response.State == ModuleState.Bootloader)
+            else if (action == SystemAction.SystemActionNormalBootloader && response.State == ModuleState.Bootloader)
             {
                 return true;
             }
@@ -281,7 +281,7 @@ namespace Valtabex.Core.Modules.ThirdGen
 
         public virtual bool Reboot()
         {
-            return PerformSystemAction(SystemAction.SoftwareReset, true);
+            return PerformSystemAction(SystemAction.SystemActionRestart, true);
         }
 
         public override string GetModulePcbaSerial()

@@ -15,7 +15,7 @@ namespace Valtabex.Core.Modules.MpcPlatform.WiFi
 {
     public class WiFi : MpcGenModule
     {
-        public override ProtocolArea FirmwareArea => ProtocolArea.ApplicationBackupOrWiFi;
+        public override ProtocolArea FirmwareArea => ProtocolArea.AREA_WIRELESS_FW;
 
         public FirmwareVersion FirmwareVersion { get; internal set; }
 
@@ -52,11 +52,11 @@ namespace Valtabex.Core.Modules.MpcPlatform.WiFi
 
                     if (!string.IsNullOrEmpty(msgVer.Version))
                     {
-                        FirmwareVersion msgVerWiFi = new FirmwareVersion(0, 0, 0, FirmwareType.AppPerm, 0);
+                        FirmwareVersion msgVerWiFi = new FirmwareVersion(0, 0, 0, FirmwareType.FIRMWARE_TYPE_RELEASE, 0);
                         version = msgVer.Version;
                         string[] spl = version.Split('.');
                         if (spl.Length == 6)
-                            msgVerWiFi = new FirmwareVersion(Byte.Parse(spl[1]), Byte.Parse(spl[2]), Byte.Parse(spl[3]), FirmwareType.AppPerm, Byte.Parse(spl[5]));
+                            msgVerWiFi = new FirmwareVersion(Byte.Parse(spl[1]), Byte.Parse(spl[2]), Byte.Parse(spl[3]), FirmwareType.FIRMWARE_TYPE_RELEASE, Byte.Parse(spl[5]));
                         return new SuperFirmwareVersion(msgVerWiFi);
                     }
                 }
@@ -94,7 +94,7 @@ namespace Valtabex.Core.Modules.MpcPlatform.WiFi
         #region public methods
         public void UploadCertificate(byte[] certificate, RsiCertificateType certificateType)
         {
-            SuperFirmwareVersion version = new SuperFirmwareVersion(new FirmwareVersion(0, 0, 0, FirmwareType.AppBlock, 0));
+            SuperFirmwareVersion version = new SuperFirmwareVersion(new FirmwareVersion(0, 0, 0, FirmwareType.FIRMWARE_TYPE_RELEASE, 0));
             FirmwareContainer container = new FirmwareContainer(version, certificate);
             UploadFirmware(container, null, GetCertificateArea(certificateType), null);
         }
@@ -113,15 +113,15 @@ namespace Valtabex.Core.Modules.MpcPlatform.WiFi
         {
             switch (certificateType)
             {
-                case RsiCertificateType.TrustAnchor:
-                    return ProtocolArea.CertificateBlock;
-                case RsiCertificateType.RootCa:
-                    return ProtocolArea.CertificateWifi;
-                case RsiCertificateType.ModuleCert:
-                    return ProtocolArea.CertificateTLSServer;
-                case RsiCertificateType.DeviceMasterCertificate:
-                case RsiCertificateType.DeviceMasterPrivateKey:
-                case RsiCertificateType.DeviceMasterPublicKey:
+                case RsiCertificateType.RSI_SSL_CA_CERTIFICATE:
+                    return ProtocolArea.AREA_CLOUD_CA_CERTIFICATE;
+                case RsiCertificateType.RSI_EAP_CA_CERTIFICATE:
+                    return ProtocolArea.AREA_CLOUD_CA_CERTIFICATE;
+                case RsiCertificateType.RSI_SSL_CLIENT:
+                    return ProtocolArea.AREA_CLOUD_CLIENT_CERTIFICATE;
+                case RsiCertificateType.RSI_EAP_CLIENT:
+                case RsiCertificateType.RSI_EAP_PRIVATE_KEY:
+                case RsiCertificateType.RSI_EAP_PUBLIC_KEY:
                 default:
                     throw new InvalidCertificateTypeException(certificateType, Address);
             }

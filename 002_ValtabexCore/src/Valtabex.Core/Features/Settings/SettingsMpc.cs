@@ -487,7 +487,7 @@ namespace Valtabex.Core.Features.Settings
 
       foreach (Mpc mpc in Product.GetMpcModules())
       {
-        mpc.SetChargerSettings(settings);
+        mpc.SetChargerSettings(settings.Value);
       }
     }
 

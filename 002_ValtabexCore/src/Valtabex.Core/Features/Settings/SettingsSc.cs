@@ -70,7 +70,7 @@ namespace Valtabex.Core.Features.Settings
         /// <returns>The buzzer level.</returns>
         public BuzzerLevel GetBuzzerLevel()
         {
-            return Product.GetScModules().First().GetBuzzerLevel();
+            return (BuzzerLevel)Product.GetScModules().First().GetBuzzerLevel();
         }
         
         public void SetBuzzerLevel(BuzzerLevel level)
@@ -78,7 +78,7 @@ namespace Valtabex.Core.Features.Settings
             var scModules = Product.GetScModules();
             foreach (var scModule in scModules)
             {
-                scModule.SetBuzzerLevel(level);
+                scModule.SetBuzzerLevel((Valtabex.Message.Enums.Sc.BuzzerLevel)level);
             }
         }
 

@@ -141,10 +141,10 @@ namespace Valtabex.Core.Features.Settings
 
             return indication switch
             {
-                BuzzerLevelMin => ValtabexBuzzerLevel.Min,
-                BuzzerLevelOff => ValtabexBuzzerLevel.Off,
-                BuzzerLevelNormal => ValtabexBuzzerLevel.Normal,
-                _ => ValtabexBuzzerLevel.Off
+                BuzzerLevelMin => ValtabexBuzzerLevel.BUZZER_LEVEL_LOW,
+                BuzzerLevelOff => ValtabexBuzzerLevel.BUZZER_LEVEL_OFF,
+                BuzzerLevelNormal => ValtabexBuzzerLevel.BUZZER_LEVEL_NORMAL,
+                _ => ValtabexBuzzerLevel.BUZZER_LEVEL_OFF
             };
         }
 
@@ -152,8 +152,8 @@ namespace Valtabex.Core.Features.Settings
         {
             var value = level switch
             {
-                ValtabexBuzzerLevel.Min => BuzzerLevelMin,
-                ValtabexBuzzerLevel.Normal => BuzzerLevelNormal,
+                ValtabexBuzzerLevel.BUZZER_LEVEL_LOW => BuzzerLevelMin,
+                ValtabexBuzzerLevel.BUZZER_LEVEL_NORMAL => BuzzerLevelNormal,
                 _ => BuzzerLevelOff
             };
 

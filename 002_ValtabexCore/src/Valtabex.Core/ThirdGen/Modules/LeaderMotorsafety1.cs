@@ -20,7 +20,7 @@ namespace Valtabex.Core.Modules.ThirdGen
 
 		public override bool EnterBootloader()
 		{
-			return PerformSystemAction(Message.Enums.SystemAction.EnterBootloader, enterShipMode: true);
+			return PerformSystemAction(Message.Enums.SystemAction.SystemActionNormalBootloader, true);
 		}
 
 		public override ModuleType GetModuleType()

@@ -161,7 +161,7 @@ namespace Valtabex.Core.ProductFeatureHandler
                 case ProductFeatures.Turbo:
                     foreach (var motorsafety in product.GetMotorSafetyModules())
                     {
-                        motorsafety.SetLiftTurboSettings(new LiftTurboSettings(enabled: true, liftSpeedMillimetersPerSecond: GetTurboSpeed()));
+                        motorsafety.SetLiftTurboSettings(new LiftTurboSettings(enabled: true, speedMillimetersPerSecond: GetTurboSpeed()));
                     }
                     break;
             }

@@ -119,7 +119,7 @@ namespace Valtabex.Core.ModuleHandler.Mpc.Firmware
             if (setAsTwin)
             {
                 product.Link.Send(new SetHoistSettingsMessage(DestinationAddress.Mpc_Leader, rawSettings.SwlKg, rawSettings.DualMotor, rawSettings.Type, rawSettings.StandbyTimeS, true));
-                product.GetModule<LeaderMpcAdvanced>().Reboot(optimizeIfTwinIsInBootloader: true);
+                product.GetModule<LeaderMpcAdvanced>().Reboot(wait: true);
                 if (!IdentifyHoist(true))
                 {
                     throw new FirmwareUpgradeException(mpcLeader.Address, "No valid product found after " + mpcLeader.GetType().Name + " upgrade");
@@ -240,7 +240,7 @@ namespace Valtabex.Core.ModuleHandler.Mpc.Firmware
                     {
                         mpcFollower.Reboot(true);
                     }
-                    mpcFollower.Reboot();
+                    mpcFollower.Reboot(wait: true);
                 }
 
                 mpcLeader.Reboot(true);
@@ -304,7 +304,7 @@ namespace Valtabex.Core.ModuleHandler.Mpc.Firmware
             IdentificationResult result = null;
             if (product == null | forceIdentify)
             {
-                result = ProductHandler.Identify();
+                result = ProductHandler.Identify(IdentificationType.Full);
                 product = result.Product;
             }
 

@@ -79,7 +79,7 @@ namespace Valtabex.Core.ModuleHandler.Mpc.Firmware
                     var writeProgram = new WriteProgramMessage(DestinationAddress.Mpc_Leader, chunkStartAddr, chunk, productArea);
                     var result = link.Send(writeProgram) as WriteProgramResponse;
 
-                    if (result.Result != WriteProgramResult.Success)
+                    if (result.Result != WriteProgramResult.WriteProgramResultSuccess)
                     {
                         throw new ReceivedFirmwareChunkCRCException(writeProgram.DestinationAddress);
                     }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Valtabex.Core.Enums;
 using Valtabex.Core.Modules.ThirdGen.HandControl;
 using Valtabex.Core.ModuleHandler.ThirdGen.Bootloader;
 using Valtabex.Message.Enums;
@@ -15,7 +16,7 @@ namespace Valtabex.Core.Identification.States.ThirdGen
 
         protected override Type RunAndGetTypeOfNext()
         {
-            if (ThirdGenBootloaderHandler.GoToFirmware(DestinationAddress.Basic_Hand_Control, Context.Link) != GoToFirmwareMessage.ResultOk)
+            if (ThirdGenBootloaderHandler.GoToFirmware(DestinationAddress.Basic_Hand_Control, Context.Link) != ThirdGenModuleMode.Firmware)
             {
                 Context.Product.GetAllModules<HandControl>()[0].AddError(new ModuleErrors.ThirdGen.ThirdGenMissingFirmwareError());
             }

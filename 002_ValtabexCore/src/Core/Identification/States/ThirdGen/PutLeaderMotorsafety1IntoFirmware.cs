@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Valtabex.Core.ModuleErrors.ThirdGen;
+using Valtabex.Core.Enums;
 using Valtabex.Core.Modules.ThirdGen;
 using Valtabex.Core.Modules.ThirdGen.HandControl;
 using Valtabex.Core.ModuleHandler.ThirdGen.Bootloader;
@@ -19,7 +20,7 @@ namespace Valtabex.Core.Identification.States.ThirdGen
 
         protected override Type RunAndGetTypeOfNext()
         {
-            if (ThirdGenBootloaderHandler.GoToFirmware(DestinationAddress.Master_MS1, Context.Link) != GoToFirmwareMessage.ResultOk)
+            if (ThirdGenBootloaderHandler.GoToFirmware(DestinationAddress.Master_MS1, Context.Link) != ThirdGenModuleMode.Firmware)
             {
                 Context.Product.GetModule<LeaderMotorsafety1>().AddError(new ThirdGenMissingFirmwareError());
 

@@ -94,7 +94,7 @@ namespace Valtabex.Core.Identification.States.Mpc
 
             switch (mpcHardwareInfo.MpcBoardType)
             {
-                case MpcBoardType.LeaderBasic:
+                case MpcBoardType.MPC_BOARD_TYPE_BASIC:
                     var leaderMpcBasic = new LeaderMpcBasic();
                     if (hoistSettings.Twin != twinHoist)
                     {
@@ -106,7 +106,7 @@ namespace Valtabex.Core.Identification.States.Mpc
 
                     product.AddModule(leaderMpcBasic);
                     break;
-                case MpcBoardType.LeaderAdvanced:
+                case MpcBoardType.MPC_BOARD_TYPE_ADVANCED_SINGLE:
                     var leaderMpcAdvanced = new LeaderMpcAdvanced();
                     if (hoistSettings.Twin != twinHoist)
                     {
@@ -118,7 +118,7 @@ namespace Valtabex.Core.Identification.States.Mpc
 
                     product.AddModule(leaderMpcAdvanced);
                     break;
-                case MpcBoardType.Follower:
+                case MpcBoardType.MPC_BOARD_TYPE_ADVANCED_LEADER:
                     var followerMpcAdvanced = new LeaderMpcAdvanced();
                     if (!twinHoist)
                     {
@@ -131,7 +131,7 @@ namespace Valtabex.Core.Identification.States.Mpc
                     product.AddModule(followerMpcAdvanced);
                     product.AddModule(new FollowerMpcAdvanced());
                     break;
-                case MpcBoardType.Undefined:
+                case MpcBoardType.MPC_BOARD_TYPE_ADVANCED_FOLLOWER:
                     throw new Exception("Should not be possible");
             }
 
@@ -195,8 +195,8 @@ namespace Valtabex.Core.Identification.States.Mpc
                 }
             }
 
-            if (mpcHardwareInfo.MpcBoardType == MpcBoardType.LeaderAdvanced ||
-                mpcHardwareInfo.MpcBoardType == MpcBoardType.Follower)
+            if (mpcHardwareInfo.MpcBoardType == MpcBoardType.MPC_BOARD_TYPE_ADVANCED_LEADER ||
+                mpcHardwareInfo.MpcBoardType == MpcBoardType.MPC_BOARD_TYPE_ADVANCED_FOLLOWER)
             {
                 requestMessage = new GetWifiSettingsMessage(addressForMpcFeatures);
                 var wifiSettings = (GetWifiSettingsResponse)Context.Link.Send(requestMessage);
@@ -213,7 +213,7 @@ namespace Valtabex.Core.Identification.States.Mpc
             Context.Product = product;
 
             var okProtocolVersion = VerifyProtocolVersion();
-            if (Context.IdentificationType == IdentificationType.BaseIdentification || !okProtocolVersion)
+            if (Context.IdentificationType == IdentificationType.Basic || !okProtocolVersion)
             {
                 return null;
             }

@@ -55,11 +55,11 @@ namespace Valtabex.Core.Identification.States.Mpc
                 scaleSettings = new GetScaleSettingsResponse(
                     addressForMpcFeatures,
                     SourceAddress.Service_PC,
-                    ScaleType.Disabled,
+                    ScaleType.SCALE_TYPE_NONE,
                     uint.MaxValue);
             }
 
-            if (scaleSettings.ScaleType != ScaleType.Disabled)
+            if (scaleSettings.ScaleType != ScaleType.SCALE_TYPE_NONE)
             {
                 if (Context.Product.HasModule<LeaderMpcBasic>())
                 {

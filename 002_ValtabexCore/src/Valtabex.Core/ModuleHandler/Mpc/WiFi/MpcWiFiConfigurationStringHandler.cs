@@ -21,32 +21,32 @@ namespace Valtabex.Core.ModuleHandler.Mpc.WiFi
 
     public static int GetMaxEncodedEAPUsernameLength()
     {
-      return GetMaxLength(MessageType.GM_PROTOCOL_SET_1_STRING_TPOEAP_USERNAME);
+      return GetMaxLength(MessageType.MPC_MESSAGE_SET_WIFI_EAP_USERNAME);
     }
 
     public static int GetMaxEncodedEAPPasswordLength()
     {
-      return GetMaxLength(MessageType.GM_PROTOCOL_SET_1_STRING_TPOEAP_PASSWORD);
+      return GetMaxLength(MessageType.MPC_MESSAGE_SET_WIFI_EAP_PASSWORD);
     }
 
     public static int GetMaxEncodedHostURLLength()
     {
-      return GetMaxLength(MessageType.GM_PROTOCOL_SET_1_STRING_MADEEP_HOST);
+      return GetMaxLength(MessageType.MPC_MESSAGE_SET_WIFI_HOST_NAME);
     }
 
     public static int GetMaxEncodedWPAPSKLength()
     {
-      return GetMaxLength(MessageType.GM_PROTOCOL_SET_1_STRING_TPOWPAPSK_PASSWORD);
+      return GetMaxLength(MessageType.MPC_MESSAGE_SET_WIFI_WPA_PSK);
     }
 
     public static int MaxEncodedAPSSIDLength()
     {
-      return GetMaxLength(MessageType.GM_PROTOCOL_SET_1_STRING_AP_SSID);
+      return GetMaxLength(MessageType.MPC_MESSAGE_SET_WIFI_SSID);
     }
 
     public static int MaxEncodedNtpHostLength()
     {
-      return GetMaxLength(MessageType.GM_PROTOCOL_SET_4_STRING_NETWORK_TIME_SERVER_HOST_NAME);
+      return GetMaxLength(MessageType.MPC_MESSAGE_SET_WIFI_NTP_HOST);
     }
 
     public static string Read(MessageType stringType, DestinationAddress address, ILink link)
@@ -144,16 +144,16 @@ namespace Valtabex.Core.ModuleHandler.Mpc.WiFi
 
         if (message.Number == message.Quantity)
         {
-          if (GmProtocolSetStringChunksResultType.WriteFinishedSuccessfully != GetResult(response))
+          if (GmProtocolSetStringChunksResultType.SET_STRING_COMPLETED != GetResult(response))
           {
-            throw new ValueWriteException(stringType, GmProtocolSetStringChunksResultType.WriteFinishedSuccessfully, GetResult(response));
+            throw new ValueWriteException(stringType, GmProtocolSetStringChunksResultType.SET_STRING_COMPLETED, GetResult(response));
           }
         }
         else
         {
-          if (GmProtocolSetStringChunksResultType.ReceivedAllDataSuccessfully != GetResult(response))
+          if (GmProtocolSetStringChunksResultType.SET_STRING_CONFIRMED != GetResult(response))
           {
-            throw new ValueWriteException(stringType, GmProtocolSetStringChunksResultType.ReceivedAllDataSuccessfully, GetResult(response));
+            throw new ValueWriteException(stringType, GmProtocolSetStringChunksResultType.SET_STRING_CONFIRMED, GetResult(response));
           }
         }
 
@@ -178,18 +178,18 @@ namespace Valtabex.Core.ModuleHandler.Mpc.WiFi
     {
       switch (stringType)
       {
-        case MessageType.GM_PROTOCOL_SET_1_STRING_TPOEAP_USERNAME:
-        case MessageType.GM_PROTOCOL_SET_1_STRING_MADEEP_HOST:
-        case MessageType.GM_PROTOCOL_SET_4_STRING_NETWORK_TIME_SERVER_HOST_NAME:
+        case MessageType.MPC_MESSAGE_SET_WIFI_EAP_USERNAME:
+        case MessageType.MPC_MESSAGE_SET_WIFI_HOST_NAME:
+        case MessageType.MPC_MESSAGE_SET_WIFI_NTP_HOST:
           return 63;
-        case MessageType.GM_PROTOCOL_SET_1_STRING_TPOEAP_PASSWORD:
+        case MessageType.MPC_MESSAGE_SET_WIFI_EAP_PASSWORD:
           return 127;
-        case MessageType.GM_PROTOCOL_SET_1_STRING_MADEEP_CERT:
-        case MessageType.GM_PROTOCOL_SET_1_STRING_TPOWPAPSK_PASSWORD:
+        case MessageType.MPC_MESSAGE_SET_WIFI_PRIVATE_KEY_PASSWORD:
+        case MessageType.MPC_MESSAGE_SET_WIFI_WPA_PSK:
           return 81;
-        case MessageType.GM_PROTOCOL_SET_1_STRING_AP_SSID:
-        case MessageType.GM_PROTOCOL_SET_1_STRING_MAIL_USERNAME:
-        case MessageType.GM_PROTOCOL_SET_1_STRING_MAIL_PASSWORD:
+        case MessageType.MPC_MESSAGE_SET_WIFI_SSID:
+        // case GM_PROTOCOL_SET_1_STRING_MAIL_USERNAME: no such string in this protocol version
+        // case GM_PROTOCOL_SET_1_STRING_MAIL_PASSWORD: no such string in this protocol version
           return 31;
         default:
           throw new Exception("Not supported MessageType");

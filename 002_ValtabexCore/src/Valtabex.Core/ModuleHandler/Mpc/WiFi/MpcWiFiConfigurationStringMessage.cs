@@ -28,7 +28,7 @@ namespace Valtabex.Core.ModuleHandler.Mpc.WiFi
       byte? quantity = null,
       string buffer = null) : base(address)
     {
-      TelegramType = TelegramType.GetOrSetData;
+      TelegramType = TelegramType.MpcRequest;
       DataArrayCreator messageData = new DataArrayCreator(messageType, TelegramType);
       messageData.AddByte(number);
       Number = number;

@@ -90,9 +90,9 @@ namespace Valtabex.Core.ModuleHandler.Sc.Firmware
             DestinationAddress.SimpleController,
             chunkStartAddr,
             chunk,
-            ProtocolArea.Primary);
+            ProtocolArea.AREA_MPC_FW);
           var response = link.Send(telegram) as WriteProgramResponse;
-          if (response.Result != WriteProgramResult.Successfull)
+          if (response.Result != WriteProgramResult.WriteProgramResultSuccess)
           {
             throw new ReceivedFirmwareChunkCRCException(telegram.DestinationAddress);
           }

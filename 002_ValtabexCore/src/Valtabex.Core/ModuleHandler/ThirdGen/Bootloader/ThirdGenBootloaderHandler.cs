@@ -29,7 +29,7 @@ namespace Valtabex.Core.ModuleHandler.ThirdGen.Bootloader
 
       for (int i = 0; i < NumberOfJumpAttempts && executionMode != ThirdGenModuleMode.Firmware; i++, executionMode = GetModuleCommunicationState(moduleAddress, link))
       {
-        SendSystemActionRequest(moduleAddress, SystemAction.EnterFirmware, link);
+        SendSystemActionRequest(moduleAddress, SystemAction.SystemActionJumpToStart, link);
       }
 
       return executionMode;
@@ -48,7 +48,7 @@ namespace Valtabex.Core.ModuleHandler.ThirdGen.Bootloader
 
       for (int i = 0; i < NumberOfJumpAttempts && executionMode != ThirdGenModuleMode.BootloaderTransparent; i++, executionMode = GetModuleCommunicationState(moduleAddress, link))
       {
-        SendSystemActionRequest(moduleAddress, SystemAction.EnterBootloaderTransparent, link);
+        SendSystemActionRequest(moduleAddress, SystemAction.SystemActionTransparentBootloader, link);
       }
 
       return executionMode;
@@ -67,7 +67,7 @@ namespace Valtabex.Core.ModuleHandler.ThirdGen.Bootloader
 
       for (int i = 0; i < NumberOfJumpAttempts && executionMode != ThirdGenModuleMode.Bootloader; i++, executionMode = GetModuleCommunicationState(moduleAddress, link))
       {
-        SendSystemActionRequest(moduleAddress, SystemAction.EnterBootloader, link);
+        SendSystemActionRequest(moduleAddress, SystemAction.SystemActionNormalBootloader, link);
       }
 
       return executionMode;

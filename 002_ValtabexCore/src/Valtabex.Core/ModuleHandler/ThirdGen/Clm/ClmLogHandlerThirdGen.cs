@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Valtabex.Core.Enums;
 using Valtabex.Core.Exceptions.ThirdGen;
 using Valtabex.Message.Enums;
 using Valtabex.Message.Exceptions;

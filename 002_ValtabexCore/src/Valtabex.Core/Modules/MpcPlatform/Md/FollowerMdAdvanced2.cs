@@ -13,7 +13,7 @@ namespace Valtabex.Core.Modules.MpcPlatform.Md
             get { return DestinationAddress.Mpc_Follower; }
         }
 
-        public override MdBoardAddress MdBoardAddress { get { return MdBoardAddress.MDBoard1; } }
+        public override MdBoardAddress MdBoardAddress { get { return MdBoardAddress.MD_BOARD_ADDRESS_LIFT_MOTOR_2; } }
 
         public override ModuleType GetModuleType() {
             return ModuleType.FollowerMdAdvanced2;

@@ -10,7 +10,7 @@ namespace Valtabex.Core.Modules.MpcPlatform.Md
             return HoistRole.LeaderHoist;
         }
 
-        public override MdBoardAddress MdBoardAddress { get { return MdBoardAddress.MDBoard1; } }
+        public override MdBoardAddress MdBoardAddress { get { return MdBoardAddress.MD_BOARD_ADDRESS_LIFT_MOTOR_2; } }
 
         public override ModuleType GetModuleType() {
             return ModuleType.LeaderMdAdvanced2;

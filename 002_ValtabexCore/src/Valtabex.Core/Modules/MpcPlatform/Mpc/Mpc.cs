@@ -75,9 +75,9 @@ namespace Valtabex.Core.Modules.MpcPlatform.Mpc
 
             return new HoistSettings(
                 swlKg: responseMessage.SwlKg,
-                isDualMotor: responseMessage.DualMotor,
-                type: responseMessage.Type,
-                standbySec: responseMessage.StandbyTimeS,
+                dualMotor: responseMessage.DualMotor,
+                hoistType: responseMessage.Type,
+                standbyTimeS: responseMessage.StandbyTimeS,
                 twin: responseMessage.Twin);
         }
 
@@ -582,7 +582,7 @@ namespace Valtabex.Core.Modules.MpcPlatform.Mpc
             GetLogLiftMessage requestGetMessage = new GetLogLiftMessage(
                 Address,
                 0,
-                GmProtocolGetLogMethod.LogIdNewest);
+                GmProtocolGetLogMethod.GET_LOG_METHOD_LAST);
 
             GetLogLiftResponse responseGetMessage = Link.Send(requestGetMessage) as GetLogLiftResponse;
 
@@ -597,11 +597,11 @@ namespace Valtabex.Core.Modules.MpcPlatform.Mpc
             List<CLMLiftLogEntryMpc> logEntries = new List<CLMLiftLogEntryMpc>();
 
             // Newest log...
-            GetLogLiftMessage requestMessageNewest = new GetLogLiftMessage(Address, 0, GmProtocolGetLogMethod.LogIdNewest);
+            GetLogLiftMessage requestMessageNewest = new GetLogLiftMessage(Address, 0, GmProtocolGetLogMethod.GET_LOG_METHOD_LAST);
             GetLogLiftResponse responseMessageNewest = Link.Send(requestMessageNewest) as GetLogLiftResponse;
 
             // ...compare with oldest log
-            GetLogLiftMessage requestMessageOldest = new GetLogLiftMessage(Address, 0, GmProtocolGetLogMethod.LogIdOldest);
+            GetLogLiftMessage requestMessageOldest = new GetLogLiftMessage(Address, 0, GmProtocolGetLogMethod.GET_LOG_METHOD_FIRST);
             GetLogLiftResponse responseMessageOldest = Link.Send(requestMessageOldest) as GetLogLiftResponse;
 
             if (responseMessageNewest.LogId == InvalidLogId)
@@ -617,19 +617,19 @@ namespace Valtabex.Core.Modules.MpcPlatform.Mpc
                 // ...processed logs:
                 if (eventHandler != null)
                 {
-                    eventHandler.Invoke(currentEntryNumber: (int)(i - responseMessageOldest.LogId), totalNumberOfEntries: (int)totalNumberOfEntries);
+                    eventHandler.Invoke(currentLog: (int)(i - responseMessageOldest.LogId), totalLogs: (int)totalNumberOfEntries);
                 }
 
-                GetLogLiftMessage requestMessage = new GetLogLiftMessage(Address, i, GmProtocolGetLogMethod.LogIdSpecific);
+                GetLogLiftMessage requestMessage = new GetLogLiftMessage(Address, i, GmProtocolGetLogMethod.GET_LOG_METHOD_ID);
                 GetLogLiftResponse responseMessage = Link.Send(requestMessage) as GetLogLiftResponse;
 
                 logEntries.Add(new CLMLiftLogEntryMpc(
-                   id: responseMessage.LogId,
-                   time: UnixTimeHelper.ConvertToDateTime(responseMessage.LogTime),
-                   weight: responseMessage.WeightG,
-                   absDistance: responseMessage.AbsDistanceMm,
-                   duration: responseMessage.DurationMs,
-                   eventType: responseMessage.LogEntryType));
+                   logId: responseMessage.LogId,
+                   logTimeFinished: UnixTimeHelper.ConvertToDateTime(responseMessage.LogTime),
+                   weightG: responseMessage.WeightG,
+                   distanceMm: responseMessage.AbsDistanceMm,
+                   durationMs: responseMessage.DurationMs,
+                   logType: responseMessage.LogEntryType));
 
                 token.ThrowIfCancellationRequested();
             }
@@ -639,44 +639,44 @@ namespace Valtabex.Core.Modules.MpcPlatform.Mpc
 
         internal CLMLiftLogEntryMpc GetLiftLog(uint logId)
         {
-            GetLogLiftMessage requestMessageNewest = new GetLogLiftMessage(Address, logId, GmProtocolGetLogMethod.LogIdSpecific);
+            GetLogLiftMessage requestMessageNewest = new GetLogLiftMessage(Address, logId, GmProtocolGetLogMethod.GET_LOG_METHOD_ID);
             GetLogLiftResponse responseMessageNewest = Link.Send(requestMessageNewest) as GetLogLiftResponse;
 
             return new CLMLiftLogEntryMpc(
-                   id: responseMessageNewest.LogId,
-                   time: UnixTimeHelper.ConvertToDateTime(responseMessageNewest.LogTime),
-                   weight: responseMessageNewest.WeightG,
-                   absDistance: responseMessageNewest.AbsDistanceMm,
-                   duration: responseMessageNewest.DurationMs,
-                   eventType: responseMessageNewest.LogEntryType);
+                   logId: responseMessageNewest.LogId,
+                   logTimeFinished: UnixTimeHelper.ConvertToDateTime(responseMessageNewest.LogTime),
+                   weightG: responseMessageNewest.WeightG,
+                   distanceMm: responseMessageNewest.AbsDistanceMm,
+                   durationMs: responseMessageNewest.DurationMs,
+                   logType: responseMessageNewest.LogEntryType);
         }
 
         internal CLMLiftLogEntryMpc GetLatestLiftLog()
         {
-            GetLogLiftMessage requestMessageNewest = new GetLogLiftMessage(Address, 0, GmProtocolGetLogMethod.LogIdNewest);
+            GetLogLiftMessage requestMessageNewest = new GetLogLiftMessage(Address, 0, GmProtocolGetLogMethod.GET_LOG_METHOD_LAST);
             GetLogLiftResponse responseMessageNewest = Link.Send(requestMessageNewest) as GetLogLiftResponse;
 
             return new CLMLiftLogEntryMpc(
-                   id: responseMessageNewest.LogId,
-                   time: UnixTimeHelper.ConvertToDateTime(responseMessageNewest.LogTime),
-                   weight: responseMessageNewest.WeightG,
-                   absDistance: responseMessageNewest.AbsDistanceMm,
-                   duration: responseMessageNewest.DurationMs,
-                   eventType: responseMessageNewest.LogEntryType);
+                   logId: responseMessageNewest.LogId,
+                   logTimeFinished: UnixTimeHelper.ConvertToDateTime(responseMessageNewest.LogTime),
+                   weightG: responseMessageNewest.WeightG,
+                   distanceMm: responseMessageNewest.AbsDistanceMm,
+                   durationMs: responseMessageNewest.DurationMs,
+                   logType: responseMessageNewest.LogEntryType);
         }
 
         internal CLMLiftLogEntryMpc GetFirstLiftLog()
         {
-            GetLogLiftMessage requestMessageNewest = new GetLogLiftMessage(Address, 0, GmProtocolGetLogMethod.LogIdOldest);
+            GetLogLiftMessage requestMessageNewest = new GetLogLiftMessage(Address, 0, GmProtocolGetLogMethod.GET_LOG_METHOD_FIRST);
             GetLogLiftResponse responseMessageNewest = Link.Send(requestMessageNewest) as GetLogLiftResponse;
 
             return new CLMLiftLogEntryMpc(
-                   id: responseMessageNewest.LogId,
-                   time: UnixTimeHelper.ConvertToDateTime(responseMessageNewest.LogTime),
-                   weight: responseMessageNewest.WeightG,
-                   absDistance: responseMessageNewest.AbsDistanceMm,
-                   duration: responseMessageNewest.DurationMs,
-                   eventType: responseMessageNewest.LogEntryType);
+                   logId: responseMessageNewest.LogId,
+                   logTimeFinished: UnixTimeHelper.ConvertToDateTime(responseMessageNewest.LogTime),
+                   weightG: responseMessageNewest.WeightG,
+                   distanceMm: responseMessageNewest.AbsDistanceMm,
+                   durationMs: responseMessageNewest.DurationMs,
+                   logType: responseMessageNewest.LogEntryType);
         }
 
         internal List<MpcScNotificationPublic> GetNotificationStatus()
@@ -688,7 +688,7 @@ namespace Valtabex.Core.Modules.MpcPlatform.Mpc
 
             foreach (NotificationPublic notification in responseMessage.ActiveNotifications)
             {
-                list.Add(notification);
+                list.Add((MpcScNotificationPublic)notification);
             }
             
             return list;
@@ -699,11 +699,11 @@ namespace Valtabex.Core.Modules.MpcPlatform.Mpc
             List<ErrorLogEntry> logEntries = new List<ErrorLogEntry>();
 
             // Newest log...
-            GetLogErrorMessage requestMessageNewest = new GetLogErrorMessage(Address, 0, GmProtocolGetLogMethod.LogIdNewest);
+            GetLogErrorMessage requestMessageNewest = new GetLogErrorMessage(Address, 0, GmProtocolGetLogMethod.GET_LOG_METHOD_LAST);
             GetLogErrorResponse responseMessageNewest = Link.Send(requestMessageNewest) as GetLogErrorResponse;
 
             // ...compare with oldest log
-            GetLogErrorMessage requestMessageOldest = new GetLogErrorMessage(Address, 0, GmProtocolGetLogMethod.LogIdOldest);
+            GetLogErrorMessage requestMessageOldest = new GetLogErrorMessage(Address, 0, GmProtocolGetLogMethod.GET_LOG_METHOD_FIRST);
             GetLogErrorResponse responseMessageOldest = Link.Send(requestMessageOldest) as GetLogErrorResponse;
 
             if (responseMessageNewest.LogId == InvalidLogId)
@@ -719,18 +719,18 @@ namespace Valtabex.Core.Modules.MpcPlatform.Mpc
                 // ...processed logs:
                 if (eventHandler != null)
                 {
-                    eventHandler.Invoke(currentEntryNumber: (int)(i - responseMessageOldest.LogId), totalNumberOfEntries: (int)totalNumberOfEntries);
+                    eventHandler.Invoke(currentLog: (int)(i - responseMessageOldest.LogId), totalLogs: (int)totalNumberOfEntries);
                 }
 
-                GetLogErrorMessage requestMessage = new GetLogErrorMessage(Address, i, GmProtocolGetLogMethod.LogIdSpecific);
+                GetLogErrorMessage requestMessage = new GetLogErrorMessage(Address, i, GmProtocolGetLogMethod.GET_LOG_METHOD_ID);
                 GetLogErrorResponse responseMessage = Link.Send(requestMessage) as GetLogErrorResponse;
 
                 logEntries.Add(new ErrorLogEntry(
-                   id: responseMessage.LogId,
-                   time: UnixTimeHelper.ConvertToDateTime(responseMessage.LogTime),
-                   notification: responseMessage.Notification,
-                   source: responseMessage.Source,
-                   active: responseMessage.Present));
+                   logId: responseMessage.LogId,
+                   logDateTime: UnixTimeHelper.ConvertToDateTime(responseMessage.LogTime),
+                   notification: (MpcScNotificationPublic)responseMessage.Notification,
+                   source: (MpcScNotificationSource)responseMessage.Source,
+                   present: responseMessage.Present));
 
                 token.ThrowIfCancellationRequested();
             }
@@ -747,7 +747,7 @@ namespace Valtabex.Core.Modules.MpcPlatform.Mpc
             GetLogErrorMessage requestGetMessage = new GetLogErrorMessage(
                 Address,
                 0,
-                GmProtocolGetLogMethod.LogIdNewest);
+                GmProtocolGetLogMethod.GET_LOG_METHOD_LAST);
 
             GetLogErrorResponse responseGetMessage = Link.Send(requestGetMessage) as GetLogErrorResponse;
 
@@ -759,41 +759,41 @@ namespace Valtabex.Core.Modules.MpcPlatform.Mpc
 
         internal ErrorLogEntry GetErrorLog(uint logId)
         {
-            GetLogErrorMessage requestMessageNewest = new GetLogErrorMessage(Address, logId, GmProtocolGetLogMethod.LogIdSpecific);
+            GetLogErrorMessage requestMessageNewest = new GetLogErrorMessage(Address, logId, GmProtocolGetLogMethod.GET_LOG_METHOD_ID);
             GetLogErrorResponse responseMessageNewest = Link.Send(requestMessageNewest) as GetLogErrorResponse;
 
             return new ErrorLogEntry(
-                   id: responseMessageNewest.LogId,
-                   time: UnixTimeHelper.ConvertToDateTime(responseMessageNewest.LogTime),
-                   notification: responseMessageNewest.Notification,
-                   source: responseMessageNewest.Source,
-                   active: responseMessageNewest.Present);
+                   logId: responseMessageNewest.LogId,
+                   logDateTime: UnixTimeHelper.ConvertToDateTime(responseMessageNewest.LogTime),
+                   notification: (MpcScNotificationPublic)responseMessageNewest.Notification,
+                   source: (MpcScNotificationSource)responseMessageNewest.Source,
+                   present: responseMessageNewest.Present);
         }
 
         internal ErrorLogEntry GetLatestErrorLog()
         {
-            GetLogErrorMessage requestMessageNewest = new GetLogErrorMessage(Address, 0, GmProtocolGetLogMethod.LogIdNewest);
+            GetLogErrorMessage requestMessageNewest = new GetLogErrorMessage(Address, 0, GmProtocolGetLogMethod.GET_LOG_METHOD_LAST);
             GetLogErrorResponse responseMessageNewest = Link.Send(requestMessageNewest) as GetLogErrorResponse;
 
             return new ErrorLogEntry(
-                   id: responseMessageNewest.LogId,
-                   time: UnixTimeHelper.ConvertToDateTime(responseMessageNewest.LogTime),
-                   notification: responseMessageNewest.Notification,
-                   source: responseMessageNewest.Source,
-                   active: responseMessageNewest.Present);
+                   logId: responseMessageNewest.LogId,
+                   logDateTime: UnixTimeHelper.ConvertToDateTime(responseMessageNewest.LogTime),
+                   notification: (MpcScNotificationPublic)responseMessageNewest.Notification,
+                   source: (MpcScNotificationSource)responseMessageNewest.Source,
+                   present: responseMessageNewest.Present);
         }
 
         internal ErrorLogEntry GetFirstErrorLog()
         {
-            GetLogErrorMessage requestMessageNewest = new GetLogErrorMessage(Address, 0, GmProtocolGetLogMethod.LogIdOldest);
+            GetLogErrorMessage requestMessageNewest = new GetLogErrorMessage(Address, 0, GmProtocolGetLogMethod.GET_LOG_METHOD_FIRST);
             GetLogErrorResponse responseMessageNewest = Link.Send(requestMessageNewest) as GetLogErrorResponse;
 
             return new ErrorLogEntry(
-                   id: responseMessageNewest.LogId,
-                   time: UnixTimeHelper.ConvertToDateTime(responseMessageNewest.LogTime),
-                   notification: responseMessageNewest.Notification,
-                   source: responseMessageNewest.Source,
-                   active: responseMessageNewest.Present);
+                   logId: responseMessageNewest.LogId,
+                   logDateTime: UnixTimeHelper.ConvertToDateTime(responseMessageNewest.LogTime),
+                   notification: (MpcScNotificationPublic)responseMessageNewest.Notification,
+                   source: (MpcScNotificationSource)responseMessageNewest.Source,
+                   present: responseMessageNewest.Present);
         }
 
         public IReadOnlyList<TrainerLogEntry> GetAllTrainerLogs(LogStatusEventHandler eventHandler, CancellationToken token = default)
@@ -801,11 +801,11 @@ namespace Valtabex.Core.Modules.MpcPlatform.Mpc
             List<TrainerLogEntry> logEntries = new List<TrainerLogEntry>();
 
             // Newest log...
-            GetLogTrainerMessage requestMessageNewest = new GetLogTrainerMessage(Address, 0, GmProtocolGetLogMethod.LogIdNewest);
+            GetLogTrainerMessage requestMessageNewest = new GetLogTrainerMessage(Address, 0, GmProtocolGetLogMethod.GET_LOG_METHOD_LAST);
             GetLogTrainerResponse responseMessageNewest = Link.Send(requestMessageNewest) as GetLogTrainerResponse;
 
             // ...compare with oldest log
-            GetLogTrainerMessage requestMessageOldest = new GetLogTrainerMessage(Address, 0, GmProtocolGetLogMethod.LogIdOldest);
+            GetLogTrainerMessage requestMessageOldest = new GetLogTrainerMessage(Address, 0, GmProtocolGetLogMethod.GET_LOG_METHOD_FIRST);
             GetLogTrainerResponse responseMessageOldest = Link.Send(requestMessageOldest) as GetLogTrainerResponse;
 
             if (responseMessageNewest.LogId == InvalidLogId)
@@ -821,21 +821,21 @@ namespace Valtabex.Core.Modules.MpcPlatform.Mpc
                 // ...processed logs:
                 if (eventHandler != null)
                 {
-                    eventHandler.Invoke(currentEntryNumber: (int)(i - responseMessageOldest.LogId), totalNumberOfEntries: (int)totalNumberOfEntries);
+                    eventHandler.Invoke(currentLog: (int)(i - responseMessageOldest.LogId), totalLogs: (int)totalNumberOfEntries);
                 }
 
-                GetLogTrainerMessage requestMessage = new GetLogTrainerMessage(Address, i, GmProtocolGetLogMethod.LogIdSpecific);
+                GetLogTrainerMessage requestMessage = new GetLogTrainerMessage(Address, i, GmProtocolGetLogMethod.GET_LOG_METHOD_ID);
                 GetLogTrainerResponse responseMessage = Link.Send(requestMessage) as GetLogTrainerResponse;
 
                 logEntries.Add(new TrainerLogEntry(
-                   id: responseMessage.LogId,
-                   time: UnixTimeHelper.ConvertToDateTime(responseMessage.LogTime),
-                   weight: responseMessage.WeightG,
-                   duration: responseMessage.DurationS,
+                   logId: responseMessage.LogId,
+                   logTimeFinished: UnixTimeHelper.ConvertToDateTime(responseMessage.LogTime),
+                   weightG: responseMessage.WeightG,
+                   durationS: responseMessage.DurationS,
                    battery1State: responseMessage.Battery1State,
-                   battery1Voltage: responseMessage.Battery1EndVoltageMv,
+                   battery1EndVoltageMv: responseMessage.Battery1EndVoltageMv,
                    battery2State: responseMessage.Battery2State,
-                   battery2Voltage: responseMessage.Battery2EndVoltageMv));
+                   battery2EndVoltageMv: responseMessage.Battery2EndVoltageMv));
 
                 token.ThrowIfCancellationRequested();
             }
@@ -852,7 +852,7 @@ namespace Valtabex.Core.Modules.MpcPlatform.Mpc
             GetLogTrainerMessage requestGetMessage = new GetLogTrainerMessage(
                 Address,
                 0,
-                GmProtocolGetLogMethod.LogIdNewest);
+                GmProtocolGetLogMethod.GET_LOG_METHOD_LAST);
 
             GetLogTrainerResponse responseGetMessage = Link.Send(requestGetMessage) as GetLogTrainerResponse;
 
@@ -864,50 +864,50 @@ namespace Valtabex.Core.Modules.MpcPlatform.Mpc
 
         internal TrainerLogEntry GetTrainerLog(uint logId)
         {
-            GetLogTrainerMessage requestMessageNewest = new GetLogTrainerMessage(Address, logId, GmProtocolGetLogMethod.LogIdSpecific);
+            GetLogTrainerMessage requestMessageNewest = new GetLogTrainerMessage(Address, logId, GmProtocolGetLogMethod.GET_LOG_METHOD_ID);
             GetLogTrainerResponse responseMessageNewest = Link.Send(requestMessageNewest) as GetLogTrainerResponse;
 
             return new TrainerLogEntry(
-                   id: responseMessageNewest.LogId,
-                   time: UnixTimeHelper.ConvertToDateTime(responseMessageNewest.LogTime),
-                   weight: responseMessageNewest.WeightG,
-                   duration: responseMessageNewest.DurationS,
+                   logId: responseMessageNewest.LogId,
+                   logTimeFinished: UnixTimeHelper.ConvertToDateTime(responseMessageNewest.LogTime),
+                   weightG: responseMessageNewest.WeightG,
+                   durationS: responseMessageNewest.DurationS,
                    battery1State: responseMessageNewest.Battery1State,
-                   battery1Voltage: responseMessageNewest.Battery1EndVoltageMv,
+                   battery1EndVoltageMv: responseMessageNewest.Battery1EndVoltageMv,
                    battery2State: responseMessageNewest.Battery2State,
-                   battery2Voltage: responseMessageNewest.Battery2EndVoltageMv);
+                   battery2EndVoltageMv: responseMessageNewest.Battery2EndVoltageMv);
         }
 
         internal TrainerLogEntry GetLatestTrainerLog()
         {
-            GetLogTrainerMessage requestMessageNewest = new GetLogTrainerMessage(Address, 0, GmProtocolGetLogMethod.LogIdNewest);
+            GetLogTrainerMessage requestMessageNewest = new GetLogTrainerMessage(Address, 0, GmProtocolGetLogMethod.GET_LOG_METHOD_LAST);
             GetLogTrainerResponse responseMessageNewest = Link.Send(requestMessageNewest) as GetLogTrainerResponse;
 
             return new TrainerLogEntry(
-                   id: responseMessageNewest.LogId,
-                   time: UnixTimeHelper.ConvertToDateTime(responseMessageNewest.LogTime),
-                   weight: responseMessageNewest.WeightG,
-                   duration: responseMessageNewest.DurationS,
+                   logId: responseMessageNewest.LogId,
+                   logTimeFinished: UnixTimeHelper.ConvertToDateTime(responseMessageNewest.LogTime),
+                   weightG: responseMessageNewest.WeightG,
+                   durationS: responseMessageNewest.DurationS,
                    battery1State: responseMessageNewest.Battery1State,
-                   battery1Voltage: responseMessageNewest.Battery1EndVoltageMv,
+                   battery1EndVoltageMv: responseMessageNewest.Battery1EndVoltageMv,
                    battery2State: responseMessageNewest.Battery2State,
-                   battery2Voltage: responseMessageNewest.Battery2EndVoltageMv);
+                   battery2EndVoltageMv: responseMessageNewest.Battery2EndVoltageMv);
         }
 
         internal TrainerLogEntry GetFirstTrainerLog()
         {
-            GetLogTrainerMessage requestMessageNewest = new GetLogTrainerMessage(Address, 0, GmProtocolGetLogMethod.LogIdOldest);
+            GetLogTrainerMessage requestMessageNewest = new GetLogTrainerMessage(Address, 0, GmProtocolGetLogMethod.GET_LOG_METHOD_FIRST);
             GetLogTrainerResponse responseMessageNewest = Link.Send(requestMessageNewest) as GetLogTrainerResponse;
 
             return new TrainerLogEntry(
-                   id: responseMessageNewest.LogId,
-                   time: UnixTimeHelper.ConvertToDateTime(responseMessageNewest.LogTime),
-                   weight: responseMessageNewest.WeightG,
-                   duration: responseMessageNewest.DurationS,
+                   logId: responseMessageNewest.LogId,
+                   logTimeFinished: UnixTimeHelper.ConvertToDateTime(responseMessageNewest.LogTime),
+                   weightG: responseMessageNewest.WeightG,
+                   durationS: responseMessageNewest.DurationS,
                    battery1State: responseMessageNewest.Battery1State,
-                   battery1Voltage: responseMessageNewest.Battery1EndVoltageMv,
+                   battery1EndVoltageMv: responseMessageNewest.Battery1EndVoltageMv,
                    battery2State: responseMessageNewest.Battery2State,
-                   battery2Voltage: responseMessageNewest.Battery2EndVoltageMv);
+                   battery2EndVoltageMv: responseMessageNewest.Battery2EndVoltageMv);
         }
 
         public IReadOnlyList<WiFiErrorLogEntry> GetAllWiFiErrorLogs(LogStatusEventHandler eventHandler, CancellationToken token = default)
@@ -915,11 +915,11 @@ namespace Valtabex.Core.Modules.MpcPlatform.Mpc
             List<WiFiErrorLogEntry> logEntries = new List<WiFiErrorLogEntry>();
 
             // Newest log...
-            GetLogWifiErrorMessage requestMessageNewest = new GetLogWifiErrorMessage(Address, 0, GmProtocolGetLogMethod.LogIdNewest);
+            GetLogWifiErrorMessage requestMessageNewest = new GetLogWifiErrorMessage(Address, 0, GmProtocolGetLogMethod.GET_LOG_METHOD_LAST);
             GetLogWifiErrorResponse responseMessageNewest = Link.Send(requestMessageNewest) as GetLogWifiErrorResponse;
 
             // ...compare with oldest log
-            GetLogWifiErrorMessage requestMessageOldest = new GetLogWifiErrorMessage(Address, 0, GmProtocolGetLogMethod.LogIdOldest);
+            GetLogWifiErrorMessage requestMessageOldest = new GetLogWifiErrorMessage(Address, 0, GmProtocolGetLogMethod.GET_LOG_METHOD_FIRST);
             GetLogWifiErrorResponse responseMessageOldest = Link.Send(requestMessageOldest) as GetLogWifiErrorResponse;
 
             if (responseMessageNewest.LogId == InvalidLogId)
@@ -935,15 +935,15 @@ namespace Valtabex.Core.Modules.MpcPlatform.Mpc
                 // ...processed logs:
                 if (eventHandler != null)
                 {
-                    eventHandler.Invoke(currentEntryNumber: (int)(i - responseMessageOldest.LogId), totalNumberOfEntries: (int)totalNumberOfEntries);
+                    eventHandler.Invoke(currentLog: (int)(i - responseMessageOldest.LogId), totalLogs: (int)totalNumberOfEntries);
                 }
 
-                GetLogWifiErrorMessage requestMessage = new GetLogWifiErrorMessage(Address, i, GmProtocolGetLogMethod.LogIdSpecific);
+                GetLogWifiErrorMessage requestMessage = new GetLogWifiErrorMessage(Address, i, GmProtocolGetLogMethod.GET_LOG_METHOD_ID);
                 GetLogWifiErrorResponse responseMessage = Link.Send(requestMessage) as GetLogWifiErrorResponse;
 
                 logEntries.Add(new WiFiErrorLogEntry(
-                   id: responseMessage.LogId,
-                   time: UnixTimeHelper.ConvertToDateTime(responseMessage.LogTime),
+                   logId: responseMessage.LogId,
+                   logDateTime: UnixTimeHelper.ConvertToDateTime(responseMessage.LogTime),
                    wirelessEvent: responseMessage.Status.WirelessEvent,
                    rsiStatus: responseMessage.Status.RsiStatus,
                    rssiLevel: responseMessage.Status.RssiLevel,
@@ -964,7 +964,7 @@ namespace Valtabex.Core.Modules.MpcPlatform.Mpc
             GetLogWifiErrorMessage requestGetMessage = new GetLogWifiErrorMessage(
                 Address,
                 0,
-                GmProtocolGetLogMethod.LogIdNewest);
+                GmProtocolGetLogMethod.GET_LOG_METHOD_LAST);
 
             GetLogWifiErrorResponse responseGetMessage = Link.Send(requestGetMessage) as GetLogWifiErrorResponse;
 
@@ -976,12 +976,12 @@ namespace Valtabex.Core.Modules.MpcPlatform.Mpc
 
         internal WiFiErrorLogEntry GetWiFiErrorLog(uint logId)
         {
-            GetLogWifiErrorMessage requestMessageNewest = new GetLogWifiErrorMessage(Address, logId, GmProtocolGetLogMethod.LogIdSpecific);
+            GetLogWifiErrorMessage requestMessageNewest = new GetLogWifiErrorMessage(Address, logId, GmProtocolGetLogMethod.GET_LOG_METHOD_ID);
             GetLogWifiErrorResponse responseMessageNewest = Link.Send(requestMessageNewest) as GetLogWifiErrorResponse;
 
             return new WiFiErrorLogEntry(
-                   id: responseMessageNewest.LogId,
-                   time: UnixTimeHelper.ConvertToDateTime(responseMessageNewest.LogTime),
+                   logId: responseMessageNewest.LogId,
+                   logDateTime: UnixTimeHelper.ConvertToDateTime(responseMessageNewest.LogTime),
                    wirelessEvent: responseMessageNewest.Status.WirelessEvent,
                    rsiStatus: responseMessageNewest.Status.RsiStatus,
                    rssiLevel: responseMessageNewest.Status.RssiLevel,
@@ -990,12 +990,12 @@ namespace Valtabex.Core.Modules.MpcPlatform.Mpc
 
         internal WiFiErrorLogEntry GetLatestWiFiErrorLog()
         {
-            GetLogWifiErrorMessage requestMessageNewest = new GetLogWifiErrorMessage(Address, 0, GmProtocolGetLogMethod.LogIdNewest);
+            GetLogWifiErrorMessage requestMessageNewest = new GetLogWifiErrorMessage(Address, 0, GmProtocolGetLogMethod.GET_LOG_METHOD_LAST);
             GetLogWifiErrorResponse responseMessageNewest = Link.Send(requestMessageNewest) as GetLogWifiErrorResponse;
 
             return new WiFiErrorLogEntry(
-                   id: responseMessageNewest.LogId,
-                   time: UnixTimeHelper.ConvertToDateTime(responseMessageNewest.LogTime),
+                   logId: responseMessageNewest.LogId,
+                   logDateTime: UnixTimeHelper.ConvertToDateTime(responseMessageNewest.LogTime),
                    wirelessEvent: responseMessageNewest.Status.WirelessEvent,
                    rsiStatus: responseMessageNewest.Status.RsiStatus,
                    rssiLevel: responseMessageNewest.Status.RssiLevel,
@@ -1004,12 +1004,12 @@ namespace Valtabex.Core.Modules.MpcPlatform.Mpc
 
         internal WiFiErrorLogEntry GetFirstWiFiErrorLog()
         {
-            GetLogWifiErrorMessage requestMessageNewest = new GetLogWifiErrorMessage(Address, 0, GmProtocolGetLogMethod.LogIdOldest);
+            GetLogWifiErrorMessage requestMessageNewest = new GetLogWifiErrorMessage(Address, 0, GmProtocolGetLogMethod.GET_LOG_METHOD_FIRST);
             GetLogWifiErrorResponse responseMessageNewest = Link.Send(requestMessageNewest) as GetLogWifiErrorResponse;
 
             return new WiFiErrorLogEntry(
-                   id: responseMessageNewest.LogId,
-                   time: UnixTimeHelper.ConvertToDateTime(responseMessageNewest.LogTime),
+                   logId: responseMessageNewest.LogId,
+                   logDateTime: UnixTimeHelper.ConvertToDateTime(responseMessageNewest.LogTime),
                    wirelessEvent: responseMessageNewest.Status.WirelessEvent,
                    rsiStatus: responseMessageNewest.Status.RsiStatus,
                    rssiLevel: responseMessageNewest.Status.RssiLevel,
@@ -1102,9 +1102,9 @@ namespace Valtabex.Core.Modules.MpcPlatform.Mpc
 
             return new LiftTurboSettings(
                 enabled: responseMessage.Enabled,
-                startLimitW: responseMessage.StartLimitWatt,
-                stopLimitW: responseMessage.StopLimitWatt,
-                speedMmPerS: responseMessage.SpeedMmPerS,
+                startLimitWatt: responseMessage.StartLimitWatt,
+                stopLimitWatt: responseMessage.StopLimitWatt,
+                speedMillimetersPerSecond: responseMessage.SpeedMmPerS,
                 toggleDelayMs: responseMessage.ToggleDelayMs);
         }
 
@@ -1114,14 +1114,14 @@ namespace Valtabex.Core.Modules.MpcPlatform.Mpc
             GetLiftTurboSettingsResponse responseGetMessage = Link.Send(requestGetMessage) as GetLiftTurboSettingsResponse;
 
             SetLiftTurboSettingsMessage requestSetMessage = new SetLiftTurboSettingsMessage(
-                destination: Address,
-                enabled: settings.Enabled ?? responseGetMessage.Enabled,
-                startLimitG: responseGetMessage.StartLimitGram,
-                stopLimitG: responseGetMessage.StopLimitGram,
-                startLimitW: settings.StartLimitWatt ?? responseGetMessage.StartLimitWatt,
-                stopLimitW: settings.StopLimitWatt ?? responseGetMessage.StopLimitWatt,
-                speedMmPerS: settings.SpeedMillimetersPerSecond ?? responseGetMessage.SpeedMmPerS,
-                toggleDelayMs: settings.ToggleDelayMs ?? responseGetMessage.ToggleDelayMs);
+                Address,
+                settings.Enabled ?? responseGetMessage.Enabled,
+                responseGetMessage.StartLimitGram,
+                responseGetMessage.StopLimitGram,
+                settings.StartLimitWatt ?? responseGetMessage.StartLimitWatt,
+                settings.StopLimitWatt ?? responseGetMessage.StopLimitWatt,
+                settings.SpeedMillimetersPerSecond ?? responseGetMessage.SpeedMmPerS,
+                settings.ToggleDelayMs ?? responseGetMessage.ToggleDelayMs);
 
             SetLiftTurboSettingsResponse responseSetMessage = Link.Send(requestSetMessage) as SetLiftTurboSettingsResponse;
 
@@ -1145,8 +1145,8 @@ namespace Valtabex.Core.Modules.MpcPlatform.Mpc
             GetLiftTurboSettingsResponse responseMessage = Link.Send(requestMessage) as GetLiftTurboSettingsResponse;
 
             return new LiftTurboWeightSettings(
-                startLimitG: responseMessage.StartLimitGram,
-                stopLimitG: responseMessage.StopLimitGram);
+                startLimitGram: responseMessage.StartLimitGram,
+                stopLimitGram: responseMessage.StopLimitGram);
         }
 
         public void SetLiftTurboWeightSettings(LiftTurboWeightSettings settings)
@@ -1155,14 +1155,14 @@ namespace Valtabex.Core.Modules.MpcPlatform.Mpc
             GetLiftTurboSettingsResponse responseGetMessage = Link.Send(requestGetMessage) as GetLiftTurboSettingsResponse;
 
             SetLiftTurboSettingsMessage requestSetMessage = new SetLiftTurboSettingsMessage(
-                destination: Address,
-                enabled: responseGetMessage.Enabled,
-                startLimitG: settings.StartLimitGram ?? responseGetMessage.StartLimitGram,
-                stopLimitG: settings.StopLimitGram ?? responseGetMessage.StopLimitGram,
-                startLimitW: responseGetMessage.StartLimitWatt,
-                stopLimitW: responseGetMessage.StopLimitWatt,
-                speedMmPerS: responseGetMessage.SpeedMmPerS,
-                toggleDelayMs: responseGetMessage.ToggleDelayMs);
+                Address,
+                responseGetMessage.Enabled,
+                settings.StartLimitGram ?? responseGetMessage.StartLimitGram,
+                settings.StopLimitGram ?? responseGetMessage.StopLimitGram,
+                responseGetMessage.StartLimitWatt,
+                responseGetMessage.StopLimitWatt,
+                responseGetMessage.SpeedMmPerS,
+                responseGetMessage.ToggleDelayMs);
 
             SetLiftTurboSettingsResponse responseSetMessage = Link.Send(requestSetMessage) as SetLiftTurboSettingsResponse;
 
@@ -1188,10 +1188,10 @@ namespace Valtabex.Core.Modules.MpcPlatform.Mpc
 
             return new InstallationMotorSettings(
                 enabled: responseMessage.Enabled,
-                maxLoadToInstallW: responseMessage.MaxLoadToInstallWatt,
-                overloadedW: responseMessage.OverloadedWatt,
-                blockedW: responseMessage.BlockedWatt,
-                directionDiffW: responseMessage.DirectionDiffWatt);
+                maxLoadToInstallWatt: responseMessage.MaxLoadToInstallWatt,
+                overloadedWatt: responseMessage.OverloadedWatt,
+                blockedWatt: responseMessage.BlockedWatt,
+                directionDiffWatt: responseMessage.DirectionDiffWatt);
         }
 
         public void SetInstallationMotorSettings(InstallationMotorSettings settings)
@@ -1200,12 +1200,12 @@ namespace Valtabex.Core.Modules.MpcPlatform.Mpc
             GetInstallationMotorSettingsResponse responseGetMessage = Link.Send(requestGetMessage) as GetInstallationMotorSettingsResponse;
 
             SetInstallationMotorSettingsMessage requestSetMessage = new SetInstallationMotorSettingsMessage(
-                destination: Address,
-                maxLoadToInstallW: settings.MaxLoadToInstallWatt ?? responseGetMessage.MaxLoadToInstallWatt,
-                overloadedW: settings.OverloadedWatt ?? responseGetMessage.OverloadedWatt,
-                blockedW: settings.BlockedWatt ?? responseGetMessage.BlockedWatt,
-                directionDiffW: settings.DirectionDiffWatt ?? responseGetMessage.DirectionDiffWatt,
-                enabled: settings.Enabled ?? responseGetMessage.Enabled);
+                Address,
+                settings.MaxLoadToInstallWatt ?? responseGetMessage.MaxLoadToInstallWatt,
+                settings.OverloadedWatt ?? responseGetMessage.OverloadedWatt,
+                settings.BlockedWatt ?? responseGetMessage.BlockedWatt,
+                settings.DirectionDiffWatt ?? responseGetMessage.DirectionDiffWatt,
+                settings.Enabled ?? responseGetMessage.Enabled);
 
             SetInstallationMotorSettingsResponse responseSetMessage = Link.Send(requestSetMessage) as SetInstallationMotorSettingsResponse;
 
@@ -1664,14 +1664,14 @@ namespace Valtabex.Core.Modules.MpcPlatform.Mpc
             GetLiftStatusResponse responseMessage = Link.Send(requestMessage) as GetLiftStatusResponse;
 
             return new LiftStatus(
-                state: responseMessage.LiftState,
-                loadW: responseMessage.LoadWatt,
-                loadGFromWatt: responseMessage.LoadGramFromWatt,
-                loadG: responseMessage.LoadGram,
-                positionMm: responseMessage.PositionMm,
+                liftState: responseMessage.LiftState,
+                loadWatt: responseMessage.LoadWatt,
+                loadGramFromWatt: responseMessage.LoadGramFromWatt,
+                loadGram: responseMessage.LoadGram,
+                positionMillimeters: responseMessage.PositionMm,
                 wrongDirectionDetected: responseMessage.WrongDirectionDetected,
-                strapIsTopSwitchActivated: responseMessage.StrapIsTopSwitchActivated,
-                strapIsLoaded: responseMessage.StrapIsLoaded);
+                topSwitchActivated: responseMessage.StrapIsTopSwitchActivated,
+                strapLoaded: responseMessage.StrapIsLoaded);
         }
 
         public ChargeMode[] GetChargerMode()
@@ -1724,7 +1724,7 @@ namespace Valtabex.Core.Modules.MpcPlatform.Mpc
             return new InstallationMotorStatus(
                 state: responseMessage.State,
                 installed: responseMessage.Installed,
-                strapCheckLoadW: responseMessage.StrapCheckLoadWatt);
+                strapCheckLoadWatt: responseMessage.StrapCheckLoadWatt);
         }
 
         #endregion

@@ -24,59 +24,59 @@ namespace Valtabex.Core.Modules.MpcPlatform.Mpc
         #region WiFi
 
         internal string GetWiFiWpaPsk() {
-            return MpcWiFiConfigurationStringHandler.Read(MessageType.GetWifiWpaPsk, Address, Link);
+            return MpcWiFiConfigurationStringHandler.Read(MessageType.MPC_MESSAGE_GET_WIFI_WPA_PSK, Address, Link);
         }
 
         internal string GetWiFiSsid() {
-            return MpcWiFiConfigurationStringHandler.Read(MessageType.GetWifiSsid, Address, Link);
+            return MpcWiFiConfigurationStringHandler.Read(MessageType.MPC_MESSAGE_GET_WIFI_SSID, Address, Link);
         }
 
         internal void SetWiFiSsid(string value) {
-            MpcWiFiConfigurationStringHandler.Write(MessageType.SetWifiSsid, value, Address, Link);
+            MpcWiFiConfigurationStringHandler.Write(MessageType.MPC_MESSAGE_SET_WIFI_SSID, value, Address, Link);
         }
 
         internal void SetWiFiWpaPsk(string value) {
-            MpcWiFiConfigurationStringHandler.Write(MessageType.SetWifiWpaPsk, value, Address, Link);
+            MpcWiFiConfigurationStringHandler.Write(MessageType.MPC_MESSAGE_SET_WIFI_WPA_PSK, value, Address, Link);
         }
         
         internal void SetWiFiEapPassword(string value) {
-            MpcWiFiConfigurationStringHandler.Write(MessageType.SetWifiEapPassword, value, Address, Link);
+            MpcWiFiConfigurationStringHandler.Write(MessageType.MPC_MESSAGE_SET_WIFI_EAP_PASSWORD, value, Address, Link);
         }
 
         internal void SetWiFiEapUsername(string value) {
-            MpcWiFiConfigurationStringHandler.Write(MessageType.SetWifiEapUsername, value, Address, Link);
+            MpcWiFiConfigurationStringHandler.Write(MessageType.MPC_MESSAGE_SET_WIFI_EAP_USERNAME, value, Address, Link);
         }
 
         internal string GetWiFiEapPassword() {
-            return MpcWiFiConfigurationStringHandler.Read(MessageType.GetWifiEapPassword, Address, Link);
+            return MpcWiFiConfigurationStringHandler.Read(MessageType.MPC_MESSAGE_GET_WIFI_EAP_PASSWORD, Address, Link);
         }
 
         internal string GetWiFiEapUserName() {
-            return MpcWiFiConfigurationStringHandler.Read(MessageType.GetWifiEapUsername, Address, Link);
+            return MpcWiFiConfigurationStringHandler.Read(MessageType.MPC_MESSAGE_GET_WIFI_EAP_USERNAME, Address, Link);
         }
 
         internal void SetWiFiDeviceId(string value) {
-            MpcWiFiConfigurationStringHandler.Write(MessageType.SetWifiDeviceId, value, Address, Link);
+            MpcWiFiConfigurationStringHandler.Write(MessageType.MPC_MESSAGE_SET_WIFI_DEVICE_ID, value, Address, Link);
         }
 
         internal string GetWiFiDeviceId() {
-            return MpcWiFiConfigurationStringHandler.Read(MessageType.GetWifiDeviceId, Address, Link);
+            return MpcWiFiConfigurationStringHandler.Read(MessageType.MPC_MESSAGE_GET_WIFI_DEVICE_ID, Address, Link);
         }
 
         internal void SetWiFiHostName(string value) {
-            MpcWiFiConfigurationStringHandler.Write(MessageType.SetWifiHostName, value, Address, Link);
+            MpcWiFiConfigurationStringHandler.Write(MessageType.MPC_MESSAGE_SET_WIFI_HOST_NAME, value, Address, Link);
         }
 
         internal string GetWiFiHostName() {
-            return MpcWiFiConfigurationStringHandler.Read(MessageType.GetWifiHostName, Address, Link);
+            return MpcWiFiConfigurationStringHandler.Read(MessageType.MPC_MESSAGE_GET_WIFI_HOST_NAME, Address, Link);
         }
 
         internal string GetWiFiNtpHost() {
-            return MpcWiFiConfigurationStringHandler.Read(MessageType.GetWifiNtpHost, Address, Link);
+            return MpcWiFiConfigurationStringHandler.Read(MessageType.MPC_MESSAGE_GET_WIFI_NTP_HOST, Address, Link);
         }
 
         internal void SetWiFiNtpHost(string value) {
-            MpcWiFiConfigurationStringHandler.Write(MessageType.SetWifiNtpHost, value, Address, Link);
+            MpcWiFiConfigurationStringHandler.Write(MessageType.MPC_MESSAGE_SET_WIFI_NTP_HOST, value, Address, Link);
         }
 
         internal WifiSecurityMode GetWiFiSecurityMode() {
@@ -106,12 +106,12 @@ namespace Valtabex.Core.Modules.MpcPlatform.Mpc
 
         private SecurityMode ConvertSecurityMode(WifiSecurityMode mode) {
             return mode switch {
-                WifiSecurityMode.Open => SecurityMode.Open,
-                WifiSecurityMode.Wep64 or WifiSecurityMode.Wep128 => SecurityMode.Wep,
-                WifiSecurityMode.WpaWpa2Psk => SecurityMode.WpaWpa2,
-                WifiSecurityMode.Wpa2Psk => SecurityMode.Wpa2,
-                WifiSecurityMode.Wpa2EapEnterprise => SecurityMode.Wpa2Enterprise,
-                WifiSecurityMode.Wpa3EapEnterprise => SecurityMode.Wpa3Enterprise,
+                WifiSecurityMode.OPEN => SecurityMode.Open,
+                WifiSecurityMode.WEP or WifiSecurityMode.WEP_OPEN => SecurityMode.Wep,
+                WifiSecurityMode.WPA => SecurityMode.Wpa,
+                WifiSecurityMode.WPA2 => SecurityMode.Wpa2,
+                WifiSecurityMode.WPA2_EAP => SecurityMode.Wpa2Enterprise,
+                WifiSecurityMode.WPA_EAP => SecurityMode.WpaEnterprise,
                 _ => SecurityMode.Unknown
             };
         }

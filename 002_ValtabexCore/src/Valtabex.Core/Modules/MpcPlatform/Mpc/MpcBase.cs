@@ -7,7 +7,7 @@ namespace Valtabex.Core.Modules.MpcPlatform.Mpc
 {
     public abstract class MpcBase : MpcGenModule
     {
-        public override ProtocolArea FirmwareArea => ProtocolArea.AppOrBoot; // MPC is both MpcBoot and MpcApp
+        public override ProtocolArea FirmwareArea => ProtocolArea.AREA_MPC_FW; // MPC is both MpcBoot and MpcApp
 
         public override SuperFirmwareVersion GetFirmwareVersion() {
             var message = new GetMpcFirmwareVersionMessage(Address);

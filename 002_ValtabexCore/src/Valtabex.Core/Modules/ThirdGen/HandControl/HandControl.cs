@@ -20,7 +20,7 @@ namespace Valtabex.Core.Modules.ThirdGen.HandControl
         /// <inheritdoc/>>
         public override bool Reboot()
         {
-            var success = PerformSystemAction(SystemAction.Reset, true);
+            var success = PerformSystemAction(SystemAction.SystemActionRestart, true);
 
             if (success)
             {

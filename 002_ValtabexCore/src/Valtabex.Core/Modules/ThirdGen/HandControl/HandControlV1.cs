@@ -45,7 +45,7 @@ namespace Valtabex.Core.Modules.ThirdGen.HandControl
         /// <inheritdoc/>
         public override bool EnterBootloader()
         {
-            return PerformSystemAction(SystemAction.HandControlBootloader, true);
+            return PerformSystemAction(SystemAction.SystemActionNormalBootloader, true);
         }
 
         /// <inheritdoc/>>

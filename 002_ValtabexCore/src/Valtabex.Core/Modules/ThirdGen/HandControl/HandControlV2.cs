@@ -26,13 +26,13 @@ namespace Valtabex.Core.Modules.ThirdGen.HandControl
         /// <inheritdoc/>>
         public override bool EnterBootloader()
         {
-            return PerformSystemAction(SystemAction.HandControlBootload, false);
+            return PerformSystemAction(SystemAction.SystemActionNormalBootloader, false);
         }
 
         /// <inheritdoc/>>
         public override bool ExitBootloader()
         {
-            return PerformSystemAction(SystemAction.HandControlReset, false);
+            return PerformSystemAction(SystemAction.SystemActionRestart, false);
         }
 
         /// <inheritdoc/>>
@@ -58,7 +58,7 @@ namespace Valtabex.Core.Modules.ThirdGen.HandControl
         /// <inheritdoc/>>
         public override bool Reboot()
         {
-            var success = PerformSystemAction(SystemAction.HandControlReset, true);
+            var success = PerformSystemAction(SystemAction.SystemActionRestart, true);
 
             if (success)
             {

@@ -97,7 +97,7 @@ namespace Valtabex.Core.ModuleHandler.ThirdGen.Requests
                             return;
                         }
 
-                        if (!(receivedMessage is NakMessage) && !(receivedMessage is AckMessage) && receivedMessage.SourceAddress != message.DestinationAddress)
+                        if (!(receivedMessage is NakMessage) && !(receivedMessage is AckMessage) && (byte)receivedMessage.SourceAddress != (byte)message.DestinationAddress)
                         {
                             return;
                         }
@@ -138,7 +138,7 @@ namespace Valtabex.Core.ModuleHandler.ThirdGen.Requests
                 return false;
             }
 
-            if (request.DestinationAddress != reply.SourceAddress)
+            if ((byte)request.DestinationAddress != (byte)reply.SourceAddress)
             {
                 return false;
             }

@@ -36,27 +36,27 @@ namespace Valtabex.Core.ModuleHandler.ThirdGen.WiFi
 
         public static int GetMaxEncodedEAPUsernameLength()
         {
-            return GetMaxEncodedLength(MessageType.WiFiConfigurationEAPUsername);
+            return GetMaxEncodedLength(MessageType.MESS_WIFI_EAP_USERNAME);
         }
 
         public static int GetMaxEncodedEAPPasswordLength()
         {
-            return GetMaxEncodedLength(MessageType.WiFiConfigurationEAPPassword);
+            return GetMaxEncodedLength(MessageType.MESS_WIFI_EAP_PASSWORD);
         }
 
         public static int GetMaxEncodedHostURLLength()
         {
-            return GetMaxEncodedLength(MessageType.WiFiConfigurationHostUrl);
+            return GetMaxEncodedLength(MessageType.MESS_WIFI_HOST_URL);
         }
 
         public static int GetMaxEncodedWPAPSKLength()
         {
-            return GetMaxEncodedLength(MessageType.WiFiConfigurationWPAPSK);
+            return GetMaxEncodedLength(MessageType.MESS_WIFI_WPA_PSK);
         }
 
         public static int MaxEncodedAPSSIDLength()
         {
-            return GetMaxEncodedLength(MessageType.WiFiConfigurationAPSSID);
+            return GetMaxEncodedLength(MessageType.MESS_WIFI_AP_SSID);
         }
 
         public static string Read(MessageType stringType, DestinationAddress address, Valtabex.Message.Link.Link link)
@@ -102,7 +102,7 @@ namespace Valtabex.Core.ModuleHandler.ThirdGen.WiFi
                     }
                 }
                 // something went wrong.
-                throw new ValueWriteException(stringType);
+                throw new ValueWriteException(new RequestWrapper(new WiFiConfigurationStringMessage(address, stringType)));
 
             }
             finally
@@ -149,22 +149,22 @@ namespace Valtabex.Core.ModuleHandler.ThirdGen.WiFi
         {
             switch(stringType)
             {
-                case MessageType.WiFiConfigurationEAPUsername:
+                case MessageType.MESS_WIFI_EAP_USERNAME:
                     return 32;
 
-                case MessageType.WiFiConfigurationHostUrl:
+                case MessageType.MESS_WIFI_HOST_URL:
                     return 45;
 
-                case MessageType.WiFiConfigurationEAPPassword:
+                case MessageType.MESS_WIFI_EAP_PASSWORD:
                     return 32;
 
-                case MessageType.WiFiConfigurationWPAPSK:
+                case MessageType.MESS_WIFI_WPA_PSK:
                     return 63;
 
-                case MessageType.WiFiConfigurationAPSSID:
+                case MessageType.MESS_WIFI_AP_SSID:
                     return 34;
 
-                case MessageType.WiFiConfigurationStaticIp:
+                case MessageType.MESS_WIFI_IP:
                     return 6;
 
                 default:
@@ -312,7 +312,7 @@ namespace Valtabex.Core.ModuleHandler.ThirdGen.WiFi
             : base(address, SourceAddress.Service_PC)
         {
             var dataCreator = new DataArrayCreator(messageType);
-            TelegramType = TelegramType.RequestWithReply;
+            TelegramType = TelegramType.Normal;
 
             dataCreator.AddByte(flag);
 

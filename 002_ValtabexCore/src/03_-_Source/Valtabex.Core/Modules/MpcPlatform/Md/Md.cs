@@ -8,7 +8,7 @@ namespace Valtabex.Core.Modules.MpcPlatform.Md
 {
     public abstract class Md : MpcGenModule
     {
-        public override ProtocolArea FirmwareArea => ProtocolArea.NonSecureApp;
+        public override ProtocolArea FirmwareArea => ProtocolArea.AREA_MD_FW;
 
         public override DestinationAddress Address => DestinationAddress.Mpc_Leader;
 
@@ -16,7 +16,7 @@ namespace Valtabex.Core.Modules.MpcPlatform.Md
         /// Pa advanced boards, there will be one main MD and a motor MD.
         /// Defaults to main MD.
         /// </summary>
-        public virtual MdBoardAddress MdBoardAddress => MdBoardAddress.MdMainBoard;
+        public virtual MdBoardAddress MdBoardAddress => MdBoardAddress.MD_BOARD_ADDRESS_LIFT_MOTOR_1;
 
         public override SuperFirmwareVersion GetFirmwareVersion()
         {
@@ -45,7 +45,7 @@ namespace Valtabex.Core.Modules.MpcPlatform.Md
                 var statusRequest = new global::Valtabex.Message.Hoist.Mpc.GetMdFwUpgradeStatusMessage(Address);
                 var response = (GetMdFwUpgradeStatusResponse)Link.Send(statusRequest);
 
-                if (response.Status == MdFwUpdateStatus.Complete)
+                if (response.Status == MdFwUpdateStatus.MD_FW_UPDATE_STATUS_SUCCESS)
                     process = false;
             }
         }

@@ -161,12 +161,12 @@ namespace Valtabex.Core.ModuleHandler.ThirdGen.Firmware
 
         private static void UploadProgramDataChunk(DestinationAddress module, IReadOnlyCollection<byte> chunk, int address, Link link)
         {
-            var requestMessage = new WriteProgramMessage(module, address, chunk, ProtocolArea.Production);
+            var requestMessage = new WriteProgramMessage(module, address, chunk, ProtocolArea.AREA_MPC_FW);
 
             for (var i = 0; i < NumberOfAttempts; i++)
             {
                 var response = link.Send(requestMessage) as WriteProgramResponse;
-                if (response.Result == WriteProgramResult.Success)
+                if (response.Result == WriteProgramResult.WriteProgramResultSuccess)
                     return;
             }
 

@@ -52,7 +52,7 @@ namespace Valtabex.Core.Identification.States.ThirdGen
                 var result = ThirdGenBootloaderHandler
                     .GoToFirmware(this.moduleToCheckFor.Address, this.Context.Link);
 
-                if (result != GoToFirmwareResult.Success)
+                if (result != ThirdGenModuleMode.Firmware)
                 {
                     this.moduleToCheckFor.AddError(
                         new ThirdGenMissingFirmwareError());

@@ -530,7 +530,7 @@ namespace Valtabex.Core.Modules.ThirdGen.Communication
             var message = new RequestWrapper(new WifiMessageDns(Address, SourceAddress.Service_PC, 0x80))
                     .SetResponse(typeof(WifiMessageDns));
 
-            if ((((Link.Send(message) as WifiMessageDns).ControlByte & (int)WiFiMessageControlFlag.DnsSkip) > 0))
+            if ((((int)(Link.Send(message) as WifiMessageDns).ControlByte & (int)WiFiMessageControlFlag.DnsAuto) > 0))
             {
                 return DnsMode.Auto;
             }
@@ -665,7 +665,7 @@ namespace Valtabex.Core.Modules.ThirdGen.Communication
         /// </summary>
         private void SetWiFiDNSModeToAuto()
         {
-            var message = new RequestWrapper(new WifiMessageDns(Address, SourceAddress.Service_PC, (byte)WiFiMessageControlFlag.DnsSkip))
+            var message = new RequestWrapper(new WifiMessageDns(Address, SourceAddress.Service_PC, (byte)WiFiMessageControlFlag.DnsAuto))
                     .SetResponse(typeof(WifiMessageResponse));
 
             for (var i = 0; i < NumberOfWriteAttempts; ++i)
@@ -682,7 +682,7 @@ namespace Valtabex.Core.Modules.ThirdGen.Communication
         /// </summary>
         private void SetWiFiDNSModeToSkip()
         {
-            var message = new RequestWrapper(new WifiMessageDns(Address, SourceAddress.Service_PC, (byte)WiFiMessageControlFlag.DnsOverride))
+            var message = new RequestWrapper(new WifiMessageDns(Address, SourceAddress.Service_PC, (byte)WiFiMessageControlFlag.DnsSkip))
                     .SetResponse(typeof(WifiMessageResponse));
 
             for (var i = 0; i < NumberOfWriteAttempts; ++i)
