@@ -5,6 +5,8 @@ using Valtabex.Core.ProductCommunicationHandlers;
 using Valtabex.Message.Enums;
 using Valtabex.Message.Hoist;
 using System;
+using Valtabex.Message.Hoist.SharedThirdGenMpc;
+using Valtabex.Message.Hoist.ThirdGen;
 
 namespace Valtabex.Core.ProductSerialHandler
 {
@@ -56,7 +58,7 @@ namespace Valtabex.Core.ProductSerialHandler
 
         private string ReadProductSerial(IProductCommunicationHandler communicationHandler, DestinationAddress moduleType)
         {
-            var getHoistSerialMessage = new GetHoistSerialMessage(moduleType, SourceAddress.CloudDomainControl);
+            var getHoistSerialMessage = new GetHoistSerialMessage(moduleType, SourceAddress.Service_PC);
             var getHoistSerialResponse = communicationHandler.Send(getHoistSerialMessage, typeof(GetHoistSerialResponse), 
                 600,
                 5) 
@@ -66,7 +68,7 @@ namespace Valtabex.Core.ProductSerialHandler
         }
         private void WriteProductSerial(IProductCommunicationHandler communicationHandler, DestinationAddress moduleType, string serial)
         {
-            var setHoistSerialMessage = new SetHoistSerialMessage(moduleType, SourceAddress.CloudDomainControl, serial);
+            var setHoistSerialMessage = new SetHoistSerialMessage(moduleType, SourceAddress.Service_PC, serial);
             communicationHandler.Send(setHoistSerialMessage,typeof(SetHoistSerialResponse),
                 600,
                 5);

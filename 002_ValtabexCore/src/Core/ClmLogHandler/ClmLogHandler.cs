@@ -7,6 +7,8 @@ using Valtabex.Core.Extensions;
 using Valtabex.Core.ProductCommunicationHandlers;
 using Valtabex.Message.Enums;
 using Valtabex.Message.Hoist;
+using Valtabex.Message.Hoist.ThirdGen;
+using Valtabex.Core.Exceptions.ThirdGen;
 
 namespace Valtabex.Core.ClmLogHandler
 {
@@ -157,7 +159,7 @@ namespace Valtabex.Core.ClmLogHandler
         {
             return new LogSeekMessage(
                 moduleType.GetDestination(),
-                SourceAddress.Service,
+                SourceAddress.Service_PC,
                 (uint) (index + 1));
         }
 
@@ -165,7 +167,7 @@ namespace Valtabex.Core.ClmLogHandler
         {
             return new GetLogMessage(
                 moduleType.GetDestination(),
-                SourceAddress.Service,
+                SourceAddress.Service_PC,
                 (byte) flag,
                 (uint) 0);
         }

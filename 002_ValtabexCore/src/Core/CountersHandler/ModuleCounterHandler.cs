@@ -5,6 +5,8 @@ using Valtabex.Core.Extensions;
 using Valtabex.Core.ProductCommunicationHandlers;
 using Valtabex.Message.Enums;
 using Valtabex.Message.Hoist;
+using Valtabex.Core.Exceptions.ThirdGen;
+using Valtabex.Message.Hoist.ThirdGen;
 
 namespace Valtabex.Core.CountersHandler
 {
@@ -171,7 +173,7 @@ namespace Valtabex.Core.CountersHandler
         {
             var getEeCounterMessage = new GetEeCounterMessage(
                 moduleType.GetDestination(),
-                SourceAddress.Service,
+                SourceAddress.Service_PC,
                 (ushort) counterIndex);
             var type = typeof(GetEeCounterResponse);
             var getEeCounterResponse = 
@@ -192,7 +194,7 @@ namespace Valtabex.Core.CountersHandler
             ushort counterValue = (ushort) value;
             var setCounterMessage = new SetEeCounterMessage(
                 moduleType.GetDestination(),
-                SourceAddress.Service,
+                SourceAddress.Service_PC,
                 parameter,
                 counterValue);
             communicationHandler.Send(setCounterMessage, typeof(SetEeCounterResponse));

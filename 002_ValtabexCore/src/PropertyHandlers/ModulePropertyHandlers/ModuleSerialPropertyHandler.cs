@@ -5,6 +5,7 @@ using Valtabex.Core.Model.Properties;
 using Valtabex.Core.ProductCommunicationHandlers;
 using Valtabex.Message.Enums;
 using Valtabex.Message.Hoist;
+using Valtabex.Message.Hoist.ThirdGen;
 
 namespace Valtabex.Core.PropertyHandlers.ModulePropertyHandlers
 {
@@ -49,7 +50,7 @@ namespace Valtabex.Core.PropertyHandlers.ModulePropertyHandlers
         private void Read(IProductCommunicationHandler communicationHandler, Enums.ModuleType module, ModuleSerialProperty property)
         {
             // Create the getserialmessage
-            var getSerialMessage = new GetSerialMessage(module.GetDestination(), SourceAddress.Master);
+            var getSerialMessage = new GetSerialMessage(module.GetDestination(), SourceAddress.Master_MS1);
 
             // Send the getserialmessage
             var getSerialResponse = communicationHandler.Send(getSerialMessage, typeof(GetSerialResponse), 600, 5) as GetSerialResponse;
@@ -63,7 +64,7 @@ namespace Valtabex.Core.PropertyHandlers.ModulePropertyHandlers
 		private void Write(IProductCommunicationHandler communicationHandler, Enums.ModuleType module, ModuleSerialProperty property)
         {
             // Create the setserialmessage
-            var setSerialMessage = new SetSerialMessage(module.GetDestination(), SourceAddress.Master, property.Value);
+            var setSerialMessage = new SetSerialMessage(module.GetDestination(), SourceAddress.Master_MS1, property.Value);
 
             // Send the setserialmessage
             communicationHandler.Send(setSerialMessage, typeof(SetSerialResponse), 600, 5);

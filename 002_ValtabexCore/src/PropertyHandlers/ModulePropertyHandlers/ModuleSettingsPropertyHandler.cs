@@ -5,6 +5,7 @@ using Valtabex.Core.Model.Properties;
 using Valtabex.Core.ProductCommunicationHandlers;
 using Valtabex.Core.SettingsHandler;
 using Valtabex.Message.Enums;
+using Setting = Valtabex.Core.SettingsHandler.Setting;
 
 namespace Valtabex.Core.PropertyHandlers.ModulePropertyHandlers
 {
@@ -78,7 +79,7 @@ namespace Valtabex.Core.PropertyHandlers.ModulePropertyHandlers
 
         private bool RequiresAnyUpdate(Setting setting)
         {
-            return setting.Flag != SettingFlag.Default && setting.Flag != SettingFlag.Unavailable;
+            return setting.Flag != SettingFlag.NoAction && setting.Flag != SettingFlag.Unavailable;
         }
         #endregion
     }

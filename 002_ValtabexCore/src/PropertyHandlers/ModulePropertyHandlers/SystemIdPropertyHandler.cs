@@ -5,6 +5,7 @@ using Valtabex.Core.Model.Properties;
 using Valtabex.Core.ProductCommunicationHandlers;
 using Valtabex.Message.Enums;
 using Valtabex.Message.Hoist;
+using Valtabex.Message.Hoist.ThirdGen;
 
 namespace Valtabex.Core.PropertyHandlers.ModulePropertyHandlers
 {
@@ -55,7 +56,7 @@ namespace Valtabex.Core.PropertyHandlers.ModulePropertyHandlers
         private void Read(IProductCommunicationHandler communicationHandler, Enums.ModuleType module, SystemIdProperty property)
         {
             // Create the getparametermessage
-            var getParameterMessage = new GetParameterMessage(module.GetDestination(), SourceAddress.Master, SystemIdParameterSet, SystemIdPositionInParameterSet);
+            var getParameterMessage = new GetParameterMessage(module.GetDestination(), SourceAddress.Master_MS1, SystemIdParameterSet, SystemIdPositionInParameterSet);
 
             // Send the getparametermessage
             var getParameterResponse = communicationHandler.Send(getParameterMessage, typeof(GetParameterResponse), 600, 5) as GetParameterResponse;
@@ -76,7 +77,7 @@ namespace Valtabex.Core.PropertyHandlers.ModulePropertyHandlers
         private void Write(IProductCommunicationHandler communicationHandler, Enums.ModuleType module, SystemIdProperty property)
         {
             // Create the setsystemidmessage
-            var setSystemIdMessage = new SetSystemIdMessage(module.GetDestination(), SourceAddress.Master, (uint)property.SystemId);
+            var setSystemIdMessage = new SetSystemIdMessage(module.GetDestination(), SourceAddress.Master_MS1, (uint)property.SystemId);
 
             // Send the setsystemidmessage
             var setSystemIdResponse = communicationHandler.Send(setSystemIdMessage, typeof(SetSystemIdResponse), 600, 5) as SetSystemIdResponse;

@@ -12,7 +12,7 @@ namespace Valtabex.Core.LiftIdentification
     public class CheckHandControlPresenceStep : CheckModulePresenceAndFirmwareStep
     {
         /// <inheritdoc cref="CheckModulePresenceAndFirmwareStep"/>
-        public CheckHandControlPresenceStep() : base(DestinationAddress.HandControl)
+        public CheckHandControlPresenceStep() : base(DestinationAddress.Basic_Hand_Control)
         {
         }
 
@@ -24,7 +24,7 @@ namespace Valtabex.Core.LiftIdentification
         public override void AddBasedOnBootloaderVersion(int version, IProduct product) =>
             product.GetDevice().AddModule(version.IsHandControlV2BootloaderVersion()
                     ? new Module(ModuleType.HandControlV2)
-                    : new Module(ModuleType.HandControl));
+                    : new Module(ModuleType.HandControlV1));
 
         /// <summary>
         /// Adds the module to the product based on the firmware version.
@@ -34,6 +34,6 @@ namespace Valtabex.Core.LiftIdentification
         public override void AddBasedOnFirmwareVersion(int version, IProduct product) =>
             product.GetDevice().AddModule(version.IsHandControlV2FirmwareVersion()
                     ? new Module(ModuleType.HandControlV2)
-                    : new Module(ModuleType.HandControl));
+                    : new Module(ModuleType.HandControlV1));
     }
 }

@@ -8,6 +8,7 @@ namespace Valtabex.Core.LiftIdentification
     using Model.Properties;
     using ProductCommunicationHandlers;
     using SettingsHandler;
+    using Setting = Valtabex.Core.SettingsHandler.Setting;
     using System;
     using System.Collections.Generic;
 
@@ -31,7 +32,7 @@ namespace Valtabex.Core.LiftIdentification
         public CheckLiftConfigurationStep(IModuleSettingHandler settingHandler, ILiftTypeParser liftTypeParser)
         {
             this.settingHandler = settingHandler;
-            this.module = DestinationAddress.Master;
+            this.module = DestinationAddress.Master_MS1;
             this.liftTypeParser = liftTypeParser;
         }
 
@@ -88,7 +89,7 @@ namespace Valtabex.Core.LiftIdentification
                 {
                     expectedModules.PlaceModule(module);
 
-                    if (module.Type.GetDestination() != DestinationAddress.HandControl && expectedModules.Type != ProductType.Unknown)
+                    if (module.Type.GetDestination() != DestinationAddress.Basic_Hand_Control && expectedModules.Type != ProductType.Unknown)
                     {
                         module.AddProperty(new ModuleCommunicationFlagProperty(ModuleCommunicationFlag.UnexpectedPresence));
                     }
@@ -115,11 +116,11 @@ namespace Valtabex.Core.LiftIdentification
             {
                 communication.SetupCommunicationToFirmware(this.module);
 
-                result.Add(ReadParameter(MotorsafetyParameter.LIFTTYPE_1, communication));
-                result.Add(ReadParameter(MotorsafetyParameter.LIFTTYPE_2, communication));
-                result.Add(ReadParameter(MotorsafetyParameter.LIFTTYPE_3, communication));
-                result.Add(ReadParameter(MotorsafetyParameter.LIFTTYPE_4, communication));
-                result.Add(ReadParameter(MotorsafetyParameter.LIFTTYPE_5, communication));
+                result.Add(ReadParameter(MotorsafetyParameter.Lifttype1, communication));
+                result.Add(ReadParameter(MotorsafetyParameter.Lifttype2, communication));
+                result.Add(ReadParameter(MotorsafetyParameter.Lifttype3, communication));
+                result.Add(ReadParameter(MotorsafetyParameter.Lifttype4, communication));
+                result.Add(ReadParameter(MotorsafetyParameter.Lifttype5, communication));
             }
             catch (Exception)
             {

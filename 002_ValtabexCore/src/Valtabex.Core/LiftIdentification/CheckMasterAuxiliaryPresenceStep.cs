@@ -13,7 +13,7 @@ namespace Valtabex.Core.LiftIdentification
         /// <summary>
         /// Initializes a new instance of the <see cref="CheckMasterAuxiliaryPresenceStep"/> class.
         /// </summary>
-        public CheckMasterAuxiliaryPresenceStep() : base(DestinationAddress.MasterAuxiliary)
+        public CheckMasterAuxiliaryPresenceStep() : base(DestinationAddress.Master_AUX)
         {
         }
 
@@ -38,7 +38,7 @@ namespace Valtabex.Core.LiftIdentification
         /// <param name="product">The product.</param>
         private void AddBasedOnVersion(int version, IProduct product) =>
             product.GetDevice()?.AddModule(version.IsFloorLifterAuxiliaryVersion()
-                ? new Module(ModuleType.FloorLifterAuxiliary)
-                : new Module(ModuleType.MasterAuxiliary));
+                ? new Module(ModuleType.FloorLifterAuxModule)
+                : new Module(ModuleType.LeaderAuxModule));
     }
 }

@@ -13,7 +13,7 @@ namespace Valtabex.Core.LiftIdentification
         /// <summary>
         /// Initializes a new instance of the <see cref="CheckMasterMasterMotorsafetyPresenceStep"/> class.
         /// </summary>
-        public CheckMasterMasterMotorsafetyPresenceStep() : base(DestinationAddress.Master)
+        public CheckMasterMasterMotorsafetyPresenceStep() : base(DestinationAddress.Master_MS1)
         {
         }
 
@@ -39,6 +39,6 @@ namespace Valtabex.Core.LiftIdentification
         private void AddBasedOnVersion(int version, IProduct product) =>
             product.GetDevice()?.AddModule(version.IsFloorLifterMotorsafetyVersion()
                     ? new Module(ModuleType.FloorLifterMotorsafety)
-                    : new Module(ModuleType.MasterMasterMotorsafety));
+                    : new Module(ModuleType.LeaderMotorsafety1));
     }
 }

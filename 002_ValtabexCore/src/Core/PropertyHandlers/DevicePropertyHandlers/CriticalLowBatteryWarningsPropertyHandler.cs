@@ -6,7 +6,7 @@ namespace Valtabex.Core.PropertyHandlers.DevicePropertyHandlers
     public class CriticalLowBatteryWarningsPropertyHandler : CounterBasedDevicePropertyHandler<CriticalLowBatteryWarningsProperty>
     {
         private const int CriticalLowBatteryWarningsCounter = 18;
-        private const Enums.ModuleType ModuleContainingTheCounter = Enums.ModuleType.MasterMasterMotorsafety;
+        private const Enums.ModuleType ModuleContainingTheCounter = Enums.ModuleType.LeaderMotorsafety1;
 
         public CriticalLowBatteryWarningsPropertyHandler(IModuleCounterHandler counterHandler) : base(CriticalLowBatteryWarningsCounter, ModuleContainingTheCounter, counterHandler)
         {

@@ -11,7 +11,7 @@ namespace Valtabex.Core.PropertyHandlers.DevicePropertyHandlers
 
         private readonly IDateTimeHandler handler;
 
-        public DateTimePropertyHandler(IDateTimeHandler handler) : base(Enums.ModuleType.MasterCommunication)
+        public DateTimePropertyHandler(IDateTimeHandler handler) : base(Enums.ModuleType.LeaderCommModule)
         {
             this.handler = handler;
         }

@@ -6,7 +6,7 @@ namespace Valtabex.Core.PropertyHandlers.DevicePropertyHandlers
     public class HeavyLiftsSinceServicePropertyHandler : CounterBasedDevicePropertyHandler<HeavyLiftsSinceServiceProperty>
     {
         private const int HeavyLiftsSinceServiceCounter = 15;
-        private const Enums.ModuleType ModuleContainingTheCounter = Enums.ModuleType.MasterMasterMotorsafety;
+        private const Enums.ModuleType ModuleContainingTheCounter = Enums.ModuleType.LeaderMotorsafety1;
 
         public HeavyLiftsSinceServicePropertyHandler(IModuleCounterHandler counterHandler) : base(HeavyLiftsSinceServiceCounter, ModuleContainingTheCounter, counterHandler)
         {

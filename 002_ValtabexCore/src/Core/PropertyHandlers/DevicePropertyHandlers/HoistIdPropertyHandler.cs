@@ -11,7 +11,7 @@ namespace Valtabex.Core.PropertyHandlers.DevicePropertyHandlers
 
         private readonly IHoistIdHandler handler;
 
-        public HoistIdPropertyHandler(IHoistIdHandler handler) : base(Enums.ModuleType.MasterCommunication)
+        public HoistIdPropertyHandler(IHoistIdHandler handler) : base(Enums.ModuleType.LeaderCommModule)
         {
             this.handler = handler;
         }

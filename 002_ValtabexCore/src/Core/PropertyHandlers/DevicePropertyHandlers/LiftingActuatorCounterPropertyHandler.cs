@@ -7,7 +7,7 @@ namespace Valtabex.Core.PropertyHandlers.DevicePropertyHandlers
     {
         private const double CounterFactor = 0.001;
         private const int LiftingActuatorCounter = 9;
-        private const Enums.ModuleType ModuleContainingTheCounter = Enums.ModuleType.MasterMasterMotorsafety;
+        private const Enums.ModuleType ModuleContainingTheCounter = Enums.ModuleType.LeaderMotorsafety1;
 
         public LiftingActuatorCounterPropertyHandler(IModuleCounterHandler counterHandler) : base(LiftingActuatorCounter, ModuleContainingTheCounter, counterHandler, CounterFactor)
         {

@@ -7,7 +7,7 @@ namespace Valtabex.Core.PropertyHandlers.DevicePropertyHandlers
     {
         private const double CounterFactor = 0.001;
         private const int NormalLiftsCounter = 7;
-        private const Enums.ModuleType ModuleContainingTheCounter = Enums.ModuleType.MasterMasterMotorsafety;
+        private const Enums.ModuleType ModuleContainingTheCounter = Enums.ModuleType.LeaderMotorsafety1;
 
         public NormalLiftsPropertyHandler(IModuleCounterHandler counterHandler) : base(NormalLiftsCounter, ModuleContainingTheCounter, counterHandler, CounterFactor)
         {

@@ -7,7 +7,7 @@ namespace Valtabex.Core.PropertyHandlers.DevicePropertyHandlers
     {
         private const double CounterFactor = 0.001;
         private const int NormalLiftsSinceServiceCounter = 8;
-        private const Enums.ModuleType ModuleContainingTheCounter = Enums.ModuleType.MasterMasterMotorsafety;
+        private const Enums.ModuleType ModuleContainingTheCounter = Enums.ModuleType.LeaderMotorsafety1;
 
         public NormalLiftsSinceServicePropertyHandler(IModuleCounterHandler counterHandler) : base(NormalLiftsSinceServiceCounter, ModuleContainingTheCounter, counterHandler, CounterFactor)
         {

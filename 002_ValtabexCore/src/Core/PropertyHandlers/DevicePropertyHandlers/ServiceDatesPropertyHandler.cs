@@ -13,7 +13,7 @@ namespace Valtabex.Core.PropertyHandlers.DevicePropertyHandlers
 
         private readonly IServiceDatesHandler handler;
 
-        public ServiceDatesPropertyHandler(IServiceDatesHandler handler) : base(ModuleType.MasterCommunication)
+        public ServiceDatesPropertyHandler(IServiceDatesHandler handler) : base(ModuleType.LeaderCommModule)
         {
             this.handler = handler;
         }

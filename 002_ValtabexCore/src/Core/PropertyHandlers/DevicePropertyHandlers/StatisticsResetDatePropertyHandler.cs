@@ -5,6 +5,7 @@ using Valtabex.Core.Extensions;
 using Valtabex.Core.ProductCommunicationHandlers;
 using Valtabex.Core.SettingsHandler;
 using Valtabex.Core.Model.Properties;
+using Valtabex.Core.Exceptions.ThirdGen.ModuleSettings;
 
 namespace Valtabex.Core.PropertyHandlers.DevicePropertyHandlers
 {
@@ -15,7 +16,7 @@ namespace Valtabex.Core.PropertyHandlers.DevicePropertyHandlers
 
         private IModuleSettingHandler settingsHandler;
 
-        public StatisticsResetDatePropertyHandler(IModuleSettingHandler settingsHandler) : base(ModuleType.MasterMasterMotorsafety)
+        public StatisticsResetDatePropertyHandler(IModuleSettingHandler settingsHandler) : base(ModuleType.LeaderMotorsafety1)
         {
             this.settingsHandler = settingsHandler;
         }
@@ -39,7 +40,7 @@ namespace Valtabex.Core.PropertyHandlers.DevicePropertyHandlers
 
         private void Read(IProductCommunicationHandler communicationHandler, StatisticsResetDateProperty property)
         {
-            var setting = new Setting(StatisticsResetDateSettingIndex, Enums.SettingFlag.NO_FLAG);
+            var setting = new Setting(StatisticsResetDateSettingIndex, Enums.SettingFlag.NoAction);
             settingsHandler.Read(communicationHandler, setting, Module);
             var timestamp = setting.Value.Value;
             property.Read(timestamp.HoistTimestampToDate());
@@ -47,7 +48,7 @@ namespace Valtabex.Core.PropertyHandlers.DevicePropertyHandlers
 
         private void Write(IProductCommunicationHandler communicationHandler, StatisticsResetDateProperty property)
         {
-            var setting = new Setting(StatisticsResetDateSettingIndex, Enums.SettingFlag.NO_FLAG) { Value = property.StatisticsResetDate.DateToHoistTimestamp() };
+            var setting = new Setting(StatisticsResetDateSettingIndex, Enums.SettingFlag.NoAction) { Value = property.StatisticsResetDate.DateToHoistTimestamp() };
             try
             {
                 settingsHandler.Write(communicationHandler, setting, Module);

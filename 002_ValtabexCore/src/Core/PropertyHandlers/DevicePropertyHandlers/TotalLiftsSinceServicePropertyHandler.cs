@@ -6,7 +6,7 @@ namespace Valtabex.Core.PropertyHandlers.DevicePropertyHandlers
     public class TotalLiftsSinceServicePropertyHandler : CounterBasedDevicePropertyHandler<TotalLiftsSinceServiceProperty>
     {
         private const int TotalLiftsSinceServiceCounter = 13;
-        private const Enums.ModuleType ModuleContainingTheCounter = Enums.ModuleType.MasterMasterMotorsafety;
+        private const Enums.ModuleType ModuleContainingTheCounter = Enums.ModuleType.LeaderMotorsafety1;
 
         public TotalLiftsSinceServicePropertyHandler(IModuleCounterHandler counterHandler) : base(TotalLiftsSinceServiceCounter, ModuleContainingTheCounter, counterHandler)
         {

@@ -12,7 +12,7 @@ namespace Valtabex.Core.PropertyHandlers.DevicePropertyHandlers
 
         private readonly IWeekStatisticsHandler handler;
 
-        public WeekStatisticsPropertyHandler(IWeekStatisticsHandler handler) : base(Enums.ModuleType.MasterCommunication)
+        public WeekStatisticsPropertyHandler(IWeekStatisticsHandler handler) : base(Enums.ModuleType.LeaderCommModule)
         {
             this.handler = handler;
         }
@@ -46,7 +46,7 @@ namespace Valtabex.Core.PropertyHandlers.DevicePropertyHandlers
                 handler.ClearWeekStatistics(communicationHandler, Module);
                 property.Write();
             }
-            catch (Exception.ClearWeekStatisticsException exception)
+            catch (Exceptions.ClearWeekStatisticsException exception)
             {
                 property.Read(exception.RemainingTotalLiftsLastWeek, exception.RemainingAverageLiftsLastWeek);
                 throw;

@@ -4,6 +4,7 @@ using Valtabex.Core.Model.Properties.DeviceProperties.WiFiDeviceProperties;
 using Valtabex.Core.ProductCommunicationHandlers;
 using Valtabex.Message.Enums;
 using Valtabex.Message.Hoist;
+using Valtabex.Message.Hoist.ThirdGen;
 
 namespace Valtabex.Core.PropertyHandlers.DevicePropertyHandlers.WiFiDevicePropertyHandlers
 {
@@ -16,7 +17,7 @@ namespace Valtabex.Core.PropertyHandlers.DevicePropertyHandlers.WiFiDeviceProper
         protected override void Read(IProductCommunicationHandler communicationHandler, FoundNetworkInfoProperty property)
         {
             var getWiFiInfoMessage =
-                new GetWiFiInfoMessage(Module.GetDestination(), SourceAddress.CloudDomainControl);
+                new GetWiFiInfoMessage(Module.GetDestination(), SourceAddress.Service_PC);
             var getWiFiInfoResponse = communicationHandler.Send(getWiFiInfoMessage, typeof(GetWiFiInfoResponse), 600, 5) as GetWiFiInfoResponse;
             property.RssiValue = getWiFiInfoResponse.RssiValue;
             property.SecurityMode = getWiFiInfoResponse.SecurityMode;

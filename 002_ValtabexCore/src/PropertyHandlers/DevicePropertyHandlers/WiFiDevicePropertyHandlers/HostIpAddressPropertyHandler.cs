@@ -4,7 +4,6 @@ using Valtabex.Core.Extensions;
 using Valtabex.Core.Handlers.WiFiHandlers.HostIpAddressHandler;
 using Valtabex.Core.Model.Properties.DeviceProperties.WiFiDeviceProperties;
 using Valtabex.Core.ProductCommunicationHandlers;
-using Valtabex.Core.Validators.WiFiValidators;
 using Valtabex.Message.Hoist;
 
 namespace Valtabex.Core.PropertyHandlers.DevicePropertyHandlers.WiFiDevicePropertyHandlers

@@ -4,6 +4,7 @@ using Valtabex.Core.Model.Properties.DeviceProperties.WiFiDeviceProperties;
 using Valtabex.Core.ProductCommunicationHandlers;
 using Valtabex.Message.Enums;
 using Valtabex.Message.Hoist;
+using Valtabex.Message.Hoist.ThirdGen;
 
 namespace Valtabex.Core.PropertyHandlers.DevicePropertyHandlers.WiFiDevicePropertyHandlers
 {
@@ -15,7 +16,7 @@ namespace Valtabex.Core.PropertyHandlers.DevicePropertyHandlers.WiFiDeviceProper
 
         protected override void Read(IProductCommunicationHandler communicationHandler, IpStatusProperty property)
         {
-            var getIpStatusMessage = new GetIpStatusMessage(Module.GetDestination(), SourceAddress.CloudDomainControl);
+            var getIpStatusMessage = new GetIpStatusMessage(Module.GetDestination(), SourceAddress.Service_PC);
             var getIpStatusResponse =
                 communicationHandler.Send(getIpStatusMessage, typeof(GetIpStatusResponse),
                     600,

@@ -5,7 +5,6 @@ using Valtabex.Core.Extensions;
 using Valtabex.Core.Handlers.WiFiHandlers.SubnetHandler;
 using Valtabex.Core.Model.Properties.DeviceProperties.WiFiDeviceProperties;
 using Valtabex.Core.ProductCommunicationHandlers;
-using Valtabex.Core.Validators.WiFiValidators;
 using Valtabex.Message.Hoist;
 
 namespace Valtabex.Core.PropertyHandlers.DevicePropertyHandlers.WiFiDevicePropertyHandlers

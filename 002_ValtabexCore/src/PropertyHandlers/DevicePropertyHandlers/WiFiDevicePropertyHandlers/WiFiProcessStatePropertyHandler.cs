@@ -17,7 +17,7 @@ namespace Valtabex.Core.PropertyHandlers.DevicePropertyHandlers.WiFiDeviceProper
             WiFiProcessStateProperty property)
         {
             var getWiFiStatusMessage =
-                new GetWiFiStatusMessage(Module.GetDestination(), SourceAddress.CloudDomainControl);
+                new GetWiFiStatusMessage(Module.GetDestination(), SourceAddress.Service_PC);
             var getWiFiStatusResponse =
                 communicationHandler.Send(getWiFiStatusMessage, typeof(GetWiFiStatusResponse),
                     600,

@@ -5,6 +5,8 @@ using Valtabex.Core.Extensions;
 using Valtabex.Core.ProductCommunicationHandlers;
 using Valtabex.Message.Enums;
 using Valtabex.Message.Hoist;
+using Valtabex.Message.Hoist.SharedThirdGenMpc;
+using Valtabex.Message.Hoist.ThirdGen;
 
 namespace Valtabex.Core.ServiceDatesHandler
 {
@@ -14,7 +16,7 @@ namespace Valtabex.Core.ServiceDatesHandler
 
         public ServiceDates Read(IProductCommunicationHandler communicationHandler, ModuleType moduleType)
         {
-            var message = new GetServiceMessage(moduleType.GetDestination(), SourceAddress.LorvatixUI);
+            var message = new GetServiceMessage(moduleType.GetDestination(), SourceAddress.Service_PC);
             var response = communicationHandler.Send(message, typeof(GetServiceResponse), 600, 5) as GetServiceResponse;
             return new ServiceDates(response.LastServiceDate.UnpackNumberDate(),(response.ServiceDate.UnpackNumberDate()));
         }
@@ -37,7 +39,7 @@ namespace Valtabex.Core.ServiceDatesHandler
         private ServiceDates AttemptToWrite(IProductCommunicationHandler communicationHandler, DateTime value, ModuleType moduleType)
         {
             var nextServiceDate = value.Date;
-            var message = new SetServiceMessage(moduleType.GetDestination(), SourceAddress.LorvatixUI, nextServiceDate.PackDateToNumber());
+            var message = new SetServiceMessage(moduleType.GetDestination(), SourceAddress.Service_PC, nextServiceDate.PackDateToNumber());
             var response = communicationHandler.Send(message, typeof(SetServiceResponse), 600, 5) as SetServiceResponse;
             var nextServiceDateReceived = response.NextServiceDate.UnpackNumberDate();
             var lastServiceDateReceived = response.LastServiceDate.UnpackNumberDate();

@@ -5,6 +5,8 @@ using Valtabex.Core.Extensions;
 using Valtabex.Core.ProductCommunicationHandlers;
 using Valtabex.Message.Enums;
 using Valtabex.Message.Hoist;
+using Valtabex.Message.Hoist.SharedThirdGenMpc;
+using Valtabex.Message.Hoist.ThirdGen;
 
 namespace Valtabex.Core.WeekStatisticsHandler
 {
@@ -16,7 +18,7 @@ namespace Valtabex.Core.WeekStatisticsHandler
 
         public int GetAverageLiftsPerWeek(IProductCommunicationHandler communicationHandler, ModuleType moduleType)
         {
-            var message = new AverageWeekMessage(moduleType.GetDestination(), SourceAddress.LorvatixUI);
+            var message = new AverageWeekMessage(moduleType.GetDestination(), SourceAddress.Service_PC);
             var response = communicationHandler.Send(message, typeof(AverageWeekResponse), 600, 5) as AverageWeekResponse;
 
             return response.AvgLiftWeek;
@@ -24,7 +26,7 @@ namespace Valtabex.Core.WeekStatisticsHandler
 
         public int GetTotalLiftsLastWeek(IProductCommunicationHandler communicationHandler, ModuleType moduleType)
         {
-            var message = new LastWeekMessage(moduleType.GetDestination(), SourceAddress.LorvatixUI);
+            var message = new LastWeekMessage(moduleType.GetDestination(), SourceAddress.Service_PC);
             var response = communicationHandler.Send(message, typeof(LastWeekResponse), 600, 5) as LastWeekResponse;
             return response.LastWeek;
         }
@@ -48,7 +50,7 @@ namespace Valtabex.Core.WeekStatisticsHandler
 
         private void AttemptToClearWeekStatistics(IProductCommunicationHandler communicationHandler, ModuleType moduleType)
         {
-            var message = new StatClearMessage(moduleType.GetDestination(), SourceAddress.LorvatixUI, ClearAllFlag);
+            var message = new StatClearMessage(moduleType.GetDestination(), SourceAddress.Service_PC, ClearAllFlag);
             communicationHandler.Send(message, typeof(StatClearResponse), 600, 5);
 
             // Request to statistics are most likely to wait for all writes to the flash to update it.

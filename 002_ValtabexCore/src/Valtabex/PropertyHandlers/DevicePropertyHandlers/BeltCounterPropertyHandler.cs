@@ -17,7 +17,7 @@ namespace Valtabex.Core.PropertyHandlers.DevicePropertyHandlers
 
         private const double CounterFactor = 0.001;
         private const int BeltCounterCounter = 10;
-        private const Enums.ModuleType ModuleContainingTheCounter = Enums.ModuleType.MasterMasterMotorsafety;
+        private const Enums.ModuleType ModuleContainingTheCounter = Enums.ModuleType.LeaderMotorsafety1;
 
         #endregion
 

@@ -13,7 +13,7 @@ namespace Valtabex.Core.PropertyHandlers.DevicePropertyHandlers
     {
         #region Constructors
 
-        public ClmLogPropertyHandler(IClmLogHandler handler) : base(Enums.ModuleType.MasterCommunication)
+        public ClmLogPropertyHandler(IClmLogHandler handler) : base(Enums.ModuleType.LeaderCommModule)
         {
             this.handler = handler;
         }

@@ -4,6 +4,7 @@ using Valtabex.Core.Model.Properties;
 using Valtabex.Core.ProductCommunicationHandlers;
 using Valtabex.Message.Enums;
 using Valtabex.Message.Hoist;
+using Valtabex.Message.Hoist.ThirdGen;
 
 namespace Valtabex.Core.PropertyHandlers.ModulePropertyHandlers
 {
@@ -34,7 +35,7 @@ namespace Valtabex.Core.PropertyHandlers.ModulePropertyHandlers
             }
 
             // Create the getversionmessage
-            var getVersion = new GetVersionMessage(module.GetDestination(), SourceAddress.Master);
+            var getVersion = new GetVersionMessage(module.GetDestination(), SourceAddress.Master_MS1);
 
             // Send the getversionmessage
             var getVersionResponse = communicationHandler.Send(getVersion, typeof(GetVersionResponse), 600, 5) as GetVersionResponse;

@@ -21,9 +21,9 @@ namespace Valtabex.Core.PropertyHandlers.ModulePropertyHandlers
         public override void Update(IProductCommunicationHandler communicationHandler, Enums.ModuleType module, IProperty property)
         {
             // Hand control is to be in the bootloader (ensure that it listens to message from the application)
-            if(communicationHandler.ModuleExists(DestinationAddress.HandControl))
+            if(communicationHandler.ModuleExists(DestinationAddress.Basic_Hand_Control))
             {
-                communicationHandler.SetupCommunicationToBootloader(DestinationAddress.HandControl);
+                communicationHandler.SetupCommunicationToBootloader(DestinationAddress.Basic_Hand_Control);
             }
 
             base.Update(communicationHandler, module, property);

@@ -6,6 +6,7 @@ using Valtabex.Core.Model;
 using Valtabex.Core.Model.Properties;
 using Valtabex.Core.ProductCommunicationHandlers;
 using Valtabex.Message.Enums;
+using Counter = Valtabex.Core.CountersHandler.Counter;
 
 namespace Valtabex.Core.PropertyHandlers.ModulePropertyHandlers
 {
@@ -81,7 +82,7 @@ namespace Valtabex.Core.PropertyHandlers.ModulePropertyHandlers
 
         private bool RequiresAnyUpdate(Counter counter)
         {
-            return counter.Flag != CounterFlag.Default && counter.Flag != CounterFlag.Unavailable;
+            return counter.Flag != CounterFlag.NoAction && counter.Flag != CounterFlag.Unavailable;
         }
         #endregion
     }

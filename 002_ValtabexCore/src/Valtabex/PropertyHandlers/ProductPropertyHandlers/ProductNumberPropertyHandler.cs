@@ -61,9 +61,9 @@ namespace Valtabex.Core.PropertyHandlers.ProductPropertyHandlers
         private void Read(IProductCommunicationHandler communicationHandler, ProductNumberProperty property)
         {
             // All module should have the same productnumber (else products would be wrongfully left split)
-            communicationHandler.SetupCommunicationToFirmware(DestinationAddress.HandControl);
+            communicationHandler.SetupCommunicationToFirmware(DestinationAddress.Basic_Hand_Control);
 
-            var productNumber = handler.GetProductNumber(communicationHandler, DestinationAddress.HandControl);
+            var productNumber = handler.GetProductNumber(communicationHandler, DestinationAddress.Basic_Hand_Control);
 
             property.Read(productNumber);
         }

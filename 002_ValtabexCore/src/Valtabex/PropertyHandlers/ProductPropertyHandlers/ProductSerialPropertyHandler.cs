@@ -72,10 +72,10 @@ namespace Valtabex.Core.PropertyHandlers.ProductPropertyHandlers
         {
             try
             {
-                WriteToModule(communicationHandler, property.Value, Enums.ModuleType.MasterMasterMotorsafety);
+                WriteToModule(communicationHandler, property.Value, Enums.ModuleType.LeaderMotorsafety1);
                 property.IsWritten = true;
             }
-            catch (Exception.ProductSerialWriteException ex)
+            catch (Exceptions.ProductSerialWriteException ex)
             {
                 property.Read(ex.RemainingValue);
                 throw;
@@ -85,11 +85,11 @@ namespace Valtabex.Core.PropertyHandlers.ProductPropertyHandlers
         private void WriteToOther(IProductCommunicationHandler communicationHandler,
             IProduct product, string serial)
         {
-            if (product.ModuleExists(Enums.ModuleType.MasterSlaveMotorsafety))
+            if (product.ModuleExists(Enums.ModuleType.LeaderMotorsafety2))
             {
                 try
                 {
-                    WriteToModule(communicationHandler, serial, Enums.ModuleType.MasterSlaveMotorsafety);
+                    WriteToModule(communicationHandler, serial, Enums.ModuleType.LeaderMotorsafety2);
                 }
                 catch
                 {
@@ -97,11 +97,11 @@ namespace Valtabex.Core.PropertyHandlers.ProductPropertyHandlers
                 }
             }
 
-            if (product.ModuleExists(Enums.ModuleType.SlaveMasterMotorsafety))
+            if (product.ModuleExists(Enums.ModuleType.FollowerMotorsafety1))
             {
                 try
                 {
-                    WriteToModule(communicationHandler, serial, Enums.ModuleType.SlaveMasterMotorsafety);
+                    WriteToModule(communicationHandler, serial, Enums.ModuleType.FollowerMotorsafety1);
                 }
                 catch
                 {
@@ -109,11 +109,11 @@ namespace Valtabex.Core.PropertyHandlers.ProductPropertyHandlers
                 }
             }
 
-            if (product.ModuleExists(Enums.ModuleType.SlaveSlaveMotorsafety))
+            if (product.ModuleExists(Enums.ModuleType.FollowerMotorsafety2))
             {
                 try
                 {
-                    WriteToModule(communicationHandler, serial, Enums.ModuleType.SlaveSlaveMotorsafety);
+                    WriteToModule(communicationHandler, serial, Enums.ModuleType.FollowerMotorsafety2);
                 }
                 catch
                 {
@@ -125,9 +125,9 @@ namespace Valtabex.Core.PropertyHandlers.ProductPropertyHandlers
         private void Read(IProductCommunicationHandler communicationHandler, ProductSerialProperty property)
         {
             // All modules should have the same productserial (else products would be wrongfully left split)
-            communicationHandler.SetupCommunicationToFirmware(Enums.ModuleType.MasterMasterMotorsafety);
+            communicationHandler.SetupCommunicationToFirmware(Enums.ModuleType.LeaderMotorsafety1);
 
-            var productSerial = handler.GetProductSerial(communicationHandler, Enums.ModuleType.MasterMasterMotorsafety);
+            var productSerial = handler.GetProductSerial(communicationHandler, Enums.ModuleType.LeaderMotorsafety1);
 
             property.Read(productSerial);
         }

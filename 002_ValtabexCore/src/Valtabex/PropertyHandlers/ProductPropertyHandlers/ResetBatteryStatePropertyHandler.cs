@@ -8,6 +8,7 @@ using Valtabex.Message.Hoist;
 using Valtabex.Message.Enums;
 using Valtabex.Core.Exceptions;
 using Valtabex.Core.Enums;
+using Valtabex.Message.Hoist.ThirdGen;
 
 namespace Valtabex.Core.PropertyHandlers.ProductPropertyHandlers
 {
@@ -18,8 +19,8 @@ namespace Valtabex.Core.PropertyHandlers.ProductPropertyHandlers
     {
         #region Fields
 
-        private readonly ModuleType[] modulesToReset = { ModuleType.SlaveSlaveMotorsafety, ModuleType.SlaveMasterMotorsafety,
-            ModuleType.MasterSlaveMotorsafety, ModuleType.MasterMasterMotorsafety };
+        private readonly ModuleType[] modulesToReset = { ModuleType.FollowerMotorsafety2, ModuleType.FollowerMotorsafety1,
+            ModuleType.LeaderMotorsafety2, ModuleType.LeaderMotorsafety1 };
 
         #endregion
 
@@ -75,7 +76,7 @@ namespace Valtabex.Core.PropertyHandlers.ProductPropertyHandlers
         private void ResetBatteryStatusOnModule(IProductCommunicationHandler communicationHandler, DestinationAddress address) {
             communicationHandler.SetupCommunicationToFirmware(address);
 
-            var batteryResetMessage = new BatteryResetMessage(address, SourceAddress.Master);
+            var batteryResetMessage = new BatteryResetMessage(address, SourceAddress.Master_MS1);
 
             communicationHandler.Send(batteryResetMessage, typeof(BatteryResetResponse), 600, 5);
         }

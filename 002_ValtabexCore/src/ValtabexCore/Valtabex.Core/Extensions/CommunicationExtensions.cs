@@ -2,6 +2,7 @@ using System;
 using Valtabex.Core.Exceptions;
 using Valtabex.Message.CommunicationWrapper;
 using Valtabex.Message.Hoist;
+using Valtabex.Message.Hoist.ThirdGen;
 
 namespace Valtabex.Core.Extensions
 {

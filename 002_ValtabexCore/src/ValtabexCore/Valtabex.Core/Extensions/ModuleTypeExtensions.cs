@@ -9,25 +9,25 @@ namespace Valtabex.Core.Extensions
         {
             switch (module)
             {
-                case ModuleType.HandControl:
+                case ModuleType.HandControlV1:
                 case ModuleType.HandControlV2:
-                    return DestinationAddress.HandControl;
-                case ModuleType.MasterMasterMotorsafety:
+                    return DestinationAddress.Basic_Hand_Control;
+                case ModuleType.LeaderMotorsafety1:
                 case ModuleType.FloorLifterMotorsafety:
-                    return DestinationAddress.MasterMasterMotorSafety;
-                case ModuleType.MasterSlaveMotorsafety:
-                    return DestinationAddress.MasterSlaveMotorSafety;
-                case ModuleType.SlaveMasterMotorsafety:
-                    return DestinationAddress.SlaveMasterMotorSafety;
-                case ModuleType.SlaveSlaveMotorsafety:
-                    return DestinationAddress.SlaveSlaveMotorSafety;
-                case ModuleType.MasterCommunication:
-                    return DestinationAddress.MasterCommunication;
-                case ModuleType.SlaveCommunication:
-                    return DestinationAddress.SlaveCommunication;
-                case ModuleType.MasterAuxiliary:
-                case ModuleType.FloorLifterAuxiliary:
-                    return DestinationAddress.MasterAuxiliary;
+                    return DestinationAddress.Master_MS1;
+                case ModuleType.LeaderMotorsafety2:
+                    return DestinationAddress.Master_MS2;
+                case ModuleType.FollowerMotorsafety1:
+                    return DestinationAddress.Slave_MS1;
+                case ModuleType.FollowerMotorsafety2:
+                    return DestinationAddress.Slave_MS2;
+                case ModuleType.LeaderCommModule:
+                    return DestinationAddress.Master_Comm_Module;
+                case ModuleType.FollowerCommModule:
+                    return DestinationAddress.Slave_Comm_Module;
+                case ModuleType.LeaderAuxModule:
+                case ModuleType.FloorLifterAuxModule:
+                    return DestinationAddress.Master_AUX;
                 default:
                     return DestinationAddress.Broadcast;
             }
@@ -37,23 +37,23 @@ namespace Valtabex.Core.Extensions
         {
             switch (module)
             {
-                case ModuleType.MasterMasterMotorsafety:
+                case ModuleType.LeaderMotorsafety1:
                 case ModuleType.FloorLifterMotorsafety:
-                    return SystemId.MasterMasterMotorsafety;
-                case ModuleType.MasterSlaveMotorsafety:
-                    return SystemId.MasterSlaveMotorsafety;
-                case ModuleType.SlaveMasterMotorsafety:
-                    return SystemId.SlaveMasterMotorsafety;
-                case ModuleType.SlaveSlaveMotorsafety:
-                    return SystemId.SlaveSlaveMotorsafety;
-                case ModuleType.MasterCommunication:
-                    return SystemId.MasterCommunication;
-                case ModuleType.SlaveCommunication:
-                    return SystemId.SlaveCommunication;
-                case ModuleType.FloorLifterAuxiliary:
-                    return SystemId.MasterAuxiliary;
-                case ModuleType.MasterAuxiliary:
-                    return SystemId.MasterAuxiliary | SystemId.MasterAuxiliaryAsInstallation;
+                    return SystemId.LeaderMotorsafety1;
+                case ModuleType.LeaderMotorsafety2:
+                    return SystemId.LeaderMotorsafety2;
+                case ModuleType.FollowerMotorsafety1:
+                    return SystemId.FollowerMotorsafety1;
+                case ModuleType.FollowerMotorsafety2:
+                    return SystemId.FollowerMotorsafety2;
+                case ModuleType.LeaderCommModule:
+                    return SystemId.LeaderCommModule;
+                case ModuleType.FollowerCommModule:
+                    return SystemId.FollowerCommModule;
+                case ModuleType.FloorLifterAuxModule:
+                    return SystemId.LeaderAuxModule;
+                case ModuleType.LeaderAuxModule:
+                    return SystemId.LeaderAuxModule | SystemId.LeaderAuxModuleForGH1F;
                 default:
                     return SystemId.None;
             }

@@ -2,11 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Valtabex.Core.EventHandlers;
+using Valtabex.Core.Enums;
 using Valtabex.Core.Exceptions;
 using Valtabex.Core.Extensions;
 using Valtabex.Core.ProductCommunicationHandlers;
 using Valtabex.Message.Enums;
 using Valtabex.Message.Hoist;
+using Valtabex.Message.Hoist.SharedThirdGenMpcSc;
 
 namespace Valtabex.Core.FirmwareHandler
 {
@@ -72,13 +74,13 @@ namespace Valtabex.Core.FirmwareHandler
         
         private void UploadProgramDataChunk(IProductCommunicationHandler communication, DestinationAddress module, IReadOnlyCollection<byte> chunk, int address)
         {
-            var message = new WriteProgramMessage(module, SourceAddress.MasterAuxiliary, (uint)address, chunk);
+            var message = new WriteProgramMessage(module, SourceAddress.Master_AUX, (uint)address, chunk);
 
             for (var attempt = 0; attempt < ProgramMessageAttempts; attempt++)
             {
                 var response = communication.Send(message, typeof(WriteProgramResponse), ProgramMessageTimeoutMs, ProgramMessageAttempts) as WriteProgramResponse;
 
-                if (response.Result == WriteProgramResult.OK)
+                if (response.Result == WriteProgramResult.WriteProgramResultSuccess)
                 {
                     return;
                 }

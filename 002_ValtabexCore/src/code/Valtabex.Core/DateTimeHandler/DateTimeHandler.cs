@@ -5,6 +5,7 @@ using Valtabex.Core.Extensions;
 using Valtabex.Core.ProductCommunicationHandlers;
 using Valtabex.Message.Enums;
 using Valtabex.Message.Hoist;
+using Valtabex.Message.Hoist.ThirdGen;
 
 namespace Valtabex.Core.DateTimeHandler
 {
@@ -16,7 +17,7 @@ namespace Valtabex.Core.DateTimeHandler
 		public DateTime Read(IProductCommunicationHandler communicationHandler,
 			ModuleType moduleType)
 		{
-			var message = new GetTimeMessage(moduleType.GetDestination(), SourceAddress.Operator);
+			var message = new GetTimeMessage(moduleType.GetDestination(), SourceAddress.Service_PC);
 			var response =
 				communicationHandler.Send(message, typeof(GetTimeResponse)) as GetTimeResponse;
 
@@ -45,7 +46,7 @@ namespace Valtabex.Core.DateTimeHandler
 		private DateTime AttemptToWrite(IProductCommunicationHandler communicationHandler,
 			DateTime value, ModuleType moduleType)
 		{
-			var message = new SetTimeMessage(moduleType.GetDestination(), SourceAddress.Operator,
+			var message = new SetTimeMessage(moduleType.GetDestination(), SourceAddress.Service_PC,
 				value.PackDateToNumber(),
 				value.PackTimeToNumber());
 			communicationHandler.Send(message, typeof(SetTimeResponse));

@@ -9,12 +9,12 @@ namespace Valtabex.Core.Extensions
 		{
 			switch (module.Type)
 			{
-				case ModuleType.SlaveSlaveMotorsafety:
+				case ModuleType.FollowerMotorsafety2:
 					{
 						PlaceModuleInSlaveHoist(product, module);
 					}
 					break;
-				case ModuleType.HandControl:
+				case ModuleType.HandControlV1:
 					{
 						PlaceModuleInMasterHoistOrFloorLifter(product, module);
 					}
@@ -24,35 +24,35 @@ namespace Valtabex.Core.Extensions
 						PlaceModuleInMasterHoistOrFloorLifter(product, module);
 					}
 					break;
-				case ModuleType.FloorLifterAuxiliary:
+				case ModuleType.FloorLifterAuxModule:
 					{
 						PlaceModuleInFloorLifter(product, module);
 					}
 					break;
-				case ModuleType.MasterMasterMotorsafety:
+				case ModuleType.LeaderMotorsafety1:
 					{
 						PlaceModuleInMasterHoist(product, module);
 					}
 					break;
-				case ModuleType.MasterSlaveMotorsafety:
+				case ModuleType.LeaderMotorsafety2:
 					{
 						PlaceModuleInMasterHoist(product, module);
 					}
 					break;
-				case ModuleType.MasterAuxiliary:
+				case ModuleType.LeaderAuxModule:
 					{
 						PlaceModuleInMasterHoist(product, module);
 					}
 					break;
-				case ModuleType.MasterCommunication:
+				case ModuleType.LeaderCommModule:
 					PlaceModuleInMasterHoist(product, module);
 					break;
-				case ModuleType.SlaveMasterMotorsafety:
+				case ModuleType.FollowerMotorsafety1:
 					{
 						PlaceModuleInSlaveHoist(product, module);
 					}
 					break;
-				case ModuleType.SlaveCommunication:
+				case ModuleType.FollowerCommModule:
 					{
 						PlaceModuleInSlaveHoist(product, module);
 					}

@@ -4,6 +4,9 @@ using Valtabex.Core.Extensions;
 using Valtabex.Core.ProductCommunicationHandlers;
 using Valtabex.Message.Enums;
 using Valtabex.Message.Hoist;
+using Valtabex.Core.Exceptions.ThirdGen.ModuleSettings;
+using Valtabex.Message.Hoist.SharedThirdGenMpc;
+using Valtabex.Message.Hoist.ThirdGen;
 
 namespace Valtabex.Core.SettingsHandler
 {
@@ -180,7 +183,7 @@ namespace Valtabex.Core.SettingsHandler
         private void AttemptToRead(IProductCommunicationHandler communicationHandler, Setting setting, DestinationAddress moduleAddress)
         {
             var parameter = (ushort)setting.Index;
-            var message = new GetEeParameterMessage(moduleAddress, SourceAddress.LorvatixUI,
+            var message = new GetEeParameterMessage(moduleAddress, SourceAddress.Service_PC,
                                                     parameter);
             var response = communicationHandler.Send(message, typeof(GetEeParameterResponse), 600, 5) as GetEeParameterResponse;
             if (response.Parameter == NotExistingSettingIndex)
@@ -197,7 +200,7 @@ namespace Valtabex.Core.SettingsHandler
         {
             var parameter = (ushort)setting.Index;
             var value = (ushort)setting.Value;
-            var message = new SetEeParameterMessage(moduleAddress, SourceAddress.LorvatixUI, parameter,
+            var message = new SetEeParameterMessage(moduleAddress, SourceAddress.Service_PC, parameter,
                                                     value);
             communicationHandler.Send(message, typeof(SetEeParameterResponse), 600, 5);
             AttemptToRead(communicationHandler, setting, moduleAddress);

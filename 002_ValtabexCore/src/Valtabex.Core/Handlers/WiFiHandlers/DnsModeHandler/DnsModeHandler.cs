@@ -4,6 +4,7 @@ using Valtabex.Core.Handlers;
 using Valtabex.Core.ProductCommunicationHandlers;
 using Valtabex.Message.Enums;
 using Valtabex.Message.WiFi;
+using DnsMode = Valtabex.Core.Enums.DnsMode;
 
 namespace Valtabex.Core.Handlers.WiFiHandlers.DnsModeHandler
 {
@@ -11,9 +12,9 @@ namespace Valtabex.Core.Handlers.WiFiHandlers.DnsModeHandler
     {
         public override DnsMode AttemptToRead(IProductCommunicationHandler communicationHandler, ModuleType moduleType)
         {
-            var message = new WifiMessageDns(moduleType.GetDestination(), SourceAddress.Tool, 0x80);
+            var message = new WifiMessageDns(moduleType.GetDestination(), SourceAddress.Service_PC, 0x80);
             var response = communicationHandler.Send(message, typeof(WifiMessageDns)) as WifiMessageDns;
-            if ((response.ControlByte & (byte)WifiMessageControlFlag.DnsAutomatic) > 0)
+            if (((byte)response.ControlByte & (byte)WifiMessageControlFlag.DnsAuto) > 0)
             {
                 return DnsMode.Auto;
             }
@@ -39,23 +40,23 @@ namespace Valtabex.Core.Handlers.WiFiHandlers.DnsModeHandler
 
         private void AttemptToWriteAuto(IProductCommunicationHandler communicationHandler, ModuleType moduleType)
         {
-            var message = new WifiMessageDns(moduleType.GetDestination(), SourceAddress.Tool, (byte)WifiMessageControlFlag.DnsAutomatic);
+            var message = new WifiMessageDns(moduleType.GetDestination(), SourceAddress.Service_PC, (byte)WifiMessageControlFlag.DnsAuto);
             communicationHandler.Send(message, typeof(Message.WiFi.WifiMessageResponse));
         }
 
         private void AttemptToWriteSkip(IProductCommunicationHandler communicationHandler, ModuleType moduleType)
         {
-            var message = new WifiMessageDns(moduleType.GetDestination(), SourceAddress.Tool, (byte)WifiMessageControlFlag.DnsSkip);
+            var message = new WifiMessageDns(moduleType.GetDestination(), SourceAddress.Service_PC, (byte)WifiMessageControlFlag.DnsSkip);
             communicationHandler.Send(message, typeof(Message.WiFi.WifiMessageResponse));
         }
 
         private void AttemptToWriteManual(IProductCommunicationHandler communicationHandler, ModuleType moduleType)
         {
-            var message = new WifiMessageDns(moduleType.GetDestination(), SourceAddress.Tool, 0x88);
+            var message = new WifiMessageDns(moduleType.GetDestination(), SourceAddress.Service_PC, 0x88);
             var response = communicationHandler.Send(message, typeof(WifiMessageDns)) as WifiMessageDns;
             var value = response.Dns.Trim('\0');
 
-            var followUpMessage = new WifiMessageDns(moduleType.GetDestination(), SourceAddress.Tool, 0x08, value);
+            var followUpMessage = new WifiMessageDns(moduleType.GetDestination(), SourceAddress.Service_PC, 0x08, value);
             communicationHandler.Send(followUpMessage, typeof(Message.WiFi.WifiMessageResponse));
         }
     }

@@ -11,14 +11,14 @@ namespace Valtabex.Core.Handlers.WiFiHandlers.EapMethodHandler
     {
         public override EapMethod AttemptToRead(IProductCommunicationHandler communicationHandler, ModuleType moduleType)
         {
-            var message = new WifiMessageEap(moduleType.GetDestination(), SourceAddress.Tool, 0x80);
+            var message = new WifiMessageEap(moduleType.GetDestination(), SourceAddress.Service_PC, 0x80);
             var response = communicationHandler.Send(message, typeof(WifiMessageEap)) as WifiMessageEap;
             return response.EapMethod;
         }
 
         public override void AttemptToWrite(IProductCommunicationHandler communicationHandler, ModuleType moduleType, EapMethod value)
         {
-            var message = new WifiMessageEap(moduleType.GetDestination(), SourceAddress.Tool, 0x00, value);
+            var message = new WifiMessageEap(moduleType.GetDestination(), SourceAddress.Service_PC, 0x00, value);
             communicationHandler.Send(message, typeof(Message.WiFi.WifiMessageResponse));
         }
     }

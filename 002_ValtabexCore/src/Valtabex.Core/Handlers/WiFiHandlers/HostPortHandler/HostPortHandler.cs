@@ -11,14 +11,14 @@ namespace Valtabex.Core.Handlers.WiFiHandlers.HostPortHandler
     {
         public override ushort AttemptToRead(IProductCommunicationHandler communicationHandler, ModuleType moduleType)
         {
-            var message = new WifiMessageHostPort(moduleType.GetDestination(), SourceAddress.Tool, 0x80);
+            var message = new WifiMessageHostPort(moduleType.GetDestination(), SourceAddress.Service_PC, 0x80);
             var response = communicationHandler.Send(message, typeof(WifiMessageHostPort)) as WifiMessageHostPort;
             return response.PortNumber;
         }
 
         public override void AttemptToWrite(IProductCommunicationHandler communicationHandler, ModuleType moduleType, ushort value)
         {
-            var message = new WifiMessageHostPort(moduleType.GetDestination(), SourceAddress.Tool, 0x00, value);
+            var message = new WifiMessageHostPort(moduleType.GetDestination(), SourceAddress.Service_PC, 0x00, value);
             communicationHandler.Send(message, typeof(Message.WiFi.WifiMessageResponse));
         }
     }

@@ -11,7 +11,7 @@ namespace Valtabex.Core.Handlers.WiFiHandlers.MacAddressHandler
     {
         public string Read(IProductCommunicationHandler communicationHandler, ModuleType moduleType)
         {
-            var message = new WifiMessageMacAddress(moduleType.GetDestination(), SourceAddress.Tool, 0x80);
+            var message = new WifiMessageMacAddress(moduleType.GetDestination(), SourceAddress.Service_PC, 0x80);
             var response = communicationHandler.Send(message, typeof(WifiMessageMacAddress)) as WifiMessageMacAddress;
 
             var macBytes = response.MacAddress.GetAddressBytes();

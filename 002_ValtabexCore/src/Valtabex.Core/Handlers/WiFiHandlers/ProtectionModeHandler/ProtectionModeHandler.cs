@@ -11,14 +11,14 @@ namespace Valtabex.Core.Handlers.WiFiHandlers.ProtectionModeHandler
     {
         public override ProtectionMode AttemptToRead(IProductCommunicationHandler communicationHandler, ModuleType moduleType)
         {
-            var message = new WifiMessageProtection(moduleType.GetDestination(), SourceAddress.Tool, 0x80);
+            var message = new WifiMessageProtection(moduleType.GetDestination(), SourceAddress.Service_PC, 0x80);
             var response = communicationHandler.Send(message, typeof(WifiMessageProtection)) as WifiMessageProtection;
             return response.Protection;
         }
 
         public override void AttemptToWrite(IProductCommunicationHandler communicationHandler, ModuleType moduleType, ProtectionMode value)
         {
-            var message = new WifiMessageProtection(moduleType.GetDestination(), SourceAddress.Tool, 0x00, value);
+            var message = new WifiMessageProtection(moduleType.GetDestination(), SourceAddress.Service_PC, 0x00, value);
             communicationHandler.Send(message, typeof(Message.WiFi.WifiMessageResponse));
         }
     }

@@ -12,7 +12,7 @@ namespace Valtabex.Core.Handlers.WiFiHandlers.WiFiParameterIpHandler
     {
         private const int EncodedIpLength = 16;
 
-        public WiFiParameterIpMessage(ModuleType destination, Message.Enums.MessageType messageType, byte flag = 0x80, IPAddress address = null) : base(destination.GetDestination(), SourceAddress.Tool)
+        public WiFiParameterIpMessage(ModuleType destination, Message.Enums.MessageType messageType, byte flag = 0x80, IPAddress address = null) : base(destination.GetDestination(), SourceAddress.Service_PC)
         {
             DataArrayCreator dataArray = new DataArrayCreator(messageType);
 

@@ -9,7 +9,7 @@ namespace Valtabex.Core.Handlers.WiFiHandlers.WiFiParameterStringHandlers
 {
     public class WiFiParameterStringMessage : Message.Hoist.Message
     {
-        public WiFiParameterStringMessage(ModuleType destination, Message.Enums.MessageType messageType, byte flag = 0x80, byte[] value = null) : base(destination.GetDestination(), SourceAddress.Tool)
+        public WiFiParameterStringMessage(ModuleType destination, Message.Enums.MessageType messageType, byte flag = 0x80, byte[] value = null) : base(destination.GetDestination(), SourceAddress.Service_PC)
         {
             DataArrayCreator dataArray = new DataArrayCreator(messageType);
 

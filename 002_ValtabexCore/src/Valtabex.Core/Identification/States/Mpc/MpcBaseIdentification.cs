@@ -195,8 +195,8 @@ namespace Valtabex.Core.Identification.States.Mpc
                 }
             }
 
-            if (mpcHardwareInfo.MpcBoardType == MpcBoardType.MPC_BOARD_TYPE_ADVANCED_LEADER ||
-                mpcHardwareInfo.MpcBoardType == MpcBoardType.MPC_BOARD_TYPE_ADVANCED_FOLLOWER)
+            if (mpcHardwareInfo.MpcBoardType == MpcBoardType.MPC_BOARD_TYPE_ADVANCED_SINGLE ||
+                mpcHardwareInfo.MpcBoardType == MpcBoardType.MPC_BOARD_TYPE_ADVANCED_LEADER)
             {
                 requestMessage = new GetWifiSettingsMessage(addressForMpcFeatures);
                 var wifiSettings = (GetWifiSettingsResponse)Context.Link.Send(requestMessage);

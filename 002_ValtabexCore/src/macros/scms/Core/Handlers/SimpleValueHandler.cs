@@ -1,6 +1,7 @@
 using System;
 using Valtabex.Core.Exceptions;
 using Valtabex.Core.ProductCommunicationHandlers;
+using Valtabex.Core.Exceptions.ThirdGen;
 
 namespace Valtabex.Core.Handlers
 {

@@ -2,6 +2,7 @@ using Valtabex.Core.Exceptions;
 using Valtabex.Core.Extensions;
 using Valtabex.Core.ProductCommunicationHandlers;
 using Valtabex.Message.Hoist;
+using Valtabex.Message.Hoist.SharedThirdGenMpc;
 
 namespace Valtabex.Core.HoistIdHandler
 {
@@ -13,7 +14,7 @@ namespace Valtabex.Core.HoistIdHandler
         {
             GetHoistIdMessage request = new GetHoistIdMessage(
                 moduleType.GetDestination(),
-                Message.Enums.SourceAddress.Bedienteil);
+                Message.Enums.SourceAddress.Service_PC);
             GetHoistIdResponse response = communicationHandler.Send(
                 request,
                 typeof(GetHoistIdResponse),
@@ -52,7 +53,7 @@ namespace Valtabex.Core.HoistIdHandler
         {
             SetHoistIdMessage request = new SetHoistIdMessage(
                 moduleType.GetDestination(),
-                Message.Enums.SourceAddress.Bedienteil,
+                Message.Enums.SourceAddress.Service_PC,
                 value);
             communicationHandler.Send(request, typeof(SetHoistIdResponse), 600, 5);
 

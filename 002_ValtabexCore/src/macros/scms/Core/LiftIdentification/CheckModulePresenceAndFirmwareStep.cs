@@ -25,7 +25,7 @@ namespace Valtabex.Core.LiftIdentification
             {
                 Message.Hoist.StatusTelegramMessage statusTelegram = new Message.Hoist.StatusTelegramMessage(
                     address,
-                    SourceAddress.Bedienteil);
+                    SourceAddress.Service_PC);
                 Message.Hoist.StatusTelegramMessage response = communication.
                     Send(statusTelegram, typeof(Message.Hoist.StatusTelegramMessage), 600, 5) as Message.Hoist.StatusTelegramMessage;
                 AddDevice(ref product);
@@ -39,7 +39,7 @@ namespace Valtabex.Core.LiftIdentification
                     AddBasedOnFirmwareVersion(response.Version, product);
                 }
             }
-            catch (Core.Exception.CommunicationException)
+            catch (Core.Exceptions.CommunicationException)
             {
             }
 
@@ -56,11 +56,11 @@ namespace Valtabex.Core.LiftIdentification
             {
                 communication.SetupCommunicationToFirmware(address);
             }
-            catch (Core.Exception.CommunicationException)
+            catch (Core.Exceptions.CommunicationException)
             {
                 return false;
             }
-            catch (Core.Exception.ModuleStateException e)
+            catch (Core.Exceptions.ModuleStateException e)
             {
                 if (e.Address != address)
                 {

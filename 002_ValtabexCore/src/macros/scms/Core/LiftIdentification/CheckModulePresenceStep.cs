@@ -53,11 +53,11 @@ namespace Valtabex.Core.LiftIdentification
             {
                 communication.SetupCommunicationToFirmware(module);
             }
-            catch (Core.Exception.CommunicationException)
+            catch (Core.Exceptions.CommunicationException)
             {
                 return false;
             }
-            catch (Core.Exception.ModuleStateException e)
+            catch (Core.Exceptions.ModuleStateException e)
             {
                 if (e.Address != module.GetDestination())
                 {

@@ -12,11 +12,11 @@ namespace Valtabex.Core.LiftIdentification
         private IIdentificationStep[] steps = new IIdentificationStep[] {
             new CheckHandControlPresenceStep(),
             new CheckMasterMasterMotorsafetyPresenceStep(),
-            new CheckModulePresenceStep(Enums.ModuleType.MasterSlaveMotorsafety),
-            new CheckModulePresenceStep(Enums.ModuleType.MasterCommunication),
-            new CheckModulePresenceStep(Enums.ModuleType.SlaveCommunication),
-            new CheckModulePresenceStep(Enums.ModuleType.SlaveMasterMotorsafety),
-            new CheckModulePresenceStep(Enums.ModuleType.SlaveSlaveMotorsafety),
+            new CheckModulePresenceStep(Enums.ModuleType.LeaderMotorsafety2),
+            new CheckModulePresenceStep(Enums.ModuleType.LeaderCommModule),
+            new CheckModulePresenceStep(Enums.ModuleType.FollowerCommModule),
+            new CheckModulePresenceStep(Enums.ModuleType.FollowerMotorsafety1),
+            new CheckModulePresenceStep(Enums.ModuleType.FollowerMotorsafety2),
             new CheckMasterAuxiliaryPresenceStep(),
             new CheckLiftConfigurationStep(new ModuleSettingHandler(), new LiftTypeParser()),
         };

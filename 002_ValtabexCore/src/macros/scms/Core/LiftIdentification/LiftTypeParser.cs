@@ -35,7 +35,7 @@ namespace Valtabex.Core.LiftIdentification
             Device floorLifterDevice = new Device(DeviceType.FloorLifter);
             floorLifterProduct.AddDevice(floorLifterDevice);
             floorLifterProduct.PlaceModule(new Model.Module(ModuleType.FloorLifterMotorsafety));
-            floorLifterProduct.PlaceModule(new Model.Module(ModuleType.FloorLifterAuxiliary));
+            floorLifterProduct.PlaceModule(new Model.Module(ModuleType.FloorLifterAuxModule));
             floorLifterProduct.AddDevice(new Model.Device(DeviceType.Maintenance));
         }
 
@@ -93,22 +93,22 @@ namespace Valtabex.Core.LiftIdentification
             LiftType5 liftType5)
         {
             Device masterHoistDevice = new Device(DeviceType.MasterHoist);
-            masterHoistDevice.AddModule(new Model.Module(ModuleType.MasterMasterMotorsafety));
+            masterHoistDevice.AddModule(new Model.Module(ModuleType.LeaderMotorsafety1));
             hoistProduct.AddDevice(masterHoistDevice);
 
             if (liftType3.NumberOfMotorsPerStrap() > 1)
             {
-                hoistProduct.PlaceModule(new Model.Module(ModuleType.MasterSlaveMotorsafety));
+                hoistProduct.PlaceModule(new Model.Module(ModuleType.LeaderMotorsafety2));
             }
 
             if (liftType4.HasCommunicationModule() || liftType5.HasCommunicationModule())
             {
-                hoistProduct.PlaceModule(new Model.Module(ModuleType.MasterCommunication));
+                hoistProduct.PlaceModule(new Model.Module(ModuleType.LeaderCommModule));
             }
 
             if (liftType3.HasDriveMotor())
             {
-                hoistProduct.PlaceModule(new Model.Module(ModuleType.MasterAuxiliary));
+                hoistProduct.PlaceModule(new Model.Module(ModuleType.LeaderAuxModule));
             }
         }
 
@@ -123,17 +123,17 @@ namespace Valtabex.Core.LiftIdentification
             }
 
             Device slaveHoistDevice = new Device(DeviceType.SlaveHoist);
-            slaveHoistDevice.AddModule(new Module(ModuleType.SlaveMasterMotorsafety));
+            slaveHoistDevice.AddModule(new Module(ModuleType.FollowerMotorsafety1));
             hoistProduct.AddDevice(slaveHoistDevice);
 
             if (liftType3.NumberOfMotorsPerStrap() > 1)
             {
-                hoistProduct.PlaceModule(new Module(ModuleType.SlaveSlaveMotorsafety));
+                hoistProduct.PlaceModule(new Module(ModuleType.FollowerMotorsafety2));
             }
 
             if (liftType4.HasAnyScale())
             {
-                hoistProduct.PlaceModule(new Module(ModuleType.SlaveCommunication));
+                hoistProduct.PlaceModule(new Module(ModuleType.FollowerCommModule));
             }
         }
 

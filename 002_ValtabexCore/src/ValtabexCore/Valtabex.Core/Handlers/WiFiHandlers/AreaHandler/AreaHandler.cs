@@ -10,7 +10,7 @@ namespace Valtabex.Core.Handlers.WiFiHandlers.AreaHandler
     {
         public override WifiArea AttemptToRead(IProductCommunicationHandler communicationHandler, ModuleType moduleType)
         {
-            var message = new WifiMessageArea(moduleType.GetDestination(), SourceAddress.MasterAuxiliary, (byte)ControlByte.ReadFromModule);
+            var message = new WifiMessageArea(moduleType.GetDestination(), SourceAddress.Master_AUX, (byte)ControlByte.Read);
             var response = communicationHandler.Send(message, typeof(WifiMessageArea)) as WifiMessageArea;
 
             return response.Area;
@@ -18,7 +18,7 @@ namespace Valtabex.Core.Handlers.WiFiHandlers.AreaHandler
 
         public override void AttemptToWrite(IProductCommunicationHandler communicationHandler, ModuleType moduleType, WifiArea value)
         {
-            var message = new WifiMessageArea(moduleType.GetDestination(), SourceAddress.MasterAuxiliary, (byte)ControlByte.WriteToModule, value);
+            var message = new WifiMessageArea(moduleType.GetDestination(), SourceAddress.Master_AUX, (byte)ControlByte.Write, value);
             communicationHandler.Send(message, typeof(WifiMessageResponse));
         }
     }

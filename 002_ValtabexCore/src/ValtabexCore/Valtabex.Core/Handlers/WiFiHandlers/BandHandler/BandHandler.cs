@@ -10,7 +10,7 @@ namespace Valtabex.Core.Handlers.WiFiHandlers.BandHandler
     {
         public override WifiBand AttemptToRead(IProductCommunicationHandler communicationHandler, ModuleType moduleType)
         {
-            var message = new WifiMessageBand(moduleType.GetDestination(), SourceAddress.MasterAuxiliary, (byte)ControlByte.ReadFromModule);
+            var message = new WifiMessageBand(moduleType.GetDestination(), SourceAddress.Master_AUX, (byte)ControlByte.Read);
             var response = communicationHandler.Send(message, typeof(WifiMessageBand)) as WifiMessageBand;
 
             return response.Band;
@@ -18,7 +18,7 @@ namespace Valtabex.Core.Handlers.WiFiHandlers.BandHandler
 
         public override void AttemptToWrite(IProductCommunicationHandler communicationHandler, ModuleType module, WifiBand band)
         {
-            var message = new WifiMessageBand(module.GetDestination(), SourceAddress.MasterAuxiliary, (byte)ControlByte.WriteToModule, band);
+            var message = new WifiMessageBand(module.GetDestination(), SourceAddress.Master_AUX, (byte)ControlByte.Write, band);
             communicationHandler.Send(message, typeof(WifiMessageResponse));
         }
     }

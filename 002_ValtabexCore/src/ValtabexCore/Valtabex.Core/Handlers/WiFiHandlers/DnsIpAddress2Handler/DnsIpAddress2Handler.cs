@@ -2,7 +2,6 @@ using System.Net;
 using Valtabex.Core.Enums;
 using Valtabex.Core.Handlers.WiFiHandlers.DnsIpAddressHandler;
 using Valtabex.Core.Handlers.WiFiHandlers.WiFiParameterIpHandler;
-using Valtabex.Core.Language;
 using Valtabex.Core.ProductCommunicationHandlers;
 using Valtabex.Message.Hoist;
 

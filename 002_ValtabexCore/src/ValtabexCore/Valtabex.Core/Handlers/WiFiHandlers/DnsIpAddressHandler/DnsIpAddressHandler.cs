@@ -2,7 +2,6 @@ using System.Net;
 using Valtabex.Core.Enums;
 using Valtabex.Core.Extensions;
 using Valtabex.Core.Handlers.WiFiHandlers.WiFiParameterIpHandler;
-using Valtabex.Core.Language;
 using Valtabex.Core.ProductCommunicationHandlers;
 using Valtabex.Message.Enums;
 using Valtabex.Message.WiFi;
@@ -21,7 +20,7 @@ namespace Valtabex.Core.Handlers.WiFiHandlers.DnsIpAddressHandler
 
         public override ComparableIpAddress AttemptToRead(IProductCommunicationHandler communicationHandler, ModuleType moduleType)
         {
-            var message = new WifiMessageDns(moduleType.GetDestination(), SourceAddress.MasterAuxiliary, (byte)(ControlByte.ReadIpAddress | controlByteAddressId));
+            var message = new WifiMessageDns(moduleType.GetDestination(), SourceAddress.Master_AUX, (byte)((byte)ControlByte.Read | controlByteAddressId));
             var response = communicationHandler.Send(message, typeof(WifiMessageDns)) as WifiMessageDns;
 
             return new ComparableIpAddress(IPAddress.Parse(response.Dns.Trim('\0')));
@@ -33,7 +32,7 @@ namespace Valtabex.Core.Handlers.WiFiHandlers.DnsIpAddressHandler
 
             try
             {
-                var message = new WifiMessageDns(moduleType.GetDestination(), SourceAddress.MasterAuxiliary, (byte)(ControlByte.None | controlByteAddressId), value.ToString());
+                var message = new WifiMessageDns(moduleType.GetDestination(), SourceAddress.Master_AUX, (byte)((byte)ControlByte.Write | controlByteAddressId), value.ToString());
                 communicationHandler.Send(message, typeof(WifiMessageResponse));
             }
             finally
@@ -47,14 +46,14 @@ namespace Valtabex.Core.Handlers.WiFiHandlers.DnsIpAddressHandler
 
         private bool IsConfiguredForAuto(IProductCommunicationHandler communicationHandler, ModuleType moduleType)
         {
-            var dnsMessage = new WifiMessageDns(moduleType.GetDestination(), SourceAddress.MasterAuxiliary, (byte)ControlByte.ReadIpAddress);
+            var dnsMessage = new WifiMessageDns(moduleType.GetDestination(), SourceAddress.Master_AUX, (byte)ControlByte.Read);
             var response = communicationHandler.Send(dnsMessage, typeof(WifiMessageDns)) as WifiMessageDns;
-            return (response.ControlByte & (uint)ControlByte.AutoModeActivated) > 0;
+            return ((uint)response.ControlByte & (uint)ControlByte.DnsDhcp) > 0;
         }
 
         private void ConfigureForAuto(IProductCommunicationHandler communicationHandler, ModuleType moduleType)
         {
-            var message = new WifiMessageDns(moduleType.GetDestination(), SourceAddress.MasterAuxiliary, (byte)(ControlByte.AutoModeActivated));
+            var message = new WifiMessageDns(moduleType.GetDestination(), SourceAddress.Master_AUX, (byte)(ControlByte.DnsDhcp));
             communicationHandler.Send(message, typeof(WifiMessageResponse));
         }
     }
