@@ -75,12 +75,15 @@ namespace Valtabex.Message.Hoist.ThirdGen
                 TelegramType = TelegramType.Status;
                 DataBytes = dataBytes as List<byte>;
 
-                // get dataAttribute
-                var consumer = new DataArrayConsumer(DataBytes, 1);
-                State = (ModuleState)consumer.GetByte();
-                Version = consumer.GetWord();
-                Reserved2 = consumer.GetDoubleWord();
-                Reserved3 = consumer.GetDoubleWord();
+                // get dataAttribute (a status request has none, only its length byte 0)
+                if (DataBytes.Count > 1)
+                {
+                    var consumer = new DataArrayConsumer(DataBytes, 1);
+                    State = (ModuleState)consumer.GetByte();
+                    Version = consumer.GetWord();
+                    Reserved2 = consumer.GetDoubleWord();
+                    Reserved3 = consumer.GetDoubleWord();
+                }
 
                 SetSource(sourceAddress);
             }
