@@ -502,7 +502,7 @@ namespace Workbench.Controllers
                     expireDateString = dateTime.ToShortDateString();
                 }
 
-                var expirationDate = enabledFeature.periodUnitMeasure == PeriodUnitMeasure.Unlimited.ToString() ? "Never" : expireDateString;
+                var expirationDate = enabledFeature.periodUnitMeasure == PeriodUnitMeasure.PERMANENT.ToString() ? "Never" : expireDateString;
 
                 newFeatures.AppendLine("- " + enabledFeature.featureType);
                 newFeatures.AppendLine("  Expiration date: " + expirationDate);

@@ -5,6 +5,7 @@ using Valtabex.Core.Enums;
 using Valtabex.Core.Model;
 using Valtabex.Message.Enums;
 using Valtabex.SettingsManager.Model.DigitalTwin;
+using ProductType = Valtabex.Message.Enums.ProductType;
 
 namespace Valtabex.SettingsManager.Model
 {
@@ -72,7 +73,7 @@ namespace Valtabex.SettingsManager.Model
 
         public bool IsTwin()
         {
-            return ProductType == ProductType.GH150_1F_TWIN;
+            return ProductType == ProductType.GH3Twin;
         }
 
         public DestinationAddress GetLeader()
@@ -98,7 +99,7 @@ namespace Valtabex.SettingsManager.Model
                 code += 2;
             }
 
-            if (GetScaleType() != ScaleType.NONE)
+            if (GetScaleType() != ScaleType.SCALE_TYPE_NONE)
             {
                 code += 4;
             }
@@ -112,17 +113,14 @@ namespace Valtabex.SettingsManager.Model
             switch (Generation)
             {
                 case LiftGeneration.Gen3:
-                    addressList.Add(DestinationAddress.ADDRESS_HOIST_REAR);
+                    addressList.Add(DestinationAddress.Master_MS1);
                     if (IsTwin())
-                        addressList.Add(DestinationAddress.ADDRESS_HOIST_FRONT);
+                        addressList.Add(DestinationAddress.Slave_MS1);
                     break;
-                case LiftGeneration.Q150:
-                    addressList.Add(DestinationAddress.ADDRESS_HOIST_ALL1);
+                case LiftGeneration.Mpc:
+                    addressList.Add(DestinationAddress.Mpc_Leader);
                     if (IsTwin())
-                        addressList.Add(DestinationAddress.ADDRESS_HOIST_ALL2);
-                    break;
-                case LiftGeneration.Q130:
-                    addressList.Add(DestinationAddress.ADDRESS_HOIST_ALL);
+                        addressList.Add(DestinationAddress.Mpc_Follower);
                     break;
             }
 
@@ -132,26 +130,26 @@ namespace Valtabex.SettingsManager.Model
         {
             var addressList = new List<DestinationAddress>();
             if ((uint)GetHandControl() == 559465 || (uint)GetHandControl() == 559466)
-                addressList.Add(DestinationAddress.ADDRESS_REMOTE_CONTROL);
+                addressList.Add(DestinationAddress.Basic_Hand_Control);
             
             addressList.AddRange(GetHoistAddresses());
             
             if (IsDualMotor())
             {
-                addressList.Add(DestinationAddress.ADDRESS_HOIST_MOTOR_FRONT);
+                addressList.Add(DestinationAddress.Master_MS2);
                 if (IsTwin())
-                    addressList.Add(DestinationAddress.ADDRESS_TWIN_HOIST_MOTOR_FRONT);
+                    addressList.Add(DestinationAddress.Slave_MS2);
 
             }
 
             if (GetHorizontalMotors() > 0 || IsGH1F() || IsNl())
-                addressList.Add(DestinationAddress.ADDRESS_TROLLEY_MOTOR);
+                addressList.Add(DestinationAddress.Master_AUX);
 
             if (GetCommModuleCode() > 0)
-                addressList.Add(DestinationAddress.ADDRESS_COMMUNICATION_MODULE);
+                addressList.Add(DestinationAddress.Master_Comm_Module);
 
-            if (IsTwin() && GetScaleType() != ScaleType.NONE)
-                addressList.Add(DestinationAddress.ADDRESS_HOIST_TWIN_SCALE);
+            if (IsTwin() && GetScaleType() != ScaleType.SCALE_TYPE_NONE)
+                addressList.Add(DestinationAddress.Slave_Comm_Module);
 
             return addressList;
         }
@@ -196,7 +194,7 @@ namespace Valtabex.SettingsManager.Model
 
         public bool HasWiFiHardware()
         {
-            return Generation == LiftGeneration.Q150 && GetPcbBoardAmount(PcbBoard.LP01) > 0 ? true : false;
+            return Generation == LiftGeneration.Mpc && GetPcbBoardAmount(PcbBoard.WiFi) > 0 ? true : false;
         }
 
         public bool HasClm()
@@ -216,12 +214,12 @@ namespace Valtabex.SettingsManager.Model
 
         public bool IsGH1F()
         {
-            return ProductType == ProductType.GH150_1F || ProductType == ProductType.GH130_1F;
+            return ProductType == ProductType.GH1PlusF || ProductType == ProductType.GH1F;
         }
 
         public bool IsGH1Q()
         {
-            return ProductType == ProductType.GH150_1Q || ProductType == ProductType.GH130_1Q;
+            return ProductType == ProductType.GH1PlusQ || ProductType == ProductType.GH1Q;
         }
 
         public ushort GetStandbyTimeS()
@@ -256,7 +254,7 @@ namespace Valtabex.SettingsManager.Model
 
         public uint GetStartLimitGram()
         {
-            if (Generation == LiftGeneration.Q150)
+            if (Generation == LiftGeneration.Mpc)
                 return (ushort)Settings[GetLeader()].TurboStartLimitGram.Value;
 
             throw new Exception("Not supported!");
@@ -264,7 +262,7 @@ namespace Valtabex.SettingsManager.Model
 
         public uint GetStopLimitGram()
         {
-            if (Generation == LiftGeneration.Q150)
+            if (Generation == LiftGeneration.Mpc)
                 return (ushort)Settings[GetLeader()].TurboStopLimitGram.Value;
 
             throw new Exception("Not supported!");
@@ -272,7 +270,7 @@ namespace Valtabex.SettingsManager.Model
 
         public ushort GetTurboSpeedInMm()
         {
-            if (Generation == LiftGeneration.Q150 || Generation == LiftGeneration.Q130)
+            if (Generation == LiftGeneration.Mpc)
                 return (ushort)Settings[GetLeader()].TurboSpeedMmPerS.Value;
 
             throw new Exception("Not supported!");
@@ -280,7 +278,7 @@ namespace Valtabex.SettingsManager.Model
 
         public ushort GetTurboToggleDelayMs()
         {
-            if (Generation == LiftGeneration.Q150 || Generation == LiftGeneration.Q130)
+            if (Generation == LiftGeneration.Mpc)
                 return (ushort)Settings[GetLeader()].TurboToggleDelayMs.Value;
 
             throw new Exception("Not supported!");
@@ -288,7 +286,7 @@ namespace Valtabex.SettingsManager.Model
 
         public bool HasWiFiEnabled()
         {
-            if (Generation == LiftGeneration.Q150)
+            if (Generation == LiftGeneration.Mpc)
                 return Settings[GetLeader()].WifiEnabled.Value;
 
             throw new Exception("Not supported!");
@@ -296,7 +294,7 @@ namespace Valtabex.SettingsManager.Model
 
         public bool HasWiFiTestEnabled()
         {
-            if (Generation == LiftGeneration.Q150)
+            if (Generation == LiftGeneration.Mpc)
                 return Settings[GetLeader()].WifiTestEnabled.Value;
 
             throw new Exception("Not supported!");
@@ -304,7 +302,7 @@ namespace Valtabex.SettingsManager.Model
 
         public bool HasWiFiLocationDataEnabled()
         {
-            if (Generation == LiftGeneration.Q150)
+            if (Generation == LiftGeneration.Mpc)
                 return Settings[GetLeader()].WifiLocationDataEnabled.Value;
 
             throw new Exception("Not supported!");
@@ -312,7 +310,7 @@ namespace Valtabex.SettingsManager.Model
 
         public bool HasWiFiSendDataEnabled()
         {
-            if (Generation == LiftGeneration.Q150)
+            if (Generation == LiftGeneration.Mpc)
                 return Settings[GetLeader()].WifiSendDataEnabled.Value;
 
             throw new Exception("Not supported!");
@@ -361,8 +359,8 @@ namespace Valtabex.SettingsManager.Model
             switch (ProductType)
             {
                 case ProductType.GH3:
-                case ProductType.GH3_PLUS:
-                case ProductType.GH150_1F_TWIN:
+                case ProductType.GH3Plus:
+                case ProductType.GH3Twin:
                     weight = GetMotorsPerHoist() == 1 ? 9.6f : 14.2f;
                     weight += GetHorizontalMotors() * 0.9f;
 

@@ -3,6 +3,7 @@ using Valtabex.Core.Extensions;
 using Valtabex.Core.ModuleHandler.ThirdGen.Identification;
 
 using Valtabex.Message.Enums;
+using ProductType = Valtabex.Message.Enums.ProductType;
 
 using Valtabex.SettingsManager.EncryptionManager;
 using Valtabex.SettingsManager.Enums;
@@ -47,64 +48,64 @@ namespace Valtabex.SettingsManager.SettingsManager
             ushort wattOffset = CalculateWattOffset(entry);
             ushort watMin2M = CalculateWatMin2M(entry);
             ushort watDif2M = CalculateWatDif2M(entry.HoistType);
-            ushort driveACC = CalculateDriveAcc(DestinationAddress.MData, entry);
+            ushort driveACC = CalculateDriveAcc(DestinationAddress.Master_MS1, entry);
             ushort noChargeYellowTime = CalculateNoChargeYellowTime(GetHandcontrolType(entry.HoistType, entry.Features.ChargingHandControl));
-            ushort driveDeaccPwm = CalculateDriveDeaccPwm(DestinationAddress.MData, entry);
+            ushort driveDeaccPwm = CalculateDriveDeaccPwm(DestinationAddress.Master_MS1, entry);
             ushort noChargeBeepTime = CalculateNoChargeBeepTime(GetHandcontrolType(entry.HoistType, entry.Features.ChargingHandControl));
-            ushort driveMaxPwm = CalculateDriveMaxPwm(DestinationAddress.MData, entry);
+            ushort driveMaxPwm = CalculateDriveMaxPwm(DestinationAddress.Master_MS1, entry);
             ushort numberOfBeeps = CalculateNumberOfBeeps(GetHandcontrolType(entry.HoistType, entry.Features.ChargingHandControl));
             ushort hoistType = (ushort)entry.HoistType;
             ushort maxLoad = (ushort)entry.MaxLoad;
             LiftType3 liftType3 = CalculateLifttype3(entry.Straps, entry.Motors, (int)entry.DriveMotors);
             ushort liftType4 = CalculateLifttype4(entry.Features);
-            ushort installationPWMhold = CalculateInstallationPWMhold(DestinationAddress.MData, entry);
+            ushort installationPWMhold = CalculateInstallationPWMhold(DestinationAddress.Master_MS1, entry);
             ushort swToOc = CalculateSwToOc(entry);
             ushort safetySwDeactivated = CalculateSafetySwDeactivated(entry);
             ushort looseWattLimit = CalculateLooseWattLimit(entry);
-            ushort overcurrentLimitMD = CalculateOvercurrentLimit(DestinationAddress.MData, entry, wattOffset);
+            ushort overcurrentLimitMD = CalculateOvercurrentLimit(DestinationAddress.Master_MS1, entry, wattOffset);
             ushort liftType5 = CalculateLifttype5(entry.Features);
-            ushort overcurrentLimitAUX = CalculateOvercurrentLimit(DestinationAddress.MAux, entry, wattOffset);
-            ushort driveAccAUX = CalculateDriveAcc(DestinationAddress.MAux, entry);
-            ushort driveMaxPwmAUX = CalculateDriveMaxPwm(DestinationAddress.MAux, entry);
-            ushort driveDeaccPwmAUX = CalculateDriveDeaccPwm(DestinationAddress.MAux, entry);
-            ushort installationPWMholdAUX = CalculateInstallationPWMhold(DestinationAddress.MAux, entry);
-            ushort currentAvgFilterAUX = CalculateCurrentAvgFilterAUX(DestinationAddress.MAux, entry);
+            ushort overcurrentLimitAUX = CalculateOvercurrentLimit(DestinationAddress.Master_AUX, entry, wattOffset);
+            ushort driveAccAUX = CalculateDriveAcc(DestinationAddress.Master_AUX, entry);
+            ushort driveMaxPwmAUX = CalculateDriveMaxPwm(DestinationAddress.Master_AUX, entry);
+            ushort driveDeaccPwmAUX = CalculateDriveDeaccPwm(DestinationAddress.Master_AUX, entry);
+            ushort installationPWMholdAUX = CalculateInstallationPWMhold(DestinationAddress.Master_AUX, entry);
+            ushort currentAvgFilterAUX = CalculateCurrentAvgFilterAUX(DestinationAddress.Master_AUX, entry);
 
 
 
             Dictionary<MotorsafetyParameter, ParameterEntry> motorsafetyParameters = new Dictionary<MotorsafetyParameter, ParameterEntry>
             {
-                { MotorsafetyParameter.Current_limit_max, new ParameterEntry((ushort)MotorsafetyParameter.Current_limit_max, overcurrentLimitMD, overcurrentLimitAUX) },
-                { MotorsafetyParameter.Threshold_voltage_max, new ParameterEntry((ushort)MotorsafetyParameter.Threshold_voltage_max , voltage , 2200) },
-                { MotorsafetyParameter.Soft_start_ms, new ParameterEntry((ushort)MotorsafetyParameter.Soft_start_ms, time, 1200) },
-                { MotorsafetyParameter.Threshold_normal_2_turbo, new ParameterEntry((ushort)MotorsafetyParameter.Threshold_normal_2_turbo, wattStartTurbo, wattStartTurbo) },
-                { MotorsafetyParameter.Threshold_turbo_2_normal, new ParameterEntry((ushort)MotorsafetyParameter.Threshold_turbo_2_normal, wattEndTurbo, wattEndTurbo) },
-                { MotorsafetyParameter.Ramp_time_2_normal, new ParameterEntry((ushort)MotorsafetyParameter.Ramp_time_2_normal, accRampUpTime, accRampUpTime) },
-                { MotorsafetyParameter.Ramp_time_2_turbo, new ParameterEntry((ushort)MotorsafetyParameter.Ramp_time_2_turbo, deaccRampUpTime, deaccRampUpTime) },
-                { MotorsafetyParameter.Ramp_time_from_turbo, new ParameterEntry((ushort)MotorsafetyParameter.Ramp_time_from_turbo, deaccRampDownTime, deaccRampDownTime) },
-                { MotorsafetyParameter.Turbo_ms, new ParameterEntry((ushort)MotorsafetyParameter.Turbo_ms, turboBoost, 150) },
-                { MotorsafetyParameter.Drive_ACC, new ParameterEntry((ushort)MotorsafetyParameter.Drive_ACC , driveACC, driveAccAUX) },
-                { MotorsafetyParameter.Drive_MAX_PWM, new ParameterEntry((ushort)MotorsafetyParameter.Drive_MAX_PWM, driveMaxPwm, driveMaxPwmAUX) },
-                { MotorsafetyParameter.No_charge_yellow_time, new ParameterEntry((ushort)MotorsafetyParameter.No_charge_yellow_time, noChargeYellowTime, 15) },
-                { MotorsafetyParameter.Drive_Deacc_PWM, new ParameterEntry((ushort)MotorsafetyParameter.Drive_Deacc_PWM, driveDeaccPwm, driveDeaccPwmAUX) },
-                { MotorsafetyParameter.No_charge_beep_time, new ParameterEntry((ushort)MotorsafetyParameter.No_charge_beep_time, noChargeBeepTime, 3) },
-                { MotorsafetyParameter.Charge_number_of_beeps, new ParameterEntry((ushort)MotorsafetyParameter.Charge_number_of_beeps, numberOfBeeps, 3) },
-                { MotorsafetyParameter.LOG_min_weight, new ParameterEntry((ushort)MotorsafetyParameter.LOG_min_weight, logMinWeight, 30) },
-                { MotorsafetyParameter.Enable_Speed, new ParameterEntry((ushort)MotorsafetyParameter.Enable_Speed, speedActive, 2) },
-                { MotorsafetyParameter.Watt_offset, new ParameterEntry((ushort)MotorsafetyParameter.Watt_offset, wattOffset, 500) },
-                { MotorsafetyParameter.Hoist_type, new ParameterEntry((ushort)MotorsafetyParameter.Hoist_type, hoistType,0) },
-                { MotorsafetyParameter.Max_load, new ParameterEntry((ushort)MotorsafetyParameter.Max_load, maxLoad, 0) },
-                { MotorsafetyParameter.Lifttype, new ParameterEntry((ushort)MotorsafetyParameter.Lifttype, (ushort)liftType3, 0) },
-                { MotorsafetyParameter.Features, new ParameterEntry((ushort)MotorsafetyParameter.Features, liftType4, 0) },
-                { MotorsafetyParameter.Watt_min_2M , new ParameterEntry((ushort)MotorsafetyParameter.Watt_min_2M, watMin2M, watMin2M) },
-                { MotorsafetyParameter.Watt_dif_2M , new ParameterEntry((ushort)MotorsafetyParameter.Watt_dif_2M, watDif2M, 33) },
-                { MotorsafetyParameter.Battri_points , new ParameterEntry((ushort)MotorsafetyParameter.Battri_points, battri, 120) },
-                { MotorsafetyParameter.Installation_PWM_hold, new ParameterEntry((ushort)MotorsafetyParameter.Installation_PWM_hold, installationPWMhold, installationPWMholdAUX) },
-                { MotorsafetyParameter.Watt_SW_to_OC, new ParameterEntry((ushort)MotorsafetyParameter.Watt_SW_to_OC, swToOc, 1000) },
-                { MotorsafetyParameter.Watt_Safety_SW_deactivated, new ParameterEntry((ushort)MotorsafetyParameter.Watt_Safety_SW_deactivated, safetySwDeactivated, 5000) },
-                { MotorsafetyParameter.Loose_watt_limit, new ParameterEntry((ushort)MotorsafetyParameter.Loose_watt_limit, looseWattLimit, 10) },
-                { MotorsafetyParameter.Precision_tax_watt, new ParameterEntry((ushort)MotorsafetyParameter.Precision_tax_watt, 2200, currentAvgFilterAUX) },
-                { MotorsafetyParameter.Charging_protocol_options, new ParameterEntry((ushort)MotorsafetyParameter.Charging_protocol_options, liftType5, 32700) },
+                { MotorsafetyParameter.OvercurrentLimit, new ParameterEntry((ushort)MotorsafetyParameter.OvercurrentLimit, overcurrentLimitMD, overcurrentLimitAUX) },
+                { MotorsafetyParameter.VoltageX4, new ParameterEntry((ushort)MotorsafetyParameter.VoltageX4 , voltage , 2200) },
+                { MotorsafetyParameter.TimeZ1, new ParameterEntry((ushort)MotorsafetyParameter.TimeZ1, time, 1200) },
+                { MotorsafetyParameter.WattStartTurbo, new ParameterEntry((ushort)MotorsafetyParameter.WattStartTurbo, wattStartTurbo, wattStartTurbo) },
+                { MotorsafetyParameter.WattEndTurbo, new ParameterEntry((ushort)MotorsafetyParameter.WattEndTurbo, wattEndTurbo, wattEndTurbo) },
+                { MotorsafetyParameter.AccRampUpTime, new ParameterEntry((ushort)MotorsafetyParameter.AccRampUpTime, accRampUpTime, accRampUpTime) },
+                { MotorsafetyParameter.DeaccRampUpTime, new ParameterEntry((ushort)MotorsafetyParameter.DeaccRampUpTime, deaccRampUpTime, deaccRampUpTime) },
+                { MotorsafetyParameter.DeaccRampDownTime, new ParameterEntry((ushort)MotorsafetyParameter.DeaccRampDownTime, deaccRampDownTime, deaccRampDownTime) },
+                { MotorsafetyParameter.TurboBoost, new ParameterEntry((ushort)MotorsafetyParameter.TurboBoost, turboBoost, 150) },
+                { MotorsafetyParameter.DriveAcc, new ParameterEntry((ushort)MotorsafetyParameter.DriveAcc , driveACC, driveAccAUX) },
+                { MotorsafetyParameter.DriveMaxPwm, new ParameterEntry((ushort)MotorsafetyParameter.DriveMaxPwm, driveMaxPwm, driveMaxPwmAUX) },
+                { MotorsafetyParameter.NoChargeYellowTime, new ParameterEntry((ushort)MotorsafetyParameter.NoChargeYellowTime, noChargeYellowTime, 15) },
+                { MotorsafetyParameter.DriveDeacc, new ParameterEntry((ushort)MotorsafetyParameter.DriveDeacc, driveDeaccPwm, driveDeaccPwmAUX) },
+                { MotorsafetyParameter.NoChargeBeepTime, new ParameterEntry((ushort)MotorsafetyParameter.NoChargeBeepTime, noChargeBeepTime, 3) },
+                { MotorsafetyParameter.NoOfNoChargeBeeps, new ParameterEntry((ushort)MotorsafetyParameter.NoOfNoChargeBeeps, numberOfBeeps, 3) },
+                { MotorsafetyParameter.LogMinWeight, new ParameterEntry((ushort)MotorsafetyParameter.LogMinWeight, logMinWeight, 30) },
+                { MotorsafetyParameter.SpeedActive, new ParameterEntry((ushort)MotorsafetyParameter.SpeedActive, speedActive, 2) },
+                { MotorsafetyParameter.WattOffset, new ParameterEntry((ushort)MotorsafetyParameter.WattOffset, wattOffset, 500) },
+                { MotorsafetyParameter.Lifttype1, new ParameterEntry((ushort)MotorsafetyParameter.Lifttype1, hoistType,0) },
+                { MotorsafetyParameter.Lifttype2, new ParameterEntry((ushort)MotorsafetyParameter.Lifttype2, maxLoad, 0) },
+                { MotorsafetyParameter.Lifttype3, new ParameterEntry((ushort)MotorsafetyParameter.Lifttype3, (ushort)liftType3, 0) },
+                { MotorsafetyParameter.Lifttype4, new ParameterEntry((ushort)MotorsafetyParameter.Lifttype4, liftType4, 0) },
+                { MotorsafetyParameter.WattMin2m , new ParameterEntry((ushort)MotorsafetyParameter.WattMin2m, watMin2M, watMin2M) },
+                { MotorsafetyParameter.WattDiff2m , new ParameterEntry((ushort)MotorsafetyParameter.WattDiff2m, watDif2M, 33) },
+                { MotorsafetyParameter.Battri , new ParameterEntry((ushort)MotorsafetyParameter.Battri, battri, 120) },
+                { MotorsafetyParameter.InstPwmHold, new ParameterEntry((ushort)MotorsafetyParameter.InstPwmHold, installationPWMhold, installationPWMholdAUX) },
+                { MotorsafetyParameter.SwToOc, new ParameterEntry((ushort)MotorsafetyParameter.SwToOc, swToOc, 1000) },
+                { MotorsafetyParameter.SafetySwDeactivated, new ParameterEntry((ushort)MotorsafetyParameter.SafetySwDeactivated, safetySwDeactivated, 5000) },
+                { MotorsafetyParameter.LooseWattLimit, new ParameterEntry((ushort)MotorsafetyParameter.LooseWattLimit, looseWattLimit, 10) },
+                { MotorsafetyParameter.BuzzerFrequncy, new ParameterEntry((ushort)MotorsafetyParameter.BuzzerFrequncy, 2200, currentAvgFilterAUX) },
+                { MotorsafetyParameter.Lifttype5, new ParameterEntry((ushort)MotorsafetyParameter.Lifttype5, liftType5, 32700) },
                 
             };
 
@@ -119,7 +120,7 @@ namespace Valtabex.SettingsManager.SettingsManager
         private UInt16 CalculateCurrentAvgFilterAUX(DestinationAddress board, ProductEntry entry)
         {
             ushort currentAvgFilterAUX = 0;
-            if (board == DestinationAddress.MAux)
+            if (board == DestinationAddress.Master_AUX)
             {
                 if (IsGH1F(entry))
                 {
@@ -144,7 +145,7 @@ namespace Valtabex.SettingsManager.SettingsManager
         private UInt16 CalculateInstallationPWMhold(DestinationAddress board, ProductEntry entry)
         {
             ushort installationPWMhold = 100;
-            if (board == DestinationAddress.MAux)
+            if (board == DestinationAddress.Master_AUX)
             {
                 if (IsGH1F(entry))
                 {
@@ -172,12 +173,12 @@ namespace Valtabex.SettingsManager.SettingsManager
 
         private ushort CalculateDriveDeaccPwm(DestinationAddress board, ProductEntry entry)
         {
-            if (board == DestinationAddress.MData)
+            if (board == DestinationAddress.Master_MS1)
             {
                 return 15;
             }
 
-            if (board == DestinationAddress.MAux)
+            if (board == DestinationAddress.Master_AUX)
             {
                 if (IsGH1F(entry) || IsGH1Q(entry) || IsGH1(entry))
                 {
@@ -206,12 +207,12 @@ namespace Valtabex.SettingsManager.SettingsManager
 
         private ushort CalculateDriveMaxPwm(DestinationAddress board, ProductEntry entry)
         {
-            if (board == DestinationAddress.MData)
+            if (board == DestinationAddress.Master_MS1)
             {
                 return 200;
             }
 
-            if (board == DestinationAddress.MAux)
+            if (board == DestinationAddress.Master_AUX)
             {
                 if (IsGH1F(entry))
                 {
@@ -250,12 +251,12 @@ namespace Valtabex.SettingsManager.SettingsManager
 
         private ushort CalculateDriveAcc(DestinationAddress board, ProductEntry entry)
         {
-            if (board == DestinationAddress.MData)
+            if (board == DestinationAddress.Master_MS1)
             {
                 return 15;
             }
 
-            if (board == DestinationAddress.MAux)
+            if (board == DestinationAddress.Master_AUX)
             {
                 if (entry.DriveMotors == DriveMotorType.OneDriveMotor ||
                     entry.DriveMotors == DriveMotorType.TwoDriveMotors)
@@ -281,7 +282,7 @@ namespace Valtabex.SettingsManager.SettingsManager
                 {
                     return 15;
                 }
-                if (entry.HoistType == LiftType1.Multilift || entry.HoistType == LiftType1.Liftboard)
+                if (entry.HoistType == LiftType1.GL5 || entry.HoistType == LiftType1.GLS5)
                 {
                     return 70;
                 }                
@@ -292,12 +293,12 @@ namespace Valtabex.SettingsManager.SettingsManager
 
         private ushort CalculateOvercurrentLimit(DestinationAddress board, ProductEntry entry, int wattOffset)
         {
-            if (board == DestinationAddress.MData)
+            if (board == DestinationAddress.Master_MS1)
             {
                 return (ushort)Math.Round((double)(1200 * entry.MaxLoad / 1000 / entry.Straps + (wattOffset / 10)) * 1.2 * 1.1);
             }
 
-            if (board == DestinationAddress.MAux)
+            if (board == DestinationAddress.Master_AUX)
 
             {
                 if (IsGH1F(entry))
@@ -385,7 +386,7 @@ namespace Valtabex.SettingsManager.SettingsManager
 
         private ushort CalculateBattri(LiftType1 hoistType, HandcontrolType handcontrolType)
         {
-            if (hoistType == LiftType1.Multilift || hoistType == LiftType1.Liftboard)
+            if (hoistType == LiftType1.GL5 || hoistType == LiftType1.GLS5)
             {
                 return 300;
             }
@@ -400,7 +401,7 @@ namespace Valtabex.SettingsManager.SettingsManager
 
         private ushort CalculateWatDif2M(LiftType1 hoistType)
         {
-            if (hoistType == LiftType1.Multilift || hoistType == LiftType1.Liftboard)
+            if (hoistType == LiftType1.GL5 || hoistType == LiftType1.GLS5)
             {
                 return 0;
             }
@@ -420,7 +421,7 @@ namespace Valtabex.SettingsManager.SettingsManager
 
         private ushort CalculateWatMin2M(ProductEntry entry)
         {
-            if (entry.HoistType == LiftType1.Multilift || entry.HoistType == LiftType1.Liftboard)
+            if (entry.HoistType == LiftType1.GL5 || entry.HoistType == LiftType1.GLS5)
             {
                 return 120;
             }
@@ -446,7 +447,7 @@ namespace Valtabex.SettingsManager.SettingsManager
         private bool IsGH1F(ProductEntry entry)
         {
             var result = false;
-            if (entry.HoistType == LiftType1.Road && CalculateLifttype3(entry.Straps, entry.Motors, (int)entry.DriveMotors
+            if (entry.HoistType == LiftType1.GH1 && CalculateLifttype3(entry.Straps, entry.Motors, (int)entry.DriveMotors
                 ) == LiftType3.GH1F)
             {
                 result = true;
@@ -458,8 +459,8 @@ namespace Valtabex.SettingsManager.SettingsManager
         private bool IsGH1Q(ProductEntry entry)
         {
             var result = false;
-            if (entry.HoistType == LiftType1.Road && CalculateLifttype3(entry.Straps, entry.Motors, (int)entry.DriveMotors
-                ) == LiftType3.GH1Q)
+            if (entry.HoistType == LiftType1.GH1 && CalculateLifttype3(entry.Straps, entry.Motors, (int)entry.DriveMotors
+                ) == LiftType3.GHQ)
             {
                 result = true;
             }
@@ -470,7 +471,7 @@ namespace Valtabex.SettingsManager.SettingsManager
         private bool IsGH1(ProductEntry entry)
         {
             var result = false;
-            if (entry.HoistType == LiftType1.Road && CalculateLifttype3(entry.Straps, entry.Motors, (int)entry.DriveMotors
+            if (entry.HoistType == LiftType1.GH1 && CalculateLifttype3(entry.Straps, entry.Motors, (int)entry.DriveMotors
                 ) == LiftType3.GH1)
             {
                 result = true;
@@ -517,19 +518,19 @@ namespace Valtabex.SettingsManager.SettingsManager
             ushort wattOffset;
             switch (entry.HoistType)
             {
-                case LiftType1.Road:
-                case LiftType1.RoadSt:
+                case LiftType1.GH1:
+                case LiftType1.GH3:
                     wattOffset = (motorsPerStrap == 1) ? (ushort)11 : (ushort)22;
                     break;
-                case LiftType1.Plusboard:
+                case LiftType1.GH3Plus:
                     wattOffset = (motorsPerStrap == 1) ? (ushort)20 : (ushort)42;
                     break;
-                case LiftType1.Universal:
+                case LiftType1.GHZ:
                     wattOffset = 12;
                     break;
 
-                case LiftType1.Multilift:
-                case LiftType1.Liftboard:
+                case LiftType1.GL5:
+                case LiftType1.GLS5:
                     wattOffset = 50;
                     break;
 
@@ -542,7 +543,7 @@ namespace Valtabex.SettingsManager.SettingsManager
 
         private ushort CalculateSpeedActive(LiftType1 hoistType)
         {
-            if (hoistType == LiftType1.Plusboard)
+            if (hoistType == LiftType1.GH3Plus)
             {
                 return 2;
             }
@@ -552,7 +553,7 @@ namespace Valtabex.SettingsManager.SettingsManager
 
         private ushort CalculateLogMinWeight(LiftType1 hoistType)
         {
-            if (hoistType == LiftType1.Multilift || hoistType == LiftType1.Liftboard)
+            if (hoistType == LiftType1.GL5 || hoistType == LiftType1.GLS5)
             {
                 return 30;
             }
@@ -632,18 +633,18 @@ namespace Valtabex.SettingsManager.SettingsManager
                 return 200; //200*50ms=10s
             }
 
-            if (entry.HoistType == LiftType1.RoadSt)
+            if (entry.HoistType == LiftType1.GH3)
             {
                 return 250; //250*50ms=12.5s
             }
 
-            if (entry.HoistType == LiftType1.Plusboard)
+            if (entry.HoistType == LiftType1.GH3Plus)
             {
                 return 166; //166*50ms=8.3s
             }
 
-            if (entry.HoistType == LiftType1.Universal ||
-                entry.HoistType == LiftType1.Multilift || entry.HoistType == LiftType1.Liftboard)
+            if (entry.HoistType == LiftType1.GHZ ||
+                entry.HoistType == LiftType1.GL5 || entry.HoistType == LiftType1.GLS5)
             {
 
                 return 100; //100*50ms=5s
@@ -654,7 +655,7 @@ namespace Valtabex.SettingsManager.SettingsManager
 
         private ushort CalculateDeaccRampDownTime(LiftType1 hoistType)
         {
-            if (hoistType == LiftType1.Multilift || hoistType == LiftType1.Liftboard)
+            if (hoistType == LiftType1.GL5 || hoistType == LiftType1.GLS5)
             {
                 return 500;
             }
@@ -664,7 +665,7 @@ namespace Valtabex.SettingsManager.SettingsManager
 
         private ushort CalculateDeaccRampUpTime(LiftType1 hoistType)
         {
-            if (hoistType == LiftType1.Multilift || hoistType == LiftType1.Liftboard)
+            if (hoistType == LiftType1.GL5 || hoistType == LiftType1.GLS5)
             {
                 return 500;
             }
@@ -675,12 +676,12 @@ namespace Valtabex.SettingsManager.SettingsManager
 
         private ushort CalculateAccRampUpTime(LiftType1 hoistType)
         {
-            if (hoistType == LiftType1.Road)
+            if (hoistType == LiftType1.GH1)
             {
                 return 1000;
             }
 
-            if (hoistType == LiftType1.RoadSt)
+            if (hoistType == LiftType1.GH3)
             {
                 return 1000;
             }
@@ -690,7 +691,7 @@ namespace Valtabex.SettingsManager.SettingsManager
 
         private ushort CalculateTime(LiftType1 hoistType)
         {
-            if (hoistType == LiftType1.Multilift || hoistType == LiftType1.Liftboard)
+            if (hoistType == LiftType1.GL5 || hoistType == LiftType1.GLS5)
             {
                 return 1;
             }
@@ -710,7 +711,7 @@ namespace Valtabex.SettingsManager.SettingsManager
 
         private ushort CalculateWattEndTurbo(ProductEntry entry, int wattStartTurbo)
         {
-            if (entry.HoistType == LiftType1.Road)
+            if (entry.HoistType == LiftType1.GH1)
             {
                 return 120;
             }
@@ -727,11 +728,11 @@ namespace Valtabex.SettingsManager.SettingsManager
         {
             HandcontrolType result = HandcontrolType.ChargingThroughLiner;
 
-            if (hoistType == LiftType1.Road)
+            if (hoistType == LiftType1.GH1)
             {
                 result = HandcontrolType.ChargingThroughHandcontrol;
             }
-            else if (hoistType == LiftType1.Multilift || hoistType == LiftType1.Liftboard)
+            else if (hoistType == LiftType1.GL5 || hoistType == LiftType1.GLS5)
             {
                 result = HandcontrolType.FloorLifterHandcontrol;
             }
@@ -749,14 +750,14 @@ namespace Valtabex.SettingsManager.SettingsManager
             var liftType = entry.HoistType;
             var motorsPerStrap = entry.Motors / entry.Straps;
 
-            if (liftType == LiftType1.Multilift || liftType == LiftType1.Liftboard)
+            if (liftType == LiftType1.GL5 || liftType == LiftType1.GLS5)
             {
                 return 80; //watt
             }
 
             if (motorsPerStrap == 1)
             {
-                if (liftType == LiftType1.Road)
+                if (liftType == LiftType1.GH1)
                 {
                     return 80; //watt
                 }
@@ -764,7 +765,7 @@ namespace Valtabex.SettingsManager.SettingsManager
                 return 90; //watt
             }
 
-            if (liftType == LiftType1.RoadSt)
+            if (liftType == LiftType1.GH3)
             {
                 return 120;//watt
             }
@@ -784,32 +785,32 @@ namespace Valtabex.SettingsManager.SettingsManager
                 return true;
             }
 
-            if (index == (int)MotorsafetyParameter.Current_limit_max)
+            if (index == (int)MotorsafetyParameter.OvercurrentLimit)
             {
                 return true;
             }
 
-            if (index == (int)MotorsafetyParameter.Drive_ACC)
+            if (index == (int)MotorsafetyParameter.DriveAcc)
             {
                 return true;
             }
 
-            if (index == (int)MotorsafetyParameter.Drive_MAX_PWM)
+            if (index == (int)MotorsafetyParameter.DriveMaxPwm)
             {
                 return true;
             }
 
-            if (index == (int)MotorsafetyParameter.Drive_Deacc_PWM)
+            if (index == (int)MotorsafetyParameter.DriveDeacc)
             {
                 return true;
             }
 
-            if (index == (int)MotorsafetyParameter.Installation_PWM_hold)
+            if (index == (int)MotorsafetyParameter.InstPwmHold)
             {
                 return true;
             }
 
-            if (index == (int)MotorsafetyParameter.Precision_tax_watt)
+            if (index == (int)MotorsafetyParameter.BuzzerFrequncy)
             {
                 return true;
             }
@@ -829,7 +830,7 @@ namespace Valtabex.SettingsManager.SettingsManager
             int[] liftTypeParameters = GetLiftTypeParameters(product.Product);
 
             var systemId = SystemIdExtensions.GetSystemId((LiftType1)liftTypeParameters[0], (LiftType2)liftTypeParameters[1], (LiftType3)liftTypeParameters[2], (LiftType4)liftTypeParameters[3], (LiftType5)CalculateLifttype5(product.Product.Features), CalculateTurboBoost(product.Product));
-            string systemIdHexString = systemId.ToString("X8");
+            string systemIdHexString = ((int)systemId).ToString("X8");
             string upgradedSerialNumber = "0000";
 
             // Settings
@@ -839,20 +840,20 @@ namespace Valtabex.SettingsManager.SettingsManager
 
             foreach (var param in product.Entries)
             {
-                settingsList.Add(new Tuple<DestinationAddress, int, int>(DestinationAddress.MData, param.ParameterIndex, param.ParameterValue));
+                settingsList.Add(new Tuple<DestinationAddress, int, int>(DestinationAddress.Master_MS1, param.ParameterIndex, param.ParameterValue));
             }
 
             var auxFunction = ((product.Product.Features.CLM) ? 1 : 0) + (product.Product.Features.Service ? 2 : 0) + ((product.Product.Features.Scale || product.Product.Features.ScaleClass3) ? 4 : 0);
             if (auxFunction > 0)
             {
-                settingsList.Add(new Tuple<DestinationAddress, int, int>(DestinationAddress.ThirdGenAuxBoard, 0, auxFunction));
+                settingsList.Add(new Tuple<DestinationAddress, int, int>(DestinationAddress.Master_Comm_Module, 0, auxFunction));
             }
 
             foreach (var param in product.Entries)
             {
-                if (IsAuxParameter(param.ParameterIndex) && (product.Product.DriveMotors != DriveMotorType.None))
+                if (IsAuxParameter(param.ParameterIndex) && (product.Product.DriveMotors != DriveMotorType.NoDriveMotor))
                 {
-                    settingsList.Add(new Tuple<DestinationAddress, int, int>(DestinationAddress.MAux, param.ParameterIndex, param.ParameterAuxValue));
+                    settingsList.Add(new Tuple<DestinationAddress, int, int>(DestinationAddress.Master_AUX, param.ParameterIndex, param.ParameterAuxValue));
                 }
             }
 

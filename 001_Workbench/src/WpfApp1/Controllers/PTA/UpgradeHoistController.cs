@@ -199,7 +199,7 @@ namespace Workbench.Controllers.PTA
         /// <param name="fileName">The file name.</param>
         public void SaveUpgradeFile(string filePath, string backupPath, string fileName)
         {
-            var upgradeFile = new SettingsFileModel(fileName, UpgradeFile.SerialNumber, UpgradeFile.Revision, UpgradeFile.ExpireDate, UpgradeFile.Password, UpgradeFile.NumberOfParameters, SettingsFile.SystemId, UpgradeFile.UpgradeSerialNumber, UpgradeFile.Parameters, UpgradeFile.Counters, UpgradeFile.Constraints, SettingsFileType.Upgrade);
+            var upgradeFile = new SettingsFileModel(fileName, UpgradeFile.SerialNumber, UpgradeFile.Revision, UpgradeFile.ExpireDate, UpgradeFile.Password, UpgradeFile.NumberOfParameters, SettingsFile.SystemId, UpgradeFile.UpgradeSerialNumber, UpgradeFile.Parameters, UpgradeFile.Counters, UpgradeFile.Constraints, SettingsFileType.HoistUpgrade);
             var encryptionManager = new EncryptionManager();
 
             encryptionManager.WriteToEncryptedBinaryFile(filePath, upgradeFile);

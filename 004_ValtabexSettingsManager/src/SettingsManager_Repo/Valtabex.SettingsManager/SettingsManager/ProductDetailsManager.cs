@@ -96,16 +96,16 @@ namespace Valtabex.SettingsManager.SettingsManager
 
             product.PcbBoards = GetPCBAs(m3Product);
 
-            product.Generation = LiftGeneration.Mp1; 
+            product.Generation = LiftGeneration.Mpc; 
 
             // Find generation
-            if (product.PcbBoards.ContainsKey(PcbBoard.Ghz))
+            if (product.PcbBoards.ContainsKey(PcbBoard.MotorSafety))
             {
                 product.Generation = LiftGeneration.Gen3;
             }
-            else if (product.PcbBoards.ContainsKey(PcbBoard.MotorsafetyV2))
+            else if (product.PcbBoards.ContainsKey(PcbBoard.MdAdvanced))
             {
-                product.Generation = LiftGeneration.Mpc3; 
+                product.Generation = LiftGeneration.Mpc; 
             }
             product.Settings = CreateSettings(product, productFeatures, m3Product);
 
@@ -118,7 +118,7 @@ namespace Valtabex.SettingsManager.SettingsManager
                 var installationMotorEnabled = product.Settings.First().Value.InstallationMotorType.Value;
                 var isNL = product.Settings.First().Value.ProductionNl.Value;
                 GetGen3Parameters(product, productFeatures, (InstallationMotor)installationMotorEnabled, isNL);
-                product.Gen3SpeedIndex = (ushort)(43 + product.Parameters[DestinationAddress.LeftSafety].Where(x=>x.ParameterIndex == 43).First().ParameterValue); // Speed Index start at 43
+                product.Gen3SpeedIndex = (ushort)(43 + product.Parameters[DestinationAddress.Master_MS1].Where(x=>x.ParameterIndex == 43).First().ParameterValue); // Speed Index start at 43
                 product.SystemId = GetSystemId(product);
                 product.SystemIdAsString = product.SystemId.ToString("X"); 
                 return product;
@@ -132,16 +132,16 @@ namespace Valtabex.SettingsManager.SettingsManager
             switch (productType)
             {
                 case ProductType.GH1:
-                case ProductType.GH3_PLUS_TWIN:
+                case ProductType.GH3Twin:
                 case ProductType.GH3:
-                case ProductType.GH3_PLUS:
-                case ProductType.GH1_PLUS:
+                case ProductType.GH3Plus:
+                case ProductType.GH1Plus:
                     return 187;
-                case ProductType.GH1_Q:
-                case ProductType.GH1_PLUS_Q:
+                case ProductType.GH1Q:
+                case ProductType.GH1PlusQ:
                     return 195;
-                case ProductType.GH1_F:
-                case ProductType.GH1_PLUS_F:
+                case ProductType.GH1F:
+                case ProductType.GH1PlusF:
                     return 333;
                 case ProductType.GHZ:
                     return 245;
@@ -170,8 +170,8 @@ namespace Valtabex.SettingsManager.SettingsManager
                 switch (pd.ProductType)
                 {
                     case ProductType.GH3:
-                    case ProductType.GH3_PLUS:
-                    case ProductType.GH3_PLUS_TWIN:
+                    case ProductType.GH3Plus:
+                    case ProductType.GH3Twin:
                         setting.TurboSpeedMmPerS = 100;
                         break;
                     case ProductType.GHZ:
@@ -220,8 +220,8 @@ namespace Valtabex.SettingsManager.SettingsManager
             {
                 switch (pd.ProductType)
                 {
-                    case ProductType.GH3_PLUS:
-                    case ProductType.GH3_PLUS_TWIN:
+                    case ProductType.GH3Plus:
+                    case ProductType.GH3Twin:
                         setting.LiftNormalSpeedMmPerS = 60;
                         break;
                     default:
@@ -360,10 +360,10 @@ namespace Valtabex.SettingsManager.SettingsManager
                 return LiftGeneration.Gen3;
 
             if (testSuiteId == Guid.Parse("518960F6-8D49-4355-AEA6-FC854D110D41"))
-                return LiftGeneration.Mp1;
+                return LiftGeneration.Mpc;
 
             if (testSuiteId == Guid.Parse("10C021AA-7F37-42F4-A808-8E414178EF8A"))
-                return LiftGeneration.Mpc3;
+                return LiftGeneration.Mpc;
 
             throw new Exception("Not supported lift generation!");
         }
@@ -373,35 +373,35 @@ namespace Valtabex.SettingsManager.SettingsManager
             var systemId = SystemId.None;
 
             // ALL Lifts have power steering
-            systemId |= SystemId.PowerSteering;
+            systemId |= SystemId.LeaderMotorsafety1;
 
             if (pd.IsTwin()) {
-                systemId |= SystemId.Twin;
+                systemId |= SystemId.FollowerMotorsafety1;
             }
 
             if (pd.GetMotors() == 2 && pd.GetStraps() == 1) {
-                systemId |= SystemId.UniversalMotor;
+                systemId |= SystemId.LeaderMotorsafety2;
             }
             else if (pd.GetMotors() == 4) {
-                systemId |= SystemId.UniversalMotor;
-                systemId |= SystemId.Twin;
-                systemId |= SystemId.FourMotors;
+                systemId |= SystemId.LeaderMotorsafety2;
+                systemId |= SystemId.FollowerMotorsafety1;
+                systemId |= SystemId.FollowerMotorsafety2;
             }
 
             if (pd.IsGH1F())
             {
-                systemId |= SystemId.InstallationAdapter;
+                systemId |= SystemId.LeaderAuxModuleForGH1F;
             }
             else if (pd.GetHorizontalMotors() > 0 || pd.IsNl()) {
-                systemId |= SystemId.DriveUnit;
+                systemId |= SystemId.LeaderAuxModule;
             }
 
             if (pd.HasService() || pd.GetScaleType() != 0 || pd.HasClm()) {
-                systemId |= SystemId.CommunicationService;
+                systemId |= SystemId.LeaderCommModule;
             }
 
             if (pd.GetScaleType() != 0 && pd.IsTwin()) {
-                systemId |= SystemId.Scale;
+                systemId |= SystemId.FollowerCommModule;
             }
 
             return systemId;
@@ -473,7 +473,7 @@ namespace Valtabex.SettingsManager.SettingsManager
                     throw new Exception(string.Format("Invalid combination: productType: {0}, motorsPerStrap: {1}, speed: {2}", productType, motorsPerStrap, speed));
                 }
             }
-            else if (generation == LiftGeneration.Mp1 || generation == LiftGeneration.Mpc3)
+            else if (generation == LiftGeneration.Mpc)
             {
                 // Gen 4  
                 if (productType == ProductType.GHZ)
@@ -516,7 +516,7 @@ namespace Valtabex.SettingsManager.SettingsManager
         public static long GetTurboStartLimitWatt(LiftGeneration generation, int straps, int motors, int speed, int looseStrapWatt)
         {
             var motorsPerStrap = motors / straps;
-            long turboStartValue = generation == LiftGeneration.Mp1 && straps == 2 ? looseStrapWatt / 2 : looseStrapWatt;
+            long turboStartValue = generation == LiftGeneration.Mpc && straps == 2 ? looseStrapWatt / 2 : looseStrapWatt;
             bool validCombination = false;
 
             switch (motorsPerStrap)
@@ -556,13 +556,13 @@ namespace Valtabex.SettingsManager.SettingsManager
                 throw new Exception(string.Format("Invalid combination. straps: {0}, motors: {1}, speed: {2}", straps, motors, speed));
             }
 
-            return (generation == LiftGeneration.Mp1 && straps == 2 ) ? turboStartValue*2 : turboStartValue;
+            return (generation == LiftGeneration.Mpc && straps == 2 ) ? turboStartValue*2 : turboStartValue;
         }
 
         public static long GetTurboStopLimitWatt(LiftGeneration generation, int straps, int motors, int speed, int looseStrapWatt)
         {
             var motorsPerStrap = motors / straps;
-            long turboStopValue = generation == LiftGeneration.Mp1 && straps == 2 ? looseStrapWatt / 2 : looseStrapWatt;
+            long turboStopValue = generation == LiftGeneration.Mpc && straps == 2 ? looseStrapWatt / 2 : looseStrapWatt;
             bool validCombination = false;
 
             switch (motorsPerStrap)
@@ -602,7 +602,7 @@ namespace Valtabex.SettingsManager.SettingsManager
                 throw new Exception(string.Format("Invalid combination. Straps: {0}, motors: {1}, speed: {2}", straps, motors, speed));
             }
 
-            return (generation == LiftGeneration.Mp1 && straps == 2) ? turboStopValue * 2 : turboStopValue;            
+            return (generation == LiftGeneration.Mpc && straps == 2) ? turboStopValue * 2 : turboStopValue;            
         }
 
         private static Dictionary<DestinationAddress,Setting> CreateSettings(ProductDetails pd, ProductFeatures pf, LookupResult m3)
@@ -662,15 +662,15 @@ namespace Valtabex.SettingsManager.SettingsManager
 
             if (m3.HasFeature("Scale Class III"))
             {
-                setting.ScaleType = (byte)ScaleType.ScaleClassIII;
+                setting.ScaleType = (byte)ScaleType.SCALE_TYPE_CLASS_3;
             }
             else if (m3.HasFeature("Scale"))
             {
-                setting.ScaleType = (byte)ScaleType.ScaleWithOutAccreditation;
+                setting.ScaleType = (byte)ScaleType.SCALE_TYPE_NORMAL;
             }
             else
             {
-                setting.ScaleType = (byte)ScaleType.NoScale;
+                setting.ScaleType = (byte)ScaleType.SCALE_TYPE_NONE;
             }
 
             GetNomenclatureAndProductionSettings(setting, pf, m3);
@@ -717,47 +717,47 @@ namespace Valtabex.SettingsManager.SettingsManager
                 throw new Exception("Unexpected amount of parameters!");
             }
 
-            pd.Parameters.Add(DestinationAddress.LeftSafety, new List<ParameterEntry>());
+            pd.Parameters.Add(DestinationAddress.Master_MS1, new List<ParameterEntry>());
             if (pd.GetStraps() == 2)
             {
-                pd.Parameters.Add(DestinationAddress.LeftSafetyTwin, new List<ParameterEntry>());
+                pd.Parameters.Add(DestinationAddress.Slave_MS1, new List<ParameterEntry>());
             }
 
             if (pd.GetMotors() == 2 && pd.GetStraps() == 1)
             {
-                pd.Parameters.Add(DestinationAddress.RightSafety, new List<ParameterEntry>());
+                pd.Parameters.Add(DestinationAddress.Master_MS2, new List<ParameterEntry>());
             }
             else if (pd.GetMotors() == 4)
             {
-                pd.Parameters.Add(DestinationAddress.RightSafety, new List<ParameterEntry>());
+                pd.Parameters.Add(DestinationAddress.Master_MS2, new List<ParameterEntry>());
                 if (pd.GetStraps() == 2)
                 {
-                    pd.Parameters.Add(DestinationAddress.RightSafetyTwin, new List<ParameterEntry>());
+                    pd.Parameters.Add(DestinationAddress.Slave_MS2, new List<ParameterEntry>());
                 }
             }
 
             if (pe.DriveMotors == DriveMotorType.InstallationMotor || pe.DriveMotors == DriveMotorType.ActuatorMotor ||
                 pe.DriveMotors == DriveMotorType.OneDriveMotor || pe.DriveMotors == DriveMotorType.TwoDriveMotors)
             {
-                pd.Parameters.Add(DestinationAddress.SynchronizedMotorPair, new List<ParameterEntry>());
+                pd.Parameters.Add(DestinationAddress.Master_AUX, new List<ParameterEntry>());
             }
 
             foreach (var pl in pd.Parameters)
             {
                 foreach (var prm in p)
                 {
-                    pl.Value.Add(new ParameterEntry(prm.ParameterIndex, (pl.Key != DestinationAddress.SynchronizedMotorPair) ? prm.ParameterValue : prm.ParameterAuxValue, 0));
+                    pl.Value.Add(new ParameterEntry(prm.ParameterIndex, (pl.Key != DestinationAddress.Master_AUX) ? prm.ParameterValue : prm.ParameterAuxValue, 0));
                 }
             }
         }
 
         private static DriveMotorType GetDriveMotorType(int horizontalMotors, ProductType productType)
         {
-            if (productType == ProductType.GH1_F)
+            if (productType == ProductType.GH1F)
             {
                 return DriveMotorType.InstallationMotor;
             }
-            else if (productType == ProductType.GH1_Q)
+            else if (productType == ProductType.GH1Q)
             {
                 return DriveMotorType.QuickReleaseMotor;
             }
@@ -783,21 +783,21 @@ namespace Valtabex.SettingsManager.SettingsManager
                 case "GH1":
                     return ProductType.GH1;
                 case "GH1+":
-                    return ProductType.GH1_PLUS;
+                    return ProductType.GH1Plus;
                 case "GH1 F":
-                    return ProductType.GH1_F;
+                    return ProductType.GH1F;
                 case "GH1+ F":
-                    return ProductType.GH1_PLUS_F;
+                    return ProductType.GH1PlusF;
                 case "GH1 Q":
-                    return ProductType.GH1_Q;
+                    return ProductType.GH1Q;
                 case "GH1+ Q":
-                    return ProductType.GH1_PLUS_Q;
+                    return ProductType.GH1PlusQ;
                 case "GH3":
                     return ProductType.GH3;
                 case "GH3+":
-                    return ProductType.GH3_PLUS;
+                    return ProductType.GH3Plus;
                 case "GH3+ Twin":
-                    return ProductType.GH3_PLUS_TWIN;
+                    return ProductType.GH3Twin;
                 case "GHZ":
                     return ProductType.GHZ;
                 case "GL5":
@@ -832,22 +832,22 @@ namespace Valtabex.SettingsManager.SettingsManager
             switch(productType)
             {
                 case ProductType.GH1:
-                case ProductType.GH1_F:
-                case ProductType.GH1_Q:
-                case ProductType.GH1_PLUS:
-                case ProductType.GH1_PLUS_Q:
-                case ProductType.GH1_PLUS_F:
-                    return LiftType1.TypeGH2; // Yes its GH2 its a bug
+                case ProductType.GH1F:
+                case ProductType.GH1Q:
+                case ProductType.GH1Plus:
+                case ProductType.GH1PlusQ:
+                case ProductType.GH1PlusF:
+                    return LiftType1.GH1; // Yes its GH2 its a bug
 
                 case ProductType.GH3:
-                    return LiftType1.TypeGH3;
+                    return LiftType1.GH3;
 
-                case ProductType.GH3_PLUS:
-                case ProductType.GH3_PLUS_TWIN:
-                    return LiftType1.TypeGH3Plus;
+                case ProductType.GH3Plus:
+                case ProductType.GH3Twin:
+                    return LiftType1.GH3Plus;
 
                 case ProductType.GHZ:
-                    return LiftType1.TypeGHZ;
+                    return LiftType1.GHZ;
 
                 default:
                     throw new Exception(String.Format("Invalid product type: {0}", productType));

@@ -1,6 +1,6 @@
-namespace Workbench.Core
+namespace Valtabex.SettingsManager.Enums
 {
-    enum MotorsafetyParameterReducedSpeed
+    public enum MotorsafetyParameterReducedSpeed
     {
         OVERCURRENT_LIMIT = 2,
         WATT_START_TURBO = 10,
@@ -11,7 +11,7 @@ namespace Workbench.Core
         WATT_OFFSET = 49
     };
 
-    enum WattOffsetValue
+    public enum WattOffsetValue
     {
         OneMotorPerStrapReducedSpeed = 100,
         TwoMotorsPerStrapReducedSpeed = 300,
@@ -19,7 +19,7 @@ namespace Workbench.Core
         TwoMotorsPerStrapDefaultSpeed = 500
     };
 
-    enum WattStartTurboValue
+    public enum WattStartTurboValue
     {
         OneMotorPerStrapReducedSpeed = 80,
         OneMotorPerStrapDefaultSpeed = 95,
@@ -27,7 +27,7 @@ namespace Workbench.Core
         TwoMotorsPerStrapDefaultSpeed = 130
     };
 
-    enum WattEndTurboValue
+    public enum WattEndTurboValue
     {
         OneMotorOneStrapReducedSpeed = 85,
         OneMotorOneStrapDefaultSpeed = 100,
@@ -37,13 +37,13 @@ namespace Workbench.Core
         TwoMotorsTwoStrapsDefaultSpeed = 105
     };
 
-    enum AccRampUpValue
+    public enum AccRampUpValue
     {
         Slow = 1000,
         Fast = 2000
     };
 
-    enum TurboBoostValue
+    public enum TurboBoostValue
     {
         Disabled = 100,
         EnabledReducedSpeed = 250,

@@ -1,0 +1,11 @@
+namespace Valtabex.SettingsManager.Enums
+{
+    public enum InstallationMotor
+    {
+        None,
+        Gable,
+        Top,
+        Side,
+        Undefined
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace Valtabex.SettingsManager.TwinApi
+{
+    public class TwinApiException : Exception
+    {
+        public TwinApiException(string message) : base(message)
+        {
+        }
+    }
+}

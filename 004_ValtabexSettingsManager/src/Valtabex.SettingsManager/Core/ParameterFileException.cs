@@ -1,0 +1,11 @@
+using System;
+
+namespace Valtabex.SettingsManager.Core
+{
+    public class ParameterFileException : Exception
+    {
+        public ParameterFileException(string message, Exception innerException) : base(message, innerException)
+        {
+        }
+    }
+}
