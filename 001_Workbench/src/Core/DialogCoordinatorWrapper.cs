@@ -1,7 +1,6 @@
 using System;
 using System.Threading.Tasks;
 using System.Windows.Controls;
-using APP_LANGUAGE;
 using MahApps.Metro.Controls;
 using MahApps.Metro.Controls.Dialogs;
 using Workbench.Controllers;

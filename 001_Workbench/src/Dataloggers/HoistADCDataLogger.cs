@@ -284,5 +284,22 @@ namespace Workbench.Controllers
         {
             get { return ViewHeader.HoistADCDataLoggerHeader; }
         }
+
+        public void StartPolling()
+        {
+        }
+
+        /// <summary>Leaving the screen ends a running ADC log (as the Stop button does).</summary>
+        public void StopPolling()
+        {
+            if (Connection != null && Connection.RunningTaskFlag)
+            {
+                _ = StopAsync(null);
+            }
+        }
+
+        public void Update()
+        {
+        }
     }
 }

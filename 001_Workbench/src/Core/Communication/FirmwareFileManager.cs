@@ -79,47 +79,47 @@ namespace Workbench.Core.Communication
                 module is FollowerMotorsafety1 ||
                 module is FollowerMotorsafety2)
             {
-                return FirmwarePlatform.ThirdGenMotorsafety;
+                return FirmwarePlatform.HoistMotorSafety;
             }
             else if (module is LeaderAuxModule || module is FollowerAuxModule)
             {
-                return FirmwarePlatform.ThirdGenAuxModule;
+                return FirmwarePlatform.HoistAux;
             }
             else if (module is LeaderCommModule || module is FollowerCommModule)
             {
-                return  FirmwarePlatform.ThirdGenCommunication;
+                return  FirmwarePlatform.HoistComm;
             }
             else if (module is HandControlV1)
             {
-                return  FirmwarePlatform.ThirdGenHandControlV1;
+                return  FirmwarePlatform.HoistHcV1;
             }
             else if (module is HandControlV2)
             {
-                return  FirmwarePlatform.ThirdGenHandControlV2;
+                return  FirmwarePlatform.HoistHcV2;
             }
             else if (module is FloorLifterAuxModule)
             {
-                return  FirmwarePlatform.ThirdGenFloorLifterAuxModule;
+                return  FirmwarePlatform.FloorLifterAux;
             }
             else if (module is FloorLifterMotorsafety)
             {
-                return  FirmwarePlatform.ThirdGenFloorLifterMotorsafety;
+                return  FirmwarePlatform.FloorLifterMotorSafety;
             }
             else if (module is MpcBase)
             {
-                return FirmwarePlatform.MpcMasterWithMd;
+                return FirmwarePlatform.HoistMpc;
             }
             else if (module is Md)
             {
-                return FirmwarePlatform.Md;
+                return FirmwarePlatform.HoistMd;
             }
             else if (module is WiFi)
             {
-                return FirmwarePlatform.WiFi;
+                return FirmwarePlatform.HoistWiFi;
             }
             else if (module is ScGenModule )
             {
-                return FirmwarePlatform.Sc;
+                return FirmwarePlatform.HoistSc;
             }
             else
             {

@@ -3,7 +3,6 @@ using Valtabex.Core.Extensions;
 using Valtabex.Core.Features.Scale;
 using Valtabex.Core.Model;
 using Valtabex.Core.ModuleHandler;
-using Valtabex.Core.Packets;
 using Valtabex.Message.Enums;
 using Valtabex.SettingsManager.TwinApi;
 using MahApps.Metro.Controls;
@@ -23,7 +22,7 @@ namespace Workbench.Controllers
     public class ClassIIIScaleCalibrationController
     {
         private MetroWindow _parentWindow;
-        private Core.Model.Product product;
+        private Valtabex.Core.Model.Product product;
         private IScale scale;
 
         private bool isClassIII;

@@ -2,7 +2,6 @@ using Valtabex.Core.Model;
 using Valtabex.SettingsManager.Enums;
 using Valtabex.SettingsManager.Model;
 using Valtabex.SettingsManager.Model.DigitalTwin;
-using Valtabex.Workbench.App.Language;
 using MahApps.Metro.Controls;
 using MahApps.Metro.Controls.Dialogs;
 using System;
@@ -179,10 +178,11 @@ namespace Workbench.Controllers
                 try
                 {
                     UserAuthenticationData userInfo = AuthenticationController.GetUserRegistryData(registryService);
-                    if (string.IsNullOrEmpty(userInfo.License))
+                    if (userInfo == null || string.IsNullOrEmpty(userInfo.License))
                     {
+                        // Nothing registered (GetUserRegistryData returns null when the registry holds nothing): the licence dialog.
                         window.Loaded += WBMainWindowController_Loaded;
-                        GMLog.Error($"No user license found.{System.Environment.NewLine} Name: {userInfo.Name}{System.Environment.NewLine} License: {userInfo.License}{System.Environment.NewLine}{string.Format($" Expiry date: {userInfo.ExpiryDate}")}");
+                        GMLog.Error($"No user license found.{System.Environment.NewLine} Name: {userInfo?.Name}{System.Environment.NewLine} License: {userInfo?.License}{System.Environment.NewLine}{string.Format($" Expiry date: {userInfo?.ExpiryDate}")}");
                     }
                     else
                     {
@@ -280,19 +280,32 @@ namespace Workbench.Controllers
 
         private void HandleToggleConnectionCommand(object x)
         {
+            // Through CoreManager (it opens the COM port of the settings and tells the view the connection state).
             if (ProductHandler.Connected)
             {
-                ProductHandler.DisConnect();
+                CoreManagerLocal.Disconnect();
             }
             else
             {
-                ProductHandler.Connect(Properties.Settings.Default.ComPort);
+                CoreManagerLocal.Connect();
             }
         }
 
         public void SetMenuVisibility(int menuIndex, bool visible)
         {
-            Menu.BeginInvoke(() => ((HamburgerMenuItem)Menu[menuIndex]).IsVisible = visible, System.Windows.Threading.DispatcherPriority.Background);
+            Menu.BeginInvoke(() =>
+            {
+                // A screen of a later issue may not be in the menu yet.
+                if (menuIndex >= 0 && menuIndex < Menu.Count)
+                {
+                    ((HamburgerMenuItem)Menu[menuIndex]).IsVisible = visible;
+                }
+            }, System.Windows.Threading.DispatcherPriority.Background);
+        }
+
+        public void SetMenuVisibility(Workbench.Enums.Menu menu, bool visible)
+        {
+            SetMenuVisibility((int)menu, visible);
         }
 
         private void HandleRefreshResourcesCommand(object obj)
@@ -464,6 +477,13 @@ namespace Workbench.Controllers
 
         private void HighlightCurrentViewMenuItem()
         {
+            if (CurrentController == null)
+            {
+                // No screen in the menu (yet): only the options menu loses its highlight.
+                SelectedOptionsIndex = -1;
+                return;
+            }
+
             var selectedItem = Menu.FirstOrDefault(x => (x as HamburgerMenuItem).TargetPageType == CurrentController.GetGlyphItem().TargetPageType);
             SelectedIndex = Menu.IndexOf(selectedItem);
             SelectedOptionsIndex = -1;
@@ -551,6 +571,24 @@ namespace Workbench.Controllers
         {
             await this.FirmwareRessourcesLoaded.Task;
 
+            // An exception here would end the program (async void): the hoist may stop answering while the model is read.
+            try
+            {
+                await HandleIdentificationAsync(message);
+            }
+            catch (Valtabex.Message.Exceptions.NoResponseException ex)
+            {
+                CoreManager.Instance.HandleNoConnectionToHoist(false, ex);
+            }
+            catch (Exception ex)
+            {
+                GMLog.Error("Updating the main window after the identification failed", ex);
+                IsCommunicatingWithHoist = false;
+            }
+        }
+
+        private async Task HandleIdentificationAsync(ProductIdentificationSicEventArgs message)
+        {
             if (message.Status == IdentificationStatus.Finished)
             {
                 Model.UpdateModel();
@@ -558,7 +596,9 @@ namespace Workbench.Controllers
                 bool forceSelectWorkbenchTab = _product.IsHoistProtocolTooOld() || CoreManager.Instance.AnyFirmwareUpdatesPending()
                     || !_product.HasSettingsFeature() || !_product.IsConfigured();
 
-                if (forceSelectWorkbenchTab && ProfileExtensions.GetProfile() != Profile.ServiceAssistant)
+                // Menu[3] is the hoist updates tab (a screen of a later issue: only while it is in the menu).
+                if (forceSelectWorkbenchTab && ProfileExtensions.GetProfile() != Profile.ServiceAssistant
+                    && Menu.Dispatcher.Invoke(() => Menu.Count > 3))
                 {
                     Menu.Dispatcher.Invoke(() => SwitchView((HamburgerMenuItem)Menu[3]));
                 }

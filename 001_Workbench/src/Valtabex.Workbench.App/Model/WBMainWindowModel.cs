@@ -128,7 +128,7 @@ namespace Workbench.Model
             var weightSuffix = "kg";
             ushort swl = CoreManager.Instance.GetHoistSwlKg();
 
-            if (Properties.Settings.Default.WeightUnit == Valtabex.Message.Enums.WeightUnit.Imperial)
+            if (Properties.Settings.Default.WeightUnit == Valtabex.Message.Enums.WeightUnit.SI_UNIT_LBS)
             {
                 weightSuffix = "lbs";
                 swl = (ushort)(swl * 2.20462262);

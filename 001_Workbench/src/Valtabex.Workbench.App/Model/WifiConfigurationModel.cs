@@ -86,7 +86,7 @@ namespace Workbench.Model
             {
                 SetProperty(ref _ipConfigMode, value);
 
-                if (value == WiFiIpConf.DHCP)
+                if (value == WiFiIpConf.Dhcp)
                 {
                     HoistIp = new IPAddress(0);
                     DnsMode = DNSMode.Automatic;

@@ -754,6 +754,18 @@ namespace Workbench.Controllers
             return item;
         }
         public ViewHeader Header => ViewHeader.AutomaticTestingHeader;
+
+        public void StartPolling()
+        {
+        }
+
+        public void StopPolling()
+        {
+        }
+
+        public void Update()
+        {
+        }
         #endregion RibbonControll Generator
 
     }

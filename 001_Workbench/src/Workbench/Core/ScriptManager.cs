@@ -100,7 +100,7 @@ namespace Workbench.Core
             engine.Runtime.IO.SetOutput(outputStream, writer);
 
             var pythonContext = HostingHelpers.GetLanguageContext(engine) as PythonContext;
-            (pythonContext.SystemState.Get__dict__()["path_hooks"] as List).Clear();
+            (pythonContext.SystemState.Get__dict__()["path_hooks"] as PythonList).Clear();
         }
 
         public void LoadStartupScript()

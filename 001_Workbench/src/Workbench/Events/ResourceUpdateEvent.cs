@@ -4,6 +4,7 @@ namespace Workbench.Events
     public enum ResourceUpdateStatus
     {
         UpdateRequested,
+        FirmwareUpdateStarted,
         FirmwareUpdateFinished,
         SettingsUpdateFinished,
         MpcSettingsUpdateFinished,

@@ -5,7 +5,6 @@ using Valtabex.Core.Enums;
 using Valtabex.Core.Model;
 using Valtabex.SettingsManager;
 using Valtabex.SettingsManager.FileModel;
-using Valtabex.SettingsManager.Interfaces;
 
 namespace Workbench.Model
 {

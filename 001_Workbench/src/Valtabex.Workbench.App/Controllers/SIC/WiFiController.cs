@@ -28,7 +28,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using Workbench.Commands;
 using Workbench.Core.Communication;
-using Workbench.Core.Extensions;
 using Workbench.Enums;
 using Workbench.Events;
 using Workbench.Extensions;

@@ -119,7 +119,7 @@ namespace Workbench.Model
 
             _normLifts = new DataFieldModel
             {
-                Key = Settings.Default.WeightUnit == WeightUnit.Pounds ? TextLabel.NormLiftsLbs : TextLabel.NormLiftsKg,
+                Key = Settings.Default.WeightUnit == WeightUnit.SI_UNIT_LBS ? TextLabel.NormalLiftsWithUnitUS : TextLabel.NormalLiftsWithUnitMetric,
                 Value = _notAvailableString,
                 SecondKey = TextLabel.NormalLifts,
                 SecondValue = _notAvailableString
@@ -127,7 +127,7 @@ namespace Workbench.Model
 
             _heavyLifts = new DataFieldModel
             {
-                Key = Settings.Default.WeightUnit == WeightUnit.Pounds ? TextLabel.HeavyLiftsLbs : TextLabel.HeavyLiftsKg,
+                Key = Settings.Default.WeightUnit == WeightUnit.SI_UNIT_LBS ? TextLabel.HeavyLiftsWithUnitUS : TextLabel.HeavyLiftsWithUnitMetric,
                 Value = _notAvailableString,
                 SecondKey = TextLabel.HeavyLifts,
                 SecondValue = _notAvailableString
@@ -149,7 +149,7 @@ namespace Workbench.Model
             _trainerTime = new DataFieldModel { Key = TextLabel.TotalTrainerTime, Value = _notAvailableString };
             _trainerNormalizedLifts = new DataFieldModel
             {
-                Key = Settings.Default.WeightUnit == WeightUnit.Pounds ? TextLabel.TotalNormalizedLiftsLbs : TextLabel.TotalNormalizedLiftsKg,
+                Key = Settings.Default.WeightUnit == WeightUnit.SI_UNIT_LBS ? TextLabel.TotalTrainerNormalizedLiftsUS : TextLabel.TotalTrainerNormalizedLiftsMetric,
                 Value = _notAvailableString
             };
 
@@ -157,7 +157,7 @@ namespace Workbench.Model
             _logId = new DataFieldModel { Key = TextLabel.LogId, Value = _notAvailableString };
             _logWeight = new DataFieldModel
             {
-                Key = Settings.Default.WeightUnit == WeightUnit.Pounds ? TextLabel.TrainerWeightLb : TextLabel.TrainerWeightKg,
+                Key = Settings.Default.WeightUnit == WeightUnit.SI_UNIT_LBS ? TextLabel.TrainerWeightSupportUS : TextLabel.TrainerWeightSupportMetric,
                 Value = _notAvailableString
             };
             _logDurationMinutes = new DataFieldModel { Key = TextLabel.TrainerDuration, Value = _notAvailableString };
@@ -545,7 +545,7 @@ namespace Workbench.Model
                 else
                 {
                     var weightKg = lastTrainerLog.WeightG / 1000d;
-                    var weight = Settings.Default.WeightUnit == WeightUnit.Pounds ? weightKg * 2.20462262 : weightKg;
+                    var weight = Settings.Default.WeightUnit == WeightUnit.SI_UNIT_LBS ? weightKg * 2.20462262 : weightKg;
 
                     _logDateTime.Value = lastTrainerLog.LogTimeFinished.ToLocalTime().ToString("yyyy-MM-dd HH:mm");
                     _logId.Value = $"{_currentTrainerLogId - _firstTrainerLog + 1} / {_totalTrainerLogs + 1}";

@@ -1,6 +1,4 @@
 using Valtabex.Core.Enums;
-using Valtabex.Core.Enums.EventLog;
-using Valtabex.Core.Features.Firmware;
 using Valtabex.Core.Features.Settings;
 using Valtabex.Core.Extensions;
 using Valtabex.Core.Features.WiFi;

@@ -275,5 +275,17 @@ namespace Workbench.Controllers.PTA
         }
 
         public ViewHeader Header => ViewHeader.QAUpgradeHoistHeader;
+
+        public void StartPolling()
+        {
+        }
+
+        public void StopPolling()
+        {
+        }
+
+        public void Update()
+        {
+        }
     }
 }

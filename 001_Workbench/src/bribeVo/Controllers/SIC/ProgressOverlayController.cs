@@ -16,9 +16,9 @@ namespace Workbench.Controllers.SIC
         private ProgressDialogController _logProgressController;
         private CancellationTokenSource _cancellationTokenSource;
 
-        public EventHandlers.LogStatusEventHandler Handler
+        public Valtabex.Core.EventHandlers.LogStatusEventHandler Handler
         {
-            get { return new EventHandlers.LogStatusEventHandler(LogStatusUpdated); }
+            get { return new Valtabex.Core.EventHandlers.LogStatusEventHandler(LogStatusUpdated); }
         }
 
         public CancellationToken CancellationToken

@@ -166,6 +166,18 @@ namespace Workbench.Controllers
             return gi;
         }
 
+        public void StartPolling()
+        {
+        }
+
+        public void StopPolling()
+        {
+        }
+
+        public void Update()
+        {
+        }
+
         private void SetProperties(List<Valtabex.Core.Model.Properties.IProperty> properties)
         {
             DisplayProduct();

@@ -16,8 +16,6 @@ using Valtabex.Core.Features.Notification;
 using Valtabex.Core.Features.Settings;
 using Valtabex.Core.Features.Statistics;
 using Valtabex.Core.Model;
-using Valtabex.Message.Utils;
-using Valtabex.Workbench.App.Language;
 using Workbench.Controllers.SIC;
 using Workbench.Core.Communication;
 using Workbench.Enums;
@@ -176,14 +174,14 @@ namespace Workbench.Model
             };
             _normLifts = new DataFieldModel
             {
-                Key = Properties.Settings.Default.WeightUnit == Valtabex.Message.Enums.WeightUnit.Lbs ? TextLabel.NormalLifts_Lbs : TextLabel.NormalLifts_KG,
+                Key = Properties.Settings.Default.WeightUnit == Valtabex.Message.Enums.WeightUnit.SI_UNIT_LBS ? TextLabel.NormalLiftsWithUnitUS : TextLabel.NormalLiftsWithUnitMetric,
                 Value = _notAvailableString,
                 SecondKey = TextLabel.NormalLifts,
                 SecondValue = _notAvailableString
             };
             _heavyLifts = new DataFieldModel
             {
-                Key = Properties.Settings.Default.WeightUnit == Valtabex.Message.Enums.WeightUnit.Lbs ? TextLabel.HeavyLifts_Lbs : TextLabel.HeavyLifts_KG,
+                Key = Properties.Settings.Default.WeightUnit == Valtabex.Message.Enums.WeightUnit.SI_UNIT_LBS ? TextLabel.HeavyLiftsWithUnitUS : TextLabel.HeavyLiftsWithUnitMetric,
                 Value = _notAvailableString,
                 SecondKey = TextLabel.HeavyLifts,
                 SecondValue = _notAvailableString

@@ -168,6 +168,18 @@ namespace Workbench.Controllers.Developer
             };
         }
         public ViewHeader Header => ViewHeader.CommandHeader;
+
+        public void StartPolling()
+        {
+        }
+
+        public void StopPolling()
+        {
+        }
+
+        public void Update()
+        {
+        }
         #endregion
     }
 }

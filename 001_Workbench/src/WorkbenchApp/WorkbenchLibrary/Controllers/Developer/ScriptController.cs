@@ -42,6 +42,18 @@ namespace Workbench.Controllers.Developer
 
         public ViewHeader Header => ViewHeader.ScriptHeader;
 
+        public void StartPolling()
+        {
+        }
+
+        public void StopPolling()
+        {
+        }
+
+        public void Update()
+        {
+        }
+
         #endregion
 
     }

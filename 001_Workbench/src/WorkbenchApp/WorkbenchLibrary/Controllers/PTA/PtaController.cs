@@ -288,6 +288,18 @@ namespace Workbench.Controllers.PTA
 
         public ViewHeader Header => ViewHeader.QAMotorsafetyPageHeader;
 
+        public void StartPolling()
+        {
+        }
+
+        public void StopPolling()
+        {
+        }
+
+        public void Update()
+        {
+        }
+
         #endregion
 
     }

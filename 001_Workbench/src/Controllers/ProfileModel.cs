@@ -1,0 +1,64 @@
+using System;
+using System.Collections.Generic;
+using Workbench.Enums;
+
+namespace Workbench.Controllers
+{
+    /// <summary>
+    /// The screens of a profile: the controllers of the hamburger menu (Modules, in menu order) and of the options menu
+    /// (OptionModules, shown in a flyout). WBMainWindowController.LoadMenu creates one instance of each.
+    /// </summary>
+    /// <remarks>
+    /// The menu order is fixed (Workbench.Enums.Menu, the indexes the controllers pass to SetMenuVisibility):
+    /// Info 0, Service 1, Wi-Fi 2, hoist updates 3. Only screens that are in the build are listed; the screens of
+    /// later issues (Info, Service, Wi-Fi, hoist updates, the developer and production screens) are added here by those issues.
+    /// ProfileExtensions.GetControllerCount counts the screens each profile has when all are in:
+    /// ServiceTechnician 6, ServiceAssistant 3, the others 1.
+    /// </remarks>
+    public class ProfileModel
+    {
+        public ProfileModel(Profile profile)
+        {
+            Profile = profile;
+
+            // The screens of the menu, per profile, in menu order. None is in the build yet: the Info (0), Service (1),
+            // Wi-Fi (2) and hoist updates (3) screens and the developer/production screens come with their issues,
+            // which add them here:
+            //   ServiceTechnician: Info, Service, Wi-Fi, hoist updates, ... (6)
+            //   ServiceAssistant:  Info, Service, Wi-Fi (3)
+            //   Default, Scale:    their one screen (1)
+            switch (profile)
+            {
+                case Profile.ServiceTechnician:
+                    Modules = new List<Type>();
+                    break;
+
+                case Profile.ServiceAssistant:
+                    Modules = new List<Type>();
+                    break;
+
+                case Profile.Scale:
+                    Modules = new List<Type>();
+                    break;
+
+                default:
+                    Modules = new List<Type>();
+                    break;
+            }
+
+            // The options menu: the Settings flyout, for every profile.
+            OptionModules = new List<Type>
+            {
+                typeof(SettingsController),
+            };
+        }
+
+        public Profile Profile { get; }
+
+        /// <summary>The controllers of the hamburger menu, in menu order.</summary>
+        public List<Type> Modules { get; }
+
+        /// <summary>The controllers of the options menu (flyouts).</summary>
+        public List<Type> OptionModules { get; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace Workbench.Enums
+{
+    public enum AccessLevel
+    {
+        Basic,
+        Superuser
+    }
+}
