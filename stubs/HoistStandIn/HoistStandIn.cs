@@ -16,7 +16,7 @@ using Sc = Valtabex.Message.Hoist.Sc;
 
 namespace Stubs
 {
-    public sealed class HoistStandIn : IDisposable
+    public sealed partial class HoistStandIn : IDisposable
     {
         private const DestinationAddress Pc = DestinationAddress.Service_PC;
 
@@ -139,8 +139,33 @@ namespace Stubs
                     return new Sc.GetHoistProductInfoResponse(Pc, from, State.SerialNumber, State.ProductNumber);
 
                 default:
-                    return null;
+                    return AnswerOfJobs(request, from, module);
             }
+        }
+
+        // The answers of the jobs' requests stand in partial files beside this one (HoistStandIn.<Job>.cs); each adds
+        // its answer method with Job(...) in a static field initializer. An answer method returns null when the request is not its.
+        private static readonly List<Func<HoistStandIn, Message, SourceAddress, HoistModule, Message>> jobAnswers =
+            new List<Func<HoistStandIn, Message, SourceAddress, HoistModule, Message>>();
+
+        private static bool Job(Func<HoistStandIn, Message, SourceAddress, HoistModule, Message> answer)
+        {
+            jobAnswers.Add(answer);
+            return true;
+        }
+
+        private Message AnswerOfJobs(Message request, SourceAddress from, HoistModule module)
+        {
+            foreach (var answer in jobAnswers)
+            {
+                var response = answer(this, request, from, module);
+                if (response != null)
+                {
+                    return response;
+                }
+            }
+
+            return null;
         }
     }
 }

@@ -25,7 +25,7 @@ namespace Stubs
         public ModuleState Mode { get; set; } = ModuleState.Firmware;
     }
 
-    public sealed class HoistState
+    public sealed partial class HoistState
     {
         // Identity
         public HoistGeneration Generation { get; set; }
