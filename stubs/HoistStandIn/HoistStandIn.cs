@@ -145,18 +145,18 @@ namespace Stubs
 
         // The answers of the jobs' requests stand in partial files beside this one (HoistStandIn.<Job>.cs); each adds
         // its answer method with Job(...) in a static field initializer. An answer method returns null when the request is not its.
-        private static readonly List<Func<HoistStandIn, Message, SourceAddress, HoistModule, Message>> jobAnswers =
-            new List<Func<HoistStandIn, Message, SourceAddress, HoistModule, Message>>();
+        // (Created by the first Job call: the order of static initializers across partial files is not fixed.)
+        private static List<Func<HoistStandIn, Message, SourceAddress, HoistModule, Message>> jobAnswers;
 
         private static bool Job(Func<HoistStandIn, Message, SourceAddress, HoistModule, Message> answer)
         {
-            jobAnswers.Add(answer);
+            (jobAnswers ??= new List<Func<HoistStandIn, Message, SourceAddress, HoistModule, Message>>()).Add(answer);
             return true;
         }
 
         private Message AnswerOfJobs(Message request, SourceAddress from, HoistModule module)
         {
-            foreach (var answer in jobAnswers)
+            foreach (var answer in jobAnswers ?? new List<Func<HoistStandIn, Message, SourceAddress, HoistModule, Message>>())
             {
                 var response = answer(this, request, from, module);
                 if (response != null)
