@@ -223,6 +223,16 @@ namespace Workbench.Properties {
             }
         }
 
+        /// <summary>The production tester database (SerialNumberValidator); empty: no serial number is found.</summary>
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("")]
+        public global::System.String ProductionDatabaseConnectionString {
+            get {
+                return ((global::System.String)(this["ProductionDatabaseConnectionString"]));
+            }
+        }
+
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("")]

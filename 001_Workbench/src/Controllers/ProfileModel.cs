@@ -26,15 +26,15 @@ namespace Workbench.Controllers
             // which add them here:
             //   ServiceTechnician: Info, Service, Wi-Fi, hoist updates, ... (6)
             //   ServiceAssistant:  Info, Service, Wi-Fi (3)
-            //   Default, Scale:    their one screen (1)
+            //   Default, Scale:    their one screen (1); Default also lists the developer tools
             switch (profile)
             {
                 case Profile.ServiceTechnician:
-                    Modules = new List<Type>();
+                    Modules = new List<Type> { typeof(SIC.InfoController), typeof(SIC.ServiceController), typeof(SIC.WiFiController), typeof(HoistUpdatesController) };
                     break;
 
                 case Profile.ServiceAssistant:
-                    Modules = new List<Type>();
+                    Modules = new List<Type> { typeof(SIC.InfoController), typeof(SIC.ServiceController), typeof(SIC.WiFiController) };
                     break;
 
                 case Profile.Scale:
@@ -42,7 +42,16 @@ namespace Workbench.Controllers
                     break;
 
                 default:
-                    Modules = new List<Type>();
+                    // The developer tools (Superuser access).
+                    Modules = new List<Type>
+                    {
+                        typeof(HoistADCDataLogger),
+                        typeof(TestController),
+                        typeof(Developer.ScriptController),
+                        typeof(Developer.CommandController),
+                        typeof(DeviceManagerController),
+                        typeof(PTA.PtaController),
+                    };
                     break;
             }
 

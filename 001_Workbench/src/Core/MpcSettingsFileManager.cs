@@ -2,6 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text.Json;
+using Valtabex.Core.Model;
+using Valtabex.SettingsManager.Model;
 using Workbench.Core.Communication;
 using Workbench.Model;
 
@@ -14,6 +17,7 @@ namespace Workbench.Core
     public class MpcSettingsFileManager : ResourceFileManager<HoistExt>
     {
         private List<HoistExt> _files = new List<HoistExt>();
+        private MpcProducts _products;
 
         protected override string ResourceIndexPath => ResourceDirectory + "\\" + "mpc.dat";
 
@@ -23,6 +27,44 @@ namespace Workbench.Core
         {
             get => _files;
             protected set => _files = value;
+        }
+
+        /// <summary>The products of mpc.dat (JSON: the default setting and, per product number, the settings that differ from it).</summary>
+        private MpcProducts Products
+        {
+            get
+            {
+                lock (_ResourceIndexPathLock)
+                {
+                    return _products ?? (_products = JsonSerializer.Deserialize<MpcProducts>(File.ReadAllText(ResourceIndexPath)));
+                }
+            }
+        }
+
+        /// <summary>The MPC settings of a product number in mpc.dat (null if it holds none).</summary>
+        public Hoist GetHoist(uint productNumber)
+        {
+            return Products.hoists?.FirstOrDefault(x => x.productNumber == productNumber);
+        }
+
+        /// <summary>The setting every product of mpc.dat starts from.</summary>
+        public Setting GetDefaultSetting()
+        {
+            return Products.setting ?? Setting.GetDefaultSetting();
+        }
+
+        /// <summary>Reads the MPC settings of one hoist from a file (JSON, as DownloadSettings writes it); null if it is none.</summary>
+        public Hoist ReadSettingsFile(string filePath)
+        {
+            try
+            {
+                var hoist = JsonSerializer.Deserialize<Hoist>(File.ReadAllText(filePath));
+                return hoist?.settings == null ? null : hoist;
+            }
+            catch (Exception e) when (e is JsonException || e is IOException || e is UnauthorizedAccessException)
+            {
+                return null;
+            }
         }
 
         /// <summary>mpc.dat is no index of files: nothing is checked here.</summary>

@@ -8,7 +8,8 @@ namespace Workbench.Core
 {
     class SerialNumberValidator
     {
-        private const string CONNECTION_STRING = "Server=testdb.example;database=GH3_Sluttest;User Id=<db-user>; Password=<db-password>;";
+        // The production tester database (GH3_Sluttest) is outside the program: its connection string is a setting.
+        private static string CONNECTION_STRING => Properties.Settings.Default.ProductionDatabaseConnectionString;
 
         /// <summary>
         /// Checks whether a serial number exists in database or not

@@ -141,7 +141,7 @@ namespace Workbench.Core
             }
             else
             {
-                return ProductType.NOT_AVAILABLE;
+                return ProductType.NA;
             }
         }
 
@@ -153,7 +153,7 @@ namespace Workbench.Core
             }
             else if (MpcSettingFile != null)
             {
-                return _settings[DestinationAddress.HOIST].HoistSwlKg.Value;
+                return _settings[DestinationAddress.Mpc_Leader].HoistSwlKg.Value;
             }
             else
             {
@@ -169,9 +169,9 @@ namespace Workbench.Core
             }
             else if (MpcSettingFile != null)
             {
-                int twin = _settings[DestinationAddress.HOIST].HoistTwinEnabled.Value ? 2 : 1;
-                int dual = _settings[DestinationAddress.HOIST].HoistDualMotor.Value ? 2 : 1;
-                int motors = _settings[DestinationAddress.HOIST].HorizontalAmountOfMotors.Value;
+                int twin = _settings[DestinationAddress.Mpc_Leader].HoistTwinEnabled.Value ? 2 : 1;
+                int dual = _settings[DestinationAddress.Mpc_Leader].HoistDualMotor.Value ? 2 : 1;
+                int motors = _settings[DestinationAddress.Mpc_Leader].HorizontalAmountOfMotors.Value;
                 dual = dual * twin;
                 return int.Parse(string.Format("{0}{1}{2}", twin, dual, motors));
             }
@@ -189,7 +189,7 @@ namespace Workbench.Core
             }
             else if (MpcSettingFile != null)
             {
-                return int.Parse(NomenclatureHelper.NomenclatureToLiftTypeParam(_settings[DestinationAddress.HOIST].Nomenclature));
+                return int.Parse(NomenclatureHelper.NomenclatureToLiftTypeParam(_settings[DestinationAddress.Mpc_Leader].Nomenclature));
             }
             else
             {
@@ -206,7 +206,7 @@ namespace Workbench.Core
             }
             else if (MpcSettingFile != null)
             {
-                return _settings[DestinationAddress.HOIST].LiftNormalSpeedMmPerS.Value;
+                return _settings[DestinationAddress.Mpc_Leader].LiftNormalSpeedMmPerS.Value;
             }
             else
             {

@@ -1,6 +1,8 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using Valtabex.SettingsManager.Enums;
 using Valtabex.SettingsManager.FileModel;
 using Workbench.Core.Communication;
 
@@ -22,6 +24,50 @@ namespace Workbench.Core
         {
             get => _files;
             protected set => _files = value;
+        }
+
+        /// <summary>The directory of the parameter files of the repository.</summary>
+        public static string DefaultSettingsFilesDirectory => Properties.Settings.Default.DataDirectory + "\\" + "Parameters";
+
+        /// <summary>Where a copy of each hoist upgrade file written is kept (callers append a backslash and the file name).</summary>
+        public static string HoistUpgradeFilesDirectory => Properties.Settings.Default.DataDirectory + "\\" + "HoistUpgrades";
+
+        /// <summary>Whether the repository holds the parameter file of the product number (and it is on disk).</summary>
+        public bool SettingsFileExists(string productNumber)
+        {
+            var entry = GetIndexEntry(productNumber);
+            return entry != null && File.Exists(GetLocalPath(entry));
+        }
+
+        /// <summary>The parameter file of the product number (its latest revision), read from the repository.</summary>
+        public SettingsFileModel GetSettingsFile(string productNumber)
+        {
+            var entry = GetIndexEntry(productNumber);
+            return entry == null ? null : ReadSettingsFile(GetLocalPath(entry));
+        }
+
+        /// <summary>Reads an encrypted Gen3 parameter file (.par); null if it is none.</summary>
+        public SettingsFileModel ReadSettingsFile(string filePath)
+        {
+            try
+            {
+                return new Valtabex.SettingsManager.SettingsManager.SettingsManager().ReadSettingsFile(filePath);
+            }
+            catch (Exception e)
+            {
+                GMLog.Error($"'{filePath}' is no Gen3 parameter file", e);
+                return null;
+            }
+        }
+
+        private SettingsFileModel GetIndexEntry(string productNumber)
+        {
+            return Files.Where(x => x.Varenummer == productNumber && x.FileType == SettingsFileType.Default).OrderByDescending(x => x.Revision).FirstOrDefault();
+        }
+
+        private static string GetLocalPath(SettingsFileModel entry)
+        {
+            return Path.Combine(Properties.Settings.Default.DataDirectory, entry.Directory ?? string.Empty, entry.Filename);
         }
 
         public override SettingsFileModel GetCorrespondingLocalFile(SettingsFileModel remoteEntry)

@@ -1,6 +1,7 @@
 using Valtabex.Message.CommunicationWrapper;
 using Valtabex.Message.Enums;
 using Valtabex.Message.Hoist;
+using Valtabex.Message.Hoist.SharedThirdGenMpc;
 using MahApps.Metro.Controls;
 using OxyPlot;
 using System;
@@ -233,7 +234,7 @@ namespace Workbench.Controllers
 
             logStartTime = DateTime.Now;
 
-            var message = new RawAdcMessage(DestinationAddress.Hoist, SourceAddress.Hmi);
+            var message = new RawAdcMessage(DestinationAddress.Master_MS1, SourceAddress.Service_PC);
             return Connection.StartPolling(message, typeof(RawAdcResponse), Properties.Settings.Default.PauseAfterMessageSendMS);
         }
 

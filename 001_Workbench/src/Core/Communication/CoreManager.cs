@@ -134,6 +134,9 @@ namespace Workbench.Core.Communication
                 Disconnect();
             }
 
+            // The developer tools' connection may hold the port (it opens it on demand): it lets it go first.
+            WBMainWindowController.Instance.Connection.Close();
+
             ProductHandler.ConnectResult result;
             try
             {

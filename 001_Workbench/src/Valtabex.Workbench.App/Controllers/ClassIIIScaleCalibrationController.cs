@@ -52,8 +52,8 @@ namespace Workbench.Controllers
             _parentWindow = parentWindow;
             product = CoreManager.Instance.Product;
             scale = product.GetFeature<IScale>();
-            isClassIII = product.HasProductFeature(ProductFeatures.ClassIIICalibration);
-            isTwin = product.Type == ProductType.Twin;
+            isClassIII = product.HasProductFeature(ProductFeatures.ScaleClassIII);
+            isTwin = product.Type == ProductType.LiftFlex;
         }
 
         private class HoistContainer
@@ -121,7 +121,7 @@ namespace Workbench.Controllers
                 for (int i= 0; i < hoists.Count; i++)
                 {
                     var unlockResult = hoists[i].ScaleHandler.UnlockScale(pinCode);
-                    if (unlockResult != UnlockScaleResult.Success)
+                    if (unlockResult != UnlockScaleResult.UnlockScaleSuccess)
                     {
                         GMLog.Info($"{hoists[i].DescriptorText}. Could not unlock scale");
                         await DialogManager.ShowMessageAsync(_parentWindow, hoists[i].DescriptorTranslation, failureTranslation + ": " + unlockResult.ToLocalString(), MessageDialogStyle.Affirmative);
@@ -150,7 +150,7 @@ namespace Workbench.Controllers
                     }
                     var zeroCalibrationResult = await PerformZeroPointCalibration(_parentWindow, hoists[index].DescriptorTranslation, hoists[index].ScaleHandler, zeroPointAttachmentWeight);
 
-                    if (zeroCalibrationResult != CalibrateZeroResult.Success)
+                    if (zeroCalibrationResult != CalibrateZeroResult.CalibrateZeroResultSuccess)
                     {
                         GMLog.Error(hoists[index].DescriptorText + ". Calibrate zero failure. Result: " + zeroCalibrationResult.GetCustomAttributeDescription());
                         hoists[index].ScaleHandler.LockScale();
@@ -170,7 +170,7 @@ namespace Workbench.Controllers
                     }
                     var weightCalibrationResult = await PerformGainCalibration(_parentWindow, hoists[index].DescriptorTranslation, hoists[index].ScaleHandler, calibrationWeight);
                     hoists[index].ScaleGainCalibrationInfo = weightCalibrationResult;
-                    if (weightCalibrationResult.Result != CalibrateGainResult.Success)
+                    if (weightCalibrationResult.Result != CalibrateGainResult.CalibrateGainResultSuccess)
                     {
                         hoists[index].ScaleHandler.LockScale();
                         string message = Resources.Failure + ": " + weightCalibrationResult.Result.ToLocalString() + Environment.NewLine + Environment.NewLine +
@@ -195,7 +195,7 @@ namespace Workbench.Controllers
                         // Retrieve the local gravity and set the calibration gravity.
                         float localGravityCalibrationMps = hoists[index].ScaleHandler.GetLegalData().LocalGravity;
                         var setGravityScaleResult = hoists[index].ScaleHandler.SetScaleCalibrationGravity(localGravityCalibrationMps);
-                        if (setGravityScaleResult != ScaleChangeResult.Success)
+                        if (setGravityScaleResult != ScaleChangeResult.ScaleChangeResultSuccess)
                         {
                             hoists[index].ScaleHandler.LockScale();
                             var logMessage = $"Could not set calibration gravity to {localGravityCalibrationMps}";
@@ -212,11 +212,11 @@ namespace Workbench.Controllers
                     hoists[index].ScaleHandler.SetScaleCapacity(scaleCapacity);
                     if (isTwin && !isClassIII)
                     {
-                        hoists[index].ScaleHandler.SetScalePosition(index == 0 ? ScalePosition.LeaderScale : ScalePosition.FollowerScale);
+                        hoists[index].ScaleHandler.SetScalePosition(index == 0 ? ScalePosition.ScalePositionMaster : ScalePosition.ScalePositionSlave);
                     }
                     else if (!isTwin && !isClassIII)
                     {
-                        hoists[index].ScaleHandler.SetScalePosition(ScalePosition.Single);
+                        hoists[index].ScaleHandler.SetScalePosition(ScalePosition.ScalePositionSingle);
                     }
 
                     if (!isClassIII)
@@ -256,7 +256,7 @@ namespace Workbench.Controllers
 
                 // Wait for a stable measurement to confirm successful calibration.
                 var measurement = await WaitForStableMeasurement(_parentWindow, calibrationTranslation, scale.ScaleHandlerLeader);
-                if (measurement.MeasurementType == WeightMeasurementType.Unstable)
+                if (measurement.MeasurementType == WeightMeasurementType.WeightMeasurementTypeNotStable)
                 {
                     string technicalMessage = "Scale not stable after restart";
                     // Log unstable measurement as an error.
@@ -369,15 +369,15 @@ namespace Workbench.Controllers
 
                         if (hoists.Count == 1)
                         {
-                            scalePosition = ScalePosition.Single;
+                            scalePosition = ScalePosition.ScalePositionSingle;
                         }
                         else if (i == 0)
                         {
-                            scalePosition = ScalePosition.LeaderScale;
+                            scalePosition = ScalePosition.ScalePositionMaster;
                         }
                         else if (i == 1)
                         {
-                            scalePosition = ScalePosition.FollowerScale;
+                            scalePosition = ScalePosition.ScalePositionSlave;
                         }
                         else
                         {
@@ -419,7 +419,7 @@ namespace Workbench.Controllers
                     hoists[0].ScaleHandler.SetScaleCalibrationGravity(gravityZone);
                     hoists[0].ScaleHandler.SetScaleId(newScaleId);
                     hoists[0].ScaleHandler.SetScaleCapacity(capacityKg);
-                    hoists[0].ScaleHandler.SetScalePosition(ScalePosition.LeaderScale);
+                    hoists[0].ScaleHandler.SetScalePosition(ScalePosition.ScalePositionMaster);
                     hoists[0].ScaleHandler.LockScale();
 
                     // Step the change counter up until it matches the follower's change counter.
@@ -447,7 +447,7 @@ namespace Workbench.Controllers
                     hoists[1].ScaleHandler.SetScaleCalibrationGravity(gravityZone);
                     hoists[1].ScaleHandler.SetScaleId(newScaleId);
                     hoists[1].ScaleHandler.SetScaleCapacity(capacityKg);
-                    hoists[1].ScaleHandler.SetScalePosition(ScalePosition.FollowerScale);
+                    hoists[1].ScaleHandler.SetScalePosition(ScalePosition.ScalePositionSlave);
                     hoists[1].ScaleHandler.LockScale();
 
                     // Step the change counter up until it matches the leader's change counter.
@@ -520,9 +520,9 @@ namespace Workbench.Controllers
         private async Task<CalibrateZeroResult> PerformZeroPointCalibration(MetroWindow window, string title, ScaleHandler scaleHandler, int zeroPointWeight)
         {
             var timer = Stopwatch.StartNew();
-            CalibrateZeroResult result = CalibrateZeroResult.WeightNotStable;
+            CalibrateZeroResult result = CalibrateZeroResult.CalibrateZeroResultNoStableWeight;
             progress = await DialogManager.ShowProgressAsync(window, title, Resources.CalibrateScaleWizardZeroRegistrationProgessMessage, isCancelable: false);
-            while (timer.ElapsedMilliseconds < MAX_STABILIZATION_TIME_MS && result == CalibrateZeroResult.WeightNotStable)
+            while (timer.ElapsedMilliseconds < MAX_STABILIZATION_TIME_MS && result == CalibrateZeroResult.CalibrateZeroResultNoStableWeight)
             {
                 progress.SetProgress(Math.Min(1, timer.ElapsedMilliseconds / (double)MAX_STABILIZATION_TIME_MS));
                 await Task.Delay(100);
@@ -551,9 +551,9 @@ namespace Workbench.Controllers
         {
             var timer = Stopwatch.StartNew();
             ScaleGainCalibrationInfo info = new ScaleGainCalibrationInfo();
-            info.Result = CalibrateGainResult.WeightNotStable;
+            info.Result = CalibrateGainResult.CalibrateGainResultNoStableWeight;
             progress = await DialogManager.ShowProgressAsync(window, title, Resources.CalibrateScaleWizardWeightCalibrationProgressMessage, isCancelable: false);
-            while (timer.ElapsedMilliseconds < MAX_STABILIZATION_TIME_MS && info.Result == CalibrateGainResult.WeightNotStable)
+            while (timer.ElapsedMilliseconds < MAX_STABILIZATION_TIME_MS && info.Result == CalibrateGainResult.CalibrateGainResultNoStableWeight)
             {
                 progress.SetProgress(Math.Min(1, timer.ElapsedMilliseconds / (double)MAX_STABILIZATION_TIME_MS));
                 await Task.Delay(100);
@@ -583,10 +583,10 @@ namespace Workbench.Controllers
         {
             var timer = Stopwatch.StartNew();
             ScaleMeasurement measurement = new ScaleMeasurement();
-            measurement.MeasurementType = WeightMeasurementType.Unstable;
+            measurement.MeasurementType = WeightMeasurementType.WeightMeasurementTypeNotStable;
             progress = await DialogManager.ShowProgressAsync(window, title, Resources.WaitingForStableWeight, isCancelable: false);
 
-            while (timer.ElapsedMilliseconds < MAX_ZERO_TIME_MS && measurement.MeasurementType == WeightMeasurementType.Unstable)
+            while (timer.ElapsedMilliseconds < MAX_ZERO_TIME_MS && measurement.MeasurementType == WeightMeasurementType.WeightMeasurementTypeNotStable)
             {
                 progress.SetProgress(Math.Min(1, timer.ElapsedMilliseconds / (double)MAX_ZERO_TIME_MS));
                 await Task.Delay(100);

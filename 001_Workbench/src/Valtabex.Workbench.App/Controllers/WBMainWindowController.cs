@@ -103,6 +103,8 @@ namespace Workbench.Controllers
         private static readonly Lazy<WBMainWindowController> instance = new Lazy<WBMainWindowController>(() => new WBMainWindowController());
 
         public EventAggregator EventAggregator { get; } = new EventAggregator();
+        /// <summary>The older connection of the developer and production screens (opened on demand, see GHxConnectionManager).</summary>
+        public GHxConnectionManager Connection { get; } = new GHxConnectionManager();
         public ICommand DismissNotificationCommand { get; set; }
         public ICommand DismissBottomNotificationCommand { get; set; }
         public ICommand RetryConnectingCommand { get; set; }
@@ -110,6 +112,7 @@ namespace Workbench.Controllers
         public ICommand RefreshResourcesCommand { get; internal set; }
         public ICommand RefreshCommand { get; }
         public ICommand ToggleConnectionCommand { get; }
+        public ICommand SyncWithCloudCommand { get; }
 
         private ICommand HideLicenseInputDialogCommand { get; set; }
 
@@ -154,10 +157,12 @@ namespace Workbench.Controllers
             Properties.Settings.Default.PropertyChanged += Settings_PropertyChanged;
             RefreshCommand = new RelayCommand<object>(x => HandleRefreshCommand(x));
             ToggleConnectionCommand = new RelayCommand<object>(x => HandleToggleConnectionCommand(x));
+            SyncWithCloudCommand = new RelayCommand<object>(async x => await HandleSyncWithDigitalTwinAsync());
 
             GeneralCommands = new ObservableCollection<ButtonModel>
             {
                 new ButtonModel { Text = ButtonText.Refresh, IconResource = "Refresh", Command = RefreshCommand, Tooltip = TooltipText.RefreshTooltip },
+                new ButtonModel { Text = ButtonText.SyncWithCloud, IconResource = "CloudQuestion", Command = SyncWithCloudCommand, Tooltip = TooltipText.SyncWithCloudTooltip },
             };
 
             EventAggregator.AddListener(this);
@@ -336,7 +341,9 @@ namespace Workbench.Controllers
                 EventAggregator.AddListener(controller);
                 _moduleList.Add(controller);
                 Menu.Add(controller.GetGlyphItem());
-                Menu.Last().IsVisible = false;
+                // A screen that fills itself from the identification is shown when the hoist is identified (SetMenuVisibility);
+                // the developer tools, which do not listen for it, are shown at once.
+                Menu.Last().IsVisible = !(controller is IListener<ProductIdentificationSicEventArgs>);
             }
 
             foreach (var type in _profileManager.GetOptionMenuItems())

@@ -168,7 +168,7 @@ namespace Workbench.Model
             set
             {
                 SetProperty(ref _wifiProtectionMode, value);
-                if (value == ProtectionMode.WPA2Enterprise || value == ProtectionMode.WPA3Enterprise)
+                if (value == ProtectionMode.WPA2_Enterprise || value == ProtectionMode.WPA3_Enterprise)
                 {
                     IsEnterpriseMode = true;
                 }
@@ -297,14 +297,14 @@ namespace Workbench.Model
 
         public WifiConfigurationModel()
         {
-            Band = WifiBand.Auto;
+            Band = WifiBand.WIFI_BAND_DUAL;
             SSID = string.Empty;
             HoistIp = new IPAddress(0);
             Subnet = new IPAddress(0);
             Gateway = new IPAddress(0);
             DnsAddressOne = new IPAddress(0);
             DnsAddressTwo = new IPAddress(0);
-            WifiProtectionMode = ProtectionMode.OPEN;
+            WifiProtectionMode = ProtectionMode.Open;
             WpaKey = string.Empty;
             WifiEapMethod = EapMethod.NONE;
             EapUsername = string.Empty;

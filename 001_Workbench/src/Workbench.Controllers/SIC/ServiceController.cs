@@ -366,7 +366,7 @@ namespace Workbench.Controllers.SIC
         {
             await Task.Run(() =>
             {
-                _model.ResetMaintenanceCounter(ServiceCounters.StrapDays);
+                _model.ResetMaintenanceCounter(ServiceCounters.StrapChanged);
                 _model.UpdateModel();
 
                 WBMainWindowController.Instance.InvokeDialogMessage(ButtonText.StrapChanged, DialogMessage.CompletedSuccessMessage);
@@ -379,7 +379,7 @@ namespace Workbench.Controllers.SIC
         {
             await Task.Run(() =>
             {
-                _model.ResetMaintenanceCounter(ServiceCounters.BeltDays);
+                _model.ResetMaintenanceCounter(ServiceCounters.BeltChanged);
                 _model.UpdateModel();
 
                 WBMainWindowController.Instance.InvokeDialogMessage(ButtonText.TimingBeltChanged, DialogMessage.CompletedSuccessMessage);
@@ -392,7 +392,7 @@ namespace Workbench.Controllers.SIC
         {
             await Task.Run(() =>
             {
-                _model.ResetMaintenanceCounter(ServiceCounters.BatteryDays);
+                _model.ResetMaintenanceCounter(ServiceCounters.BatteryChanged);
                 _model.UpdateModel();
 
                 WBMainWindowController.Instance.InvokeDialogMessage(ButtonText.BatteryChanged, DialogMessage.CompletedSuccessMessage);
@@ -575,7 +575,7 @@ namespace Workbench.Controllers.SIC
 
         private void UpdatePrimaryCommands()
         {
-            if (_product.LiftGeneration == LiftGeneration.SIC)
+            if (_product.LiftGeneration != LiftGeneration.Gen3)
             {
                 System.Windows.Application.Current.Dispatcher.Invoke(new Action(() =>
                 {

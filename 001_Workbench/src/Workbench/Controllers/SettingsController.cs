@@ -20,7 +20,7 @@ using Workbench.Views.Dialogs.LicenseInputDialog;
 
 namespace Workbench.Controllers
 {
-    public class SettingsController : BindableBase, IFlyoutController
+    public class SettingsController : BindableBase, IFlyoutController, IListener<ResourceUpdatesAvailableEventArgs>
     {
         #region private properties
 
@@ -372,6 +372,7 @@ namespace Workbench.Controllers
             }
 
             GetLatestFirmwareCommand = new RelayCommand<object>(HandleGetLastestFirmwareCommandAsync);
+            WBMainWindowController.Instance.EventAggregator.AddListener(this);
             var task = Task.Run(async () =>
             {
                 while (true)
@@ -390,6 +391,15 @@ namespace Workbench.Controllers
             IsEnabledGetLatestFirmware = true;
         }
 
+
+        /// <summary>The main window's refresh command asks for the online resources: synchronize now.</summary>
+        public void Handle(ResourceUpdatesAvailableEventArgs message)
+        {
+            if (message.ResourceUpdateStatus == ResourceUpdateStatus.UpdateRequested && _onlineManager != null)
+            {
+                HandleGetLastestFirmwareCommandAsync(null);
+            }
+        }
 
         private async Task UpdateLocalRepo()
         {

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Text;
 using Valtabex.Core.Enums;
 using Valtabex.Core.Extensions;
+using Valtabex.Core.Extensions.Versions;
 using IntelHexFormatReader;
 using Serilog;
 using Workbench.Properties;
@@ -13,12 +14,12 @@ namespace Workbench.Core
     {
         private static Dictionary<SoftwareType, List<ModuleType>> _firmwareModuleNumbers = new Dictionary<SoftwareType, List<ModuleType>>()
         {
-            { SoftwareType.AuxFirmware, new List<ModuleType>() { ModuleType.AuxRam, } },
-            { SoftwareType.MotorsafetyFirmware, new List<ModuleType>() { ModuleType.MotorsafetyRam, } },
-            { SoftwareType.CommunicationFirmware, new List<ModuleType>() { ModuleType.Comm, ModuleType.HdRam, } },
-            { SoftwareType.HandcontrolFirmware, new List<ModuleType>() { ModuleType.HcRam, ModuleType.HccRam, ModuleType.HcbRam, ModuleType.CasaRam, } },
-            { SoftwareType.MotorsafetyGL5Firmware, new List<ModuleType>() { ModuleType.MotorsafetyGL5Ram, } },
-            { SoftwareType.AuxGL5Firmware, new List<ModuleType>() { ModuleType.AuxGL5Ram, } }
+            { SoftwareType.Auxiliary, new List<ModuleType>() { ModuleType.LeaderAuxModule, ModuleType.FollowerAuxModule, } },
+            { SoftwareType.MotorSafety, new List<ModuleType>() { ModuleType.LeaderMotorsafety1, ModuleType.LeaderMotorsafety2, ModuleType.FollowerMotorsafety1, ModuleType.FollowerMotorsafety2, } },
+            { SoftwareType.Communication, new List<ModuleType>() { ModuleType.LeaderCommModule, ModuleType.FollowerCommModule, } },
+            { SoftwareType.HandControl, new List<ModuleType>() { ModuleType.HandControlV1, } },
+            { SoftwareType.FloorLifterMotorsafety, new List<ModuleType>() { ModuleType.FloorLifterMotorsafety, } },
+            { SoftwareType.FloorLifterAuxiliary, new List<ModuleType>() { ModuleType.FloorLifterAuxModule, } }
         };
 
         private enum FirmwareModuleNumber
@@ -63,7 +64,7 @@ namespace Workbench.Core
             }
             if (moduleNumber == (int)FirmwareModuleNumber.HandcontrolFirmware && fwVersion.IsHandControlV2FirmwareVersion())
             {
-                return new List<ModuleType>() { ModuleType.HandcontrolV2Ram, };
+                return new List<ModuleType>() { ModuleType.HandControlV2, };
             }
             return _firmwareModuleNumbers.FirstOrDefault(x => (int)x.Key == moduleNumber).Value;
         }

@@ -81,7 +81,7 @@ namespace Workbench.Core
             Log.Logger.Debug("ScriptManager: CreateScriptEnvironment() started.");
             engine = Python.CreateEngine();
 
-            string DLLPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + @"\Guldmann.Message.dll";
+            string DLLPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + @"\Valtabex.Message.dll";
             Log.Logger.Debug("ScriptManager: messageLibPath=" + DLLPath);
             var messageAssembly = Assembly.LoadFile(DLLPath);
             engine.Runtime.LoadAssembly(messageAssembly);

@@ -6,6 +6,7 @@ namespace Workbench.Enums
     /// </summary>
     public enum Menu
     {
-        Service = 1
+        Service = 1,
+        HoistUpdates = 3
     }
 }

@@ -62,5 +62,6 @@ namespace Workbench.Enums
         IrChannelTooltip,
         StandbyOnDockedOnTooltip,
         StandbyOnDockedOffTooltip,
+        SyncWithCloudTooltip,
     }
 }

@@ -13,6 +13,10 @@ namespace Valtabex.Core.Enums
         Maintenance,
         ExtendedMaintenance,
         Trainer,
-        Unknown
+        Unknown,
+        ControlUnit,
+        HandControl,
+        Charger,
+        Motor
     }
 }

@@ -12,6 +12,8 @@ namespace Valtabex.Core.Enums
         Ir = 7,
         Turbo = 8,
         HorizontalMotor = 9,
-        InstallationMotor = 10
+        InstallationMotor = 10,
+        SetHoistID = 11,
+        ServicePivotTable = 12
     }
 }

@@ -268,6 +268,8 @@ namespace Valtabex.Core.Enums
 
         AutoJoinOrUserStoreConfigurationGoingOn = 0x5A5A,
 
-        ImproperRsnieFromApToStation = 0xFFE1
+        ImproperRsnieFromApToStation = 0xFFE1,
+
+        NO_ERROR_OCURRED = 0x0
     }
 }

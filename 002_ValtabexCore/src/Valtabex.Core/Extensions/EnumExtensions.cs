@@ -25,5 +25,11 @@ namespace Valtabex.Core.Extensions
                 return value.ToString();
             }
         }
+
+        /// <summary>The description of the value, or its name with the underscores as spaces (for the Wi-Fi screen).</summary>
+        public static string ToStringFormatted(this Enum value)
+        {
+            return value.GetCustomAttributeDescription().Replace('_', ' ');
+        }
     }
 }

@@ -398,6 +398,8 @@ namespace Valtabex.Message.Enums
         MinitMpcHsToUs = 35,
         NA = 36,
         Invalid = 37,
+        [Description("GH2")]
+        GH2 = 38,
         [Description("Unknown")]
         Unknown = 255,
     };
@@ -418,7 +420,8 @@ namespace Valtabex.Message.Enums
         WPA,
         WPA2,
         WPA_Enterprise,
-        WPA2_Enterprise
+        WPA2_Enterprise,
+        WPA3_Enterprise
     };
 
     public enum ScaleChangeResult

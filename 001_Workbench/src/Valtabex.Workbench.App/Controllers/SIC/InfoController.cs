@@ -106,21 +106,21 @@ namespace Workbench.Controllers.SIC
                     {
                         case ButtonText.ResetStatistics:
                             
-                            if(!_product.HasProductFeature(ProductFeatures.ClmFeature))
+                            if(!_product.HasProductFeature(ProductFeatures.Clm))
                             {
                                 return;
                             }
                             ShowResetStatisticsPrompt(x);
                             break;
                         case ButtonText.DownloadClmLog:
-                            if (!_product.HasProductFeature(ProductFeatures.ClmFeature))
+                            if (!_product.HasProductFeature(ProductFeatures.Clm))
                             {
                                 return;
                             }
                             ShowDownloadCLMLogPrompt(x);
                             break;
                         case ButtonText.ClearClmLog:
-                            if (!_product.HasProductFeature(ProductFeatures.ClmFeature))
+                            if (!_product.HasProductFeature(ProductFeatures.Clm))
                             {
                                 return;
                             }
@@ -354,7 +354,7 @@ namespace Workbench.Controllers.SIC
                 var clmLogEntryFields = string.Empty;
                 var fileSep = $"sep={sep}";
 
-                if (_product.LiftGeneration == LiftGeneration.ThirdGen)
+                if (_product.LiftGeneration == LiftGeneration.Gen3)
                 {
                     foreach (var field in _clmCsvFieldsThirdGen)
                     {

@@ -98,11 +98,12 @@ namespace Workbench.Controllers.SIC
 
 		readonly string WifiConfigDirectory = Workbench.Properties.Settings.Default.DataDirectory + @"\Wifi Config\";
 
-		readonly Dictionary<string, int> IotPortsDictionary = new Dictionary<string, int>
+		// A list, not a dictionary: the hosts may be the same or empty (the settings name none by default).
+		readonly List<KeyValuePair<string, int>> IotPortsDictionary = new List<KeyValuePair<string, int>>
 		{
-			{ ClmUrl, (int)(Workbench.Properties.Settings.Default.ClmHostPort) },
-			{ IotUrl, MqttPort },
-			{ NtpUrl, NtpPort }
+			new KeyValuePair<string, int>(ClmUrl, (int)(Workbench.Properties.Settings.Default.ClmHostPort)),
+			new KeyValuePair<string, int>(IotUrl, MqttPort),
+			new KeyValuePair<string, int>(NtpUrl, NtpPort)
 		};
 
 		private WiFiConfig WiFiConfig { get; set; }
@@ -329,7 +330,7 @@ namespace Workbench.Controllers.SIC
 			{
 				autoband = _product.GetFeature<IWiFiThirdGen>().IsAutoBandSupported();
 			}
-			var band = autoband ? WifiBand.Auto : WiFiConfig.Band;
+			var band = autoband ? WifiBand.WIFI_BAND_DUAL : WiFiConfig.Band;
 			var ssid = WiFiConfig.Ssid;
 			var hoistip = WiFiConfig.IPSettings.Address;
 			var config = (WiFiConfig.IPSettings.Dhcp.Value) ? WiFiIpConf.Dhcp : WiFiIpConf.Static;
@@ -441,8 +442,8 @@ namespace Workbench.Controllers.SIC
 					 WiFiWizardConfig.IpConfigMode == WiFiIpConf.Dhcp ? new IPAddress(0) : WiFiWizardConfig.HoistIp,
 					 WiFiWizardConfig.IpConfigMode == WiFiIpConf.Dhcp ? new IPAddress(0) : WiFiWizardConfig.Subnet,
 					 WiFiWizardConfig.IpConfigMode == WiFiIpConf.Dhcp ? new IPAddress(0) : WiFiWizardConfig.Gateway,
-					 WiFiWizardConfig.DnsMode == DNSMode.Custom ? WiFiWizardConfig.DnsAddressOne : new IPAddress(0),
-					 WiFiWizardConfig.DnsMode == DNSMode.Custom ? WiFiWizardConfig.DnsAddressTwo : new IPAddress(0));
+					 WiFiWizardConfig.DnsMode != DNSMode.Automatic ? WiFiWizardConfig.DnsAddressOne : new IPAddress(0),
+					 WiFiWizardConfig.DnsMode != DNSMode.Automatic ? WiFiWizardConfig.DnsAddressTwo : new IPAddress(0));
 					WiFiConfig.IPSettings = ipsettings;
 					WiFiConfig.DeviceId = _model.GetHoistProductInfo().HoistSerialNumber.ToString();
 					WiFiConfig.HostNameClm = Workbench.Properties.Settings.Default.ClmHostUrl;
@@ -601,8 +602,8 @@ namespace Workbench.Controllers.SIC
 		private async Task ShowImportWiFiConfigBandPrompt()
 		{
 			var radioInputDialogModel = new RadioInputDialogModel(string.Empty, BandSelectedCommand, ButtonText.WiFiImport.ToLocalString(), HideBandSelectCommand);
-			radioInputDialogModel.AddRadioButton(Valtabex.Message.Enums.WifiBand.Band2_4Ghz.GetCustomAttributeDescription());
-			radioInputDialogModel.AddRadioButton(Valtabex.Message.Enums.WifiBand.Band5Ghz.GetCustomAttributeDescription());
+			radioInputDialogModel.AddRadioButton(Valtabex.Message.Enums.WifiBand.WIFI_BAND_2G4.GetCustomAttributeDescription());
+			radioInputDialogModel.AddRadioButton(Valtabex.Message.Enums.WifiBand.WIFI_BAND_5G.GetCustomAttributeDescription());
 			_bandImportDialog = radioInputDialogModel.GetDialog(DialogTitle.WiFiConfigTitle.ToLocalString());
 			await DialogManager.ShowMetroDialogAsync((MetroWindow)Application.Current.MainWindow, _bandImportDialog, new MetroDialogSettings { AnimateHide = false });
 		}
@@ -617,7 +618,7 @@ namespace Workbench.Controllers.SIC
 					await Task.Run(() =>
 					{
 						WiFiConfig wifiConfig = _model.GetWiFiConfig();
-						if (_product.LiftGeneration == LiftGeneration.First)
+						if (_product.LiftGeneration == LiftGeneration.Gen3)
 						{
 							wifiConfig.DeviceId = _model.GetHoistProductInfo().HoistSerialNumber.ToString();
 							wifiConfig.NtpHost = Workbench.Properties.Settings.Default.NtpHost;
@@ -669,11 +670,11 @@ namespace Workbench.Controllers.SIC
 						autoband = _product.GetFeature<IWiFiThirdGen>().IsAutoBandSupported();
 					}
 
-					if (!WiFiConfig.ManualBand && !(WiFiConfig.Band == WifiBand.Auto) && autoband)
+					if (!WiFiConfig.ManualBand && !(WiFiConfig.Band == WifiBand.WIFI_BAND_DUAL) && autoband)
 					{
-						WiFiConfig.Band = WifiBand.Auto;
+						WiFiConfig.Band = WifiBand.WIFI_BAND_DUAL;
 					}
-					if (WiFiConfig.Band == WifiBand.Auto && !autoband)
+					if (WiFiConfig.Band == WifiBand.WIFI_BAND_DUAL && !autoband)
 					{
 						await ShowImportWiFiConfigBandPrompt();
 					}
@@ -758,7 +759,7 @@ namespace Workbench.Controllers.SIC
 
 				CultureInfo.CurrentCulture = oldCi;
 
-				uint? hoistId = _model.GetHoistProductInfo().HoistSerialNumber;
+				ulong? hoistId = _model.GetHoistProductInfo().HoistSerialNumber;
 
 				SaveFileDialog saveFileDialog = new SaveFileDialog
 				{
@@ -784,7 +785,7 @@ namespace Workbench.Controllers.SIC
 
 		private void UpdateModel()
 		{
-			if (_product.HasProductFeature(ProductFeatures.MpcWiFi) && !_product.IsHoistProtocolTooOld() && _product.IsConfigured() && !CoreManager.Instance.AnyFirmwareUpdatesPending())
+			if (_product.HasProductFeature(ProductFeatures.WiFi) && !_product.IsHoistProtocolTooOld() && _product.IsConfigured() && !CoreManager.Instance.AnyFirmwareUpdatesPending())
 			{
 				try
 				{
@@ -856,7 +857,7 @@ namespace Workbench.Controllers.SIC
 
 		private void UpdatePrimaryCommands()
 		{
-			if (_product.LiftGeneration == LiftGeneration.Second)
+			if (_product.LiftGeneration == LiftGeneration.Mpc)
 			{
 				if (!PrimaryCommands.Contains(_downloadWiFiLogButtonModel))
 				{

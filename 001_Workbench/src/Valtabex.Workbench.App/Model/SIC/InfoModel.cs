@@ -364,15 +364,15 @@ namespace Workbench.Model
                 if (_product.HasFeature<ITrainer>())
                 {
                     foreach (var trainerSession in _trainerFeature?.GetTrainerCounters())
-                        if (trainerSession.Key == LiftCounters.Total)
+                        if (trainerSession.Key == LiftCounters.LifetimeCounter)
                             _trainerSessions.Value = trainerSession.Value;
 
                     foreach (var trainerNormalizedLifts in _trainerFeature?.GetNormalizedTrainerLifts())
-                        if (trainerNormalizedLifts.Key == LiftCounters.Total)
+                        if (trainerNormalizedLifts.Key == LiftCounters.LifetimeCounter)
                             _trainerNormalizedLifts.Value = trainerNormalizedLifts.Value;
 
                     foreach (var trainerTime in _trainerFeature?.GetTrainerTimeCounters())
-                        if (trainerTime.Key == LiftCounters.Total)
+                        if (trainerTime.Key == LiftCounters.LifetimeCounter)
                             _trainerTime.Value = System.TimeSpan.FromSeconds(trainerTime.Value).ToString("dd\\.hh\\:mm\\:ss");
 
                     if (_product.LiftGeneration == LiftGeneration.Mpc) UpdateTrainerLog();
@@ -388,13 +388,13 @@ namespace Workbench.Model
                     foreach (var totalLift in _statisticsFeature.GetTotalLiftCounters())
                         switch (totalLift.Key)
                         {
-                            case LiftCounters.Total:
+                            case LiftCounters.LifetimeCounter:
                                 _totalLifts.Value = totalLift.Value;
                                 break;
-                            case LiftCounters.Legacy:
+                            case LiftCounters.ServiceCounter:
                                 _totalLifts.SecondValue = totalLift.Value;
                                 break;
-                            case LiftCounters.SinceLastReset:
+                            case LiftCounters.CLMCounter:
                                 _totalLifts.ThirdValue = totalLift.Value;
                                 break;
                             default:
@@ -404,13 +404,13 @@ namespace Workbench.Model
                     foreach (var normLift in _statisticsFeature.GetNormalizedLiftCounters())
                         switch (normLift.Key)
                         {
-                            case LiftCounters.Total:
+                            case LiftCounters.LifetimeCounter:
                                 _normLifts.Value = normLift.Value;
                                 break;
-                            case LiftCounters.Legacy:
+                            case LiftCounters.ServiceCounter:
                                 _normLifts.SecondValue = normLift.Value;
                                 break;
-                            case LiftCounters.SinceLastReset:
+                            case LiftCounters.CLMCounter:
                                 _normLifts.ThirdValue = normLift.Value;
                                 break;
                             default:
@@ -420,13 +420,13 @@ namespace Workbench.Model
                     foreach (var heavyLift in _statisticsFeature.GetHeavyLiftCounters())
                         switch (heavyLift.Key)
                         {
-                            case LiftCounters.Total:
+                            case LiftCounters.LifetimeCounter:
                                 _heavyLifts.Value = heavyLift.Value;
                                 break;
-                            case LiftCounters.Legacy:
+                            case LiftCounters.ServiceCounter:
                                 _heavyLifts.SecondValue = heavyLift.Value;
                                 break;
-                            case LiftCounters.SinceLastReset:
+                            case LiftCounters.CLMCounter:
                                 _heavyLifts.ThirdValue = heavyLift.Value;
                                 break;
                             default:
@@ -436,13 +436,13 @@ namespace Workbench.Model
                     foreach (var overloadLift in _statisticsFeature.GetOverloadLiftCounters())
                         switch (overloadLift.Key)
                         {
-                            case LiftCounters.Total:
+                            case LiftCounters.LifetimeCounter:
                                 _overloadLifts.Value = overloadLift.Value;
                                 break;
-                            case LiftCounters.Legacy:
+                            case LiftCounters.ServiceCounter:
                                 _overloadLifts.SecondValue = overloadLift.Value;
                                 break;
-                            case LiftCounters.SinceLastReset:
+                            case LiftCounters.CLMCounter:
                                 _overloadLifts.ThirdValue = overloadLift.Value;
                                 break;
                             default:
@@ -454,10 +454,10 @@ namespace Workbench.Model
                     foreach (var totalLift in _statisticsFeature.GetTotalLiftCounters())
                         switch (totalLift.Key)
                         {
-                            case LiftCounters.Total:
+                            case LiftCounters.LifetimeCounter:
                                 _totalLifts.Value = totalLift.Value;
                                 break;
-                            case LiftCounters.Legacy:
+                            case LiftCounters.ServiceCounter:
                                 _totalLifts.SecondValue = totalLift.Value;
                                 break;
                             default:
@@ -467,10 +467,10 @@ namespace Workbench.Model
                     foreach (var normLift in _statisticsFeature.GetNormalizedLiftCounters())
                         switch (normLift.Key)
                         {
-                            case LiftCounters.Total:
+                            case LiftCounters.LifetimeCounter:
                                 _normLifts.Value = normLift.Value;
                                 break;
-                            case LiftCounters.Legacy:
+                            case LiftCounters.ServiceCounter:
                                 _normLifts.SecondValue = normLift.Value;
                                 break;
                             default:
@@ -480,10 +480,10 @@ namespace Workbench.Model
                     foreach (var heavyLift in _statisticsFeature.GetHeavyLiftCounters())
                         switch (heavyLift.Key)
                         {
-                            case LiftCounters.Total:
+                            case LiftCounters.LifetimeCounter:
                                 _heavyLifts.Value = heavyLift.Value;
                                 break;
-                            case LiftCounters.Legacy:
+                            case LiftCounters.ServiceCounter:
                                 _heavyLifts.SecondValue = heavyLift.Value;
                                 break;
                             default:
@@ -493,10 +493,10 @@ namespace Workbench.Model
                     foreach (var overloadLift in _statisticsFeature.GetOverloadLiftCounters())
                         switch (overloadLift.Key)
                         {
-                            case LiftCounters.Total:
+                            case LiftCounters.LifetimeCounter:
                                 _overloadLifts.Value = overloadLift.Value;
                                 break;
-                            case LiftCounters.Legacy:
+                            case LiftCounters.ServiceCounter:
                                 _overloadLifts.SecondValue = overloadLift.Value;
                                 break;
                             default:
@@ -621,17 +621,17 @@ namespace Workbench.Model
         {
             _trainerFeature?.SetNormalizedTrainerLifts(new Dictionary<LiftCounters, uint>
             {
-                {LiftCounters.SinceLastReset, 0}
+                {LiftCounters.CLMCounter, 0}
             });
 
             _trainerFeature?.SetTrainerCounters(new Dictionary<LiftCounters, uint>
             {
-                {LiftCounters.SinceLastReset, 0}
+                {LiftCounters.CLMCounter, 0}
             });
 
             _trainerFeature?.SetTrainerTimeCounters(new Dictionary<LiftCounters, uint>
             {
-                {LiftCounters.SinceLastReset, 0}
+                {LiftCounters.CLMCounter, 0}
             });
         }
 
@@ -651,10 +651,10 @@ namespace Workbench.Model
         {
             _clmFeature.ClearWeeklyStatistics();
             _clmFeature.SetStatisticsResetDate(System.DateTime.UtcNow);
-            _statisticsFeature.SetTotalLiftCounters(new Dictionary<LiftCounters, uint> { { LiftCounters.SinceLastReset, 0 } });
-            _statisticsFeature.SetNormalizedLiftCounters(new Dictionary<LiftCounters, uint> { { LiftCounters.SinceLastReset, 0 } });
-            _statisticsFeature.SetHeavyLiftCounters(new Dictionary<LiftCounters, uint> { { LiftCounters.SinceLastReset, 0 } });
-            _statisticsFeature.SetOverloadLiftCounters(new Dictionary<LiftCounters, uint> { { LiftCounters.SinceLastReset, 0 } });
+            _statisticsFeature.SetTotalLiftCounters(new Dictionary<LiftCounters, uint> { { LiftCounters.CLMCounter, 0 } });
+            _statisticsFeature.SetNormalizedLiftCounters(new Dictionary<LiftCounters, uint> { { LiftCounters.CLMCounter, 0 } });
+            _statisticsFeature.SetHeavyLiftCounters(new Dictionary<LiftCounters, uint> { { LiftCounters.CLMCounter, 0 } });
+            _statisticsFeature.SetOverloadLiftCounters(new Dictionary<LiftCounters, uint> { { LiftCounters.CLMCounter, 0 } });
             _scaleFeature?.SetNumberOfTare(0);
         }
 

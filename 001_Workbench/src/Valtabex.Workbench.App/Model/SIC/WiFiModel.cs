@@ -110,7 +110,7 @@ namespace Workbench.Model
             _btnCommand = btnCommand;
 
             _thirdGenErrorCache = ThirdGenWiFiErrors.NO_ERROR_OCURRED;
-            _mpcGenErrorCache = WirelessEvent.NO_ERROR_OCURRED;
+            _mpcGenErrorCache = WirelessEvent.WIRELESS_ERROR_NONE;
             _connectedToApStatusCache = false;
             _connectedToInternetStatusCache = false;
             _connectedToCloudStatusCache = false;
@@ -397,8 +397,8 @@ namespace Workbench.Model
                 _dns1Config,
                 _dns2Config
             };
-            if(config.ProtectionMode == ProtectionMode.WPA2_EAP ||
-                config.ProtectionMode == ProtectionMode.WPA3_EAP)
+            if(config.ProtectionMode == ProtectionMode.WPA2_Enterprise ||
+                config.ProtectionMode == ProtectionMode.WPA3_Enterprise)
             {
                 configFields.Remove(_wpaKeyConfig);
             }
@@ -412,7 +412,7 @@ namespace Workbench.Model
             IPAddress zero = new IPAddress(0);
             if (config.IPSettings.Address.Equals(zero))
             {
-                _hoistIpConfig.Value = DhcpMode.Dynamic;
+                _hoistIpConfig.Value = DhcpMode.Dhcp;
                 configFields.Remove(_subnetConfig);              
                 configFields.Remove(_gatewayConfig);              
             }
@@ -458,7 +458,7 @@ namespace Workbench.Model
                 _wiFiModuleTypeCache = moduleType;
             }
 
-            if (_product.LiftGeneration == LiftGeneration.FirstGen)
+            if (_product.LiftGeneration == LiftGeneration.Gen3)
             {
                 string moduleVersion = _product.GetFeature<IWiFiThirdGen>().GetThirdGenWiFiVersion();
                 _WiFiVersion.Value = string.IsNullOrEmpty(moduleVersion) ? _notAvailableString : moduleVersion;
@@ -493,7 +493,7 @@ namespace Workbench.Model
             FoundNetworkInfo networkInfo = _wifiMpcFeature?.GetFoundNetworkInfo() ?? _wifiThirdGenFeature.GetFoundNetworkInfo();
 
             ThirdGenWiFiErrors thirdGenError = ThirdGenWiFiErrors.NO_ERROR_OCURRED;
-            WirelessEvent mpcGenError = WirelessEvent.NO_ERROR_OCURRED;
+            WirelessEvent mpcGenError = WirelessEvent.WIRELESS_ERROR_NONE;
             if (ipStatus.ConnectedToWiFi && !_connectedToApStatusCache)
             {
                 GMLog.Info($"Wi-Fi connected to Access Point: {networkInfo.ApMacAddress}, rssi: {networkInfo.RssiValue}, channel: {networkInfo.Channel}");
@@ -510,7 +510,7 @@ namespace Workbench.Model
                 _connectedToCloudStatusCache = true;
             }
 
-            if (_product.LiftGeneration == LiftGeneration.FirstGen)
+            if (_product.LiftGeneration == LiftGeneration.Gen3)
             {
                 thirdGenError = (_wifiThirdGenFeature?.GetWiFiErrorCode()).Value;
                 if (thirdGenError != _thirdGenErrorCache && !ipStatus.ConnectedToCloud)
@@ -571,7 +571,7 @@ namespace Workbench.Model
                 }
                 else
                 {
-                    if (_product.LiftGeneration == LiftGeneration.FirstGen)
+                    if (_product.LiftGeneration == LiftGeneration.Gen3)
                     {
                         _errorCodeStatus.Value = (int)thirdGenError;
                         _errorDescriptionStatus.Value = thirdGenError.ToStringFormatted();

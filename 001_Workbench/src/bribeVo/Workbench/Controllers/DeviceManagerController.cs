@@ -7,6 +7,7 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using System.Windows.Input;
 using System.Windows.Threading;
+using Valtabex.Core.Enums;
 using Valtabex.Core.Model;
 using Valtabex.Core.Model.Properties;
 using MahApps.Metro.Controls;
@@ -43,7 +44,7 @@ namespace Workbench.Controllers
 
         public CoreElementModel CurrentModel
         {
-            private get => _currentModel;
+            get => _currentModel;
             set => SetProperty(ref _currentModel, value);
         }
 
@@ -76,10 +77,7 @@ namespace Workbench.Controllers
             var idx = models.FindIndex(x => x.Title == CurrentModel.Title);
             models[idx]?.UIFields.Clear();
             CurrentModel?.UIFields.Clear();
-            foreach (var property in updatedModule.Properties)
-            {
-                CurrentModel?.UIFields.Add(new DataFieldModel { Key = property.Type, Value = property.Value });
-            }
+            AddModuleFields(CurrentModel, updatedModule);
         }
 
         private void Clear()
@@ -98,18 +96,16 @@ namespace Workbench.Controllers
             {
                 Products = new ObservableCollection<Product>(new List<Product> { (Product)_coreManager.Product });
                 
-                foreach (var device in _coreManager.Product?.Devices)
+                // The devices: the leader hoist and (twin) the follower hoist, each with its modules.
+                foreach (var device in _coreManager.Product.Modules.GroupBy(m => m.GetHoistRole() == HoistRole.LeaderHoist ? DeviceType.MasterHoist : DeviceType.SlaveHoist))
                 {
-                    var dc = new CoreElementModel(device);
+                    var dc = new CoreElementModel(device.Key);
                     models.Add(dc);
 
-                    foreach (var module in device.Modules)
+                    foreach (var module in device)
                     {
-                        var mc = new CoreElementModel(module, device.Type);
-                        foreach (var property in module.Properties)
-                        {
-                            mc.UIFields.Add(new DataFieldModel { Key = property.Type, Value = property.Value });
-                        }
+                        var mc = new CoreElementModel(module, device.Key);
+                        AddModuleFields(mc, module);
                         models.Add(mc);
                     }
                 }
@@ -117,6 +113,12 @@ namespace Workbench.Controllers
                 var productModel = new CoreElementModel(_coreManager.Product);
                 models.Add(productModel);
             }
+        }
+
+        private void AddModuleFields(CoreElementModel model, Module module)
+        {
+            _coreManager.FirmwareVersions.TryGetValue(module, out var version);
+            model?.UIFields.Add(new DataFieldModel { Key = PropertyType.FirmwareVersion, Value = version?.ToString() ?? "-" });
         }
 
         private void ShowView(object obj)
@@ -140,7 +142,7 @@ namespace Workbench.Controllers
             };
 
             if (ofd.ShowDialog() != DialogResult.OK) return;
-            _coreManager.AddFirmwareProperty(ofd.FileName, module.Type);
+            _coreManager.AddFirmwareProperty(ofd.FileName, module.GetModuleType());
             var task = _coreManager.UploadFirmwareAsync(module);
             await task;
             if (task.Status == TaskStatus.RanToCompletion)
@@ -176,6 +178,7 @@ namespace Workbench.Controllers
 
         public void Update()
         {
+            DisplayProduct();
         }
 
         private void SetProperties(List<Valtabex.Core.Model.Properties.IProperty> properties)

@@ -2,6 +2,7 @@ namespace Valtabex.Core.Model
 {
 
     using System;
+    using Valtabex.Core.Extensions;
     using Valtabex.Message.Enums;
 
     /// <summary>
@@ -70,6 +71,23 @@ namespace Valtabex.Core.Model
                    $"Notification: {Notification}; " +
                    $"Source: {Source}; " +
                    $"Present: {Present}";
+        }
+
+        /// <summary>
+        /// Get the log item as one line of a CSV file: date, time, log id, error code, error description, error source, present.
+        /// </summary>
+        /// <param name="delimiter">The field separator</param>
+        /// <returns>The fields of the log item separated by <paramref name="delimiter"/>.</returns>
+        public string ToString(string delimiter)
+        {
+            return string.Join(delimiter,
+                               LogDateTime.ToLocalTime().ToString("yyyy-MM-dd"),
+                               LogDateTime.ToLocalTime().ToString("HH:mm:ss"),
+                               LogId,
+                               (uint)Notification,
+                               Notification.GetDescription(),
+                               Source.GetDescription(),
+                               Present);
         }
     }
 }

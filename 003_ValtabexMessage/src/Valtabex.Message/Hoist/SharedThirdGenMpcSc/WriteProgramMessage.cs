@@ -25,7 +25,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpcSc
             TelegramType = TelegramType.WriteProgramMessage;
             DataBytes = dataBytes as List<byte>;
 
-            var parser = new DataArrayConsumer(DataBytes);
+            var parser = new DataArrayConsumer(DataBytes, 0);
             LengthInBlocks = parser.GetByte();
             LengthInBytes = LengthInBlocks * SizeOfBlock;
             FirmwareArea = parser.GetByte();

@@ -20,6 +20,7 @@ using Workbench.Controllers.SIC;
 using Workbench.Core.Communication;
 using Workbench.Enums;
 using Workbench.Extensions;
+using Workbench.Model.Device;
 
 namespace Workbench.Model
 {
@@ -303,7 +304,7 @@ namespace Workbench.Model
 
                     switch (_product.LiftGeneration)
                     {
-                        case Valtabex.Core.Enums.LiftGeneration.ThirdGen:
+                        case Valtabex.Core.Enums.LiftGeneration.Gen3:
                             _thirdGenErrors = new Widget
                             {
                                 TitleIcon = _iconPath + "Error.png",
@@ -394,7 +395,7 @@ namespace Workbench.Model
             {
                 var productFeatures = new List<string>();
 
-                if (_product.LiftGeneration == Valtabex.Core.Enums.LiftGeneration.MPC &&
+                if (_product.LiftGeneration == Valtabex.Core.Enums.LiftGeneration.Mpc &&
                     _product.HasProductFeature(Valtabex.Core.Enums.ProductFeatures.Service) &&
                     _product.HasProductFeature(Valtabex.Core.Enums.ProductFeatures.Clm) &&
                     _product.HasProductFeature(Valtabex.Core.Enums.ProductFeatures.WiFi))
@@ -417,11 +418,11 @@ namespace Workbench.Model
                     }
                 }
 
-                if (_product.HasProductFeature(Valtabex.Core.Enums.ProductFeatures.Weight))
+                if (_product.HasProductFeature(Valtabex.Core.Enums.ProductFeatures.Scale))
                 {
                     productFeatures.Add("ScaleDeviceIcon");
                 }
-                if (_product.HasProductFeature(Valtabex.Core.Enums.ProductFeatures.WeightClass3))
+                if (_product.HasProductFeature(Valtabex.Core.Enums.ProductFeatures.ScaleClassIII))
                 {
                     productFeatures.Add("ScaleClass3DeviceIcon");
                 }
@@ -444,11 +445,11 @@ namespace Workbench.Model
             {
                 switch (_product.LiftGeneration)
                 {
-                    case Valtabex.Core.Enums.LiftGeneration.ThirdGen:
+                    case Valtabex.Core.Enums.LiftGeneration.Gen3:
                         UpdateThirdgenOnlyModel();
                         break;
-                    case Valtabex.Core.Enums.LiftGeneration.MPC:
-                    case Valtabex.Core.Enums.LiftGeneration.SC:
+                    case Valtabex.Core.Enums.LiftGeneration.Mpc:
+                    case Valtabex.Core.Enums.LiftGeneration.Sc:
                         UpdateMpcAndScOnlyModel();
                         break;
                 }
@@ -469,16 +470,16 @@ namespace Workbench.Model
                 {
                     switch (serviceCounter.Key)
                     {
-                        case Valtabex.Core.Enums.ServiceCounters.Lift:
+                        case Valtabex.Core.Enums.ServiceCounters.ServicePerformed:
                             _normLifts.Value = serviceCounter.Value;
                             break;
-                        case Valtabex.Core.Enums.ServiceCounters.Strap:
+                        case Valtabex.Core.Enums.ServiceCounters.StrapChanged:
                             _strapCounter.Value = $"{serviceCounter.Value} / {ServiceCounterLimit}";
                             break;
-                        case Valtabex.Core.Enums.ServiceCounters.Belt:
+                        case Valtabex.Core.Enums.ServiceCounters.BeltChanged:
                             _beltCounter.Value = $"{serviceCounter.Value} / {ServiceCounterLimit}";
                             break;
-                        case Valtabex.Core.Enums.ServiceCounters.BatteryWholeLifts:
+                        case Valtabex.Core.Enums.ServiceCounters.BatteryChanged:
                             _batteryCounter.Value = $"{serviceCounter.Value} / {ServiceCounterLimit}";
                             break;
                     }
@@ -488,10 +489,10 @@ namespace Workbench.Model
                 {
                     switch (totalLiftValue.Key)
                     {
-                        case Valtabex.Core.Enums.LiftCounters.Rejected:
+                        case Valtabex.Core.Enums.LiftCounters.LifetimeCounter:
                             _totalLifts.SecondValue = totalLiftValue.Value;
                             break;
-                        case Valtabex.Core.Enums.LiftCounters.Accepted:
+                        case Valtabex.Core.Enums.LiftCounters.ServiceCounter:
                             _totalLifts.Value = totalLiftValue.Value;
                             break;
                     }
@@ -501,7 +502,7 @@ namespace Workbench.Model
                 {
                     switch (normalizedLiftValue.Key)
                     {
-                        case Valtabex.Core.Enums.LiftCounters.Rejected:
+                        case Valtabex.Core.Enums.LiftCounters.LifetimeCounter:
                             _normLifts.SecondValue = normalizedLiftValue.Value;
                             break;
                     }
@@ -511,10 +512,10 @@ namespace Workbench.Model
                 {
                     switch (heavyLiftValue.Key)
                     {
-                        case Valtabex.Core.Enums.LiftCounters.Rejected:
+                        case Valtabex.Core.Enums.LiftCounters.LifetimeCounter:
                             _heavyLifts.SecondValue = heavyLiftValue.Value;
                             break;
-                        case Valtabex.Core.Enums.LiftCounters.Accepted:
+                        case Valtabex.Core.Enums.LiftCounters.ServiceCounter:
                             _heavyLifts.Value = heavyLiftValue.Value;
                             break;
                     }
@@ -524,10 +525,10 @@ namespace Workbench.Model
                 {
                     switch (overloadValue.Key)
                     {
-                        case Valtabex.Core.Enums.LiftCounters.Rejected:
+                        case Valtabex.Core.Enums.LiftCounters.LifetimeCounter:
                             _overloadLifts.SecondValue = overloadValue.Value;
                             break;
-                        case Valtabex.Core.Enums.LiftCounters.Accepted:
+                        case Valtabex.Core.Enums.LiftCounters.ServiceCounter:
                             _overloadLifts.Value = overloadValue.Value;
                             break;
                     }
@@ -542,17 +543,17 @@ namespace Workbench.Model
 
         private uint GetLowBatteryWarningsService()
         {
-            return _statisticsLegacyFeature.GetLowBatteryCounters()[Valtabex.Core.Enums.LiftCounters.Accepted];
+            return _statisticsLegacyFeature.GetLowBatteryCounters()[Valtabex.Core.Enums.LiftCounters.ServiceCounter];
         }
 
         private uint GetCriticalBatteryWarningsService()
         {
-            return _statisticsLegacyFeature.GetCriticalBatteryCounters()[Valtabex.Core.Enums.LiftCounters.Accepted];
+            return _statisticsLegacyFeature.GetCriticalBatteryCounters()[Valtabex.Core.Enums.LiftCounters.ServiceCounter];
         }
 
         private uint GetHoistErrorsService()
         {
-            return _statisticsLegacyFeature.GetHoistErrorsCounters()[Valtabex.Core.Enums.LiftCounters.Accepted];
+            return _statisticsLegacyFeature.GetHoistErrorsCounters()[Valtabex.Core.Enums.LiftCounters.ServiceCounter];
         }
 
         private void UpdateThirdgenOnlyModel()
@@ -653,7 +654,7 @@ namespace Workbench.Model
                 var index = 0;
                 foreach (var note in notifications.Take(5))
                 {
-                    if (note != Valtabex.Message.Enums.MpcScNotificationPublic.NoNotification)
+                    if (note != Valtabex.Message.Enums.MpcScNotificationPublic.NOTIFICATION_PUBLIC_NONE)
                     {
                         var buttonText = index switch
                         {
@@ -744,36 +745,35 @@ namespace Workbench.Model
             if (_product.HasProductFeature(Valtabex.Core.Enums.ProductFeatures.Service))
             {
                 var serviceSettings = new ServiceSettings(
-                    scheduleServiceDate: DateTime.UtcNow.AddMonths(monthsUntilNextService),
-                    lastServiceDate: DateTime.UtcNow,
-                    lastBatteryChangeDate: null);
+                    nextServiceDate: DateTime.UtcNow.AddMonths(monthsUntilNextService),
+                    lastServiceDate: DateTime.UtcNow);
 
                 SetServiceSettings(serviceSettings);
             }
 
             _statisticsFeature.SetTotalLiftCounters(new Dictionary<Valtabex.Core.Enums.LiftCounters, uint>
             {
-                { Valtabex.Core.Enums.LiftCounters.Accepted, 0 }
+                { Valtabex.Core.Enums.LiftCounters.ServiceCounter, 0 }
             });
 
             _statisticsFeature.SetNormalizedLiftCounters(new Dictionary<Valtabex.Core.Enums.LiftCounters, uint>
             {
-                { Valtabex.Core.Enums.LiftCounters.Accepted, 0 }
+                { Valtabex.Core.Enums.LiftCounters.ServiceCounter, 0 }
             });
 
             _statisticsFeature.SetHeavyLiftCounters(new Dictionary<Valtabex.Core.Enums.LiftCounters, uint>
             {
-                { Valtabex.Core.Enums.LiftCounters.Accepted, 0 }
+                { Valtabex.Core.Enums.LiftCounters.ServiceCounter, 0 }
             });
 
             _statisticsFeature.SetOverloadLiftCounters(new Dictionary<Valtabex.Core.Enums.LiftCounters, uint>
             {
-                { Valtabex.Core.Enums.LiftCounters.Accepted, 0 }
+                { Valtabex.Core.Enums.LiftCounters.ServiceCounter, 0 }
             });
 
             _statisticsFeature.SetHoistServiceCounters(new Dictionary<Valtabex.Core.Enums.ServiceCounters, uint>
             {
-                { Valtabex.Core.Enums.ServiceCounters.Lift, 0 }
+                { Valtabex.Core.Enums.ServiceCounters.ServicePerformed, 0 }
             });
         }
 
@@ -781,15 +781,15 @@ namespace Workbench.Model
         {
             _statisticsLegacyFeature?.SetLowBatteryCounters(new Dictionary<Valtabex.Core.Enums.LiftCounters, uint>
             {
-                { Valtabex.Core.Enums.LiftCounters.Accepted, 0 }
+                { Valtabex.Core.Enums.LiftCounters.ServiceCounter, 0 }
             });
             _statisticsLegacyFeature?.SetCriticalBatteryCounters(new Dictionary<Valtabex.Core.Enums.LiftCounters, uint>
             {
-                { Valtabex.Core.Enums.LiftCounters.Accepted, 0 }
+                { Valtabex.Core.Enums.LiftCounters.ServiceCounter, 0 }
             });
             _statisticsLegacyFeature?.SetHoistErrorsCounters(new Dictionary<Valtabex.Core.Enums.LiftCounters, uint>
             {
-                { Valtabex.Core.Enums.LiftCounters.Accepted, 0 }
+                { Valtabex.Core.Enums.LiftCounters.ServiceCounter, 0 }
             });
         }
 
@@ -800,7 +800,7 @@ namespace Workbench.Model
                 { counter, 0 }
             });
 
-            if (counter == Valtabex.Core.Enums.ServiceCounters.BatteryWholeLifts)
+            if (counter == Valtabex.Core.Enums.ServiceCounters.BatteryChanged)
             {
                 _batteryFeature.ResetBatteryStatus();
             }

@@ -2,6 +2,7 @@ using System;
 using Valtabex.Core.Enums;
 using Valtabex.Core.Model;
 using Workbench.Extensions;
+using ProductType = Valtabex.Message.Enums.ProductType;
 
 namespace Workbench.Model.Device
 {
@@ -55,6 +56,22 @@ namespace Workbench.Model.Device
             {
                 return module.GetModuleTitle();
             }
+            if (coreObject is Product coreProduct)
+            {
+                return coreProduct.Type.ToString();
+            }
+            if (coreObject is Module coreModule)
+            {
+                return coreModule.GetModuleType().GetModuleTitle();
+            }
+            if (coreObject is ModuleType moduleType)
+            {
+                return moduleType.GetModuleTitle();
+            }
+            if (coreObject is DeviceType deviceType)
+            {
+                return deviceType.GetDeviceTitle();
+            }
             
             return $"{ProductType.Unknown} product";
         }
@@ -88,17 +105,17 @@ namespace Workbench.Model.Device
         {
             switch (typeOfDevice)
             {
-                case DeviceType.ServiceDevice:
+                case DeviceType.Service:
                     return "ServiceDeviceIcon";
-                case DeviceType.CLM:
+                case DeviceType.Clm:
                     return "CLMDeviceIcon";
                 case DeviceType.Scale:
                     return "ScaleDeviceIcon";
                 case DeviceType.ScaleClass3:
                     return "ScaleClass3DeviceIcon";
-                case DeviceType.WiFiDevice:
+                case DeviceType.Wifi:
                     return "WiFiDeviceIcon";
-                case DeviceType.TrainerDevice:
+                case DeviceType.Trainer:
                     return "TrainerDeviceIcon";
                 default:
                     return null;

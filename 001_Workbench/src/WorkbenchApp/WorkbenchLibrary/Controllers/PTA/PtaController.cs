@@ -23,6 +23,7 @@ using System.Windows.Data;
 using Serilog;
 using Valtabex.Message.CommunicationWrapper;
 using Valtabex.Message.Hoist;
+using Valtabex.Message.Hoist.ThirdGen;
 using Valtabex.Message.Enums;
 
 namespace Workbench.Controllers.PTA
@@ -39,7 +40,7 @@ namespace Workbench.Controllers.PTA
         #endregion
 
         #region Private Fields
-        private readonly List<Enum> _keys = new List<Enum>() { PropertyType.Version, TextLabel.SerialNumber, TextLabel.Manufacturer, TextLabel.EAN, TextLabel.BoardNumber };
+        private readonly List<Enum> _keys = new List<Enum>() { PropertyType.FirmwareVersion, TextLabel.SerialNumber, TextLabel.Manufacturer, TextLabel.EAN, TextLabel.BoardNumber };
         private readonly GHxConnectionManager _connection;
         private ObservableCollection<DataFieldModel> _motorsafetyProperties = new ObservableCollection<DataFieldModel>();
         private readonly object _lock = new object();
@@ -59,7 +60,7 @@ namespace Workbench.Controllers.PTA
 
             PrimaryCommands = new ObservableCollection<ButtonModel>();
             BindingOperations.EnableCollectionSynchronization(MotorsafetyProperties, _lock);
-            MotorsafetyModel = new CoreElementModel(new Module(ModuleType.CLM), DeviceType.Unknown);
+            MotorsafetyModel = new CoreElementModel(ModuleType.LeaderMotorsafety1);
             View = new PTAView(this);
             // Message event handlers
             _connection.HoistMessageReceived += HoistData;
@@ -157,11 +158,11 @@ namespace Workbench.Controllers.PTA
                     {
                         board.Value = getSerialResponse.SerialNo;
                         Log.Logger.Information($"{Header}: Found Motorsafety print with serial number {board.Value}.");
-                        ParseReceivedSerialNumber(board.Value);
+                        ParseReceivedSerialNumber(getSerialResponse.SerialNo);
                     }
                     break;
                 case GetVersionResponse getVersionResponse:
-                    var version = MotorsafetyProperties.FirstOrDefault(i => (PropertyType)i.Key == PropertyType.Version);
+                    var version = MotorsafetyProperties.FirstOrDefault(i => (PropertyType)i.Key == PropertyType.FirmwareVersion);
                     if (version != null)
                     {
                         version.Value = getVersionResponse.Version.ToString();
@@ -231,13 +232,14 @@ namespace Workbench.Controllers.PTA
         private void GetMotorsafetySerialAndVersion()
         {
             WBMainWindowController.Instance.TryConnect().Wait();
+            WBMainWindowController.Instance.Connection.Open();
             if (WBMainWindowController.Instance.Connection.ConnectionModel.CurrentState != ConnectionState.Connected)
                 return;
             Task.Run(() =>
             {
-                var message = GHxMessageFactory.Instance.CreateMessage("MESS_VERSION", DestinationAddress.MotorBoard);
+                var message = GHxMessageFactory.Instance.CreateMessage("MESS_VERSION", DestinationAddress.Master_MS1);
                 _connection.SendMessage(message);
-                message = GHxMessageFactory.Instance.CreateMessage("MESS_GETSERIAL", DestinationAddress.MotorBoard);
+                message = GHxMessageFactory.Instance.CreateMessage("MESS_GETSERIAL", DestinationAddress.Master_MS1);
                 _connection.SendMessage(message);
             });
         }
@@ -269,7 +271,7 @@ namespace Workbench.Controllers.PTA
         {
             ClearModel();
             ShowProgressBar();
-            GetMotorsafetySerialAndVersion();
+            Task.Run(GetMotorsafetySerialAndVersion);
         }
         #endregion
 

@@ -24,5 +24,13 @@ namespace Valtabex.Core.ModuleHandler.Mpc.Trainer
         public ushort Battery1EndVoltageMv { get; }
         public BatteryState Battery2State { get; }
         public ushort Battery2EndVoltageMv { get; }
+
+        /// <summary>One line of the trainer log CSV: date; time; weight [kg]; duration [s]; battery 1 state; end voltage [V]; battery 2 state; end voltage [V].</summary>
+        public string ToString(string delimiter)
+        {
+            var time = LogTimeFinished.ToLocalTime();
+            return string.Join(delimiter, $"{time:yyyy-MM-dd}", $"{time:HH:mm:ss}", WeightG / 1000.0, DurationS,
+                Battery1State, Battery1EndVoltageMv / 1000.0, Battery2State, Battery2EndVoltageMv / 1000.0);
+        }
     }
 }

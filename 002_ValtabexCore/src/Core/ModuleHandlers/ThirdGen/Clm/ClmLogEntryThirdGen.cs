@@ -23,5 +23,11 @@ namespace Valtabex.Core.ModuleHandler.ThirdGen.Clm
         {
             return $"Clm log item {Index}: {DateTimeFinished:yyyy-MM-dd HH:mm:ss}; {Duration.TotalSeconds}s; {WeightHg}hg; {DistanceCm}cm";
         }
+
+        /// <summary>One line of the CLM log CSV: date; time; duration [s]; weight [kg]; height [cm].</summary>
+        public string ToString(string delimiter)
+        {
+            return string.Join(delimiter, $"{DateTimeFinished:yyyy-MM-dd}", $"{DateTimeFinished:HH:mm:ss}", Duration.TotalSeconds, WeightHg / 10.0, DistanceCm);
+        }
     }
 }

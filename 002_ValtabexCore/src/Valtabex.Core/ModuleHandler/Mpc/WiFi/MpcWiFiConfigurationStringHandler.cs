@@ -181,6 +181,7 @@ namespace Valtabex.Core.ModuleHandler.Mpc.WiFi
         case MessageType.MPC_MESSAGE_SET_WIFI_EAP_USERNAME:
         case MessageType.MPC_MESSAGE_SET_WIFI_HOST_NAME:
         case MessageType.MPC_MESSAGE_SET_WIFI_NTP_HOST:
+        case MessageType.MPC_MESSAGE_SET_WIFI_DEVICE_ID:
           return 63;
         case MessageType.MPC_MESSAGE_SET_WIFI_EAP_PASSWORD:
           return 127;

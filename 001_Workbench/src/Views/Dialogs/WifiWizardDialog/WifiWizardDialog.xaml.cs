@@ -1,0 +1,65 @@
+using System;
+using System.Globalization;
+using System.Net;
+using System.Windows;
+using System.Windows.Data;
+using MahApps.Metro.Controls.Dialogs;
+using Workbench.Controllers;
+using Workbench.Controllers.SIC;
+using Workbench.Events;
+using Workbench.Extensions;
+using Workbench.Model;
+
+namespace Workbench.Views.Dialogs.WifiWizardDialog
+{
+    /// <summary>
+    /// The Wi-Fi wizard (network, authentication, IP, DNS). Its DataContext is the WiFiController; Next and OK are enabled
+    /// only while the validation rules find every input valid.
+    /// </summary>
+    public partial class WifiWizardDialog : CustomDialog, IListener<WifiConfigrationValidationEventArgs>
+    {
+        public WifiWizardDialog(WiFiController controller)
+        {
+            DataContext = controller;
+            InitializeComponent();
+            Title = Workbench.Enums.DialogTitle.WiFiConfigTitle.ToLocalString();
+            WBMainWindowController.Instance.EventAggregator.AddListener(this);
+            Unloaded += (sender, e) => WBMainWindowController.Instance.EventAggregator.RemoveListener(this);
+        }
+
+        public void Handle(WifiConfigrationValidationEventArgs message)
+        {
+            var v = WifiConfigurationValidationModel.Validations;
+            var valid = v.SsidIsValid && v.WpaKeyIsValid && v.EapUsernameIsValid && v.EapPasswordIsValid && v.IpAddressIsValid
+                && v.SubnetIsValid && v.GatewayIsValid && v.DnsAddressOneIsValid && v.DnsAddressTwoIsValid;
+            Dispatcher.Invoke(() => NextButton.IsEnabled = ApplyButton.IsEnabled = valid);
+        }
+    }
+
+    /// <summary>Visible when the current step is the one given as parameter.</summary>
+    public class StepVisibilityConverter : IValueConverter
+    {
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture) =>
+            value is int step && step.ToString() == parameter as string ? Visibility.Visible : Visibility.Collapsed;
+
+        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture) => Binding.DoNothing;
+    }
+
+    /// <summary>An IPAddress as text in the wizard's inputs.</summary>
+    public class IPAddressTextConverter : IValueConverter
+    {
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture) => value?.ToString() ?? string.Empty;
+
+        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture) =>
+            IPAddress.TryParse(value as string, out var address) ? address : Binding.DoNothing;
+    }
+
+    public class InverseBooleanConverter : IValueConverter
+    {
+        public static readonly InverseBooleanConverter Instance = new InverseBooleanConverter();
+
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture) => !(value is bool b && b);
+
+        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture) => !(value is bool b && b);
+    }
+}

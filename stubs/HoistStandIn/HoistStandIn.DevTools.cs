@@ -1,0 +1,23 @@
+// Stand-in for the hoist: the answers to the developer tools' requests (the ADC data logger's raw ADC readings).
+using Valtabex.Message.Hoist;
+using Valtabex.Message.Hoist.SharedThirdGenMpc;
+using Valtabex.Message.Enums;
+
+namespace Stubs
+{
+    public sealed partial class HoistStandIn
+    {
+        private static readonly bool devToolsAnswers = Job(AnswerDevTools);
+
+        private static Message AnswerDevTools(HoistStandIn standIn, Message request, SourceAddress from, HoistModule module)
+        {
+            switch (request)
+            {
+                case RawAdcMessage _:
+                    return new RawAdcResponse(Pc, from, standIn.State.Adc1, standIn.State.Adc2);
+                default:
+                    return null;
+            }
+        }
+    }
+}

@@ -1,0 +1,18 @@
+// Stand-in for the hoist (a device that cannot be had here): the answers of job Pta (production): the board serial
+// number the motorsafety scan asks for (MESS_GETSERIAL). Its firmware version (MESS_VERSION) is answered in HoistStandIn.cs.
+using Valtabex.Message.Enums;
+using Valtabex.Message.Hoist;
+using Valtabex.Message.Hoist.ThirdGen;
+
+namespace Stubs
+{
+    public sealed partial class HoistStandIn
+    {
+        private static readonly bool ptaAnswers = Job(AnswerPta);
+
+        private static Message AnswerPta(HoistStandIn standIn, Message request, SourceAddress from, HoistModule module)
+        {
+            return request is GetSerialMessage ? new GetSerialResponse(Pc, from, standIn.State.BoardSerial) : null;
+        }
+    }
+}

@@ -1,0 +1,171 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using Stubs;
+using Valtabex.Core;
+using Valtabex.Core.Enums;
+using Valtabex.Core.Features.Clm;
+using Valtabex.Core.Features.LiftLog;
+using Valtabex.Core.Features.Scale;
+using Valtabex.Core.Features.Settings;
+using Valtabex.Core.Features.Statistics;
+using Valtabex.Core.Features.Trainer;
+using Valtabex.Core.Features.TrainerLog;
+using Valtabex.Core.Model;
+using Valtabex.Message.Exceptions;
+using Xunit;
+
+namespace Valtabex.Tests
+{
+    /// <summary>
+    /// The Info screen (InfoModel / InfoController through CoreManager) over the MPC stand-in: statistics, hoist time, the CLM
+    /// and trainer logs, Reset statistics, and the errors its buttons handle. ProductHandler is static: not side by side.
+    /// </summary>
+    [Collection(nameof(ProductHandler))]
+    public class InfoTests
+    {
+        private static readonly LiftCounters[] Counters = { LiftCounters.LifetimeCounter, LiftCounters.ServiceCounter, LiftCounters.CLMCounter };
+
+        private static void WithMpcHoist(Action<HoistState, Product, HoistStandIn> test)
+        {
+            var state = HoistState.DefaultMpc();
+            using var pair = new PseudoTerminalPair();
+            using var hoist = new HoistStandIn(pair.PortB, state);
+            Assert.Equal(ProductHandler.ConnectResult.Connected, ProductHandler.Connect(pair.PortA));
+            try
+            {
+                var result = ProductHandler.Identify(IdentificationType.Full);
+                Assert.True(result.Outcome == IdentificationOutcome.ProductFound, $"{result.Outcome} {result.EncounteredError}");
+                test(state, result.Product, hoist);
+            }
+            finally
+            {
+                ProductHandler.DisConnect();
+            }
+        }
+
+        private static Dictionary<LiftCounters, uint> ByCounter(uint[] values, double factor = 1) =>
+            Counters.ToDictionary(c => c, c => (uint)Math.Round(values[(int)c] * factor, MidpointRounding.AwayFromZero));
+
+        [Fact]
+        public void The_statistics_and_the_hoist_time_the_Info_screen_reads_are_the_hoists()
+        {
+            WithMpcHoist((state, product, _) =>
+            {
+                Assert.True(product.HasRtc());
+                Assert.Equal(state.HoistTime, product.GetFeature<ISettingsMpc>().GetHoistDateTime());
+
+                var statistics = product.GetFeature<IStatistics>();
+                Assert.Equal(ByCounter(state.TotalLifts), statistics.GetTotalLiftCounters());
+                Assert.Equal(ByCounter(state.NormalizedLifts, 0.001), statistics.GetNormalizedLiftCounters());
+                Assert.Equal(ByCounter(state.HeavyLifts), statistics.GetHeavyLiftCounters());
+                Assert.Equal(ByCounter(state.OverloadLifts), statistics.GetOverloadLiftCounters());
+
+                var clm = product.GetFeature<IClm>();
+                Assert.Equal(DateTimeOffset.FromUnixTimeSeconds(state.FirstLift[2]).UtcDateTime, clm.GetStatisticsResetDate());
+                Assert.Equal(state.LiftsLastWeek.Sum(x => x), clm.GetTotalLiftsLastWeek());
+                Assert.Equal(state.AverageLiftsPerWeek, clm.GetAvgLiftPerWeek());
+                Assert.Equal(state.ScaleTarings[2], product.GetFeature<IScale>().GetNumberOfTare());
+
+                var trainer = product.GetFeature<ITrainer>();
+                Assert.Equal(ByCounter(state.TrainerCounters), trainer.GetTrainerCounters());
+                Assert.Equal(ByCounter(state.NormalizedTrainerLifts, 0.001), trainer.GetNormalizedTrainerLifts());
+                Assert.Equal(ByCounter(state.TrainerTimeS), trainer.GetTrainerTimeCounters());
+            });
+        }
+
+        [Fact]
+        public void The_CLM_log_downloads_as_the_hoist_holds_it_with_progress_and_is_empty_after_Clear()
+        {
+            WithMpcHoist((state, product, _) =>
+            {
+                var expected = state.ClmLog.ToList();
+                var progress = new List<int>();
+                var liftLog = product.GetFeature<ILiftLogMpc>();
+
+                var logs = liftLog.GetAllCLMLogs((currentLog, totalLogs) => progress.Add(totalLogs));
+
+                Assert.Equal(expected.Select(x => (x.LogId, x.WeightG, x.AbsDistanceMm, x.DurationMs, x.Type, (long)x.LogTime)),
+                    logs.Select(x => (x.LogId, x.WeightG, x.DistanceMm, x.DurationMs, x.LogType, new DateTimeOffset(x.LogTimeFinished, TimeSpan.Zero).ToUnixTimeSeconds())));
+                Assert.Equal(Enumerable.Repeat(expected.Count, expected.Count), progress);
+
+                liftLog.ClearAllCLMLogs();
+
+                Assert.Empty(state.ClmLog);
+                Assert.Empty(liftLog.GetAllCLMLogs());
+            });
+        }
+
+        [Fact]
+        public void The_trainer_log_browses_and_downloads_as_the_hoist_holds_it_and_is_empty_after_Clear()
+        {
+            WithMpcHoist((state, product, _) =>
+            {
+                var trainerLog = product.GetFeature<ITrainerLog>();
+                Assert.Equal(state.TrainerLog.First().LogId, trainerLog.GetFirstTrainerLog().LogId);
+                Assert.Equal(state.TrainerLog.Last().LogId, trainerLog.GetLatestTrainerLog().LogId);
+                Assert.Equal(state.TrainerLog[0].WeightG, trainerLog.GetTrainerLog(state.TrainerLog[0].LogId).WeightG);
+
+                var logs = trainerLog.GetAllTrainerLogs(null);
+
+                Assert.Equal(state.TrainerLog.Select(x => (x.LogId, x.WeightG, x.DurationS, x.Battery1State, x.Battery1EndVoltageMv, x.Battery2State, x.Battery2EndVoltageMv)),
+                    logs.Select(x => (x.LogId, x.WeightG, (ushort)x.DurationS, x.Battery1State, x.Battery1EndVoltageMv, x.Battery2State, x.Battery2EndVoltageMv)));
+
+                trainerLog.ClearAllTrainerLogs();
+
+                Assert.Empty(state.TrainerLog);
+                Assert.Empty(trainerLog.GetAllTrainerLogs(null));
+            });
+        }
+
+        [Fact]
+        public void Reset_statistics_zeroes_the_since_last_reset_counters_and_the_week_and_keeps_the_others()
+        {
+            WithMpcHoist((state, product, _) =>
+            {
+                var lifetime = state.TotalLifts[0];
+                var service = state.HeavyLifts[1];
+                var before = DateTime.UtcNow.AddSeconds(-2);
+
+                // InfoModel.ResetClmStatistics and ResetTrainerStatistics, as InfoController's Reset statistics runs them.
+                var clm = product.GetFeature<IClm>();
+                var statistics = product.GetFeature<IStatistics>();
+                var trainer = product.GetFeature<ITrainer>();
+                clm.ClearWeeklyStatistics();
+                clm.SetStatisticsResetDate(DateTime.UtcNow);
+                statistics.SetTotalLiftCounters(new Dictionary<LiftCounters, uint> { { LiftCounters.CLMCounter, 0 } });
+                statistics.SetNormalizedLiftCounters(new Dictionary<LiftCounters, uint> { { LiftCounters.CLMCounter, 0 } });
+                statistics.SetHeavyLiftCounters(new Dictionary<LiftCounters, uint> { { LiftCounters.CLMCounter, 0 } });
+                statistics.SetOverloadLiftCounters(new Dictionary<LiftCounters, uint> { { LiftCounters.CLMCounter, 0 } });
+                product.GetFeature<IScale>().SetNumberOfTare(0);
+                trainer.SetNormalizedTrainerLifts(new Dictionary<LiftCounters, uint> { { LiftCounters.CLMCounter, 0 } });
+                trainer.SetTrainerCounters(new Dictionary<LiftCounters, uint> { { LiftCounters.CLMCounter, 0 } });
+                trainer.SetTrainerTimeCounters(new Dictionary<LiftCounters, uint> { { LiftCounters.CLMCounter, 0 } });
+
+                Assert.All(new[] { state.TotalLifts, state.NormalizedLifts, state.HeavyLifts, state.OverloadLifts, state.ScaleTarings,
+                    state.TrainerCounters, state.NormalizedTrainerLifts, state.TrainerTimeS }, x => Assert.Equal(0u, x[2]));
+                Assert.All(state.LiftsLastWeek, x => Assert.Equal(0, x));
+                Assert.Equal(0, clm.GetTotalLiftsLastWeek());
+                Assert.InRange(clm.GetStatisticsResetDate(), before, DateTime.UtcNow.AddSeconds(2));
+                Assert.Equal(lifetime, statistics.GetTotalLiftCounters()[LiftCounters.LifetimeCounter]);
+                Assert.Equal(service, statistics.GetHeavyLiftCounters()[LiftCounters.ServiceCounter]);
+            });
+        }
+
+        [Fact]
+        public void A_cancelled_download_stops_with_OperationCanceled_and_a_silent_hoist_with_NoResponse()
+        {
+            WithMpcHoist((state, product, hoist) =>
+            {
+                using var cancelled = new CancellationTokenSource();
+                cancelled.Cancel();
+                Assert.Throws<OperationCanceledException>(() => product.GetFeature<ILiftLogMpc>().GetAllCLMLogs(null, cancelled.Token));
+                Assert.Throws<OperationCanceledException>(() => product.GetFeature<ITrainerLog>().GetAllTrainerLogs(null, cancelled.Token));
+
+                state.Modules.Clear(); // the hoist stops answering
+                Assert.Throws<NoResponseException>(() => product.GetFeature<IStatistics>().GetTotalLiftCounters());
+            });
+        }
+    }
+}

@@ -1,0 +1,191 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using Stubs;
+using Valtabex.Core;
+using Valtabex.Core.Enums;
+using Valtabex.Core.EventHandlers;
+using Valtabex.Core.Features.Scale;
+using Valtabex.Core.Model;
+using Valtabex.Core.Modules.ThirdGen;
+using Valtabex.Core.Utils;
+using Valtabex.Message.Enums;
+using Valtabex.SettingsManager.FileModel;
+using Xunit;
+
+namespace Valtabex.Tests
+{
+    /// <summary>
+    /// The hoist updates / configure tab and the scale calibration, through Core as the Workbench calls it
+    /// (HoistUpdatesController, CoreManager.UploadFirmwareBulkAsync, ClassIIIScaleCalibrationController), over the stand-in.
+    /// ProductHandler is static, so these tests do not run side by side.
+    /// </summary>
+    [Collection(nameof(ProductHandler))]
+    public class UpdatesTests
+    {
+        [Fact]
+        public void A_Gen3_parameter_set_written_to_the_hoist_reads_back_equal()
+        {
+            var state = HoistState.DefaultThirdGen();
+            // As a .par file holds them: (board, parameter, value); here turbo boost and two speed parameters.
+            var parameterFile = new SettingsFileModel("400303.par", "0000", 1, "", "", "3", "", "",
+                new List<Tuple<DestinationAddress, int, int>>
+                {
+                    Tuple.Create(DestinationAddress.Master_MS1, (int)HoistState.TurboBoost, 120),
+                    Tuple.Create(DestinationAddress.Master_MS1, 43, 2),
+                    Tuple.Create(DestinationAddress.Master_MS1, 45, 60),
+                },
+                new List<Tuple<DestinationAddress, int, int>>());
+
+            WithHoist(state, product =>
+            {
+                // HoistUpdatesController.WriteGen3Settings
+                foreach (var parameter in parameterFile.SettingsList)
+                {
+                    product.GetAllModules<ThirdGenModule>().First(m => m.Address == parameter.Item1).SetParameter((ushort)parameter.Item2, (ushort)parameter.Item3);
+                }
+
+                var motorsafety = product.GetAllModules<ThirdGenModule>().First(m => m.Address == DestinationAddress.Master_MS1);
+                Assert.Equal(parameterFile.SettingsList.Select(p => (int)p.Item3), parameterFile.SettingsList.Select(p => (int)motorsafety.GetParameter((ushort)p.Item2).Value));
+            });
+        }
+
+        [Fact]
+        public void An_MPC_settings_set_written_to_the_hoist_reads_back_equal()
+        {
+            var state = HoistState.DefaultMpc();
+            var defaultSetting = Setting.GetDefaultSetting();
+            // As mpc.dat holds a product: its product number and the settings that differ from the default setting.
+            var hoist = new Hoist
+            {
+                productNumber = 563120,
+                productType = ProductType.Alpha,
+                settings = new List<AddressSetting>
+                {
+                    new AddressSetting
+                    {
+                        address = (int)DestinationAddress.Mpc_Leader,
+                        setting = new Dictionary<string, object>
+                        {
+                            ["HoistSwlKg"] = 255, ["LiftNormalSpeedMmPerS"] = 45, ["TurboSpeedMmPerS"] = 90,
+                            ["BatteryLevelLow"] = 24500, ["HoistId"] = "WARD-7", ["SerialNumber"] = 55667788L,
+                        },
+                    },
+                },
+            };
+
+            WithHoist(state, product =>
+            {
+                // HoistUpdatesController.WriteMpcSettings, then the read of DownloadSettings
+                product.SetAllSettings(hoist, defaultSetting, false);
+                var read = ProductHandler.Identify(IdentificationType.Full).Product.GetAllSettings(defaultSetting);
+
+                Assert.Equal(hoist.productNumber, read.productNumber);
+                var written = hoist.settings[0].setting;
+                Assert.Equal(written.Select(x => x.Value.ToString()), written.Select(x => read.settings[0].setting[x.Key]?.ToString()));
+            });
+        }
+
+        [Fact]
+        public void A_firmware_file_uploaded_to_a_module_reports_progress_to_the_end_and_the_new_version_reads_back()
+        {
+            var state = HoistState.DefaultThirdGen();
+            var path = Path.Combine(Path.GetTempPath(), $"motorsafety-{Guid.NewGuid():N}.hex");
+            File.WriteAllLines(path, IntelHex(Encoding.ASCII.GetBytes("firmware image  VALTABEXSOFTWAREVERSION:5130 ").Concat(Enumerable.Range(0, 300).Select(i => (byte)i)).ToArray()));
+            try
+            {
+                WithHoist(state, product =>
+                {
+                    // CoreManager.ReadFirmwareImage / ReadFirmwareVersion / UpgradeFirmware
+                    var image = HexFileManager.ReadHexFile(path).OrderBy(x => x.Key).Select(x => x.Value).ToArray();
+                    var bundle = new Dictionary<FirmwarePlatform, FirmwareContainer>
+                    {
+                        { FirmwarePlatform.HoistMotorSafety, new FirmwareContainer(new SuperFirmwareVersion(int.Parse(image.ExtractFirmwareVersion())), image) },
+                    };
+                    var events = new List<FirmwareUpgradeEventArgs>();
+
+                    Assert.True(product.UpgradeFirmware(bundle, (sender, e) => events.Add(e), false, false, product, false, false));
+
+                    Assert.Equal(FirmwareUpgradeStatus.UploadStarted, events.First().Status);
+                    Assert.Contains(events, e => e.Status == FirmwareUpgradeStatus.Uploading && e.ProgressPercent == 100);
+                    Assert.Equal((FirmwareUpgradeStatus.UploadFinished, 100.0), (events.Last().Status, events.Last().ProgressPercent));
+                    var motorsafety = product.GetModule<LeaderMotorsafety1>();
+                    Assert.Equal(5130, motorsafety.GetFirmwareVersion().ThirdGenFirmwareVersion);
+                });
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
+        public void The_scale_calibration_sequence_leaves_the_scale_calibrated_and_locked()
+        {
+            var state = HoistState.DefaultMpc();
+            var counterBefore = state.ScaleChangeCounter;
+
+            WithHoist(state, product =>
+            {
+                // ClassIIIScaleCalibrationController.ExecuteCalibrationDialogSequence (Class III, no spare part)
+                var scale = product.GetFeature<IScale>().ScaleHandlerLeader;
+                Assert.Equal(UnlockScaleResult.UnlockScaleSuccess, scale.UnlockScale(scale.SCALE_PIN_CODE));
+                Assert.Equal(CalibrateZeroResult.CalibrateZeroResultSuccess, scale.CalibrateScaleZero(2500));
+                Assert.Equal(CalibrateGainResult.CalibrateGainResultSuccess, scale.CalibrateScaleGain(150000).Result);
+                Assert.Equal(ScaleChangeResult.ScaleChangeResultSuccess, scale.SetScaleCalibrationGravity(scale.GetLegalData().LocalGravity));
+                Assert.Equal(ScaleChangeResult.ScaleChangeResultSuccess, scale.SetScaleCapacity(200));
+                scale.LockScale();
+
+                Assert.True(state.ScaleCalibrated);
+                Assert.Equal(counterBefore + 1, scale.GetLegalData().ChangeCounter);
+            });
+        }
+
+        [Fact]
+        public void A_wrong_scale_PIN_is_refused_and_the_scale_stays_locked()
+        {
+            var state = HoistState.DefaultMpc();
+
+            WithHoist(state, product =>
+            {
+                var scale = product.GetFeature<IScale>().ScaleHandlerLeader;
+                Assert.Equal(UnlockScaleResult.UnlockScaleResultBadPin, scale.UnlockScale(scale.SCALE_PIN_CODE + 1));
+                Assert.Equal(CalibrateZeroResult.CalibrateZeroResultLocked, scale.CalibrateScaleZero(2500));
+                Assert.False(state.ScaleCalibrated);
+            });
+        }
+
+        private static void WithHoist(HoistState state, Action<Product> action)
+        {
+            using var pair = new PseudoTerminalPair();
+            using var hoist = new HoistStandIn(pair.PortB, state);
+            Assert.Equal(ProductHandler.ConnectResult.Connected, ProductHandler.Connect(pair.PortA));
+            try
+            {
+                var result = ProductHandler.Identify(IdentificationType.Full);
+                Assert.True(result.Outcome == IdentificationOutcome.ProductFound, $"{result.Outcome} {result.EncounteredError}");
+                action(result.Product);
+            }
+            finally
+            {
+                ProductHandler.DisConnect();
+            }
+        }
+
+        /// <summary>Intel HEX text of the bytes from address 0: data records of 16 bytes, then the end-of-file record.</summary>
+        private static IEnumerable<string> IntelHex(byte[] data)
+        {
+            for (var address = 0; address < data.Length; address += 16)
+            {
+                var record = new List<byte> { (byte)Math.Min(16, data.Length - address), (byte)(address >> 8), (byte)address, 0 };
+                record.AddRange(data.Skip(address).Take(16));
+                record.Add((byte)(-record.Sum(b => b) & 0xFF));
+                yield return ":" + string.Concat(record.Select(b => b.ToString("X2")));
+            }
+
+            yield return ":00000001FF";
+        }
+    }
+}
