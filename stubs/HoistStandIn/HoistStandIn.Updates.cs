@@ -19,6 +19,7 @@ namespace Stubs
     public sealed partial class HoistStandIn
     {
         private static readonly bool updatesAnswers = Job(AnswerUpdates);
+        private static readonly bool mpcSettingsAnswers = LastResort(AnswerMpcSettings);
 
         private const string VersionMarker = "VALTABEXSOFTWAREVERSION:";
 
@@ -117,9 +118,14 @@ namespace Stubs
                     return new Mpc.SetHoistProductInfoResponse(Pc, from, s.SerialNumber, s.ProductNumber);
             }
 
-            // MPC settings, counters, reboot and firmware update: only where no other job answers.
-            if (s.Generation != HoistGeneration.Mpc || request.GetType().Namespace != typeof(Mpc.RebootMessage).Namespace
-                || standIn.OtherJobAnswers(request, from, module))
+            return null;
+        }
+
+        // MPC settings, counters, reboot and firmware update: the last resort, where no job answers.
+        private static Message AnswerMpcSettings(HoistStandIn standIn, Message request, SourceAddress from, HoistModule module)
+        {
+            var s = standIn.State;
+            if (s.Generation != HoistGeneration.Mpc || request.GetType().Namespace != typeof(Mpc.RebootMessage).Namespace)
             {
                 return null;
             }
@@ -130,11 +136,6 @@ namespace Stubs
         private static ScaleChangeResult ScaleChange(HoistState s)
         {
             return s.ScaleLocked ? ScaleChangeResult.ScaleChangeResultLocked : ScaleChangeResult.ScaleChangeResultSuccess;
-        }
-
-        private bool OtherJobAnswers(Message request, SourceAddress from, HoistModule module)
-        {
-            return jobAnswers.Where(a => a.Method.Name != nameof(AnswerUpdates)).Any(a => a(this, request, from, module) != null);
         }
 
         private static Message AnswerMpcSetting(HoistState s, Message request, SourceAddress from)

@@ -1,6 +1,7 @@
 // Stand-in for the hoist (a device that cannot be had here): the answers to the Wi-Fi requests (job WiFi): the MPC's
-// configuration strings (in chunks), security mode, band, EAP method, IP settings, client ports and Wi-Fi event log, and
-// the ThirdGen communication module's Wi-Fi string and value messages. Each Set* changes the state, so a later Get* reads it back.
+// configuration strings (in chunks), security mode, band, EAP method, IP settings, client ports, Wi-Fi event log and the
+// status the screen polls (MAC address, Wi-Fi status, IP status, access point); the ThirdGen communication module's answers
+// are in HoistStandIn.WiFiThirdGen.cs. Each Set* changes the state, so a later Get* reads it back.
 using System;
 using System.Linq;
 using System.Text;
@@ -59,6 +60,18 @@ namespace Stubs
                     return new Mpc.RebootResponse(Pc, from);
                 case Mpc.GetLogWifiErrorMessage m:
                     return MpcWiFiLog(s, m, from);
+
+                // The status the screen polls
+                case Mpc.GetWifiMacAddressMessage _:
+                    return new Mpc.GetWifiMacAddressResponse(Pc, from, s.WiFiMacAddress);
+                case Mpc.GetWifiStatusMessage _:
+                    return new Mpc.GetWifiStatusResponse(Pc, from, s.WiFiState, s.WiFiLatestEvent, s.WiFiConnected, s.WiFiConnected,
+                        s.WiFiCloudConnected, s.WiFiCloudConnected, s.WiFiInternetConnected, s.WiFiInternetConnected);
+                case Mpc.GetWifiIpStatusMessage _:
+                    return new Mpc.GetWifiIpStatusResponse(Pc, from, new WifiIpSettings(s.WiFiDhcp, s.WiFiLeasedIp, s.WiFiNetmask, s.WiFiGateway,
+                        s.WiFiPreferredDns, s.WiFiAlternativeDns));
+                case Mpc.GetWifiApInfoMessage _:
+                    return new Mpc.GetWifiApInfoResponse(Pc, from, s.WiFiApMacAddress, s.WiFiRssi, s.WiFiSecurityMode, s.WiFiBand, s.WiFiChannel);
             }
 
             return MpcWiFiString(s, request, from);
@@ -107,11 +120,11 @@ namespace Stubs
 
             var quantity = data[MpcNumberPosition + 1];
             var part = Encoding.UTF8.GetString(data.Skip(MpcNumberPosition + 2).TakeWhile(x => x != 0).ToArray());
-            s.WiFiChunks[key] = (number > 1 && s.WiFiChunks.TryGetValue(key, out var sofar) ? sofar : string.Empty) + part;
+            // Kept by number, so that a chunk handled twice (as another job's answer may try this one first) is kept once.
+            s.WiFiChunks[key + number] = part;
             if (number == quantity)
             {
-                property.SetValue(s, s.WiFiChunks[key]);
-                s.WiFiChunks.Remove(key);
+                property.SetValue(s, string.Concat(Enumerable.Range(1, quantity).Select(n => s.WiFiChunks.TryGetValue(key + n, out var chunk) ? chunk : string.Empty)));
             }
 
             var result = number == quantity ? GmProtocolSetStringChunksResultType.SET_STRING_COMPLETED : GmProtocolSetStringChunksResultType.SET_STRING_CONFIRMED;

@@ -148,6 +148,15 @@ namespace Stubs
         // (Created by the first Job call: the order of static initializers across partial files is not fixed.)
         private static List<Func<HoistStandIn, Message, SourceAddress, HoistModule, Message>> jobAnswers;
 
+        // The answer asked when no job answers (one at most).
+        private static Func<HoistStandIn, Message, SourceAddress, HoistModule, Message> lastResort;
+
+        private static bool LastResort(Func<HoistStandIn, Message, SourceAddress, HoistModule, Message> answer)
+        {
+            lastResort = answer;
+            return true;
+        }
+
         private static bool Job(Func<HoistStandIn, Message, SourceAddress, HoistModule, Message> answer)
         {
             (jobAnswers ??= new List<Func<HoistStandIn, Message, SourceAddress, HoistModule, Message>>()).Add(answer);
@@ -165,7 +174,7 @@ namespace Stubs
                 }
             }
 
-            return null;
+            return lastResort?.Invoke(this, request, from, module);
         }
     }
 }

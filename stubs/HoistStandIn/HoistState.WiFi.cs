@@ -36,6 +36,22 @@ namespace Stubs
         public ushort WiFiHostPort { get; set; } = 443;
         public byte[] WiFiMacAddress { get; set; } = { 0x00, 0x1A, 0x2B, 0x3C, 0x4D, 0x5E };
 
+        // The status the Wi-Fi screen polls: module, connection, and the access point found.
+        public WiFiModuleType WiFiModuleType { get; set; } = WiFiModuleType.RS9116;
+        public string WiFiFirmwareVersion { get; set; } = "1.2.3";
+        public WifiState WiFiState { get; set; } = WifiState.WIFI_CLOUD_CONNECT;
+        public WirelessEvent WiFiLatestEvent { get; set; } = WirelessEvent.WIRELESS_ERROR_NONE;
+        /// <summary>ThirdGen: the Wi-Fi module's last error code.</summary>
+        public ushort WiFiLastErrorCode { get; set; }
+        public bool WiFiConnected { get; set; } = true;
+        public bool WiFiInternetConnected { get; set; } = true;
+        public bool WiFiCloudConnected { get; set; }
+        public sbyte WiFiRssi { get; set; } = -58;
+        public byte WiFiChannel { get; set; } = 6;
+        public byte[] WiFiApMacAddress { get; set; } = { 0x00, 0x11, 0x22, 0x33, 0x44, 0x55 };
+        /// <summary>The address the hoist was given (by DHCP, or its static one).</summary>
+        public byte[] WiFiLeasedIp { get; set; } = { 192, 168, 1, 77 };
+
         /// <summary>The MPC's Wi-Fi event log, oldest first.</summary>
         public List<WiFiLogEntry> WiFiLog { get; } = new List<WiFiLogEntry>
         {
@@ -43,7 +59,7 @@ namespace Stubs
             new WiFiLogEntry(2, new DateTime(2024, 3, 1, 8, 5, 0), WirelessEvent.WIRELESS_ERROR_DHCP_FAILED, 0, -60, 11),
         };
 
-        /// <summary>Chunks of a configuration string being written, by its name.</summary>
+        /// <summary>Chunks of a configuration string being written, by its name and chunk number.</summary>
         internal Dictionary<string, string> WiFiChunks { get; } = new Dictionary<string, string>();
     }
 

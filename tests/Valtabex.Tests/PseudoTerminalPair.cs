@@ -3,6 +3,9 @@ using System.Diagnostics;
 using System.IO;
 using System.Threading;
 
+// The serial-port tests answer within the short timeouts of the hoist protocol (100 ms on some probes): they run one at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Valtabex.Tests
 {
     /// <summary>

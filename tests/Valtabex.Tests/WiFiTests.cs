@@ -6,6 +6,7 @@ using Stubs;
 using Valtabex.Core;
 using Valtabex.Core.Enums;
 using Valtabex.Core.Features.Settings;
+using Valtabex.Core.Features.WiFi;
 using Valtabex.Core.Features.WiFiLog;
 using Valtabex.Core.Model;
 using Valtabex.Message.Enums;
@@ -21,6 +22,8 @@ namespace Valtabex.Tests
         [Theory]
         [InlineData(HoistGeneration.Mpc, false)]
         [InlineData(HoistGeneration.Mpc, true)]
+        [InlineData(HoistGeneration.ThirdGen, false)]
+        [InlineData(HoistGeneration.ThirdGen, true)]
         public void A_configuration_written_as_the_wizard_writes_it_reads_back_equal(HoistGeneration generation, bool eapWithDhcp)
         {
             // As WiFiController.HandleInputConfigApplyCommandAsync builds it: WPA with a static IP and custom DNS, or EAP with DHCP.
@@ -29,7 +32,7 @@ namespace Valtabex.Tests
                 ? new WiFiConfig(string.Empty, "eap-secret", "eap.user", "34567890", "clm.local", "iot.local",
                     new IpSettings(true, zero, zero, zero, zero, zero), "Ward-EAP", "ntp.local",
                     ProtectionMode.WPA2_Enterprise, EapMethod.PEAP, WifiBand.WIFI_BAND_5G, new ClientPorts(50000, 10), 4711)
-                : new WiFiConfig("wpa-passphrase-1", string.Empty, string.Empty, "34567890", "clm.local", "iot.local",
+                : new WiFiConfig("wpa-passphrase-longer-than-one-chunk", string.Empty, string.Empty, "34567890", "clm.local", "iot.local",
                     new IpSettings(false, IPAddress.Parse("192.168.1.50"), IPAddress.Parse("255.255.255.0"), IPAddress.Parse("192.168.1.1"),
                         IPAddress.Parse("192.168.1.2"), IPAddress.Parse("192.168.1.3")), "Ward-WPA", "ntp.local",
                     ProtectionMode.WPA2, EapMethod.NONE, WifiBand.WIFI_BAND_2G4, new ClientPorts(50000, 10), 4711);
@@ -72,6 +75,30 @@ namespace Valtabex.Tests
                     Assert.Equal(config.HostNameClm, read.HostNameClm);
                     Assert.Equal(config.HostPort, read.HostPort);
                 }
+            });
+        }
+
+        [Theory]
+        [InlineData(HoistGeneration.Mpc)]
+        [InlineData(HoistGeneration.ThirdGen)]
+        public void The_status_the_screen_polls_reads_the_hoists(HoistGeneration generation)
+        {
+            Run(generation, (product, state) =>
+            {
+                // As WiFiModel reads them: MAC address and module type, then (polled) IP status and the access point found.
+                var mpc = generation == HoistGeneration.Mpc;
+                var mac = mpc ? product.GetFeature<IWiFiMpc>().GetMacAddress() : product.GetFeature<IWiFiThirdGen>().GetMacAddress();
+                var moduleType = mpc ? product.GetFeature<IWiFiMpc>().GetWiFiModuleType() : product.GetFeature<IWiFiThirdGen>().GetWiFiModuleType();
+                var ipStatus = mpc ? product.GetFeature<IWiFiMpc>().GetIPStatus() : product.GetFeature<IWiFiThirdGen>().GetIPStatus();
+                var network = mpc ? product.GetFeature<IWiFiMpc>().GetFoundNetworkInfo() : product.GetFeature<IWiFiThirdGen>().GetFoundNetworkInfo();
+
+                Assert.Equal(state.WiFiMacAddress, mac.GetAddressBytes());
+                Assert.Equal(state.WiFiModuleType, moduleType);
+                Assert.Equal(new IPAddress(state.WiFiLeasedIp), ipStatus.HoistIpAddress);
+                Assert.Equal((state.WiFiConnected, state.WiFiInternetConnected, state.WiFiCloudConnected),
+                    (ipStatus.ConnectedToWiFi, ipStatus.ConnectedToInternet, ipStatus.ConnectedToCloud));
+                Assert.Equal((state.WiFiRssi, state.WiFiChannel, state.WiFiBand), ((sbyte)network.RssiValue, network.Channel, network.Band));
+                Assert.Equal(state.WiFiApMacAddress, network.ApMacAddress.GetAddressBytes());
             });
         }
 

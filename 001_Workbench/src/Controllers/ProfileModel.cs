@@ -51,6 +51,8 @@ namespace Workbench.Controllers
                         typeof(Developer.CommandController),
                         typeof(DeviceManagerController),
                         typeof(PTA.PtaController),
+                        typeof(PTA.UploadFirmwareController),
+                        typeof(PTA.UpgradeHoistController),
                     };
                     break;
             }

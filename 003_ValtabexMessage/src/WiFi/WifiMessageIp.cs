@@ -69,7 +69,10 @@ namespace Valtabex.Message.WiFi
             DataBytes = dataBytes as List<byte>;
             var dataArrayConsumer = new DataArrayConsumer(DataBytes, TelegramType.Normal);
             ControlByte = dataArrayConsumer.GetByte();
-            Ip = dataArrayConsumer.GetString(MaxLength);
+            if (dataArrayConsumer.HasBytesLeft())
+            {
+                Ip = dataArrayConsumer.GetString(MaxLength);
+            }
         }
 
         /// <summary>

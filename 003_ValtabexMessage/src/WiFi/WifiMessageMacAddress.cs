@@ -32,7 +32,10 @@ namespace Valtabex.Message.WiFi
             DataBytes = dataBytes as List<byte> ?? dataBytes.ToList();
             var dataArrayConsumer = new DataArrayConsumer(DataBytes, TelegramType.Normal);
             ControlByte = dataArrayConsumer.GetByte();
-            MacAddress = new PhysicalAddress(dataArrayConsumer.GetByteArray(MacAddressLength).ToArray());
+            if (dataArrayConsumer.HasBytesLeft())
+            {
+                MacAddress = new PhysicalAddress(dataArrayConsumer.GetByteArray(MacAddressLength).ToArray());
+            }
         }
 
         /// <summary>

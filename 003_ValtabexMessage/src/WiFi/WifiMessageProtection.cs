@@ -61,7 +61,10 @@ namespace Valtabex.Message.WiFi
             DataBytes = dataBytes as List<byte>;
             var dataArrayConsumer = new DataArrayConsumer(DataBytes, TelegramType.Normal);
             ControlByte = dataArrayConsumer.GetByte();
-            Protection = (ProtectionMode)dataArrayConsumer.GetByte();
+            if (dataArrayConsumer.HasBytesLeft())
+            {
+                Protection = (ProtectionMode)dataArrayConsumer.GetByte();
+            }
         }
 
         /// <summary>

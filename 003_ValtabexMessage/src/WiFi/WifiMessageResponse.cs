@@ -35,7 +35,10 @@ namespace Valtabex.Message.WiFi
             TelegramType = TelegramType.Response;
             DataBytes = dataBytes as List<byte>;
             var dataArrayConsumer = new DataArrayConsumer(DataBytes, TelegramType.Normal);
-            Response = (MessageType)dataArrayConsumer.GetByte();
+            if (dataArrayConsumer.HasBytesLeft())
+            {
+                Response = (MessageType)dataArrayConsumer.GetByte();
+            }
         }
 
         /// <summary>

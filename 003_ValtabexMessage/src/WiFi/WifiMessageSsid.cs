@@ -69,7 +69,7 @@ namespace Valtabex.Message.WiFi
             DataBytes = dataBytes as List<byte>;
             var dataArrayConsumer = new DataArrayConsumer(DataBytes, TelegramType.Normal);
             ControlByte = dataArrayConsumer.GetByte();
-            Ssid = dataArrayConsumer.GetString(MaxLength);
+            Ssid = dataArrayConsumer.GetString(Math.Min(MaxLength, DataBytes.Count - 3)); // the chunk the data holds (length, type and control byte stand before it), at most MaxLength
         }
 
         /// <summary>

@@ -68,7 +68,10 @@ namespace Valtabex.Message.WiFi
             DataBytes = dataBytes as List<byte>;
             var dataArrayConsumer = new DataArrayConsumer(DataBytes, TelegramType.Normal);
             ControlByte = dataArrayConsumer.GetByte();
-            Subnet = dataArrayConsumer.GetString(MaxLength);
+            if (dataArrayConsumer.HasBytesLeft())
+            {
+                Subnet = dataArrayConsumer.GetString(MaxLength);
+            }
         }
 
         /// <summary>

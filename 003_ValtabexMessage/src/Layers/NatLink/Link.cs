@@ -75,13 +75,14 @@ public class Link : ILink
 
     private void HandleAssembledMessage(object source, Hoist.Message message)
     {
+        // The listeners hear the message before the sender waiting for it goes on (else a listener the sender adds next hears it too).
+        MessageReceivedEvent?.Invoke(this, message);
+
         if (sentMessage != null && sentMessage.Response == message.GetType() && (byte)sentMessage.DestinationAddress == (byte)message.SourceAddress)
         {
             receivedMessage = message;
             waitForResponseHandle.Set();
         }
-
-        MessageReceivedEvent?.Invoke(this, message);
     }
 
     public void AcquireExclusiveAcess()

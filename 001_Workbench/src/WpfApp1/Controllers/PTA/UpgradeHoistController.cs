@@ -96,7 +96,7 @@ namespace Workbench.Controllers.PTA
                 {
                     var settingsFileManager = new SettingsFileManager();
 
-                    var matchingSettingsFile = settingsFileManager.Files.FirstOrDefault(x => x.Varenummer == UpgradeFile.UpgradeSerialNumber.Substring(2, 6));
+                    var matchingSettingsFile = settingsFileManager.GetSettingsFile(UpgradeFile.UpgradeSerialNumber.Substring(2, 6));
 
                     if (matchingSettingsFile != null)
                     {
@@ -166,25 +166,25 @@ namespace Workbench.Controllers.PTA
             UpgradeFile.Counters = new List<Tuple<DestinationAddress, int, int>>();
             UpgradeFile.Constraints = new List<Tuple<DestinationAddress, int, int>>();
 
-            AddExistingParameter(DestinationAddress.ContactBox, 52); //Direction minimum value
-            AddExistingParameter(DestinationAddress.ContactBox, 53); //Direction maximum value
-            AddExistingParameter(DestinationAddress.ContactBox, 54); //Speed low megnitude
-            AddExistingParameter(DestinationAddress.ContactBox, 55); //Speed high magnitude
-            AddExistingParameter(DestinationAddress.ContactBox, 71); //Power-on £5 charge
+            AddExistingParameter(DestinationAddress.Master_MS1, 52); //Direction minimum value
+            AddExistingParameter(DestinationAddress.Master_MS1, 53); //Direction maximum value
+            AddExistingParameter(DestinationAddress.Master_MS1, 54); //Speed low megnitude
+            AddExistingParameter(DestinationAddress.Master_MS1, 55); //Speed high magnitude
+            AddExistingParameter(DestinationAddress.Master_MS1, 71); //Power-on £5 charge
 
-            AddExistingParameter(DestinationAddress.LinK, 0); //Set expire day
+            AddExistingParameter(DestinationAddress.Master_Comm_Module, 0); //Set expire day
 
             if (IsGh1fHoist(UpgradeFile.UpgradeSerialNumber.Substring(2, 6))) //If this is a GH1F hoist
             {
-                AddNewParameter(DestinationAddress.HoistControl, 2, 100); //£2-5 delta
-                AddNewParameter(DestinationAddress.HoistControl, 17, 25); //No-load disturbance mV
-                AddNewParameter(DestinationAddress.HoistControl, 61, 0); //PTA option DIP SW3=OFF
-                AddNewParameter(DestinationAddress.HoistControl, 70, 1); //Linear speed conversion
+                AddNewParameter(DestinationAddress.Master_AUX, 2, 100); //£2-5 delta
+                AddNewParameter(DestinationAddress.Master_AUX, 17, 25); //No-load disturbance mV
+                AddNewParameter(DestinationAddress.Master_AUX, 61, 0); //PTA option DIP SW3=OFF
+                AddNewParameter(DestinationAddress.Master_AUX, 70, 1); //Linear speed conversion
 
-                AddNewParameter(DestinationAddress.ContactBox, 68, 65); //Arm during movement deactivation time
+                AddNewParameter(DestinationAddress.Master_MS1, 68, 65); //Arm during movement deactivation time
                                                                         /// If an existing parameter in the settings file is added in both the parameters and constraints lists, the upgrade fails
-                UpgradeFile.Constraints.Add(new Tuple<DestinationAddress, int, int>(DestinationAddress.ContactBox, 1, 5212)); //Set maximum down speed
-                UpgradeFile.Constraints.Add(new Tuple<DestinationAddress, int, int>(DestinationAddress.HoistControl, 1, 1140)); //Limit inhibit
+                UpgradeFile.Constraints.Add(new Tuple<DestinationAddress, int, int>(DestinationAddress.Master_MS1, 1, 5212)); //Set maximum down speed
+                UpgradeFile.Constraints.Add(new Tuple<DestinationAddress, int, int>(DestinationAddress.Master_AUX, 1, 1140)); //Limit inhibit
 
             }
 

@@ -85,6 +85,11 @@ namespace Workbench.Views.PTA
             _controller.wizardGuide.Steps[stepIndex].Status.Content = passedStepSymbol;
         }
 
+        private void StartButton_Click(object sender, System.Windows.RoutedEventArgs e)
+        {
+            _controller.StartCommand.Execute(null);
+        }
+
         private void CurrentStep_ValueChanged(object sender, PropertyChangedEventArgs e)
         {
             int firstAddedStepIndex = _controller.wizardGuide.GetIndexOfFirstAddedStep();

@@ -23,7 +23,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
             builder.AddByte(0x80);
 
             RssiValue = rssiValue;
-            builder.AddByte((byte)RssiValue);
+            builder.AddByte((byte)-RssiValue);
 
             SecurityMode = securityMode;
             builder.AddByte((byte)SecurityMode);

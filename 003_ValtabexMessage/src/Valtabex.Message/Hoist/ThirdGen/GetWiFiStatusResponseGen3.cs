@@ -40,7 +40,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
             builder.AddByte((byte)WiFiModuleType);
 
             WiFiFwVersion = wiFiFwVersion;
-            builder.AddString(WiFiFwVersion);
+            builder.AddString(WiFiFwVersion, FW_VERSION_MAX_LENGTH);
 
             DataBytes = builder.DataBytes;
             TelegramType = TelegramType.Response;

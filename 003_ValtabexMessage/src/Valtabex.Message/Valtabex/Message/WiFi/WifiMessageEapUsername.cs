@@ -76,7 +76,7 @@ namespace Valtabex.Message.WiFi
             var data = new DataArrayConsumer(DataBytes, TelegramType);
 
             ControlByte = data.GetByte();
-            Username = data.GetString(MaxLength);
+            Username = data.GetString(Math.Min(MaxLength, DataBytes.Count - 3)); // the chunk the data holds (length, type and control byte stand before it), at most MaxLength
         }
 
         /// <summary>

@@ -75,7 +75,10 @@ namespace Valtabex.Message.WiFi
             var data = new DataArrayConsumer(DataBytes, TelegramType);
 
             ControlByte = data.GetByte();
-            Gateway = data.GetString(MaxLength);
+            if (data.HasBytesLeft())
+            {
+                Gateway = data.GetString(MaxLength);
+            }
         }
 
         /// <summary>

@@ -21,7 +21,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
         public GetIpStatusMessage(DestinationAddress destinationAddress) 
         : base(destinationAddress)
         {
-            var data = new DataArrayCreator(MessageType.MESS_WIFI_RESPONSE);            
+            var data = new DataArrayCreator(MessageType.MESS_WIFI_IP_STATUS);            
             data.AddByte(0x80);
             DataBytes = data.DataBytes;
             TelegramType = TelegramType.Normal;

@@ -13,7 +13,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
         IPAddress hoistIpAddress, IPAddress hostIpAddress, IPAddress subnet, IPAddress gatewayAddress, 
         IPAddress dnsAddress, bool connectedToWiFi, bool connectedToInternet, bool connectedToCloud) : 
         base(destinationAddress, sourceAddress) {
-            var data = new DataArrayCreator(MessageType.MESS_WIFI_RESPONSE);
+            var data = new DataArrayCreator(MessageType.MESS_WIFI_IP_STATUS);
             data.AddByte(0x80);
             HoistIpAddress = hoistIpAddress;
             data.AddByteArray(HoistIpAddress.GetAddressBytes());

@@ -47,7 +47,10 @@ namespace Valtabex.Message.WiFi
             var data = new DataArrayConsumer(DataBytes, TelegramType);
 
             ControlByte = data.GetByte();
-            Band = (WifiBand)data.GetByte();
+            if (data.HasBytesLeft())
+            {
+                Band = (WifiBand)data.GetByte();
+            }
         }
 
         /// <summary>

@@ -69,7 +69,10 @@ namespace Valtabex.Message.WiFi
             var data = new DataArrayConsumer(DataBytes, TelegramType);
 
             ControlByte = (ControlByte)data.GetByte();
-            Dns = data.GetString(MaxLength);
+            if (data.HasBytesLeft())
+            {
+                Dns = data.GetString(MaxLength);
+            }
         }
 
         /// <summary>

@@ -66,7 +66,10 @@ namespace Valtabex.Message.WiFi
             var data = new DataArrayConsumer(DataBytes, TelegramType);
 
             ControlByte = data.GetByte();
-            EapMethod = (EapMethod)data.GetByte();
+            if (data.HasBytesLeft())
+            {
+                EapMethod = (EapMethod)data.GetByte();
+            }
         }
 
         /// <summary>
