@@ -158,6 +158,7 @@ namespace Stubs
             state.EeParameters[LiftType4] = 11100;
             state.EeParameters[LiftType5] = 1;
             state.EeParameters[TurboBoost] = 100;
+            state.EeParameters[0x0038] = 8800; // days since the statistics were reset (counted from 2000-01-01)
             return state;
         }
     }

@@ -19,17 +19,27 @@ using Xunit;
 namespace Valtabex.Tests
 {
     /// <summary>
-    /// The Info screen (InfoModel / InfoController through CoreManager) over the MPC stand-in: statistics, hoist time, the CLM
-    /// and trainer logs, Reset statistics, and the errors its buttons handle. ProductHandler is static: not side by side.
+    /// The Info screen (InfoModel / InfoController through CoreManager) over the MPC stand-in (and the ThirdGen one where the
+    /// same checks apply): statistics, hoist time, the CLM and trainer logs, Reset statistics, and the errors its buttons
+    /// handle. ProductHandler is static: not side by side.
     /// </summary>
     [Collection(nameof(ProductHandler))]
     public class InfoTests
     {
         private static readonly LiftCounters[] Counters = { LiftCounters.LifetimeCounter, LiftCounters.ServiceCounter, LiftCounters.CLMCounter };
 
-        private static void WithMpcHoist(Action<HoistState, Product, HoistStandIn> test)
+        // The day count since 2000-01-01 the ThirdGen motorsafety holds as the statistics reset date (Dayssincereset).
+        private const ushort DaysSinceReset = 0x0038;
+
+        private static void WithMpcHoist(Action<HoistState, Product, HoistStandIn> test) => WithHoist(HoistGeneration.Mpc, test);
+
+        private static void WithHoist(HoistGeneration generation, Action<HoistState, Product, HoistStandIn> test)
         {
-            var state = HoistState.DefaultMpc();
+            var state = HoistState.Default(generation);
+            if (generation == HoistGeneration.ThirdGen)
+            {
+                state.EeParameters[DaysSinceReset] = 8800; // the default ThirdGen state does not hold it (see README)
+            }
             using var pair = new PseudoTerminalPair();
             using var hoist = new HoistStandIn(pair.PortB, state);
             Assert.Equal(ProductHandler.ConnectResult.Connected, ProductHandler.Connect(pair.PortA));
@@ -48,40 +58,69 @@ namespace Valtabex.Tests
         private static Dictionary<LiftCounters, uint> ByCounter(uint[] values, double factor = 1) =>
             Counters.ToDictionary(c => c, c => (uint)Math.Round(values[(int)c] * factor, MidpointRounding.AwayFromZero));
 
-        [Fact]
-        public void The_statistics_and_the_hoist_time_the_Info_screen_reads_are_the_hoists()
+        // A ThirdGen hoist's counters: the motorsafety's EEPROM counters of these numbers, lifetime first.
+        private static Dictionary<LiftCounters, uint> ByCounter(HoistState state, double factor, params ushort[] numbers) =>
+            ByCounter(numbers.Select(n => state.EeCounters[n]).Concat(new uint[3]).Take(3).ToArray(), factor)
+                .Where(x => (int)x.Key < numbers.Length).ToDictionary(x => x.Key, x => x.Value);
+
+        [Theory]
+        [InlineData(HoistGeneration.Mpc)]
+        [InlineData(HoistGeneration.ThirdGen)]
+        public void The_statistics_and_the_hoist_time_the_Info_screen_reads_are_the_hoists(HoistGeneration generation)
         {
-            WithMpcHoist((state, product, _) =>
+            WithHoist(generation, (state, product, _) =>
             {
+                var thirdGen = generation == HoistGeneration.ThirdGen;
                 Assert.True(product.HasRtc());
-                Assert.Equal(state.HoistTime, product.GetFeature<ISettingsMpc>().GetHoistDateTime());
+                Assert.Equal(state.HoistTime, thirdGen ? product.GetFeature<ISettingsThirdGen>().GetHoistDateTime() : product.GetFeature<ISettingsMpc>().GetHoistDateTime());
 
                 var statistics = product.GetFeature<IStatistics>();
-                Assert.Equal(ByCounter(state.TotalLifts), statistics.GetTotalLiftCounters());
-                Assert.Equal(ByCounter(state.NormalizedLifts, 0.001), statistics.GetNormalizedLiftCounters());
-                Assert.Equal(ByCounter(state.HeavyLifts), statistics.GetHeavyLiftCounters());
-                Assert.Equal(ByCounter(state.OverloadLifts), statistics.GetOverloadLiftCounters());
+                Assert.Equal(thirdGen ? ByCounter(state, 1, 1, 13, 23) : ByCounter(state.TotalLifts), statistics.GetTotalLiftCounters());
+                Assert.Equal(thirdGen ? ByCounter(state, 0.001, 7, 8, 24) : ByCounter(state.NormalizedLifts, 0.001), statistics.GetNormalizedLiftCounters());
+                Assert.Equal(thirdGen ? ByCounter(state, 1, 3, 15, 25) : ByCounter(state.HeavyLifts), statistics.GetHeavyLiftCounters());
+                Assert.Equal(thirdGen ? ByCounter(state, 1, 11, 16, 26) : ByCounter(state.OverloadLifts), statistics.GetOverloadLiftCounters());
 
                 var clm = product.GetFeature<IClm>();
-                Assert.Equal(DateTimeOffset.FromUnixTimeSeconds(state.FirstLift[2]).UtcDateTime, clm.GetStatisticsResetDate());
+                Assert.Equal(thirdGen ? new DateTime(2000, 1, 1).AddDays(state.EeParameters[DaysSinceReset]) : DateTimeOffset.FromUnixTimeSeconds(state.FirstLift[2]).UtcDateTime,
+                    clm.GetStatisticsResetDate());
                 Assert.Equal(state.LiftsLastWeek.Sum(x => x), clm.GetTotalLiftsLastWeek());
                 Assert.Equal(state.AverageLiftsPerWeek, clm.GetAvgLiftPerWeek());
-                Assert.Equal(state.ScaleTarings[2], product.GetFeature<IScale>().GetNumberOfTare());
+                Assert.Equal(thirdGen ? state.EeCounters[21] : state.ScaleTarings[2], product.GetFeature<IScale>().GetNumberOfTare());
 
                 var trainer = product.GetFeature<ITrainer>();
-                Assert.Equal(ByCounter(state.TrainerCounters), trainer.GetTrainerCounters());
-                Assert.Equal(ByCounter(state.NormalizedTrainerLifts, 0.001), trainer.GetNormalizedTrainerLifts());
-                Assert.Equal(ByCounter(state.TrainerTimeS), trainer.GetTrainerTimeCounters());
+                Assert.Equal(thirdGen ? ByCounter(state, 1, 33) : ByCounter(state.TrainerCounters), trainer.GetTrainerCounters());
+                Assert.Equal(thirdGen ? ByCounter(state, 0.001, 35) : ByCounter(state.NormalizedTrainerLifts, 0.001), trainer.GetNormalizedTrainerLifts());
+                Assert.Equal(thirdGen ? ByCounter(state, 1, 34) : ByCounter(state.TrainerTimeS), trainer.GetTrainerTimeCounters());
             });
         }
 
-        [Fact]
-        public void The_CLM_log_downloads_as_the_hoist_holds_it_with_progress_and_is_empty_after_Clear()
+        [Theory]
+        [InlineData(HoistGeneration.Mpc)]
+        [InlineData(HoistGeneration.ThirdGen)]
+        public void The_CLM_log_downloads_as_the_hoist_holds_it_with_progress_and_is_empty_after_Clear(HoistGeneration generation)
         {
-            WithMpcHoist((state, product, _) =>
+            WithHoist(generation, (state, product, _) =>
             {
-                var expected = state.ClmLog.ToList();
                 var progress = new List<int>();
+                if (generation == HoistGeneration.ThirdGen)
+                {
+                    var expectedThirdGen = state.ClmLogThirdGen.ToList();
+                    var liftLogThirdGen = product.GetFeature<ILiftLogThirdGen>();
+
+                    var logsThirdGen = liftLogThirdGen.GetAllCLMLogs((currentLog, totalLogs) => progress.Add(totalLogs));
+
+                    Assert.Equal(expectedThirdGen.Select(x => ((int)x.Index - 1, x.Finished, (double)x.DurationS, (int)x.WeightHg, (double)x.HeightCm)),
+                        logsThirdGen.Select(x => (x.Index, x.DateTimeFinished, x.Duration.TotalSeconds, x.WeightHg, x.DistanceCm)));
+                    Assert.Equal(new[] { expectedThirdGen.Count }, progress); // once per block after the first
+
+                    liftLogThirdGen.ClearAllCLMLogs();
+
+                    Assert.Empty(state.ClmLogThirdGen);
+                    Assert.Empty(liftLogThirdGen.GetAllCLMLogs());
+                    return;
+                }
+
+                var expected = state.ClmLog.ToList();
                 var liftLog = product.GetFeature<ILiftLogMpc>();
 
                 var logs = liftLog.GetAllCLMLogs((currentLog, totalLogs) => progress.Add(totalLogs));
@@ -119,13 +158,16 @@ namespace Valtabex.Tests
             });
         }
 
-        [Fact]
-        public void Reset_statistics_zeroes_the_since_last_reset_counters_and_the_week_and_keeps_the_others()
+        [Theory]
+        [InlineData(HoistGeneration.Mpc)]
+        [InlineData(HoistGeneration.ThirdGen)]
+        public void Reset_statistics_zeroes_the_since_last_reset_counters_and_the_week_and_keeps_the_others(HoistGeneration generation)
         {
-            WithMpcHoist((state, product, _) =>
+            WithHoist(generation, (state, product, _) =>
             {
-                var lifetime = state.TotalLifts[0];
-                var service = state.HeavyLifts[1];
+                var thirdGen = generation == HoistGeneration.ThirdGen;
+                var lifetime = thirdGen ? state.EeCounters[1] : state.TotalLifts[0];
+                var service = thirdGen ? state.EeCounters[15] : state.HeavyLifts[1];
                 var before = DateTime.UtcNow.AddSeconds(-2);
 
                 // InfoModel.ResetClmStatistics and ResetTrainerStatistics, as InfoController's Reset statistics runs them.
@@ -143,11 +185,20 @@ namespace Valtabex.Tests
                 trainer.SetTrainerCounters(new Dictionary<LiftCounters, uint> { { LiftCounters.CLMCounter, 0 } });
                 trainer.SetTrainerTimeCounters(new Dictionary<LiftCounters, uint> { { LiftCounters.CLMCounter, 0 } });
 
-                Assert.All(new[] { state.TotalLifts, state.NormalizedLifts, state.HeavyLifts, state.OverloadLifts, state.ScaleTarings,
-                    state.TrainerCounters, state.NormalizedTrainerLifts, state.TrainerTimeS }, x => Assert.Equal(0u, x[2]));
+                if (thirdGen)
+                {
+                    // The CLM total, normalized, heavy and overload lifts and the weighings; the reset date in days.
+                    Assert.All(new ushort[] { 23, 24, 25, 26, 21 }, x => Assert.Equal(0u, state.EeCounters[x]));
+                    Assert.Equal(DateTime.UtcNow.Date, clm.GetStatisticsResetDate());
+                }
+                else
+                {
+                    Assert.All(new[] { state.TotalLifts, state.NormalizedLifts, state.HeavyLifts, state.OverloadLifts, state.ScaleTarings,
+                        state.TrainerCounters, state.NormalizedTrainerLifts, state.TrainerTimeS }, x => Assert.Equal(0u, x[2]));
+                    Assert.InRange(clm.GetStatisticsResetDate(), before, DateTime.UtcNow.AddSeconds(2));
+                }
                 Assert.All(state.LiftsLastWeek, x => Assert.Equal(0, x));
                 Assert.Equal(0, clm.GetTotalLiftsLastWeek());
-                Assert.InRange(clm.GetStatisticsResetDate(), before, DateTime.UtcNow.AddSeconds(2));
                 Assert.Equal(lifetime, statistics.GetTotalLiftCounters()[LiftCounters.LifetimeCounter]);
                 Assert.Equal(service, statistics.GetHeavyLiftCounters()[LiftCounters.ServiceCounter]);
             });

@@ -19,17 +19,23 @@ using Xunit;
 namespace Valtabex.Tests
 {
     /// <summary>
-    /// The Service screen (ServiceModel / ServiceController through CoreManager) over the MPC stand-in: service dates, the
-    /// maintenance counters, the current errors and the error log, the hoist ID, and a hoist that does not keep what is
-    /// written. ProductHandler is static: not side by side.
+    /// The Service screen (ServiceModel / ServiceController through CoreManager) over the MPC stand-in (and the ThirdGen one
+    /// for the service dates, the maintenance counters and the hoist ID): service dates, the maintenance counters, the
+    /// current errors and the error log, the hoist ID, and a hoist that does not keep what is written. ProductHandler is static: not side by side.
     /// </summary>
     [Collection(nameof(ProductHandler))]
     public class ServiceTests
     {
-        private static void WithMpcHoist(Action<HoistState, Product> test)
+        private static void WithMpcHoist(Action<HoistState, Product> test) => WithHoist(HoistGeneration.Mpc, test);
+
+        private static void WithHoist(HoistGeneration generation, Action<HoistState, Product> test)
         {
-            var state = HoistState.DefaultMpc();
+            var state = HoistState.Default(generation);
             state.ServiceEnabled = true;
+            if (generation == HoistGeneration.ThirdGen)
+            {
+                state.EeParameters[HoistState.LiftType4] += 10; // the service digit (LiftType4 in Core)
+            }
             using var pair = new PseudoTerminalPair();
             using var hoist = new HoistStandIn(pair.PortB, state);
             Assert.Equal(ProductHandler.ConnectResult.Connected, ProductHandler.Connect(pair.PortA));
@@ -45,17 +51,30 @@ namespace Valtabex.Tests
             }
         }
 
-        [Fact]
-        public void Service_complete_writes_service_dates_that_read_back_equal()
+        [Theory]
+        [InlineData(HoistGeneration.Mpc)]
+        [InlineData(HoistGeneration.ThirdGen)]
+        public void Service_complete_writes_service_dates_that_read_back_equal(HoistGeneration generation)
         {
-            WithMpcHoist((state, product) =>
+            WithHoist(generation, (state, product) =>
             {
                 Assert.True(product.HasProductFeature(ProductFeatures.Service));
-                var settings = product.GetFeature<ISettingsMpc>();
                 var now = new DateTime(2026, 5, 4, 10, 20, 30, DateTimeKind.Utc);
+                var written = new ServiceSettings(nextServiceDate: now.AddMonths(6), lastServiceDate: now); // as ServiceModel.ResetService(6) writes them
 
-                // As ServiceModel.ResetService(6) writes them.
-                settings.SetServiceSettings(new ServiceSettings(nextServiceDate: now.AddMonths(6), lastServiceDate: now));
+                if (generation == HoistGeneration.ThirdGen)
+                {
+                    // The communication module takes the next date (a day); the last one is the hoist's day of the write.
+                    var thirdGen = product.GetFeature<ISettingsThirdGen>();
+                    thirdGen.SetServiceSettings(written);
+                    var readThirdGen = thirdGen.GetServiceSettings();
+                    Assert.Equal(now.AddMonths(6).Date, readThirdGen.NextServiceDate);
+                    Assert.Equal(state.HoistTime.Date, readThirdGen.LastServiceDate);
+                    return;
+                }
+
+                var settings = product.GetFeature<ISettingsMpc>();
+                settings.SetServiceSettings(written);
 
                 var read = settings.GetServiceSettings();
                 Assert.Equal(now, read.LastServiceDate);
@@ -64,15 +83,24 @@ namespace Valtabex.Tests
             });
         }
 
+        // The ThirdGen motorsafety's EEPROM counter of each maintenance counter (MotorsafetyCounter in Core), in ServiceCounters order.
+        private static readonly ushort[] ThirdGenServiceCounters = { 8, 9, 10, 22 };
+
         [Theory]
-        [InlineData(ServiceCounters.StrapChanged)]
-        [InlineData(ServiceCounters.BeltChanged)]
-        [InlineData(ServiceCounters.BatteryChanged)]
-        public void A_maintenance_counter_reset_zeroes_that_counter_on_the_hoist_and_keeps_the_others(ServiceCounters counter)
+        [InlineData(HoistGeneration.Mpc, ServiceCounters.StrapChanged)]
+        [InlineData(HoistGeneration.Mpc, ServiceCounters.BeltChanged)]
+        [InlineData(HoistGeneration.Mpc, ServiceCounters.BatteryChanged)]
+        [InlineData(HoistGeneration.ThirdGen, ServiceCounters.StrapChanged)]
+        [InlineData(HoistGeneration.ThirdGen, ServiceCounters.BeltChanged)]
+        [InlineData(HoistGeneration.ThirdGen, ServiceCounters.BatteryChanged)]
+        public void A_maintenance_counter_reset_zeroes_that_counter_on_the_hoist_and_keeps_the_others(HoistGeneration generation, ServiceCounters counter)
         {
-            WithMpcHoist((state, product) =>
+            WithHoist(generation, (state, product) =>
             {
-                var before = state.ServiceCounters.ToArray();
+                Func<uint[]> onHoist = generation == HoistGeneration.ThirdGen
+                    ? () => ThirdGenServiceCounters.Select(n => state.EeCounters[n]).ToArray()
+                    : () => state.ServiceCounters;
+                var before = onHoist().ToArray();
 
                 // As ServiceModel.ResetMaintenanceCounter does it.
                 product.GetFeature<IStatistics>().SetHoistServiceCounters(new Dictionary<ServiceCounters, uint> { { counter, 0 } });
@@ -83,7 +111,7 @@ namespace Valtabex.Tests
 
                 var expected = before.ToArray();
                 expected[(int)counter] = 0;
-                Assert.Equal(expected, state.ServiceCounters);
+                Assert.Equal(expected, onHoist());
                 Assert.Equal(counter == ServiceCounters.BatteryChanged ? 1 : 0, state.BatteryStateResets);
                 Assert.Equal(0u, product.GetFeature<IStatistics>().GetHoistServiceCounters()[counter]);
             });
@@ -114,11 +142,20 @@ namespace Valtabex.Tests
             });
         }
 
-        [Fact]
-        public void The_hoist_ID_written_reads_back()
+        [Theory]
+        [InlineData(HoistGeneration.Mpc)]
+        [InlineData(HoistGeneration.ThirdGen)]
+        public void The_hoist_ID_written_reads_back(HoistGeneration generation)
         {
-            WithMpcHoist((state, product) =>
+            WithHoist(generation, (state, product) =>
             {
+                if (generation == HoistGeneration.ThirdGen)
+                {
+                    product.GetFeature<ISettingsThirdGen>().SetHoistId("WARD 7 ROOM 2");
+                    Assert.Equal("WARD 7 ROOM 2", product.GetFeature<ISettingsThirdGen>().GetHoistId());
+                    return;
+                }
+
                 var settings = product.GetFeature<ISettingsMpc>();
                 settings.SetHoistId("WARD 7 ROOM 2");
                 Assert.Equal("WARD 7 ROOM 2", settings.GetHoistId());
