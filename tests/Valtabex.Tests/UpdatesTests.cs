@@ -9,6 +9,7 @@ using Valtabex.Core.Enums;
 using Valtabex.Core.EventHandlers;
 using Valtabex.Core.Features.Scale;
 using Valtabex.Core.Model;
+using Valtabex.Core.Modules.MpcPlatform.Mpc;
 using Valtabex.Core.Modules.ThirdGen;
 using Valtabex.Core.Utils;
 using Valtabex.Message.Enums;
@@ -122,6 +123,40 @@ namespace Valtabex.Tests
         }
 
         [Fact]
+        public void An_MPC_firmware_file_uploaded_reports_progress_ending_in_UpdateFinished_and_the_new_version_reads_back()
+        {
+            var state = HoistState.DefaultMpc();
+            var path = Path.Combine(Path.GetTempPath(), $"mpc-{Guid.NewGuid():N}.hex");
+            // The reader packs the cells a file holds, so the image is written whole from address 0 up to its version
+            // (major, minor, bugfix, type, build) at 0x9A7F4.
+            var written = Enumerable.Repeat((byte)0xFF, 0x9A7FC).ToArray();
+            new byte[] { 8, 1, 3, 0, 0x34, 0x12, 0, 0 }.CopyTo(written, 0x9A7F4);
+            File.WriteAllLines(path, IntelHex(written));
+            try
+            {
+                WithHoist(state, product =>
+                {
+                    // CoreManager.ReadFirmwareImage / ReadFirmwareVersion, then UpgradeFirmware as UploadFirmwareBulkAsync calls it
+                    var image = HexFileManager.ReadHexFile(path).OrderBy(x => x.Key).Select(x => x.Value).ToArray();
+                    var version = new SuperFirmwareVersion(HexFileManager.ExtractFirmwareVersionMpc(image, FirmwarePlatform.HoistMpc));
+                    var bundle = new Dictionary<FirmwarePlatform, FirmwareContainer> { { FirmwarePlatform.HoistMpc, new FirmwareContainer(version, image) } };
+                    var events = new List<FirmwareUpgradeEventArgs>();
+
+                    Assert.True(product.UpgradeFirmware(bundle, (sender, e) => events.Add(e), false, false, product, false, false));
+
+                    Assert.Equal(FirmwareUpgradeStatus.UploadStarted, events.First().Status);
+                    Assert.Contains(events, e => e.Status == FirmwareUpgradeStatus.Uploading && e.ProgressPercent == 100);
+                    Assert.Equal((FirmwareUpgradeStatus.UpdateFinished, 100.0), (events.Last().Status, events.Last().ProgressPercent));
+                    Assert.Equal(version, product.GetModule<LeaderMpcAdvanced>().GetFirmwareVersion());
+                });
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
         public void The_scale_calibration_sequence_leaves_the_scale_calibrated_and_locked()
         {
             var state = HoistState.DefaultMpc();
@@ -174,18 +209,30 @@ namespace Valtabex.Tests
             }
         }
 
-        /// <summary>Intel HEX text of the bytes from address 0: data records of 16 bytes, then the end-of-file record.</summary>
+        /// <summary>Intel HEX text of the bytes from address 0: data records of 16 bytes (an extended linear address record
+        /// before each 64 KiB), then the end-of-file record.</summary>
         private static IEnumerable<string> IntelHex(byte[] data)
         {
             for (var address = 0; address < data.Length; address += 16)
             {
-                var record = new List<byte> { (byte)Math.Min(16, data.Length - address), (byte)(address >> 8), (byte)address, 0 };
-                record.AddRange(data.Skip(address).Take(16));
-                record.Add((byte)(-record.Sum(b => b) & 0xFF));
-                yield return ":" + string.Concat(record.Select(b => b.ToString("X2")));
+                if (address > 0 && (address & 0xFFFF) == 0)
+                {
+                    yield return IntelHexRecord(0, 4, new[] { (byte)(address >> 24), (byte)(address >> 16) });
+                }
+
+                yield return IntelHexRecord(address, 0, data.Skip(address).Take(16));
             }
 
-            yield return ":00000001FF";
+            yield return IntelHexRecord(0, 1, new byte[0]);
+        }
+
+        private static string IntelHexRecord(int address, byte type, IEnumerable<byte> payload)
+        {
+            var record = new List<byte> { 0, (byte)(address >> 8), (byte)address, type };
+            record.AddRange(payload);
+            record[0] = (byte)(record.Count - 4);
+            record.Add((byte)(-record.Sum(b => b) & 0xFF));
+            return ":" + string.Concat(record.Select(b => b.ToString("X2")));
         }
     }
 }

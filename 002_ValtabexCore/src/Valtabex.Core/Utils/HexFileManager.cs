@@ -89,7 +89,7 @@ namespace Valtabex.Core.Utils
 
         public static FirmwareVersion GetFirmwareVersion(byte[] hexFile, int startAddress)
         {      
-            return new FirmwareVersion(new DataArrayConsumer(hexFile.Skip(startAddress).Take(0x8).ToArray()));
+            return new FirmwareVersion(new DataArrayConsumer(hexFile.Skip(startAddress).Take(0x8).ToArray(), 0));
         }
 
         public static int ExtractFirmwareVersion (string hexFilePath)

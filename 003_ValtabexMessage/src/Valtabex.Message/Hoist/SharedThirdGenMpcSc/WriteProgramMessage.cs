@@ -29,8 +29,10 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpcSc
             LengthInBlocks = parser.GetByte();
             LengthInBytes = LengthInBlocks * SizeOfBlock;
             FirmwareArea = parser.GetByte();
-            AddressInBlocks = (ushort) (parser.GetByte() * SizeOfBlock);
-            AddressInBlocks += parser.GetByte();
+            var first = parser.GetByte();
+            var second = parser.GetByte();
+            AddressInBlocks = (ushort) (DestinationAddress == DestinationAddress.Mpc_Leader || DestinationAddress == DestinationAddress.SimpleController
+                ? second * SizeOfBlock + first : first * SizeOfBlock + second);
             AddressInBytes = AddressInBlocks * SizeOfBlock;
             ProgramData = (IReadOnlyList<byte>) parser.GetByteArray(LengthInBytes);
         }
