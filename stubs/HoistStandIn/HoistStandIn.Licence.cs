@@ -41,8 +41,8 @@ namespace Stubs
                     return new Mpc.SetScaleSettingsResponse(Pc, from, s.ScaleType, s.FeatureExpirationDate);
                 case Mpc.SetTrainerSettingsMessage m:
                     s.SettingWrites++;
-                    (s.TrainerEnabled, s.FeatureExpirationDate) = (m.Enabled, m.ExpirationDate);
-                    return new Mpc.SetTrainerSettingsResponse(Pc, from, s.TrainerEnabled, m.MaxTrainingTimeS, s.FeatureExpirationDate);
+                    (s.TrainerEnabled, s.TrainerMaxTrainingTimeS, s.FeatureExpirationDate) = (m.Enabled, m.MaxTrainingTimeS, m.ExpirationDate);
+                    return new Mpc.SetTrainerSettingsResponse(Pc, from, s.TrainerEnabled, s.TrainerMaxTrainingTimeS, s.FeatureExpirationDate);
                 case Mpc.SetWifiSettingsMessage m:
                     s.SettingWrites++;
                     (s.WiFiEnabled, s.FeatureExpirationDate) = (m.Enabled, m.ExpirationDate);
@@ -55,8 +55,8 @@ namespace Stubs
                     return new Mpc.SetIrSettingsResponse(Pc, from, s.IrEnabled, s.IrChannel);
                 case Mpc.SetHorizontalSettingsMessage m:
                     s.SettingWrites++;
-                    s.HorizontalEnabled = m.Enabled;
-                    return new Mpc.SetHorizontalSettingsResponse(Pc, from, m.SpeedPct, m.Enabled, m.NumberOfMotors);
+                    (s.HorizontalSpeedPct, s.HorizontalEnabled, s.HorizontalNumberOfMotors) = (m.SpeedPct, m.Enabled, m.NumberOfMotors);
+                    return new Mpc.SetHorizontalSettingsResponse(Pc, from, s.HorizontalSpeedPct, s.HorizontalEnabled, s.HorizontalNumberOfMotors);
                 case Mpc.GetInstallationMotorSettingsMessage _:
                     return new Mpc.GetInstallationMotorSettingsResponse(Pc, from, s.InstallationMaxLoadWatt, s.InstallationOverloadedWatt,
                         s.InstallationBlockedWatt, s.InstallationDirectionDiffWatt, s.InstallationMotorEnabled);

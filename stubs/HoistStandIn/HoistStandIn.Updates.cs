@@ -110,7 +110,7 @@ namespace Stubs
                 case GetScaleLegalDataMessage _:
                     return new GetScaleLegalDataResponse(Pc, from, 1, s.ScaleId, s.ScaleChangeCounter, s.ScaleLocalGravity);
                 case GetScaleMeasurementMessage _:
-                    return new GetScaleMeasurementResponse(Pc, from, 0, WeightMeasurementType.WeightMeasurementTypeStable, default, default, default, default, default);
+                    return new GetScaleMeasurementResponse(Pc, from, s.ScaleWeightG, WeightMeasurementType.WeightMeasurementTypeStable, default, default, default, default, default);
 
                 // MPC: the product number and serial number a configuration writes (read back from HoistState)
                 case Mpc.SetHoistProductInfoMessage m:

@@ -120,11 +120,11 @@ namespace Stubs
                 case Mpc.GetScaleSettingsMessage _:
                     return new Mpc.GetScaleSettingsResponse(Pc, from, State.ScaleType, State.FeatureExpirationDate);
                 case Mpc.GetHorizontalSettingsMessage _:
-                    return new Mpc.GetHorizontalSettingsResponse(Pc, from, 100, State.HorizontalEnabled, (byte)(State.HorizontalEnabled ? 1 : 0));
+                    return new Mpc.GetHorizontalSettingsResponse(Pc, from, State.HorizontalSpeedPct, State.HorizontalEnabled, State.HorizontalEnabled ? State.HorizontalNumberOfMotors : (byte)0);
                 case Mpc.GetClmSettingsMessage _:
                     return new Mpc.GetClmSettingsResponse(Pc, from, State.ClmEnabled, State.FeatureExpirationDate);
                 case Mpc.GetTrainerSettingsMessage _:
-                    return new Mpc.GetTrainerSettingsResponse(Pc, from, State.TrainerEnabled, 600, State.FeatureExpirationDate);
+                    return new Mpc.GetTrainerSettingsResponse(Pc, from, State.TrainerEnabled, State.TrainerMaxTrainingTimeS, State.FeatureExpirationDate);
                 case Mpc.GetHoistProductInfoMessage _:
                     return new Mpc.GetHoistProductInfoResponse(Pc, from, State.SerialNumber, State.ProductNumber);
 

@@ -24,6 +24,8 @@ namespace Stubs
         public byte ScaleChangeCounter { get; set; } = 3;
         public ushort ScaleId { get; set; } = 4711;
         public float ScaleLocalGravity { get; set; } = 9.815f;
+        /// <summary>What lies on the scale now (grams); the measurement reads it.</summary>
+        public int ScaleWeightG { get; set; }
         public float ScaleCalibrationGravity { get; set; }
         public ushort ScaleCapacityKg { get; set; }
         public ScalePosition ScalePosition { get; set; } = ScalePosition.ScalePositionSingle;

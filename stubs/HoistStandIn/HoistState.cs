@@ -66,8 +66,11 @@ namespace Stubs
         public bool WiFiEnabled { get; set; }
         public bool ClmEnabled { get; set; }
         public bool TrainerEnabled { get; set; }
+        public ushort TrainerMaxTrainingTimeS { get; set; } = 600;
         public ScaleType ScaleType { get; set; } = ScaleType.SCALE_TYPE_NONE;
         public bool HorizontalEnabled { get; set; }
+        public byte HorizontalSpeedPct { get; set; } = 100;
+        public byte HorizontalNumberOfMotors { get; set; } = 1;
         /// <summary>Expiry of the paid features (UNIX time); 0 = none.</summary>
         public uint FeatureExpirationDate { get; set; }
 
