@@ -824,7 +824,7 @@ namespace Workbench.Controllers.SIC
 				UpdateModel();
 				if (ProfileExtensions.GetProfile() == Profile.ServiceAssistant)
 				{
-					foreach (Widget widget in CardsView)
+					foreach (Widget widget in CardsView.Where(widget => widget != null))
 					{
 						if (widget.TitleButton != null)
 						{
