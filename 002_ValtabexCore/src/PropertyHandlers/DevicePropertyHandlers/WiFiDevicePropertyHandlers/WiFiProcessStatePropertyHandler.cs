@@ -4,6 +4,7 @@ using Valtabex.Core.Model.Properties.DeviceProperties.WiFiDeviceProperties;
 using Valtabex.Core.ProductCommunicationHandlers;
 using Valtabex.Message.Enums;
 using Valtabex.Message.Hoist;
+using Valtabex.Message.Hoist.ThirdGen;
 
 namespace Valtabex.Core.PropertyHandlers.DevicePropertyHandlers.WiFiDevicePropertyHandlers
 {
@@ -17,11 +18,11 @@ namespace Valtabex.Core.PropertyHandlers.DevicePropertyHandlers.WiFiDeviceProper
             WiFiProcessStateProperty property)
         {
             var getWiFiStatusMessage =
-                new GetWiFiStatusMessage(Module.GetDestination(), SourceAddress.Service_PC);
+                new GetWiFiStatusMessageGen3(Module.GetDestination(), SourceAddress.Service_PC);
             var getWiFiStatusResponse =
-                communicationHandler.Send(getWiFiStatusMessage, typeof(GetWiFiStatusResponse),
+                communicationHandler.Send(getWiFiStatusMessage, typeof(GetWiFiStatusResponseGen3),
                     600,
-                    5) as GetWiFiStatusResponse;
+                    5) as GetWiFiStatusResponseGen3;
 
             property.LastSuccessfulCommand = getWiFiStatusResponse.LastSuccessfulCommand;
             property.CurrentCommand = getWiFiStatusResponse.CurrentCommand;

@@ -74,7 +74,7 @@ namespace Valtabex.Core.FirmwareHandler
         
         private void UploadProgramDataChunk(IProductCommunicationHandler communication, DestinationAddress module, IReadOnlyCollection<byte> chunk, int address)
         {
-            var message = new WriteProgramMessage(module, SourceAddress.Master_AUX, (uint)address, chunk);
+            var message = new WriteProgramMessage(module, address, chunk, ProtocolArea.AREA_MPC_FW);
 
             for (var attempt = 0; attempt < ProgramMessageAttempts; attempt++)
             {

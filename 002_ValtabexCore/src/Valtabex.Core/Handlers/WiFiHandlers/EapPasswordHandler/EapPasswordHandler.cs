@@ -8,7 +8,7 @@ namespace Valtabex.Core.Handlers.WiFiHandlers.EapPasswordHandler
     {
         private const int BytesAvailableForStorage = 33;
 
-        public EapPasswordHandler() : base(Message.Enums.MessageType.SetEapPassword, BytesAvailableForStorage)
+        public EapPasswordHandler() : base(Message.Enums.MessageType.MESS_WIFI_EAP_PASSWORD, BytesAvailableForStorage)
         {
         }
     }

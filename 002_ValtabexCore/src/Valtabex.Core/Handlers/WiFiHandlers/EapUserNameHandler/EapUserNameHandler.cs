@@ -8,7 +8,7 @@ namespace Valtabex.Core.Handlers.WiFiHandlers.EapUserNameHandler
     {
         private const int BytesAvailableForStorage = 33;
 
-        public EapUserNameHandler() : base(Message.Enums.MessageType.SetEapUserName, BytesAvailableForStorage)
+        public EapUserNameHandler() : base(Message.Enums.MessageType.MESS_WIFI_EAP_USERNAME, BytesAvailableForStorage)
         {
         }
     }

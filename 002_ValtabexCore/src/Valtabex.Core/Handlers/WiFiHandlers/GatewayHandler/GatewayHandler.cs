@@ -11,7 +11,7 @@ namespace Valtabex.Core.Handlers.WiFiHandlers.GatewayHandler
 {
     public class GatewayHandler : WiFiParameterIpHandler.WiFiParameterIpHandler, IGatewayHandler
     {
-        public GatewayHandler() : base(Message.Enums.MessageType.SetGateway, typeof(WifiMessageGateway))
+        public GatewayHandler() : base(Message.Enums.MessageType.MESS_WIFI_GATE_WAY, typeof(WifiMessageGateway))
         {
         }
 

@@ -11,7 +11,7 @@ namespace Valtabex.Core.Handlers.WiFiHandlers.HoistIpAddressHandler
 {
     public class HoistIpAddressHandler : WiFiParameterIpHandler.WiFiParameterIpHandler, IHoistIpAddressHandler
     {
-        public HoistIpAddressHandler() : base(Message.Enums.MessageType.SetIp, typeof(WifiMessageIp))
+        public HoistIpAddressHandler() : base(Message.Enums.MessageType.MESS_WIFI_IP, typeof(WifiMessageIp))
         {
         }
 

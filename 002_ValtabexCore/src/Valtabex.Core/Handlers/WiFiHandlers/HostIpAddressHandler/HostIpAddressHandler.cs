@@ -11,7 +11,7 @@ namespace Valtabex.Core.Handlers.WiFiHandlers.HostIpAddressHandler
 {
     public class HostIpAddressHandler : WiFiParameterIpHandler.WiFiParameterIpHandler, IHostIpAddressHandler
     {
-        public HostIpAddressHandler() : base(Message.Enums.MessageType.SetHostIp, typeof(WifiMessageHostIp))
+        public HostIpAddressHandler() : base(Message.Enums.MessageType.MESS_WIFI_HOST_IP, typeof(WifiMessageHostIp))
         {
         }
 

@@ -13,7 +13,7 @@ namespace Valtabex.Core.Handlers.WiFiHandlers.HostUrlHandler
     {
         private const int BytesAvailableForStorage = 46;
 
-        public HostUrlHandler() : base(Message.Enums.MessageType.SetHostConnection, BytesAvailableForStorage)
+        public HostUrlHandler() : base(Message.Enums.MessageType.MESS_WIFI_HOST_URL, BytesAvailableForStorage)
         {
         }
 

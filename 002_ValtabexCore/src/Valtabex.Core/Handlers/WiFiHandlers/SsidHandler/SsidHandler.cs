@@ -8,7 +8,7 @@ namespace Valtabex.Core.Handlers.WiFiHandlers.SsidHandler
     {
         private const int BytesAvailableForSsidStorage = 35;
 
-        public SsidHandler() : base(Message.Enums.MessageType.SetSsid, BytesAvailableForSsidStorage)
+        public SsidHandler() : base(Message.Enums.MessageType.MESS_WIFI_AP_SSID, BytesAvailableForSsidStorage)
         {
         }
     }

@@ -8,7 +8,7 @@ namespace Valtabex.Core.Handlers.WiFiHandlers.SubnetHandler
 {
     public class SubnetHandler : WiFiParameterIpHandler.WiFiParameterIpHandler, ISubnetHandler
     {
-        public SubnetHandler() : base(MessageType.SetSubnet, typeof(Message.WiFi.WifiMessageSubnet))
+        public SubnetHandler() : base(MessageType.MESS_WIFI_SUB_NET, typeof(Message.WiFi.WifiMessageSubnet))
         {
         }
 

@@ -16,7 +16,7 @@ namespace Valtabex.Core.Handlers.WiFiHandlers.WiFiParameterIpHandler
         {
             DataArrayCreator dataArray = new DataArrayCreator(messageType);
 
-            TelegramType = TelegramType.Single;
+            TelegramType = TelegramType.Normal;
             dataArray.AddByte(flag);
 
             if (address != null)

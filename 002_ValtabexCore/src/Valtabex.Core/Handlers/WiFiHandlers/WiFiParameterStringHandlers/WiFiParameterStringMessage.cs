@@ -13,7 +13,7 @@ namespace Valtabex.Core.Handlers.WiFiHandlers.WiFiParameterStringHandlers
         {
             DataArrayCreator dataArray = new DataArrayCreator(messageType);
 
-            TelegramType = TelegramType.Single;
+            TelegramType = TelegramType.Normal;
             dataArray.AddByte(flag);
 
             if (value != null)

@@ -8,7 +8,7 @@ namespace Valtabex.Core.Handlers.WiFiHandlers.WpaKeyHandler
         private const int BytesAvailableForKeyStorage = 64;
 
         public WpaKeyHandler()
-            : base(MessageType.Clm, BytesAvailableForKeyStorage)
+            : base(MessageType.MESS_WIFI_WPA_PSK, BytesAvailableForKeyStorage)
         {
         }
     }
