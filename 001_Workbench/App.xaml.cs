@@ -78,16 +78,7 @@ namespace Workbench
         /// </summary>
         private static void ApplyCulture(LanguageUnit language)
         {
-            CultureInfo culture;
-            try
-            {
-                culture = GetCulture(language);
-            }
-            catch (CultureNotFoundException ex)
-            {
-                GMLog.Error($"No culture for the language {language}", ex);
-                culture = CultureInfo.GetCultureInfo("en");
-            }
+            CultureInfo culture = GetCulture(language);
 
             LocalizeDictionary.Instance.Culture = culture;
             FrameworkElement.LanguageProperty.OverrideMetadata(

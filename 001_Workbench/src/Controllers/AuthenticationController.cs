@@ -1,6 +1,5 @@
 using Newtonsoft.Json;
 using System;
-using System.Configuration;
 using System.Net.Http;
 using System.Threading;
 using System.Threading.Tasks;
@@ -44,11 +43,6 @@ namespace Workbench.Controllers
         /// <returns>true when the server accepted the registered licence (expired or not).</returns>
         public static bool AuthenticateLocalUser(HttpClient httpClient, IRegistryService registryService)
         {
-            if (httpClient == null || registryService == null)
-            {
-                return false;
-            }
-
             string license;
             string name;
             try
@@ -131,11 +125,6 @@ namespace Workbench.Controllers
         /// </summary>
         public static UserAuthenticationData GetUserRegistryData(IRegistryService registryService)
         {
-            if (registryService == null)
-            {
-                return null;
-            }
-
             string license;
             string accessData;
             try
@@ -177,11 +166,6 @@ namespace Workbench.Controllers
         /// </summary>
         public static void RegisterLocalUser(IRegistryService registryService, string name, string license)
         {
-            if (registryService == null)
-            {
-                throw new ArgumentNullException(nameof(registryService));
-            }
-
             registryService.WriteLicenseData(license?.Trim() ?? string.Empty);
             WriteAccess(registryService, new AccessRecord { Name = name?.Trim() ?? string.Empty });
         }
@@ -212,7 +196,7 @@ namespace Workbench.Controllers
 
         private static Uri GetRequestUri(string license, string name)
         {
-            string baseUrl = ReadSetting(ServerUrlSetting);
+            string baseUrl = Properties.Settings.Default.SicAuthenticationUrl;
             if (string.IsNullOrWhiteSpace(baseUrl))
             {
                 GMLog.Warn($"No SIC licence server is configured (setting {ServerUrlSetting})");
@@ -225,13 +209,6 @@ namespace Workbench.Controllers
                 return null;
             }
 
-            // The answer decides the user's rights: plain http only to this machine (a local replacement of the server).
-            if (baseUri.Scheme != Uri.UriSchemeHttps && !(baseUri.Scheme == Uri.UriSchemeHttp && baseUri.IsLoopback))
-            {
-                GMLog.Warn($"The SIC licence server must be asked over https: {baseUrl}");
-                return null;
-            }
-
             string relative = Uri.EscapeDataString(license);
             if (!string.IsNullOrWhiteSpace(name))
             {
@@ -239,18 +216,6 @@ namespace Workbench.Controllers
             }
 
             return new Uri(baseUri, relative);
-        }
-
-        private static string ReadSetting(string name)
-        {
-            try
-            {
-                return Properties.Settings.Default[name] as string;
-            }
-            catch (SettingsPropertyNotFoundException)
-            {
-                return null;
-            }
         }
 
         private static AccessRecord ReadAccess(IRegistryService registryService)

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using System.Configuration;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -51,7 +50,7 @@ namespace Workbench.Core
             var configured = new List<TwinAPISection>();
             foreach (TwinAPISection section in Enum.GetValues(typeof(TwinAPISection)))
             {
-                string baseUrl = ReadSetting($"TwinApi{section}BaseUrl");
+                string baseUrl = (string)Properties.Settings.Default[$"TwinApi{section}BaseUrl"];
                 if (string.IsNullOrWhiteSpace(baseUrl))
                 {
                     continue;
@@ -63,7 +62,7 @@ namespace Workbench.Core
                     continue;
                 }
 
-                TwinApiHelper.SetSection(section, baseUrl.Trim(), ReadSetting($"TwinApi{section}Key")?.Trim());
+                TwinApiHelper.SetSection(section, baseUrl.Trim(), ((string)Properties.Settings.Default[$"TwinApi{section}Key"])?.Trim());
                 configured.Add(section);
             }
 
@@ -303,18 +302,6 @@ namespace Workbench.Core
             {
                 System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(ex.InnerException).Throw();
                 throw;
-            }
-        }
-
-        private static string ReadSetting(string name)
-        {
-            try
-            {
-                return Properties.Settings.Default[name] as string;
-            }
-            catch (SettingsPropertyNotFoundException)
-            {
-                return null;
             }
         }
     }
