@@ -11,7 +11,7 @@ namespace ICSharpCode.AvalonEdit.Highlighting.Xshd
         /// Reads the whole document (so a malformed file fails here) and returns a definition with the document's
         /// name. The rule sets are not kept: the TextBox-based editor draws the text in one colour.
         /// </summary>
-        public static IHighlightingDefinition Load(XmlReader reader, IHighlightingDefinitionReferenceResolver resolver)
+        public static IHighlightingDefinition Load(XmlReader reader, HighlightingManager resolver)
         {
             if (reader == null)
             {
