@@ -93,6 +93,7 @@ namespace Workbench.Core
             if(pendingChanges)
             {
                 System.Diagnostics.Trace.WriteLine("pendingChanges not expected!");
+                Directory.CreateDirectory(ResourceDirectory);
                 this.RefreshLocalRepository(temporaryRemoteIndexPath);
             }
             this.CleanUpBackupFile();

@@ -211,7 +211,7 @@ namespace Workbench.Core
                 if (System.IO.File.Exists(ResourceIndexPath))
                 {
                     FileInfo fileInfo = new FileInfo(ResourceIndexPath);
-                    string filename = string.Format(@"{0}\Guldmann\{1}-{2:yyyy-MM-dd_HH-mm-ss}.backup", System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData),fileInfo.Name, DateTime.Now);
+                    string filename = string.Format(@"{0}\Guldmann\{1}-{2}-{3:yyyy-MM-dd_HH-mm-ss}.backup", System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData),fileInfo.Directory.Name, fileInfo.Name, DateTime.Now);
                     System.IO.Directory.CreateDirectory(Path.GetDirectoryName(filename));
                     File.Copy(ResourceIndexPath, filename, false); // Backup in case a file is corrupt.
                 }

@@ -599,7 +599,7 @@ namespace Workbench.Controllers.SIC
 
         public void Handle(ResourceUpdatesAvailableEventArgs message)
         {
-            if (message.ResourceUpdateStatus == ResourceUpdateStatus.FirmwareUpdateStarted)
+            if (message.ResourceUpdateStatus == ResourceUpdateStatus.ErrorDescriptionsUpdateFinished)
             {
                 this._errorDescriptionsFileManager = new ErrorDescriptionsFileManager();
                 return;
