@@ -38,11 +38,12 @@ namespace Valtabex.Tests
         [Fact]
         public void Polling_raw_adc_hands_the_hoists_adc_values_to_the_observers()
         {
-            var state = HoistState.DefaultThirdGen();
+            var state = HoistState.DefaultMpc();
             using var pair = new PseudoTerminalPair();
             using var hoist = new HoistStandIn(pair.PortB, state);
             using var wrapper = Open(pair.PortA, out var received);
-            var message = new RawAdcMessage(DestinationAddress.Master_MS1);
+            // HoistADCDataLogger.Start: to the scale board (ScaleHandlerLeader.Address; on an MPC hoist the MPC).
+            var message = new RawAdcMessage(DestinationAddress.Mpc_Leader);
 
             wrapper.SendAndWait(message, typeof(RawAdcResponse));
             (state.Adc1, state.Adc2) = (-700000, 3);

@@ -47,9 +47,14 @@ namespace Valtabex.Tests
         }
 
         [Fact]
-        public void Firmware_uploaded_to_one_module_is_written_even_when_older_and_its_version_reads_back()
+        public void After_the_motorsafety_scan_an_upload_connects_again_and_writes_the_chosen_module_only_even_when_older()
         {
+            // A GH3+ with one strap and two motors: two motorsafety boards of one firmware platform.
             var state = HoistState.DefaultThirdGen();
+            state.EeParameters[HoistState.LiftType1] = 6;
+            state.EeParameters[HoistState.LiftType3] = 120;
+            state.SystemId |= 0x00000002;
+            state.Modules[DestinationAddress.Master_MS2] = new HoistModule(5120, 15010);
             var path = Path.Combine(Path.GetTempPath(), $"motorsafety-{Guid.NewGuid():N}.hex");
             var older = state.Modules[DestinationAddress.Master_MS1].FirmwareVersion - 10;
             File.WriteAllLines(path, IntelHex(Encoding.ASCII.GetBytes($"image VALTABEXSOFTWAREVERSION:{older} ").Concat(Enumerable.Range(0, 100).Select(i => (byte)i)).ToArray()));
@@ -58,17 +63,32 @@ namespace Valtabex.Tests
             Assert.Equal(ProductHandler.ConnectResult.Connected, ProductHandler.Connect(pair.PortA));
             try
             {
-                var product = ProductHandler.Identify(IdentificationType.Full).Product;
+                var chosen = ProductHandler.Identify(IdentificationType.Full).Product.GetModule<LeaderMotorsafety1>();
 
-                // CoreManager.UploadFirmwareAsync(module): the chosen file to that module's platform, forced.
-                var image = HexFileManager.ReadHexFile(path).OrderBy(x => x.Key).Select(x => x.Value).ToArray();
-                var bundle = new Dictionary<FirmwarePlatform, FirmwareContainer>
+                // The scan: GHxConnectionManager.Open lets go of Core's link and opens the port itself.
+                ProductHandler.DisConnect();
+                var serialPort = new SerialPortHandler(pair.PortA);
+                using (var wrapper = new CommunicationWrapper(serialPort))
                 {
-                    { FirmwarePlatform.HoistMotorSafety, new FirmwareContainer(new SuperFirmwareVersion(int.Parse(HexFileManager.ExtractFirmwareVersion(image))), image) },
-                };
-                Assert.True(product.UpgradeFirmware(bundle, (sender, e) => { }, true, false, product, false, false));
+                    new MessageObserver(serialPort).Subscribe(wrapper);
+                    var serial = GHxMessageFactory.Instance.CreateMessage("MESS_GETSERIAL", DestinationAddress.Master_MS1);
+                    Assert.IsType<GetSerialResponse>(wrapper.SendAndWait(serial.Request, serial.ResponseType));
+                }
 
-                Assert.Equal(older, product.GetModule<LeaderMotorsafety1>().GetFirmwareVersion().ThirdGenFirmwareVersion);
+                // CoreManager.UploadFirmwareAsync(module): the link was let go, so it connects and identifies again (TryConnect),
+                // takes the chosen module of the product identified now and writes the file to it only, in the bootloader.
+                Assert.False(ProductHandler.Connected);
+                Assert.Equal(ProductHandler.ConnectResult.Connected, ProductHandler.Connect(pair.PortA));
+                var product = ProductHandler.Identify(IdentificationType.Full).Product;
+                var module = (ThirdGenModule)product.Modules.First(x => x.GetModuleType() == chosen.GetModuleType());
+                var image = HexFileManager.ReadHexFile(path).OrderBy(x => x.Key).Select(x => x.Value).ToArray();
+                product.EnterBootloaderThirdGen();
+                module.UploadFirmware(new FirmwareContainer(new SuperFirmwareVersion(int.Parse(HexFileManager.ExtractFirmwareVersion(image))), image), null, (sender, e) => { });
+                product.ExitBooloaderThirdGen();
+
+                // The version the device manager shows now; the other motorsafety keeps its firmware.
+                Assert.Equal(older, module.GetFirmwareVersion().ThirdGenFirmwareVersion);
+                Assert.Equal(5120, product.GetModule<LeaderMotorsafety2>().GetFirmwareVersion().ThirdGenFirmwareVersion);
             }
             finally
             {

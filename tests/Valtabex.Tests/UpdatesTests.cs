@@ -139,6 +139,8 @@ namespace Valtabex.Tests
                     // CoreManager.ReadFirmwareImage / ReadFirmwareVersion, then UpgradeFirmware as UploadFirmwareBulkAsync calls it
                     var image = HexFileManager.ReadHexFile(path).OrderBy(x => x.Key).Select(x => x.Value).ToArray();
                     var version = new SuperFirmwareVersion(HexFileManager.ExtractFirmwareVersionMpc(image, FirmwarePlatform.HoistMpc));
+                    // It names no ThirdGen module: CoreManager.ReadFirmwareVersion refuses it for one (the device manager's upload).
+                    Assert.False(int.TryParse(image.ExtractFirmwareVersion(), out _));
                     var bundle = new Dictionary<FirmwarePlatform, FirmwareContainer> { { FirmwarePlatform.HoistMpc, new FirmwareContainer(version, image) } };
                     var events = new List<FirmwareUpgradeEventArgs>();
 

@@ -1,3 +1,4 @@
+using Valtabex.Core.Features.Scale;
 using Valtabex.Message.CommunicationWrapper;
 using Valtabex.Message.Enums;
 using Valtabex.Message.Hoist;
@@ -8,6 +9,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
+using System.Linq;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
@@ -234,7 +236,9 @@ namespace Workbench.Controllers
 
             logStartTime = DateTime.Now;
 
-            var message = new RawAdcMessage(DestinationAddress.Master_MS1, SourceAddress.Service_PC);
+            // The identified hoist's scale board, as Core's ScaleHandler addresses it (MPC: the MPC, ThirdGen: the communication module).
+            var scale = CoreManager.Instance.Product?.Features.OfType<IScale>().FirstOrDefault()?.ScaleHandlerLeader.Address ?? DestinationAddress.Master_MS1;
+            var message = new RawAdcMessage(scale, SourceAddress.Service_PC);
             return Connection.StartPolling(message, typeof(RawAdcResponse), Properties.Settings.Default.PauseAfterMessageSendMS);
         }
 

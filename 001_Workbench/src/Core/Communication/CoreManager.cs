@@ -294,7 +294,7 @@ namespace Workbench.Core.Communication
 
         /// <summary>
         /// The number of reports that end a communication: the main window plus each screen of the menu that listens for
-        /// the identification, but no more than the profile counts (ProfileExtensions.GetControllerCount).
+        /// the identification, but no more than the profile counts (ProfileExtensions.GetControllerCount, its screens) and the main window.
         /// </summary>
         private int GetExpectedModelUpdates()
         {
@@ -309,7 +309,7 @@ namespace Workbench.Core.Communication
                     .Count();
             });
 
-            return Math.Max(1, Math.Min(reporters, ProfileExtensions.GetControllerCount()));
+            return Math.Max(1, Math.Min(reporters, ProfileExtensions.GetControllerCount() + 1));
         }
 
         private void ResetModelUpdates()
@@ -513,8 +513,8 @@ namespace Workbench.Core.Communication
             _firmwareFiles[moduleToUpdate] = filePath;
         }
 
-        /// <summary>Uploads the firmware chosen with AddFirmwareProperty to the module (also when it is not newer).</summary>
-        public Task UploadFirmwareAsync(Module module)
+        /// <summary>Uploads the firmware chosen with AddFirmwareProperty to the module only (also when it is not newer).</summary>
+        public async Task UploadFirmwareAsync(Module module)
         {
             if (module == null)
             {
@@ -526,15 +526,37 @@ namespace Workbench.Core.Communication
                 throw new InvalidOperationException($"No firmware file is chosen for {module.GetModuleType()}.");
             }
 
+            if (!IsConnected)
+            {
+                // GHxConnectionManager.Open let go of the link for a developer or PTA screen: connect and identify again.
+                await WBMainWindowController.Instance.TryConnect();
+            }
+
+            // The screen may hold the module of an earlier identification: the one of the product identified now.
+            module = _product?.Modules.FirstOrDefault(x => x.GetModuleType() == module.GetModuleType())
+                ?? throw new InvalidOperationException($"The hoist has no {module.GetModuleType()}.");
             var platform = GetFirmwarePlatform(module)
                 ?? throw new NotSupportedException($"{module.GetType().Name} takes no firmware upload.");
 
             var token = _operationCancellation.Token;
-            return Task.Run(() =>
+            await Task.Run(() =>
             {
                 var bytes = ReadFirmwareImage(path);
-                var container = new FirmwareContainer(ReadFirmwareVersion(bytes, platform), bytes);
-                UpgradeFirmware(new Dictionary<FirmwarePlatform, FirmwareContainer> { { platform, container } }, true, token);
+                var container = new FirmwareContainer(ReadFirmwareVersion(bytes, platform, module.GetModuleType()), bytes);
+                if (module is ThirdGenModule thirdGen && _product.LiftGeneration == LiftGeneration.Gen3)
+                {
+                    // Core's upgrade handler writes every module of the platform: this one only, in the bootloader as there.
+                    _product.EnterBootloaderThirdGen();
+                    thirdGen.UploadFirmware(container, FirmwareVersions.TryGetValue(module, out var from) ? from : null, (sender, e) => ReportFirmwareProgress(e, token));
+                    _product.ExitBooloaderThirdGen();
+                }
+                else
+                {
+                    UpgradeFirmware(new Dictionary<FirmwarePlatform, FirmwareContainer> { { platform, container } }, true, token);
+                }
+
+                // The device manager shows the version the module has now.
+                _firmwareVersions[module] = module.GetFirmwareVersion();
             }, token);
         }
 
@@ -550,6 +572,12 @@ namespace Workbench.Core.Communication
 
             try
             {
+                if (!IsConnected)
+                {
+                    // GHxConnectionManager.Open let go of the link for a developer or PTA screen: connect and identify again.
+                    await main.TryConnect();
+                }
+
                 main.IsCommunicatingWithHoist = true;
                 main.StopAllControllerTasks();
                 main.InvokeDialogMessageWithProgress(TextLabel.Updates.ToLocalString(), TextLabel.FirmwareVersion.ToLocalString());
@@ -638,7 +666,7 @@ namespace Workbench.Core.Communication
             return File.ReadAllBytes(path);
         }
 
-        private static SuperFirmwareVersion ReadFirmwareVersion(byte[] image, FirmwarePlatform platform)
+        private static SuperFirmwareVersion ReadFirmwareVersion(byte[] image, FirmwarePlatform platform, ModuleType moduleType)
         {
             switch (platform)
             {
@@ -648,9 +676,11 @@ namespace Workbench.Core.Communication
                 case FirmwarePlatform.HoistSc:
                     return new SuperFirmwareVersion(Valtabex.Core.Utils.HexFileManager.ExtractFirmwareVersionMpc(image, platform));
                 default:
+                    // As the PTA wizard: a file whose version names another kind of module is no image for this one.
                     return int.TryParse(Valtabex.Core.Utils.HexFileManager.ExtractFirmwareVersion(image), out var version)
+                        && HexFileManager.GetCompatibleModules(version)?.Contains(moduleType) == true
                         ? new SuperFirmwareVersion(version)
-                        : new SuperFirmwareVersion();
+                        : throw new InvalidDataException($"The file is no firmware image for {moduleType}.");
             }
         }
 

@@ -603,11 +603,10 @@ namespace Workbench.Controllers
                 bool forceSelectWorkbenchTab = _product.IsHoistProtocolTooOld() || CoreManager.Instance.AnyFirmwareUpdatesPending()
                     || !_product.HasSettingsFeature() || !_product.IsConfigured();
 
-                // Menu[3] is the hoist updates tab (a screen of a later issue: only while it is in the menu).
-                if (forceSelectWorkbenchTab && ProfileExtensions.GetProfile() != Profile.ServiceAssistant
-                    && Menu.Dispatcher.Invoke(() => Menu.Count > 3))
+                // The hoist updates tab (Menu[3] of the ServiceTechnician's menu); a menu without it (Default's) stays where it is.
+                if (forceSelectWorkbenchTab && ProfileExtensions.GetProfile() != Profile.ServiceAssistant)
                 {
-                    Menu.Dispatcher.Invoke(() => SwitchView((HamburgerMenuItem)Menu[3]));
+                    Menu.Dispatcher.Invoke(() => SwitchView(Menu.OfType<HamburgerMenuItem>().FirstOrDefault(x => x.TargetPageType == typeof(HoistUpdatesController))));
                 }
                 else
                 {

@@ -95,7 +95,8 @@ namespace Workbench.Core
 
         public static int ExtractFirmwareVersion(string hexFilePath)
         {
-            int firmwareVersion = short.Parse(ExtractFirmwareVersion(ReadHexFile(hexFilePath).Values.ToArray()));
+            // A file of another kind holds no version: 0, which no module takes (GetCompatibleModules).
+            int firmwareVersion = short.TryParse(ExtractFirmwareVersion(ReadHexFile(hexFilePath).Values.ToArray()), out var version) ? version : 0;
             return firmwareVersion;
         }
 

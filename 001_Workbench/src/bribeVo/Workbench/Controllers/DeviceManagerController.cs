@@ -117,7 +117,8 @@ namespace Workbench.Controllers
 
         private void AddModuleFields(CoreElementModel model, Module module)
         {
-            _coreManager.FirmwareVersions.TryGetValue(module, out var version);
+            // By type: after an upload the product may be identified again (CoreManager.UploadFirmwareAsync).
+            var version = _coreManager.FirmwareVersions.FirstOrDefault(x => x.Key.GetModuleType() == module.GetModuleType()).Value;
             model?.UIFields.Add(new DataFieldModel { Key = PropertyType.FirmwareVersion, Value = version?.ToString() ?? "-" });
         }
 
@@ -147,6 +148,7 @@ namespace Workbench.Controllers
             await task;
             if (task.Status == TaskStatus.RanToCompletion)
             {
+                RefreshUiFields(module);
                 InvokeDialogEvent("Uploaded firmware successfully", ":)", DialogType.Message);
             }
         }
