@@ -10,10 +10,7 @@ namespace Workbench.Controllers
     /// </summary>
     /// <remarks>
     /// The menu order is fixed (Workbench.Enums.Menu, the indexes the controllers pass to SetMenuVisibility):
-    /// Info 0, Service 1, Wi-Fi 2, hoist updates 3. Only screens that are in the build are listed; the screens of
-    /// later issues (Info, Service, Wi-Fi, hoist updates, the developer and production screens) are added here by those issues.
-    /// ProfileExtensions.GetControllerCount counts the screens each profile has when all are in:
-    /// ServiceTechnician 6, ServiceAssistant 3, the others 1.
+    /// Info 0, Service 1, Wi-Fi 2, hoist updates 3.
     /// </remarks>
     public class ProfileModel
     {
@@ -21,12 +18,7 @@ namespace Workbench.Controllers
         {
             Profile = profile;
 
-            // The screens of the menu, per profile, in menu order. None is in the build yet: the Info (0), Service (1),
-            // Wi-Fi (2) and hoist updates (3) screens and the developer/production screens come with their issues,
-            // which add them here:
-            //   ServiceTechnician: Info, Service, Wi-Fi, hoist updates, ... (6)
-            //   ServiceAssistant:  Info, Service, Wi-Fi (3)
-            //   Default, Scale:    their one screen (1); Default also lists the developer tools
+            // The screens of the menu, per profile, in menu order.
             switch (profile)
             {
                 case Profile.ServiceTechnician:

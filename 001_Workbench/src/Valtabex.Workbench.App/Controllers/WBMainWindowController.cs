@@ -298,14 +298,7 @@ namespace Workbench.Controllers
 
         public void SetMenuVisibility(int menuIndex, bool visible)
         {
-            Menu.BeginInvoke(() =>
-            {
-                // A screen of a later issue may not be in the menu yet.
-                if (menuIndex >= 0 && menuIndex < Menu.Count)
-                {
-                    ((HamburgerMenuItem)Menu[menuIndex]).IsVisible = visible;
-                }
-            }, System.Windows.Threading.DispatcherPriority.Background);
+            Menu.BeginInvoke(() => ((HamburgerMenuItem)Menu[menuIndex]).IsVisible = visible, System.Windows.Threading.DispatcherPriority.Background);
         }
 
         public void SetMenuVisibility(Workbench.Enums.Menu menu, bool visible)

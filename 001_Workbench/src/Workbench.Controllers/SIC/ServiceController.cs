@@ -536,7 +536,7 @@ namespace Workbench.Controllers.SIC
                     && _product.IsConfigured()
                     && !CoreManager.Instance.AnyFirmwareUpdatesPending())
                 {
-                    WBMainWindowController.Instance.SetMenuVisibility((int)Menu.Service, true);
+                    WBMainWindowController.Instance.SetMenuVisibility(Menu.Service, true);
                     _model.CreateWidgets();
                     CardsView = _model.GetWidgets();
                     if (ProfileExtensions.GetProfile() == Profile.ServiceAssistant)
@@ -562,14 +562,14 @@ namespace Workbench.Controllers.SIC
                 }
                 else
                 {
-                    WBMainWindowController.Instance.SetMenuVisibility((int)Menu.Service, false);
+                    WBMainWindowController.Instance.SetMenuVisibility(Menu.Service, false);
                 }
                 //Do this regardless of anything else, so portal updates.
                 CoreManager.Instance.NotifyModelUpdated(GetType());
             }
             else
             {
-                WBMainWindowController.Instance.SetMenuVisibility((int)Menu.Service, false);
+                WBMainWindowController.Instance.SetMenuVisibility(Menu.Service, false);
             }
         }
 
