@@ -2,9 +2,11 @@
 // and scale calibration): the MPC settings a configuration writes and reads (MpcSettingHandler: each Set* is kept and
 // read back by the Get* of the same name; the WiFi ones are job WiFi's), the bootloader's program writes
 // (the board's firmware version is the one the written program holds after "VALTABEXSOFTWAREVERSION:"), and the scale's
-// legal-metrology sequence (unlock with the PIN, zero, gain, gravity, capacity, position, ID, lock, legal data).
+// legal-metrology sequence (unlock with the PIN, zero, gain, gravity, capacity, position, ID, lock, legal data), and the
+// label a ThirdGen configuration writes to the motorsafety (product number, serial number, production date).
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Text;
@@ -13,6 +15,7 @@ using Valtabex.Message.Hoist;
 using Valtabex.Message.Hoist.SharedThirdGenMpc;
 using Valtabex.Message.Hoist.SharedThirdGenMpcSc;
 using Mpc = Valtabex.Message.Hoist.Mpc;
+using ThirdGen = Valtabex.Message.Hoist.ThirdGen;
 
 namespace Stubs
 {
@@ -116,6 +119,13 @@ namespace Stubs
                 case Mpc.SetHoistProductInfoMessage m:
                     (s.SerialNumber, s.ProductNumber) = (m.SerialNumber, m.ProductNumber);
                     return new Mpc.SetHoistProductInfoResponse(Pc, from, s.SerialNumber, s.ProductNumber);
+
+                // ThirdGen: the 24-character label (see HoistState.SoftwareLabel), read back by GetHoistSerial
+                case ThirdGen.SetHoistSerialMessage m when m.SerialNo.Length == 24:
+                    s.ProductNumber = uint.Parse(m.SerialNo.Substring(0, 8));
+                    s.SerialNumber = ulong.Parse(m.SerialNo.Substring(8, 3) + m.SerialNo.Substring(19, 5));
+                    s.ProductionDate = DateTime.ParseExact(m.SerialNo.Substring(11, 8), "yyyyMMdd", CultureInfo.InvariantCulture);
+                    return new ThirdGen.SetHoistSerialResponse(Pc, from);
             }
 
             return null;

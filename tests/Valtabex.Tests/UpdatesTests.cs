@@ -8,6 +8,7 @@ using Valtabex.Core;
 using Valtabex.Core.Enums;
 using Valtabex.Core.EventHandlers;
 using Valtabex.Core.Features.Scale;
+using Valtabex.Core.Features.Settings;
 using Valtabex.Core.Model;
 using Valtabex.Core.Modules.MpcPlatform.Mpc;
 using Valtabex.Core.Modules.ThirdGen;
@@ -27,9 +28,10 @@ namespace Valtabex.Tests
     public class UpdatesTests
     {
         [Fact]
-        public void A_Gen3_parameter_set_written_to_the_hoist_reads_back_equal()
+        public void A_ThirdGen_configure_writes_the_parameter_set_and_the_serial_which_read_back()
         {
             var state = HoistState.DefaultThirdGen();
+            state.SerialNumber = 0;   // not configured
             // As a .par file holds them: (board, parameter, value); here turbo boost and two speed parameters.
             var parameterFile = new SettingsFileModel("400303.par", "0000", 1, "", "", "3", "", "",
                 new List<Tuple<DestinationAddress, int, int>>
@@ -48,13 +50,18 @@ namespace Valtabex.Tests
                     product.GetAllModules<ThirdGenModule>().First(m => m.Address == parameter.Item1).SetParameter((ushort)parameter.Item2, (ushort)parameter.Item3);
                 }
 
+                // then the typed product number and serial number, with the hoist's own production date
+                product.GetFeature<ISettingsThirdGen>().SetHoistProductInfo(new ProductInfo(45678901, 400303, product.GetProductInfo().HoistProductionDate));
+
                 var motorsafety = product.GetAllModules<ThirdGenModule>().First(m => m.Address == DestinationAddress.Master_MS1);
                 Assert.Equal(parameterFile.SettingsList.Select(p => (int)p.Item3), parameterFile.SettingsList.Select(p => (int)motorsafety.GetParameter((ushort)p.Item2).Value));
+                var info = ProductHandler.Identify(IdentificationType.Full).Product.GetProductInfo();
+                Assert.Equal((45678901UL, 400303U, new DateTime(2022, 9, 15)), (info.HoistSerialNumber, info.HoistProductNumber, info.HoistProductionDate));
             });
         }
 
         [Fact]
-        public void An_MPC_settings_set_written_to_the_hoist_reads_back_equal()
+        public void An_MPC_configure_writes_the_settings_with_reduced_speed_and_the_serial_which_read_back()
         {
             var state = HoistState.DefaultMpc();
             var defaultSetting = Setting.GetDefaultSetting();
@@ -77,15 +84,25 @@ namespace Valtabex.Tests
                 },
             };
 
+            // As SettingsFileHandler.SetReducedSpeed makes them: merged over the product's settings.
+            var reducedSpeed = new Dictionary<string, object> { ["LiftNormalSpeedMmPerS"] = 40, ["LiftMotorGainMwPerKg"] = 1107, ["TurboStartLimitWatt"] = 45L };
+
             WithHoist(state, product =>
             {
-                // HoistUpdatesController.WriteMpcSettings, then the read of DownloadSettings
-                product.SetAllSettings(hoist, defaultSetting, false);
-                var read = ProductHandler.Identify(IdentificationType.Full).Product.GetAllSettings(defaultSetting);
+                // HoistUpdatesController.WriteSettingsAsync (configure), then the read of DownloadSettings
+                product.SetAllSettings(hoist, defaultSetting, true, reducedSpeed);
+                var identified = ProductHandler.Identify(IdentificationType.Full).Product;
+                var read = identified.GetAllSettings(defaultSetting);
 
                 Assert.Equal(hoist.productNumber, read.productNumber);
-                var written = hoist.settings[0].setting;
+                var written = new Dictionary<string, object>(hoist.settings[0].setting);
+                foreach (var setting in reducedSpeed)
+                {
+                    written[setting.Key] = setting.Value;
+                }
+
                 Assert.Equal(written.Select(x => x.Value.ToString()), written.Select(x => read.settings[0].setting[x.Key]?.ToString()));
+                Assert.Equal(55667788UL, identified.GetProductInfo().HoistSerialNumber);
             });
         }
 

@@ -17,6 +17,7 @@ using Valtabex.Core.Modules.ThirdGen;
 using Valtabex.Message.Exceptions;
 using Valtabex.SettingsManager.FileModel;
 using Workbench.Commands;
+using Workbench.Controllers.SIC;
 using Workbench.Core;
 using Workbench.Core.Communication;
 using Workbench.Enums;
@@ -282,21 +283,30 @@ namespace Workbench.Controllers
             return new ConfigureHoistInfo { ProductNumber = (uint)productNumber, SerialNumber = serialNumber };
         }
 
-        /// <summary>Shows the hoist type the parameter file describes (type, SWL, motors/straps, lift type) for the user to confirm.</summary>
+        /// <summary>The technician types the hoist's label (type, SWL, motors/straps, lift type); it must match the parameter file.</summary>
         private async Task<bool> ConfirmHoistTypeAsync()
         {
+            var file = new HoistTypeNomenclature
+            {
+                HoistTypeParam = _settingsFileHandler.GetProductType().GetCustomAttributeDescription(),
+                SWLParam = _settingsFileHandler.GetSwl(),
+                MotorStrapsParam = _settingsFileHandler.GetMsParams(),
+                LiftTypeParam = _settingsFileHandler.GetLiftTypeParams().ToString().PadLeft(5, '0')
+            };
             var answer = new TaskCompletionSource<bool>();
             var dialog = new HoistTypeInputDialog(new RelayCommand<object>(x => answer.TrySetResult(true)), new RelayCommand<object>(x => answer.TrySetResult(false)));
             dialog.Title = dialog.DialogTitle.ToLocalString();
-            dialog.SWLParam.Text = _settingsFileHandler.GetSwl().ToString();
-            dialog.MotorStrapsParam.Text = _settingsFileHandler.GetMsParams().ToString();
-            dialog.LiftTypeParam.Text = _settingsFileHandler.GetLiftTypeParams().ToString().PadLeft(5, '0');
-            dialog.HoistTypeParam.Text = _settingsFileHandler.GetProductType().GetCustomAttributeDescription();
 
             await DialogManager.ShowMetroDialogAsync(Window, dialog);
             var confirmed = await answer.Task;
             await DialogManager.HideMetroDialogAsync(Window, dialog);
-            return confirmed;
+            var difference = confirmed ? file.FirstDifference(dialog.Nomenclature) : null;
+            if (difference != null)
+            {
+                WBMainWindowController.Instance.InvokeDialogMessage(dialog.Title, string.Format(DialogMessage.HoistTypeMismatchMessage.ToLocalString(), difference.Value.Typed, difference.Value.File));
+            }
+
+            return confirmed && difference == null;
         }
 
         /// <summary>Writes the loaded settings to the hoist (with the reduced-speed option), then identifies the hoist again.</summary>
@@ -317,6 +327,7 @@ namespace Workbench.Controllers
             var product = _product;
             var gen3File = _settingsFileHandler.Gen3SettingFile;
             var mpcFile = _settingsFileHandler.MpcSettingFile;
+            var mpcReducedSpeed = _settingsFileHandler.MpcReducedSpeedSettings;
             await Task.Run(() =>
             {
                 if (gen3File != null)
@@ -324,12 +335,12 @@ namespace Workbench.Controllers
                     WriteGen3Settings(product, gen3File, percent => main.InvokeDialogMessageWithProgress(title, TextLabel.Updates.ToLocalString(), percent));
                     if (info != null && product.HasFeature<ISettingsThirdGen>())
                     {
-                        product.GetFeature<ISettingsThirdGen>().SetHoistProductInfo(new ProductInfo(info.SerialNumber, info.ProductNumber));
+                        product.GetFeature<ISettingsThirdGen>().SetHoistProductInfo(new ProductInfo(info.SerialNumber, info.ProductNumber, product.GetProductInfo().HoistProductionDate));
                     }
                 }
                 else
                 {
-                    product.SetAllSettings(mpcFile, _settingsFileHandler.GetMpcSettingsFileManager().GetDefaultSetting(), info != null);
+                    product.SetAllSettings(mpcFile, _settingsFileHandler.GetMpcSettingsFileManager().GetDefaultSetting(), info != null, mpcReducedSpeed);
                 }
             });
 

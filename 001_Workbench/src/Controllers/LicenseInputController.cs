@@ -6,6 +6,8 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using Workbench.Commands;
 using Workbench.Core;
+using Workbench.Enums;
+using Workbench.Extensions;
 using Workbench.Model;
 
 namespace Workbench.Controllers
@@ -145,12 +147,12 @@ namespace Workbench.Controllers
 
             if (!Validate())
             {
-                Message = "Enter the name and the four 3-digit fields of the licence.";
+                Message = DialogMessage.LicenseInputMessage.ToLocalString();
                 return;
             }
 
             IsBusy = true;
-            Message = "Registering…";
+            Message = DialogMessage.LicenseRegisteringMessage.ToLocalString();
             try
             {
                 string name = LicenseInformation.Username.Trim();
@@ -178,7 +180,7 @@ namespace Workbench.Controllers
             catch (Exception ex)
             {
                 GMLog.Error("Could not register the SIC licence", ex);
-                Message = "The licence could not be registered: " + ex.Message;
+                Message = string.Format(DialogMessage.LicenseRegistrationFailedMessage.ToLocalString(), ex.Message);
             }
             finally
             {

@@ -9,6 +9,7 @@ using Valtabex.Core.Utils;
 using Workbench.Core.Communication;
 using SettingsFileHandlerClass = Workbench.Core.SettingsFileHandler;
 using Valtabex.SettingsManager;
+using ProductDetailsManager = Valtabex.SettingsManager.SettingsManager.ProductDetailsManager;
 
 namespace Workbench.Core
 {
@@ -20,6 +21,8 @@ namespace Workbench.Core
 
         internal SettingsFileModel Gen3SettingFile { get; private set; }
         internal Hoist MpcSettingFile { get; private set; }
+        /// <summary>The reduced-speed settings merged over the MPC settings when they are written (SetReducedSpeed).</summary>
+        internal Dictionary<string, object> MpcReducedSpeedSettings { get; private set; }
         private Dictionary<DestinationAddress, Setting> _settings;
 
         private SettingsFileManager _settingsFileManager;
@@ -107,6 +110,7 @@ namespace Workbench.Core
         {
             Gen3SettingFile = null;
             MpcSettingFile = null;
+            MpcReducedSpeedSettings = null;
             _settings = null;
             ProductNumber = 0;
             SerialNumber = 0;
@@ -297,6 +301,26 @@ namespace Workbench.Core
             {
                 Valtabex.SettingsManager.SettingsManager.Gen3ReducedSpeedHandler gen3ReducedSpeedHandler = new Valtabex.SettingsManager.SettingsManager.Gen3ReducedSpeedHandler();
                 this.Gen3SettingFile = gen3ReducedSpeedHandler.SetReducedSpeed(this.Gen3SettingFile);
+            }
+            else if (this.MpcSettingFile != null && _settings != null)
+            {
+                // A product of mpc.dat: the lower of the normal lift speeds, 40 mm/s (no faster than the product's), with the
+                // motor calibration and turbo limits that production (ProductDetailsManager) calculates for that speed.
+                var mpc = Valtabex.Core.Enums.LiftGeneration.Mpc;
+                var leader = _settings[DestinationAddress.Mpc_Leader];
+                int speed = Math.Min(leader.LiftNormalSpeedMmPerS.Value, 40);
+                int straps = leader.HoistTwinEnabled.Value ? 2 : 1;
+                int motors = straps * (leader.HoistDualMotor.Value ? 2 : 1);
+                int looseStrapWatt = ProductDetailsManager.GetLooseStrapWatt(MpcSettingFile.productType, mpc, straps, motors, speed);
+                MpcReducedSpeedSettings = new Dictionary<string, object>
+                {
+                    { nameof(Setting.LiftNormalSpeedMmPerS), speed },
+                    { nameof(Setting.LiftMotorGainMwPerKg), ProductDetailsManager.GetGainMwPerKg(speed, mpc) },
+                    { nameof(Setting.LiftMotorPowerOffsetWatt), looseStrapWatt },
+                    { nameof(Setting.LiftMotorOverloadLimitWatt), ProductDetailsManager.GetOverloadLimitWatt(MpcSettingFile.productType, mpc, leader.HoistSwlKg.Value, straps, motors, speed, leader.ProductionSg.Value) },
+                    { nameof(Setting.TurboStartLimitWatt), ProductDetailsManager.GetTurboStartLimitWatt(mpc, straps, motors, speed, looseStrapWatt) },
+                    { nameof(Setting.TurboStopLimitWatt), ProductDetailsManager.GetTurboStopLimitWatt(mpc, straps, motors, speed, looseStrapWatt) }
+                };
             }
         }
     }

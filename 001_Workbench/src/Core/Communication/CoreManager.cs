@@ -431,10 +431,27 @@ namespace Workbench.Core.Communication
             throw new InvalidOperationException("The hoist has no clock to read.");
         }
 
-        /// <summary>The product type a Gen3 parameter file describes (parameter 52: lift type 1, 54: lift type 3).</summary>
+        /// <summary>The hoist type a Gen3 parameter file describes (parameter 52: lift type 1, 54: lift type 3), as the hoist's
+        /// label names it (the description of the type; the configure dialog compares the typed label with it).</summary>
         public ProductType GetProductType(int hw, int sizetype)
         {
-            return ThirdGenLiftTypeParser.GetProductType((LiftType1)hw, (LiftType3)sizetype);
+            switch ((LiftType1)hw)
+            {
+                case LiftType1.GH1:
+                    return sizetype == (int)LiftType3.GH1F ? ProductType.GH1F : sizetype == (int)LiftType3.GHQ ? ProductType.GH1Q : ProductType.GH1;
+                case LiftType1.GH3:
+                    return ProductType.GH3;
+                case LiftType1.GH3Plus:
+                    return sizetype / 100 == 2 ? ProductType.GH3Twin : ProductType.GH3Plus;   // two straps
+                case LiftType1.GHZ:
+                    return ProductType.GHZ;
+                case LiftType1.GL5:
+                    return ProductType.GL5;
+                case LiftType1.GLS5:
+                    return ProductType.GLS5;
+                default:
+                    return ProductType.Unknown;
+            }
         }
 
         #endregion Product information

@@ -46,6 +46,13 @@ namespace Workbench.Enums
         WiFiExport,
         WiFiLog,
         WiFiReset,
-        WiFiTestPcConnection
+        WiFiTestPcConnection,
+
+        /* Licence */
+        Register,
+
+        /* Production */
+        UploadFirmware,
+        CreateUpgradeFile
     }
 }

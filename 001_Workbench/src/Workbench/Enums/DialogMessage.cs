@@ -44,6 +44,15 @@ namespace Workbench.Enums
         ScaleCalibrationFailedToGetGravityZoneMessage,
 
         /* Production */
-        HoistUpgradeBackupFailedMessage
+        HoistUpgradeBackupFailedMessage,
+
+        /* Hoist updates */
+        HoistTypeMismatchMessage,
+
+        /* Licence */
+        LicenseRegistrationMessage,
+        LicenseInputMessage,
+        LicenseRegisteringMessage,
+        LicenseRegistrationFailedMessage
     }
 }

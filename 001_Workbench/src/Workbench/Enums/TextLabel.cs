@@ -42,6 +42,7 @@ namespace Workbench.Enums
         LastUpdate,
         CurrentFirmware,
         AvailableFirmware,
+        ReducedSpeed,
 
         /* License */
         License,

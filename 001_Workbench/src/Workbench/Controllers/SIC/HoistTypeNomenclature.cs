@@ -1,3 +1,4 @@
+using System;
 using System.ComponentModel;
 
 namespace Workbench.Controllers.SIC
@@ -19,5 +20,14 @@ namespace Workbench.Controllers.SIC
         [Description("The .PAR file might have a different MotorStrapsParam parameter than on the label. If this param is different than -1 we will allow this")]
         public int AlternativeThirdMotorStrapsParam { get; set; } = -1;
 
+        /// <summary>The first value typed from the hoist's label that differs from this nomenclature (the parameter file's),
+        /// with the value of this one; null when the label matches.</summary>
+        public (string Typed, string File)? FirstDifference(HoistTypeNomenclature label)
+        {
+            if (!string.Equals(label.HoistTypeParam, HoistTypeParam, StringComparison.OrdinalIgnoreCase)) return (label.HoistTypeParam, HoistTypeParam);
+            if (label.SWLParam != SWLParam) return ($"{label.SWLParam}", $"{SWLParam}");
+            if (label.MotorStrapsParam != MotorStrapsParam && (AlternativeThirdMotorStrapsParam == -1 || label.MotorStrapsParam != AlternativeThirdMotorStrapsParam)) return ($"{label.MotorStrapsParam}", $"{MotorStrapsParam}");
+            return label.LiftTypeParam != LiftTypeParam ? (label.LiftTypeParam, LiftTypeParam) : ((string, string)?)null;
+        }
     }
 }

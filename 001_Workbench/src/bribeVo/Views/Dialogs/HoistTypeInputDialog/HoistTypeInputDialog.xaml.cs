@@ -2,6 +2,7 @@ using MahApps.Metro.Controls.Dialogs;
 using System.Collections.Generic;
 using System.Windows.Input;
 using System.Windows.Controls;
+using Workbench.Controllers.SIC;
 using Workbench.Enums;
 
 
@@ -39,6 +40,15 @@ namespace Workbench.Views.Dialogs
                 _title = value;
             }
         }
+
+        /// <summary>The values typed from the hoist's label.</summary>
+        internal HoistTypeNomenclature Nomenclature => new HoistTypeNomenclature
+        {
+            HoistTypeParam = HoistTypeParam.Text.Trim(),
+            SWLParam = int.TryParse(SWLParam.Text, out var swl) ? swl : (int?)null,
+            MotorStrapsParam = int.TryParse(MotorStrapsParam.Text, out var motorStraps) ? motorStraps : (int?)null,
+            LiftTypeParam = LiftTypeParam.Text.Trim()
+        };
 
         private void TextBox_TextChanged(object sender, TextChangedEventArgs e)
         {
