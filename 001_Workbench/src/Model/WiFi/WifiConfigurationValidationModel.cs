@@ -3,7 +3,10 @@ namespace Workbench.Model
     /// <summary>What the Wi-Fi validation rules found for each input of the wizard (set by the rules, read by the wizard).</summary>
     public class WifiConfigurationValidationModel
     {
-        public static WifiConfigurationValidationModel Validations { get; } = new WifiConfigurationValidationModel();
+        public static WifiConfigurationValidationModel Validations { get; private set; } = new WifiConfigurationValidationModel();
+
+        /// <summary>A wizard opened again starts with no error.</summary>
+        public static void Reset() => Validations = new WifiConfigurationValidationModel();
 
         public bool SsidIsValid { get; set; } = true;
         public bool WpaKeyIsValid { get; set; } = true;

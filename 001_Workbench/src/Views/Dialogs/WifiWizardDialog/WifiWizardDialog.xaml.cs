@@ -4,8 +4,10 @@ using System.Net;
 using System.Windows;
 using System.Windows.Data;
 using MahApps.Metro.Controls.Dialogs;
+using Valtabex.Core.Extensions;
 using Workbench.Controllers;
 using Workbench.Controllers.SIC;
+using Workbench.Enums;
 using Workbench.Events;
 using Workbench.Extensions;
 using Workbench.Model;
@@ -14,14 +16,24 @@ namespace Workbench.Views.Dialogs.WifiWizardDialog
 {
     /// <summary>
     /// The Wi-Fi wizard (network, authentication, IP, DNS). Its DataContext is the WiFiController; Next and OK are enabled
-    /// only while the validation rules find every input valid.
+    /// only while the validation rules find every input in use valid (a hidden one, or one of an earlier wizard, does not count).
     /// </summary>
     public partial class WifiWizardDialog : CustomDialog, IListener<WifiConfigrationValidationEventArgs>
     {
         public WifiWizardDialog(WiFiController controller)
         {
             DataContext = controller;
+            WifiConfigurationValidationModel.Reset();
             InitializeComponent();
+            // An address the model sets (DHCP clears the IP, automatic DNS the DNS addresses) replaces what was typed, error and all.
+            controller.WiFiWizardConfig.PropertyChanged += (sender, e) =>
+            {
+                var v = WifiConfigurationValidationModel.Validations;
+                v.IpAddressIsValid |= e.PropertyName == nameof(WifiConfigurationModel.HoistIp);
+                v.DnsAddressOneIsValid |= e.PropertyName == nameof(WifiConfigurationModel.DnsAddressOne);
+                v.DnsAddressTwoIsValid |= e.PropertyName == nameof(WifiConfigurationModel.DnsAddressTwo);
+                Handle(null);
+            };
             Title = Workbench.Enums.DialogTitle.WiFiConfigTitle.ToLocalString();
             WBMainWindowController.Instance.EventAggregator.AddListener(this);
             Unloaded += (sender, e) => WBMainWindowController.Instance.EventAggregator.RemoveListener(this);
@@ -30,8 +42,10 @@ namespace Workbench.Views.Dialogs.WifiWizardDialog
         public void Handle(WifiConfigrationValidationEventArgs message)
         {
             var v = WifiConfigurationValidationModel.Validations;
-            var valid = v.SsidIsValid && v.WpaKeyIsValid && v.EapUsernameIsValid && v.EapPasswordIsValid && v.IpAddressIsValid
-                && v.SubnetIsValid && v.GatewayIsValid && v.DnsAddressOneIsValid && v.DnsAddressTwoIsValid;
+            var c = ((WiFiController)DataContext).WiFiWizardConfig;
+            var valid = v.SsidIsValid && (c.IsEnterpriseMode ? v.EapUsernameIsValid && v.EapPasswordIsValid : v.WpaKeyIsValid)
+                && (c.DhcpDnsAvailable || v.IpAddressIsValid && v.SubnetIsValid && v.GatewayIsValid)
+                && (c.DnsMode == DNSMode.Automatic || v.DnsAddressOneIsValid && v.DnsAddressTwoIsValid);
             Dispatcher.Invoke(() => NextButton.IsEnabled = ApplyButton.IsEnabled = valid);
         }
     }
@@ -52,6 +66,14 @@ namespace Workbench.Views.Dialogs.WifiWizardDialog
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture) =>
             IPAddress.TryParse(value as string, out var address) ? address : Binding.DoNothing;
+    }
+
+    /// <summary>An enum value as the rest of the program shows it: its description (else its name, underscores as spaces).</summary>
+    public class EnumDescriptionConverter : IValueConverter
+    {
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture) => (value as Enum)?.ToStringFormatted() ?? value;
+
+        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture) => Binding.DoNothing;
     }
 
     public class InverseBooleanConverter : IValueConverter
