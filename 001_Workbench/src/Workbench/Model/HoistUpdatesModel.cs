@@ -14,7 +14,6 @@ namespace Workbench.Model
         private string _productNumber;
         private string _serialNumber;
         private bool _isConfigured;
-        private bool _isProtocolTooOld;
         private bool _firmwareUpdatesPending;
         private bool _hasScale;
         private bool _reducedSpeedSelected;
@@ -23,7 +22,6 @@ namespace Workbench.Model
         public string ProductNumber { get => _productNumber; set => SetProperty(ref _productNumber, value); }
         public string SerialNumber { get => _serialNumber; set => SetProperty(ref _serialNumber, value); }
         public bool IsConfigured { get => _isConfigured; set => SetProperty(ref _isConfigured, value); }
-        public bool IsProtocolTooOld { get => _isProtocolTooOld; set => SetProperty(ref _isProtocolTooOld, value); }
         public bool FirmwareUpdatesPending { get => _firmwareUpdatesPending; set => SetProperty(ref _firmwareUpdatesPending, value); }
         public bool HasScale { get => _hasScale; set => SetProperty(ref _hasScale, value); }
 
@@ -43,7 +41,6 @@ namespace Workbench.Model
             ProductNumber = info.HoistProductNumber?.ToString();
             SerialNumber = info.HoistSerialNumber?.ToString();
             IsConfigured = product.IsConfigured();
-            IsProtocolTooOld = product.IsHoistProtocolTooOld();
             FirmwareUpdatesPending = CoreManager.Instance.AnyFirmwareUpdatesPending();
             HasScale = product.HasFeature<IScale>();
 
@@ -61,7 +58,7 @@ namespace Workbench.Model
         public void ClearValues()
         {
             ProductType = ProductNumber = SerialNumber = null;
-            IsConfigured = IsProtocolTooOld = FirmwareUpdatesPending = HasScale = false;
+            IsConfigured = FirmwareUpdatesPending = HasScale = false;
             System.Windows.Application.Current?.Dispatcher.Invoke(() =>
             {
                 CurrentFirmware.Clear();
