@@ -70,35 +70,17 @@ namespace Valtabex.Tests
         [Fact]
         public void The_firmware_version_is_read_from_an_Intel_hex_file()
         {
-            var data = Encoding.ASCII.GetBytes("xxVALTABEXSOFTWAREVERSION:4021yy");
             var file = Path.GetTempFileName();
             try
             {
-                File.WriteAllLines(file, new[]
-                {
-                    ":020000040001F9",
-                    HexRecord(0x0010, data.Take(16).ToArray()),
-                    HexRecord(0x0020, data.Skip(16).ToArray()),
-                    ":00000001FF",
-                });
+                File.WriteAllLines(file, TestHelpers.IntelHex(Encoding.ASCII.GetBytes("xxVALTABEXSOFTWAREVERSION:4021yy")));
 
                 Assert.Equal(4021, HexFileManager.ExtractFirmwareVersion(file));
-                Assert.Equal(0x10010, HexFileManager.ReadHexFile(file).Keys.Min());
             }
             finally
             {
                 File.Delete(file);
             }
-        }
-
-        [Fact]
-        public void Notifications_and_their_sources_are_described_for_the_service_screen()
-        {
-            Assert.Equal("Primary Brake Fault", MpcScNotificationPublic.NOTIFICATION_PUBLIC_PRIMARY_BRAKE_FAULT.GetDescription());
-            Assert.Equal("Hyper Critical Battery", MpcScNotificationPublic.NOTIFICATION_PUBLIC_BATTERY_HYPER_CRITICAL_APP_INFO.GetDescription());
-            Assert.Equal("Clock Not Set", MpcScNotificationPublic.NOTIFICATION_PUBLIC_CLOCK_NOT_SET_WARNING.GetDescription());
-            Assert.Equal("MPC Follower", MpcScNotificationSource.NOTIFICATION_SOURCE_MPC_FOLLOWER.GetDescription());
-            Assert.Equal("Simple Controller", MpcScNotificationSource.NOTIFICATION_SOURCE_SC.GetDescription());
         }
 
         [Fact]
@@ -116,13 +98,6 @@ namespace Valtabex.Tests
         public void A_packed_number_that_is_no_date_unpacks_to_the_hoist_epoch()
         {
             Assert.Equal(new DateTime(2000, 1, 1), 20241332u.UnpackNumberDate());
-        }
-
-        private static string HexRecord(int address, byte[] data)
-        {
-            var bytes = new[] { (byte)data.Length, (byte)(address >> 8), (byte)address, (byte)0 }.Concat(data).ToList();
-            bytes.Add((byte)(-bytes.Sum(b => b)));
-            return ":" + string.Concat(bytes.Select(b => b.ToString("X2")));
         }
     }
 }

@@ -5,7 +5,6 @@ using Stubs;
 using Valtabex.Communication.SerialPort;
 using Valtabex.Message.CommunicationWrapper;
 using Valtabex.Message.Enums;
-using Valtabex.Message.Hoist;
 using Valtabex.Message.Hoist.SharedThirdGenMpc;
 using Valtabex.Message.HoistParser;
 using Xunit;
@@ -15,7 +14,7 @@ namespace Valtabex.Tests
     using Message = Valtabex.Message.Hoist.Message;
 
     /// <summary>
-    /// The developer tools' connection (GHxConnectionManager in the Workbench) over the Message part, as it is wired there:
+    /// The Message part joined as the developer tools' connection (GHxConnectionManager, in the Workbench) joins it:
     /// SerialPortHandler -> MessageObserver -> CommunicationWrapper, the wrapper's messages to its observers.
     /// </summary>
     public class DevToolsTests

@@ -19,9 +19,8 @@ using Xunit;
 namespace Valtabex.Tests
 {
     /// <summary>
-    /// The Info screen (InfoModel / InfoController through CoreManager) over the MPC stand-in (and the ThirdGen one where the
-    /// same checks apply): statistics, hoist time, the CLM and trainer logs, Reset statistics, and the errors its buttons
-    /// handle. ProductHandler is static: not side by side.
+    /// The Core calls of the Info screen (InfoModel) over the MPC stand-in (and the ThirdGen one where the same checks apply):
+    /// statistics, hoist time, the CLM and trainer logs, Reset statistics, and the errors its buttons handle.
     /// </summary>
     [Collection(nameof(ProductHandler))]
     public class InfoTests
@@ -31,28 +30,16 @@ namespace Valtabex.Tests
         // The day count since 2000-01-01 the ThirdGen motorsafety holds as the statistics reset date (Dayssincereset).
         private const ushort DaysSinceReset = 0x0038;
 
-        private static void WithMpcHoist(Action<HoistState, Product, HoistStandIn> test) => WithHoist(HoistGeneration.Mpc, test);
+        private static void WithMpcHoist(Action<HoistState, Product> test) => WithHoist(HoistGeneration.Mpc, test);
 
-        private static void WithHoist(HoistGeneration generation, Action<HoistState, Product, HoistStandIn> test)
+        private static void WithHoist(HoistGeneration generation, Action<HoistState, Product> test)
         {
             var state = HoistState.Default(generation);
             if (generation == HoistGeneration.ThirdGen)
             {
                 state.EeParameters[DaysSinceReset] = 8800; // the default ThirdGen state does not hold it (see README)
             }
-            using var pair = new PseudoTerminalPair();
-            using var hoist = new HoistStandIn(pair.PortB, state);
-            Assert.Equal(ProductHandler.ConnectResult.Connected, ProductHandler.Connect(pair.PortA));
-            try
-            {
-                var result = ProductHandler.Identify(IdentificationType.Full);
-                Assert.True(result.Outcome == IdentificationOutcome.ProductFound, $"{result.Outcome} {result.EncounteredError}");
-                test(state, result.Product, hoist);
-            }
-            finally
-            {
-                ProductHandler.DisConnect();
-            }
+            TestHelpers.WithHoist(state, product => test(state, product));
         }
 
         private static Dictionary<LiftCounters, uint> ByCounter(uint[] values, double factor = 1) =>
@@ -68,7 +55,7 @@ namespace Valtabex.Tests
         [InlineData(HoistGeneration.ThirdGen)]
         public void The_statistics_and_the_hoist_time_the_Info_screen_reads_are_the_hoists(HoistGeneration generation)
         {
-            WithHoist(generation, (state, product, _) =>
+            WithHoist(generation, (state, product) =>
             {
                 var thirdGen = generation == HoistGeneration.ThirdGen;
                 Assert.True(product.HasRtc());
@@ -99,7 +86,7 @@ namespace Valtabex.Tests
         [InlineData(HoistGeneration.ThirdGen)]
         public void The_CLM_log_downloads_as_the_hoist_holds_it_with_progress_and_is_empty_after_Clear(HoistGeneration generation)
         {
-            WithHoist(generation, (state, product, _) =>
+            WithHoist(generation, (state, product) =>
             {
                 var progress = new List<int>();
                 if (generation == HoistGeneration.ThirdGen)
@@ -139,7 +126,7 @@ namespace Valtabex.Tests
         [Fact]
         public void The_trainer_log_browses_and_downloads_as_the_hoist_holds_it_and_is_empty_after_Clear()
         {
-            WithMpcHoist((state, product, _) =>
+            WithMpcHoist((state, product) =>
             {
                 var trainerLog = product.GetFeature<ITrainerLog>();
                 Assert.Equal(state.TrainerLog.First().LogId, trainerLog.GetFirstTrainerLog().LogId);
@@ -163,14 +150,14 @@ namespace Valtabex.Tests
         [InlineData(HoistGeneration.ThirdGen)]
         public void Reset_statistics_zeroes_the_since_last_reset_counters_and_the_week_and_keeps_the_others(HoistGeneration generation)
         {
-            WithHoist(generation, (state, product, _) =>
+            WithHoist(generation, (state, product) =>
             {
                 var thirdGen = generation == HoistGeneration.ThirdGen;
                 var lifetime = thirdGen ? state.EeCounters[1] : state.TotalLifts[0];
                 var service = thirdGen ? state.EeCounters[15] : state.HeavyLifts[1];
                 var before = DateTime.UtcNow.AddSeconds(-2);
 
-                // InfoModel.ResetClmStatistics and ResetTrainerStatistics, as InfoController's Reset statistics runs them.
+                // The Core calls of InfoModel.ResetClmStatistics and ResetTrainerStatistics (Reset statistics).
                 var clm = product.GetFeature<IClm>();
                 var statistics = product.GetFeature<IStatistics>();
                 var trainer = product.GetFeature<ITrainer>();
@@ -207,7 +194,7 @@ namespace Valtabex.Tests
         [Fact]
         public void A_cancelled_download_stops_with_OperationCanceled_and_a_silent_hoist_with_NoResponse()
         {
-            WithMpcHoist((state, product, hoist) =>
+            WithMpcHoist((state, product) =>
             {
                 using var cancelled = new CancellationTokenSource();
                 cancelled.Cancel();

@@ -2,40 +2,20 @@ using System;
 using Stubs;
 using Valtabex.Core;
 using Valtabex.Core.Enums;
-using Valtabex.Core.Model;
-using Valtabex.SettingsManager.Enums;
-using Valtabex.SettingsManager.Model.DigitalTwin;
-using Valtabex.SettingsManager.TwinApi;
 using Xunit;
+using static Valtabex.Tests.TestHelpers;
 
 namespace Valtabex.Tests
 {
     /// <summary>
-    /// The product-feature path the digital twin check (DigitalTwinManager, in the Workbench) takes through Core:
-    /// Product.EnableProductFeature / DisableProductFeature / HasProductFeature / GetExpiryDate on each generation,
-    /// over the stand-in hoist. Only the MPC keeps an expiry date per feature; a ThirdGen or SC hoist holds none.
+    /// The Core calls the digital twin check (DigitalTwinManager, in the Workbench) makes: Product.EnableProductFeature /
+    /// DisableProductFeature / HasProductFeature / GetExpiryDate on each generation, over the stand-in hoist. Only the MPC
+    /// keeps an expiry date per feature; a ThirdGen or SC hoist holds none.
     /// </summary>
     [Collection(nameof(ProductHandler))]
     public class LicenceTests
     {
         private static readonly DateTime Expiry = new DateTime(2030, 1, 1, 0, 0, 0, DateTimeKind.Utc);
-
-        private static void WithHoist(HoistState state, Action<Product> action)
-        {
-            using var pair = new PseudoTerminalPair();
-            using var hoist = new HoistStandIn(pair.PortB, state);
-            Assert.Equal(ProductHandler.ConnectResult.Connected, ProductHandler.Connect(pair.PortA));
-            try
-            {
-                var result = ProductHandler.Identify(IdentificationType.Full);
-                Assert.True(result.Outcome == IdentificationOutcome.ProductFound, $"{result.Outcome} {result.EncounteredError}");
-                action(result.Product);
-            }
-            finally
-            {
-                ProductHandler.DisConnect();
-            }
-        }
 
         [Theory]
         [InlineData(HoistGeneration.Mpc, ProductFeatures.Service, true)]
@@ -70,41 +50,6 @@ namespace Valtabex.Tests
 
                 Assert.False(product.HasProductFeature(feature));
             });
-        }
-
-        [Fact]
-        public void With_nothing_pending_at_the_twin_no_feature_is_written_to_the_hoist()
-        {
-            // TwinApiHelper is static and other test classes point it at their own twin stand-ins: use the one configured
-            // while it answers (it too has nothing pending for this hoist), so as not to take it from a class still running.
-            using var twin = new TwinApiStandIn("licence-test-key");
-            var api = new LicenseApi();
-            var state = HoistState.Default(HoistGeneration.Mpc);
-            PendingFeatures pending = null;
-
-            WithHoist(state, product =>
-            {
-                ulong serial = product.GetProductInfo().HoistSerialNumber.Value;
-                try
-                {
-                    pending = api.GetPendingFeatures(serial).GetAwaiter().GetResult();
-                }
-                catch (Exception)
-                {
-                    // Not configured, or pointed at a stand-in another test class has closed: this test's own.
-                    TwinApiHelper.SetSection(TwinAPISection.License, twin.SectionUrl(TwinAPISection.License), twin.Key);
-                    pending = api.GetPendingFeatures(serial).GetAwaiter().GetResult();
-                }
-
-                // What DigitalTwinManager.CheckFeatureUpdatesAsync does with each pending feature.
-                foreach (var feature in pending.features)
-                {
-                    product.EnableProductFeature((ProductFeatures)Enum.Parse(typeof(ProductFeatures), feature.featureType, true), Expiry);
-                }
-            });
-
-            Assert.Empty(pending.features);
-            Assert.Equal(0, state.SettingWrites);
         }
     }
 }

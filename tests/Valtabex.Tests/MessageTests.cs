@@ -1,7 +1,9 @@
 using System;
 using System.Collections;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
+using Valtabex.Communication.ByteHandler.SerialPortByteHandler;
 using Valtabex.Message.Enums;
 using Valtabex.Message.Exceptions;
 using Valtabex.Message.MessageParser;
@@ -37,30 +39,34 @@ namespace Valtabex.Tests
         [MemberData(nameof(Messages))]
         public void A_message_turned_into_bytes_parses_back_to_an_equal_message(string family, HoistMessage message)
         {
-            var parser = new MessageParser(new LoopbackByteHandler());
-            var parsed = new List<HoistMessage>();
-            parser.ErrorEvent += (s, e) => throw e;
+            // The parser on the serial link, as ProductHandler joins them, on each end of a socat pair.
+            using var pair = new PseudoTerminalPair();
+            using var sending = new SerialPortByteHandler(pair.PortA, 115200);
+            using var receiving = new SerialPortByteHandler(pair.PortB, 115200);
+            var parsed = new BlockingCollection<object>();
+            var parser = new MessageParser(receiving);
+            parser.ErrorEvent += (s, e) => parsed.Add(e);
             parser.MessageObservedEvent += (s, m) => parsed.Add(m);
+            sending.Open();
+            receiving.Open();
 
-            parser.Send(message);
+            new MessageParser(sending).Send(message);
 
-            var single = Assert.Single(parsed);
-            Assert.IsType(message.GetType(), single);
-            Assert.Equal(Describe(message), Describe(single));
-            Assert.NotNull(family);
+            Assert.True(parsed.TryTake(out var received, 5000), family);
+            Assert.IsType(message.GetType(), received);
+            Assert.Equal(Describe(message), Describe((HoistMessage)received));
         }
 
         [Fact]
         public void WiFi_answer_chunks_are_joined_into_one_response()
         {
-            var parser = new MessageParser(new LoopbackByteHandler());
-            var parsed = new List<HoistMessage>();
-            parser.MessageObservedEvent += (s, m) => parsed.Add(m);
+            var chunks = new List<HoistMessage>
+            {
+                new WifiMessageSsid(DestinationAddress.Service_PC, SourceAddress.Master_Comm_Module, (byte)ControlByte.Read, "Valtabex-Ward-7-Second-"),
+                new WifiMessageSsid(DestinationAddress.Service_PC, SourceAddress.Master_Comm_Module, (byte)(ControlByte.Read | ControlByte.Last), "Floor"),
+            };
 
-            parser.Send(new WifiMessageSsid(DestinationAddress.Service_PC, SourceAddress.Master_Comm_Module, (byte)ControlByte.Read, "Valtabex-Ward-7-Second-"));
-            parser.Send(new WifiMessageSsid(DestinationAddress.Service_PC, SourceAddress.Master_Comm_Module, (byte)(ControlByte.Read | ControlByte.Last), "Floor"));
-
-            var response = Assert.IsType<WifiResponseSsid>(Valtabex.Message.WiFiParser.WifiMessageParser.ParseMessage(parsed));
+            var response = Assert.IsType<WifiResponseSsid>(Valtabex.Message.WiFiParser.WifiMessageParser.ParseMessage(chunks));
             Assert.Equal("Valtabex-Ward-7-Second-Floor", response.Ssid);
             Assert.Equal(SourceAddress.Master_Comm_Module, response.SourceAddress);
         }

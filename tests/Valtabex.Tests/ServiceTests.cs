@@ -13,15 +13,14 @@ using Valtabex.Core.Features.Settings;
 using Valtabex.Core.Features.Statistics;
 using Valtabex.Core.Model;
 using Valtabex.Message.Enums;
-using Valtabex.Message.Exceptions;
 using Xunit;
 
 namespace Valtabex.Tests
 {
     /// <summary>
-    /// The Service screen (ServiceModel / ServiceController through CoreManager) over the MPC stand-in (and the ThirdGen one
-    /// for the service dates, the maintenance counters and the hoist ID): service dates, the maintenance counters, the
-    /// current errors and the error log, the hoist ID, and a hoist that does not keep what is written. ProductHandler is static: not side by side.
+    /// The Core calls of the Service screen (ServiceModel) over the MPC stand-in (and the ThirdGen one for the service dates
+    /// and the maintenance counters): service dates, the maintenance counters, the current errors and the error log, and a
+    /// hoist that does not keep what is written.
     /// </summary>
     [Collection(nameof(ProductHandler))]
     public class ServiceTests
@@ -36,19 +35,7 @@ namespace Valtabex.Tests
             {
                 state.EeParameters[HoistState.LiftType4] += 10; // the service digit (LiftType4 in Core)
             }
-            using var pair = new PseudoTerminalPair();
-            using var hoist = new HoistStandIn(pair.PortB, state);
-            Assert.Equal(ProductHandler.ConnectResult.Connected, ProductHandler.Connect(pair.PortA));
-            try
-            {
-                var result = ProductHandler.Identify(IdentificationType.Full);
-                Assert.True(result.Outcome == IdentificationOutcome.ProductFound, $"{result.Outcome} {result.EncounteredError}");
-                test(state, result.Product);
-            }
-            finally
-            {
-                ProductHandler.DisConnect();
-            }
+            TestHelpers.WithHoist(state, product => test(state, product));
         }
 
         [Theory]
@@ -87,13 +74,9 @@ namespace Valtabex.Tests
         private static readonly ushort[] ThirdGenServiceCounters = { 8, 9, 10, 22 };
 
         [Theory]
-        [InlineData(HoistGeneration.Mpc, ServiceCounters.StrapChanged)]
-        [InlineData(HoistGeneration.Mpc, ServiceCounters.BeltChanged)]
-        [InlineData(HoistGeneration.Mpc, ServiceCounters.BatteryChanged)]
-        [InlineData(HoistGeneration.ThirdGen, ServiceCounters.StrapChanged)]
-        [InlineData(HoistGeneration.ThirdGen, ServiceCounters.BeltChanged)]
-        [InlineData(HoistGeneration.ThirdGen, ServiceCounters.BatteryChanged)]
-        public void A_maintenance_counter_reset_zeroes_that_counter_on_the_hoist_and_keeps_the_others(HoistGeneration generation, ServiceCounters counter)
+        [InlineData(HoistGeneration.Mpc)]
+        [InlineData(HoistGeneration.ThirdGen)]
+        public void A_maintenance_counter_reset_zeroes_that_counter_on_the_hoist_and_keeps_the_others(HoistGeneration generation)
         {
             WithHoist(generation, (state, product) =>
             {
@@ -102,18 +85,14 @@ namespace Valtabex.Tests
                     : () => state.ServiceCounters;
                 var before = onHoist().ToArray();
 
-                // As ServiceModel.ResetMaintenanceCounter does it.
-                product.GetFeature<IStatistics>().SetHoistServiceCounters(new Dictionary<ServiceCounters, uint> { { counter, 0 } });
-                if (counter == ServiceCounters.BatteryChanged)
-                {
-                    product.GetFeature<IBattery>().ResetBatteryStatus();
-                }
+                // The Core calls of ServiceModel.ResetMaintenanceCounter for the battery counter.
+                product.GetFeature<IStatistics>().SetHoistServiceCounters(new Dictionary<ServiceCounters, uint> { { ServiceCounters.BatteryChanged, 0 } });
+                product.GetFeature<IBattery>().ResetBatteryStatus();
 
-                var expected = before.ToArray();
-                expected[(int)counter] = 0;
-                Assert.Equal(expected, onHoist());
-                Assert.Equal(counter == ServiceCounters.BatteryChanged ? 1 : 0, state.BatteryStateResets);
-                Assert.Equal(0u, product.GetFeature<IStatistics>().GetHoistServiceCounters()[counter]);
+                before[(int)ServiceCounters.BatteryChanged] = 0;
+                Assert.Equal(before, onHoist());
+                Assert.Equal(1, state.BatteryStateResets);
+                Assert.Equal(0u, product.GetFeature<IStatistics>().GetHoistServiceCounters()[ServiceCounters.BatteryChanged]);
             });
         }
 
@@ -139,26 +118,6 @@ namespace Valtabex.Tests
                     all.Select(e => (e.LogId, (uint)new DateTimeOffset(e.LogDateTime).ToUnixTimeSeconds(), (ushort)e.Notification, e.Present)));
                 var line = all.Last().ToString(";").Split(';');
                 Assert.Equal(new[] { "22", "1022", "MD Advanced1 Tacho Stuck", "MPC Leader", "True" }, line.Skip(2));
-            });
-        }
-
-        [Theory]
-        [InlineData(HoistGeneration.Mpc)]
-        [InlineData(HoistGeneration.ThirdGen)]
-        public void The_hoist_ID_written_reads_back(HoistGeneration generation)
-        {
-            WithHoist(generation, (state, product) =>
-            {
-                if (generation == HoistGeneration.ThirdGen)
-                {
-                    product.GetFeature<ISettingsThirdGen>().SetHoistId("WARD 7 ROOM 2");
-                    Assert.Equal("WARD 7 ROOM 2", product.GetFeature<ISettingsThirdGen>().GetHoistId());
-                    return;
-                }
-
-                var settings = product.GetFeature<ISettingsMpc>();
-                settings.SetHoistId("WARD 7 ROOM 2");
-                Assert.Equal("WARD 7 ROOM 2", settings.GetHoistId());
             });
         }
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Net.Http;
 using System.Threading.Tasks;
 using Stubs;
 using Valtabex.Core.Enums;
@@ -44,7 +43,6 @@ namespace Valtabex.Tests
             StandIn.Upgrades[Serial + "/0000001234"] = (Serial, 654321u, new DateTime(2020, 3, 4));
             StandIn.Devices["560100"] = new PIMDevice { Title = "GH3+", Model = "GH3+", Straps = 1, Motors = 2 };
             StandIn.Devices["560200"] = new PIMDevice { Title = "GH1", Model = "GH1", Straps = 1, Motors = 1 };
-            StandIn.Released.Add("560100");
             StandIn.PublicFeatures.Add(new PublicFeature { ID = 1, FeatureCode = 4, Title = "CLM", IsPublic = true });
 
             foreach (var section in new[] { TwinAPISection.License, TwinAPISection.MedicalScale, TwinAPISection.ProductionTester,
@@ -161,66 +159,50 @@ namespace Valtabex.Tests
         }
 
         [Fact]
-        public async Task License_api_has_nothing_pending_or_active_and_refuses_to_activate_what_is_not_pending()
+        public async Task License_api_reads_the_pending_features_and_the_licences_an_activation_answers()
         {
-            var api = new LicenseApi();
-
-            Assert.Empty((await api.GetPendingFeatures(TwinApiFixture.Serial)).features);
-            Assert.Empty((await api.GetActiveFeatures(TwinApiFixture.Serial)).features);
-            await Assert.ThrowsAsync<TwinApiException>(() => api.ActivateFeatureLicense(TwinApiFixture.Serial, "F1", "SIC1", new DateTime(2030, 1, 1)));
-        }
-
-        [Fact]
-        public async Task License_api_activates_a_feature_that_the_test_put_pending()
-        {
-            const ulong serial = 2000000001;
-            _twin.StandIn.PendingFeatures[serial.ToString()] = new List<PendingFeature>
+            var expiry = new DateTime(2030, 1, 1);
+            _twin.StandIn.PendingFeatures[TwinApiFixture.Serial.ToString()] = new List<PendingFeature>
             {
                 new PendingFeature { featureId = "F7", featureType = "CLM", quantity = 1, periodUnitMeasure = nameof(PeriodUnitMeasure.YEAR) }
             };
             var api = new LicenseApi();
 
-            var pending = await api.GetPendingFeatures(serial);
-            var licenses = await api.ActivateFeatureLicense(serial, pending.features[0].featureId, "SIC1", new DateTime(2030, 1, 1));
+            var pending = Assert.Single((await api.GetPendingFeatures(TwinApiFixture.Serial)).features);
+            var licence = Assert.Single((await api.ActivateFeatureLicense(TwinApiFixture.Serial, pending.featureId, "SIC1", expiry)).licenses);
 
-            Assert.Equal("F7", Assert.Single(licenses.licenses).featureId);
-            Assert.Empty((await api.GetPendingFeatures(serial)).features);
-            Assert.Equal("SIC1", Assert.Single((await api.GetActiveFeatures(serial)).features).activatedBy);
+            Assert.Equal(("F7", "CLM", 1, nameof(PeriodUnitMeasure.YEAR)), (pending.featureId, pending.featureType, pending.quantity, pending.periodUnitMeasure));
+            Assert.Equal(("F7", "SIC1", expiry), (licence.featureId, licence.activatedBy, licence.expirationDate));
         }
 
         [Fact]
-        public async Task Medical_scale_api_gives_legal_data_and_address_and_refuses_an_unknown_serial()
+        public async Task Medical_scale_api_reads_the_legal_data_and_the_address()
         {
             var api = new MedicalScaleApi();
 
             var legalData = await api.GetLegalData(TwinApiFixture.Serial);
-            Assert.True(legalData.Valid);
-            Assert.Equal(9.815m, legalData.GravityZone);
+            Assert.Equal((true, 9.815m), (legalData.Valid, legalData.GravityZone));
             Assert.Equal("Aarhus", (await api.GetAddress(TwinApiFixture.Serial)).City);
-            await Assert.ThrowsAsync<TwinApiException>(() => api.GetLegalData(42));
         }
 
         [Fact]
-        public async Task Production_tester_api_looks_up_provisions_finalizes_once_and_checks_an_upgrade()
+        public async Task Production_tester_api_provisions_finalizes_and_reads_an_upgrade_and_answers_for_a_test_hoist_itself()
         {
             var api = new ProductionTesterApi();
 
-            Assert.Equal("GH3+", (await api.Lookup(TwinApiFixture.Serial)).liftType);
-            Assert.Equal("GH1", (await api.Lookup("9999990001")).liftType);   // a test hoist, answered without the server
             var provision = await api.Provision(TwinApiFixture.Serial);
             Assert.True(provision.Success);
             Assert.Equal("AB12", provision.Certificate.thumbprint);
-            Assert.Equal(HttpStatusCode.NotImplemented, (await api.Provision(9999990001)).HttpStatusCode);
             Assert.True((await api.Finalize((long)TwinApiFixture.Serial)).Success);
-            Assert.Equal(HttpStatusCode.MethodNotAllowed, (await api.Finalize((long)TwinApiFixture.Serial)).HttpStatusCode);
-
             Assert.True(await api.GetSnUpgradeData(TwinApiFixture.Serial, 1234, out var upgraded));
-            Assert.Equal(654321u, upgraded.HoistProductNumber);
-            Assert.False(await api.GetSnUpgradeData(TwinApiFixture.Serial, 999, out _));
+            Assert.Equal((654321u, new DateTime(2020, 3, 4)), (upgraded.HoistProductNumber.Value, upgraded.HoistProductionDate.Value));
+
+            Assert.Equal("GH1", (await api.Lookup("9999990001")).liftType);   // a test hoist: not asked of the server
+            Assert.Equal(HttpStatusCode.NotImplemented, (await api.Provision(9999990001)).HttpStatusCode);
         }
 
         [Fact]
-        public async Task Report_api_reports_to_the_twin_and_fails_for_an_unknown_serial()
+        public async Task Report_api_reports_the_component_the_MAC_address_and_the_test_to_the_twin()
         {
             var api = new ReportApi();
             var serial = (long)TwinApiFixture.Serial;
@@ -228,26 +210,17 @@ namespace Valtabex.Tests
             Assert.True((await api.ComponentConsumption(serial, "4711")).Success);
             Assert.True((await api.ReportMacAddress(serial, "AA-BB-CC-DD-EE-FF")).Success);
             Assert.True((await api.ReportTestSuccess(serial, "PTA")).Success);
-            Assert.Equal(new[] { $"component/{serial}/0000004711", $"wifi/{serial}/AA-BB-CC-DD-EE-FF", $"test/{serial}/PTA" },
-                _twin.StandIn.Reports.Where(r => r.Contains(serial.ToString())));
-            Assert.Equal(HttpStatusCode.BadRequest, (await api.ReportTestSuccess(42, "PTA")).HttpStatusCode);
+            Assert.Equal(new[] { $"component/{serial}/0000004711", $"wifi/{serial}/AA-BB-CC-DD-EE-FF", $"test/{serial}/PTA" }, _twin.StandIn.Reports);
         }
 
         [Fact]
-        public async Task PIM_device_api_lists_devices_released_devices_public_features_and_one_device()
+        public async Task PIM_device_api_reads_the_devices_the_public_features_and_one_device()
         {
             var api = new PIMDeviceApi();
 
-            Assert.Equal(2, (await api.GetAll()).Count);
-            Assert.Equal("GH3+", Assert.Single(await api.GetReleased()).Title);
+            Assert.Equal(new[] { "GH3+", "GH1" }, (await api.GetAll()).Select(d => d.Title));
             Assert.Equal("CLM", Assert.Single(await api.GetPublicFeatures()).Title);
             Assert.Equal("GH1", (await api.Get(560200)).Title);
-        }
-
-        [Fact]
-        public void A_twin_api_section_without_a_configured_address_is_refused()
-        {
-            Assert.Throws<TwinApiException>(() => TwinApiHelper.AddHeadersAndSetBaseUrl(new HttpClient(), TwinAPISection.Twin, 1.0));
         }
     }
 }

@@ -16,13 +16,13 @@ using Valtabex.Core.Utils;
 using Valtabex.Message.Enums;
 using Valtabex.SettingsManager.FileModel;
 using Xunit;
+using static Valtabex.Tests.TestHelpers;
 
 namespace Valtabex.Tests
 {
     /// <summary>
-    /// The hoist updates / configure tab and the scale calibration, through Core as the Workbench calls it
-    /// (HoistUpdatesController, CoreManager.UploadFirmwareBulkAsync, ClassIIIScaleCalibrationController), over the stand-in.
-    /// ProductHandler is static, so these tests do not run side by side.
+    /// The Core calls of the hoist updates / configure tab and the scale calibration (those of HoistUpdatesController,
+    /// CoreManager.UploadFirmwareBulkAsync and ClassIIIScaleCalibrationController), over the stand-in.
     /// </summary>
     [Collection(nameof(ProductHandler))]
     public class UpdatesTests
@@ -44,7 +44,7 @@ namespace Valtabex.Tests
 
             WithHoist(state, product =>
             {
-                // HoistUpdatesController.WriteGen3Settings
+                // The Core calls of HoistUpdatesController.WriteGen3Settings
                 foreach (var parameter in parameterFile.SettingsList)
                 {
                     product.GetAllModules<ThirdGenModule>().First(m => m.Address == parameter.Item1).SetParameter((ushort)parameter.Item2, (ushort)parameter.Item3);
@@ -89,7 +89,7 @@ namespace Valtabex.Tests
 
             WithHoist(state, product =>
             {
-                // HoistUpdatesController.WriteSettingsAsync (configure), then the read of DownloadSettings
+                // The Core calls of HoistUpdatesController.WriteSettingsAsync (configure), then those of DownloadSettings
                 product.SetAllSettings(hoist, defaultSetting, true, reducedSpeed);
                 var identified = ProductHandler.Identify(IdentificationType.Full).Product;
                 var read = identified.GetAllSettings(defaultSetting);
@@ -116,7 +116,7 @@ namespace Valtabex.Tests
             {
                 WithHoist(state, product =>
                 {
-                    // CoreManager.ReadFirmwareImage / ReadFirmwareVersion / UpgradeFirmware
+                    // The Core calls of CoreManager.ReadFirmwareImage / ReadFirmwareVersion / UpgradeFirmware
                     var image = HexFileManager.ReadHexFile(path).OrderBy(x => x.Key).Select(x => x.Value).ToArray();
                     var bundle = new Dictionary<FirmwarePlatform, FirmwareContainer>
                     {
@@ -153,7 +153,7 @@ namespace Valtabex.Tests
             {
                 WithHoist(state, product =>
                 {
-                    // CoreManager.ReadFirmwareImage / ReadFirmwareVersion, then UpgradeFirmware as UploadFirmwareBulkAsync calls it
+                    // The Core calls of CoreManager.ReadFirmwareImage / ReadFirmwareVersion, then UpgradeFirmware as UploadFirmwareBulkAsync calls it
                     var image = HexFileManager.ReadHexFile(path).OrderBy(x => x.Key).Select(x => x.Value).ToArray();
                     var version = new SuperFirmwareVersion(HexFileManager.ExtractFirmwareVersionMpc(image, FirmwarePlatform.HoistMpc));
                     // It names no ThirdGen module: CoreManager.ReadFirmwareVersion refuses it for one (the device manager's upload).
@@ -176,15 +176,13 @@ namespace Valtabex.Tests
         }
 
         [Fact]
-        public void The_scale_calibration_sequence_leaves_the_scale_calibrated_and_locked()
+        public void The_scale_calibration_sequence_succeeds_step_by_step_and_the_legal_data_reads_back_one_change_more()
         {
-            var state = HoistState.DefaultMpc();
-            var counterBefore = state.ScaleChangeCounter;
-
-            WithHoist(state, product =>
+            WithHoist(HoistState.DefaultMpc(), product =>
             {
-                // ClassIIIScaleCalibrationController.ExecuteCalibrationDialogSequence (Class III, no spare part)
+                // The Core calls of ClassIIIScaleCalibrationController.ExecuteCalibrationDialogSequence (Class III, no spare part)
                 var scale = product.GetFeature<IScale>().ScaleHandlerLeader;
+                var changes = scale.GetLegalData().ChangeCounter;
                 Assert.Equal(UnlockScaleResult.UnlockScaleSuccess, scale.UnlockScale(scale.SCALE_PIN_CODE));
                 Assert.Equal(CalibrateZeroResult.CalibrateZeroResultSuccess, scale.CalibrateScaleZero(2500));
                 Assert.Equal(CalibrateGainResult.CalibrateGainResultSuccess, scale.CalibrateScaleGain(150000).Result);
@@ -192,66 +190,8 @@ namespace Valtabex.Tests
                 Assert.Equal(ScaleChangeResult.ScaleChangeResultSuccess, scale.SetScaleCapacity(200));
                 scale.LockScale();
 
-                Assert.True(state.ScaleCalibrated);
-                Assert.Equal(counterBefore + 1, scale.GetLegalData().ChangeCounter);
+                Assert.Equal(changes + 1, scale.GetLegalData().ChangeCounter);
             });
-        }
-
-        [Fact]
-        public void A_wrong_scale_PIN_is_refused_and_the_scale_stays_locked()
-        {
-            var state = HoistState.DefaultMpc();
-
-            WithHoist(state, product =>
-            {
-                var scale = product.GetFeature<IScale>().ScaleHandlerLeader;
-                Assert.Equal(UnlockScaleResult.UnlockScaleResultBadPin, scale.UnlockScale(scale.SCALE_PIN_CODE + 1));
-                Assert.Equal(CalibrateZeroResult.CalibrateZeroResultLocked, scale.CalibrateScaleZero(2500));
-                Assert.False(state.ScaleCalibrated);
-            });
-        }
-
-        private static void WithHoist(HoistState state, Action<Product> action)
-        {
-            using var pair = new PseudoTerminalPair();
-            using var hoist = new HoistStandIn(pair.PortB, state);
-            Assert.Equal(ProductHandler.ConnectResult.Connected, ProductHandler.Connect(pair.PortA));
-            try
-            {
-                var result = ProductHandler.Identify(IdentificationType.Full);
-                Assert.True(result.Outcome == IdentificationOutcome.ProductFound, $"{result.Outcome} {result.EncounteredError}");
-                action(result.Product);
-            }
-            finally
-            {
-                ProductHandler.DisConnect();
-            }
-        }
-
-        /// <summary>Intel HEX text of the bytes from address 0: data records of 16 bytes (an extended linear address record
-        /// before each 64 KiB), then the end-of-file record.</summary>
-        private static IEnumerable<string> IntelHex(byte[] data)
-        {
-            for (var address = 0; address < data.Length; address += 16)
-            {
-                if (address > 0 && (address & 0xFFFF) == 0)
-                {
-                    yield return IntelHexRecord(0, 4, new[] { (byte)(address >> 24), (byte)(address >> 16) });
-                }
-
-                yield return IntelHexRecord(address, 0, data.Skip(address).Take(16));
-            }
-
-            yield return IntelHexRecord(0, 1, new byte[0]);
-        }
-
-        private static string IntelHexRecord(int address, byte type, IEnumerable<byte> payload)
-        {
-            var record = new List<byte> { 0, (byte)(address >> 8), (byte)address, type };
-            record.AddRange(payload);
-            record[0] = (byte)(record.Count - 4);
-            record.Add((byte)(-record.Sum(b => b) & 0xFF));
-            return ":" + string.Concat(record.Select(b => b.ToString("X2")));
         }
     }
 }

@@ -4,7 +4,6 @@ using System.Net;
 using System.Threading;
 using Stubs;
 using Valtabex.Core;
-using Valtabex.Core.Enums;
 using Valtabex.Core.Features.Settings;
 using Valtabex.Core.Features.WiFi;
 using Valtabex.Core.Features.WiFiLog;
@@ -14,8 +13,8 @@ using Xunit;
 
 namespace Valtabex.Tests
 {
-    /// <summary>The Wi-Fi screen's paths through Core (WiFiModel: Get/SetWiFiConfig of the settings feature, the Wi-Fi event
-    /// log), over the stand-in hoist. ProductHandler is static, so these tests do not run side by side.</summary>
+    /// <summary>The Core calls of the Wi-Fi screen (WiFiModel: Get/SetWiFiConfig of the settings feature, the Wi-Fi event
+    /// log), over the stand-in hoist.</summary>
     [Collection(nameof(ProductHandler))]
     public class WiFiTests
     {
@@ -140,20 +139,7 @@ namespace Valtabex.Tests
         private static void Run(HoistGeneration generation, Action<Product, HoistState> action)
         {
             var state = HoistState.Default(generation);
-            using var pair = new PseudoTerminalPair();
-            using var hoist = new HoistStandIn(pair.PortB, state);
-            if (Environment.GetEnvironmentVariable("WIFI_TEST_LOG") != null) hoist.Log = Console.Out;
-            Assert.Equal(ProductHandler.ConnectResult.Connected, ProductHandler.Connect(pair.PortA));
-            try
-            {
-                var result = ProductHandler.Identify(IdentificationType.Full);
-                Assert.True(result.Outcome == IdentificationOutcome.ProductFound, $"{result.Outcome} {result.EncounteredError}");
-                action(result.Product, state);
-            }
-            finally
-            {
-                ProductHandler.DisConnect();
-            }
+            TestHelpers.WithHoist(state, product => action(product, state));
         }
     }
 }
