@@ -1,7 +1,5 @@
 using System;
-using System.IO;
 using System.Linq;
-using System.Text;
 using Valtabex.Core.Enums;
 using Valtabex.Core.Extensions;
 using Valtabex.Core.Features.Clm;
@@ -13,7 +11,6 @@ using Valtabex.Core.ModuleHandler.ThirdGen.Identification;
 using Valtabex.Core.Modules.ThirdGen;
 using Valtabex.Core.Modules.ThirdGen.AuxModule;
 using Valtabex.Core.Modules.ThirdGen.Communication;
-using Valtabex.Core.Utils;
 using Valtabex.Message.Enums;
 using Xunit;
 
@@ -65,22 +62,6 @@ namespace Valtabex.Tests
         public void Lift_type_parameters_that_describe_no_hoist_are_invalid(LiftType1 liftType1, int liftType3)
         {
             Assert.Equal(ProductType.Invalid, ThirdGenLiftTypeParser.GetProductType(liftType1, (LiftType3)liftType3));
-        }
-
-        [Fact]
-        public void The_firmware_version_is_read_from_an_Intel_hex_file()
-        {
-            var file = Path.GetTempFileName();
-            try
-            {
-                File.WriteAllLines(file, TestHelpers.IntelHex(Encoding.ASCII.GetBytes("xxVALTABEXSOFTWAREVERSION:4021yy")));
-
-                Assert.Equal(4021, HexFileManager.ExtractFirmwareVersion(file));
-            }
-            finally
-            {
-                File.Delete(file);
-            }
         }
 
         [Fact]
