@@ -53,16 +53,21 @@ namespace Stubs
             {
                 HttpListenerContext context;
                 try { context = await listener.GetContextAsync(); }
-                catch (Exception) { return; }
+                catch (Exception) { continue; } // closed: the loop ends; else the next request is served
 
                 Refused++;
                 var body = Encoding.UTF8.GetBytes("{\"error\":\"licence refused\"}");
-                context.Response.StatusCode = (int)HttpStatusCode.Forbidden;
-                context.Response.ContentType = "application/json";
-                context.Response.ContentLength64 = body.Length;
-                try { context.Response.OutputStream.Write(body, 0, body.Length); }
+                // A request the listener has answered itself (411 to a POST without a body) or whose client has gone throws here.
+                try
+                {
+                    context.Response.StatusCode = (int)HttpStatusCode.Forbidden;
+                    context.Response.ContentType = "application/json";
+                    context.Response.ContentLength64 = body.Length;
+                    context.Response.OutputStream.Write(body, 0, body.Length);
+                }
                 catch (Exception) { }
-                finally { context.Response.Close(); }
+                try { context.Response.Close(); }
+                catch (Exception) { }
             }
         }
     }

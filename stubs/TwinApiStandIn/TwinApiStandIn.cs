@@ -70,9 +70,14 @@ namespace Stubs
             {
                 HttpListenerContext context;
                 try { context = await listener.GetContextAsync(); }
-                catch (Exception) { return; }
+                catch (Exception) { continue; } // closed: the loop ends; else the next request is served
                 try { Answer(context); }
-                catch (Exception ex) { Reply(context, 500, ex.Message); }
+                catch (Exception ex)
+                {
+                    // A request the listener has answered itself (411 to a POST without a body) or whose client has gone cannot be answered.
+                    try { Reply(context, 500, ex.Message); }
+                    catch (Exception) { }
+                }
             }
         }
 
