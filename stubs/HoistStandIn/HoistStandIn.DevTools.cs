@@ -1,4 +1,4 @@
-// Stand-in for the hoist: the answers to the developer tools' requests (the ADC data logger's raw ADC readings).
+// Stand-in for the hoist: the answers to the developer tools' requests (the ADC data logger's raw ADC readings, of the board asked).
 using Valtabex.Message.Hoist;
 using Valtabex.Message.Hoist.SharedThirdGenMpc;
 using Valtabex.Message.Enums;
@@ -13,8 +13,8 @@ namespace Stubs
         {
             switch (request)
             {
-                case RawAdcMessage _:
-                    return new RawAdcResponse(Pc, from, standIn.State.Adc1, standIn.State.Adc2);
+                case RawAdcMessage m when standIn.State.RawAdc.TryGetValue(m.DestinationAddress, out var adc):
+                    return new RawAdcResponse(Pc, from, adc.Adc1, adc.Adc2);
                 default:
                     return null;
             }

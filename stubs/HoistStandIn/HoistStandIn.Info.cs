@@ -1,11 +1,14 @@
 // Stand-in for the hoist (a device that cannot be had here): the answers to the requests of the Info screen (job Info) on an
 // MPC hoist: the stored lift, taring, first-lift, weekly and trainer counters (Set* changes them, a later Get* reads them
-// back), the clock, and the CLM lift log and trainer log (read by id, first or last; deleted whole).
+// back), the clock (set and read), and the CLM lift log and trainer log (read by id, first or last; deleted whole); and on an
+// SC hoist its lift counters (lifetime and service) and clock.
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using Valtabex.Message.Enums;
 using Valtabex.Message.Hoist;
 using Mpc = Valtabex.Message.Hoist.Mpc;
+using Sc = Valtabex.Message.Hoist.Sc;
 using Shared = Valtabex.Message.Hoist.SharedThirdGenMpc;
 
 namespace Stubs
@@ -59,7 +62,10 @@ namespace Stubs
                 case Shared.AverageWeekMessage _:
                     return new Shared.AverageWeekResponse(Pc, from, s.AverageLiftsPerWeek);
                 case Mpc.GetRtcMessage _:
-                    return new Mpc.GetRtcResponse(Pc, from, (uint)new System.DateTimeOffset(s.HoistTime).ToUnixTimeSeconds());
+                    return new Mpc.GetRtcResponse(Pc, from, UnixTime(s.HoistTime));
+                case Mpc.SetRtcMessage m:
+                    s.HoistTime = DateTimeOffset.FromUnixTimeSeconds(m.DateTimeSUnix).UtcDateTime;
+                    return new Mpc.SetRtcResponse(Pc, from, UnixTime(s.HoistTime));
                 case Mpc.GetStoredTrainerCounterMessage _:
                     return new Mpc.GetStoredTrainerCounterResponse(Pc, from, s.TrainerCounters);
                 case Mpc.SetStoredTrainerCounterMessage m:
@@ -95,10 +101,39 @@ namespace Stubs
                     s.TrainerLog.Clear();
                     return new Mpc.DeleteLogTrainerResponse(Pc, from);
 
+                // SC
+                case Sc.GetStoredTotalLiftsMessage _:
+                    return new Sc.GetStoredTotalLiftsResponse(Pc, from, s.TotalLifts);
+                case Sc.SetStoredTotalLiftsMessage m:
+                    s.TotalLifts = m.TotalLifts;
+                    return new Sc.SetStoredTotalLiftsResponse(Pc, from, s.TotalLifts);
+                case Sc.GetStoredNormalizedLiftsMessage _:
+                    return new Sc.GetStoredNormalizedLiftsResponse(Pc, from, s.NormalizedLifts);
+                case Sc.SetStoredNormalizedLiftsMessage m:
+                    s.NormalizedLifts = m.NormalizedLifts;
+                    return new Sc.SetStoredNormalizedLiftsResponse(Pc, from, s.NormalizedLifts);
+                case Sc.GetStoredHeavyLiftsMessage _:
+                    return new Sc.GetStoredHeavyLiftsResponse(Pc, from, s.HeavyLifts);
+                case Sc.SetStoredHeavyLiftsMessage m:
+                    s.HeavyLifts = m.HeavyLifts;
+                    return new Sc.SetStoredHeavyLiftsResponse(Pc, from, s.HeavyLifts);
+                case Sc.GetStoredOverloadLiftsMessage _:
+                    return new Sc.GetStoredOverloadLiftsResponse(Pc, from, s.OverloadLifts);
+                case Sc.SetStoredOverloadLiftsMessage m:
+                    s.OverloadLifts = m.OverloadLifts;
+                    return new Sc.SetStoredOverloadLiftsResponse(Pc, from, s.OverloadLifts);
+                case Sc.GetRtcMessage _:
+                    return new Sc.GetRtcResponse(Pc, from, UnixTime(s.HoistTime));
+                case Sc.SetRtcMessage m:
+                    s.HoistTime = DateTimeOffset.FromUnixTimeSeconds(m.DateTimeSUnix).UtcDateTime;
+                    return new Sc.SetRtcResponse(Pc, from, UnixTime(s.HoistTime));
+
                 default:
                     return null;
             }
         }
+
+        private static uint UnixTime(DateTime time) => (uint)new DateTimeOffset(time).ToUnixTimeSeconds();
 
         // Method: 0 by id, 1 the first, 2 the last (GmProtocolGetLogMethod).
         private static T FindLog<T>(List<T> log, System.Func<T, uint> id, uint logId, byte method) where T : class

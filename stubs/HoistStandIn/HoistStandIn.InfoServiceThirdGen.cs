@@ -1,6 +1,7 @@
 // Stand-in for the hoist (a device that cannot be had here): the answers of a ThirdGen hoist to the requests of the Info and
 // Service screens (jobs Info and Service on ThirdGen): the motorsafeties' EEPROM counters (a write is kept, a later read reads
-// it back) and battery state reset, and the communication module's clock, service dates, weekly lifts and their clearing, and the CLM log.
+// it back) and battery state reset, and the communication module's clock, service dates, weekly lifts and their clearing, and the CLM
+// log and the lifts logged to it.
 using System;
 using System.Linq;
 using Valtabex.Message.Enums;
@@ -14,6 +15,8 @@ namespace Stubs
     {
         // GetLogMessage flags (ThirdGenLogType in Core) and the block length.
         private const byte ThirdGenLogNext = 1, ThirdGenLogFromStart = 2, ThirdGenLogClear = 170;
+        // StatClearMessage functions: 1 clears the weekly lifts, 2 also the average (ClearStatisticsFunction in Core).
+        private const byte ThirdGenStatClearAll = 2;
         private const int ThirdGenLogBlock = 10;
 
         private static readonly bool infoServiceThirdGenAnswers = Job(AnswerInfoServiceThirdGen);
@@ -54,8 +57,9 @@ namespace Stubs
                     return new SetServiceResponse(Pc, from, Packed(s.LastServiceDay), Packed(s.NextServiceDay));
                 case LastWeekMessage _:
                     return new LastWeekResponse(Pc, from, (ushort)s.LiftsLastWeek.Sum(x => x), s.LiftsLastWeek);
-                case StatClearMessage _:
+                case StatClearMessage m:
                     s.LiftsLastWeek = new ushort[s.LiftsLastWeek.Length];
+                    s.AverageLiftsPerWeek = m.Function == ThirdGenStatClearAll ? (ushort)0 : s.AverageLiftsPerWeek;
                     return new StatClearResponse(Pc, from);
 
                 // The CLM log, in blocks of ten: from the start (after a log start telegram with the count), then the next
@@ -80,6 +84,11 @@ namespace Stubs
                     return block.Last();
                 case GetLogMessage _:
                     return new GetLogResponse(Pc, from);
+
+                // A lift to log (the WiFi screen sends an empty one after it applies a configuration, so that the hoist connects).
+                case LogLiftMessage m:
+                    s.ClmLogThirdGen.Add(new ClmLogItemThirdGen((s.ClmLogThirdGen.LastOrDefault()?.Index ?? 0) + 1, s.HoistTime, m.Duration, m.Weight, m.Length));
+                    return new LogLiftResponse(Pc, from);
 
                 default:
                     return null;

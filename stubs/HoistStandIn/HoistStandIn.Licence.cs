@@ -26,27 +26,28 @@ namespace Stubs
 
                 // MPC
                 case Mpc.GetServiceSettingsMessage _:
-                    return new Mpc.GetServiceSettingsResponse(Pc, from, s.LastServiceDate, s.NextServiceDate, s.ServiceEnabled, s.FeatureExpirationDate);
+                    return new Mpc.GetServiceSettingsResponse(Pc, from, s.LastServiceDate, s.NextServiceDate, s.ServiceEnabled, s.ServiceExpirationDate);
                 case Mpc.SetServiceSettingsMessage m:
                     s.SettingWrites++;
-                    (s.LastServiceDate, s.NextServiceDate, s.ServiceEnabled, s.FeatureExpirationDate) = (m.LastServiceDate, m.NextServiceDate, m.Enabled, m.ExpirationDate);
-                    return new Mpc.SetServiceSettingsResponse(Pc, from, s.LastServiceDate, s.NextServiceDate, s.ServiceEnabled, s.FeatureExpirationDate);
+                    (s.LastServiceDate, s.NextServiceDate, s.ServiceEnabled, s.ServiceExpirationDate) = (m.LastServiceDate, m.NextServiceDate, m.Enabled, m.ExpirationDate);
+                    return new Mpc.SetServiceSettingsResponse(Pc, from, s.LastServiceDate, s.NextServiceDate, s.ServiceEnabled, s.ServiceExpirationDate);
                 case Mpc.SetClmSettingsMessage m:
                     s.SettingWrites++;
-                    (s.ClmEnabled, s.FeatureExpirationDate) = (m.Enabled, m.ExpirationDate);
-                    return new Mpc.SetClmSettingsResponse(Pc, from, s.ClmEnabled, s.FeatureExpirationDate);
+                    (s.ClmEnabled, s.ClmExpirationDate) = (m.Enabled, m.ExpirationDate);
+                    return new Mpc.SetClmSettingsResponse(Pc, from, s.ClmEnabled, s.ClmExpirationDate);
                 case Mpc.SetScaleSettingsMessage m:
                     s.SettingWrites++;
-                    (s.ScaleType, s.FeatureExpirationDate) = (m.ScaleType, m.ExpirationDate);
-                    return new Mpc.SetScaleSettingsResponse(Pc, from, s.ScaleType, s.FeatureExpirationDate);
+                    (s.ScaleType, s.ScaleExpirationDate) = (m.ScaleType, m.ExpirationDate);
+                    return new Mpc.SetScaleSettingsResponse(Pc, from, s.ScaleType, s.ScaleExpirationDate);
                 case Mpc.SetTrainerSettingsMessage m:
                     s.SettingWrites++;
-                    (s.TrainerEnabled, s.TrainerMaxTrainingTimeS, s.FeatureExpirationDate) = (m.Enabled, m.MaxTrainingTimeS, m.ExpirationDate);
-                    return new Mpc.SetTrainerSettingsResponse(Pc, from, s.TrainerEnabled, s.TrainerMaxTrainingTimeS, s.FeatureExpirationDate);
+                    (s.TrainerEnabled, s.TrainerMaxTrainingTimeS, s.TrainerExpirationDate) = (m.Enabled, m.MaxTrainingTimeS, m.ExpirationDate);
+                    return new Mpc.SetTrainerSettingsResponse(Pc, from, s.TrainerEnabled, s.TrainerMaxTrainingTimeS, s.TrainerExpirationDate);
                 case Mpc.SetWifiSettingsMessage m:
                     s.SettingWrites++;
-                    (s.WiFiEnabled, s.FeatureExpirationDate) = (m.Enabled, m.ExpirationDate);
-                    return new Mpc.SetWifiSettingsResponse(Pc, from, s.WiFiEnabled, m.TestEnabled, m.LocationDataEnabled, m.SendDataEnabled, s.FeatureExpirationDate);
+                    (s.WiFiEnabled, s.WiFiTestEnabled, s.WiFiLocationDataEnabled, s.WiFiSendDataEnabled, s.WiFiExpirationDate)
+                        = (m.Enabled, m.TestEnabled, m.LocationDataEnabled, m.SendDataEnabled, m.ExpirationDate);
+                    return new Mpc.SetWifiSettingsResponse(Pc, from, s.WiFiEnabled, s.WiFiTestEnabled, s.WiFiLocationDataEnabled, s.WiFiSendDataEnabled, s.WiFiExpirationDate);
                 case Mpc.GetIrSettingsMessage _:
                     return new Mpc.GetIrSettingsResponse(Pc, from, s.IrEnabled, s.IrChannel);
                 case Mpc.SetIrSettingsMessage m:

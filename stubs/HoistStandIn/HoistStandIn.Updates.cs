@@ -26,7 +26,7 @@ namespace Stubs
         // The MPC settings that MpcSettingHandler writes and reads and no other answer keeps.
         private static readonly string[] MpcSettingNames =
         {
-            "BatterySettings", "LiftSettings", "HoistId", "NotificationSettings", "MotorCalibration", "ChargerSettings", "Rtc",
+            "BatterySettings", "LiftSettings", "HoistId", "NotificationSettings", "MotorCalibration", "ChargerSettings",
         };
 
         private static Message AnswerUpdates(HoistStandIn standIn, Message request, SourceAddress from, HoistModule module)
@@ -91,7 +91,8 @@ namespace Stubs
                         s.ScaleGainLoadG = m.LoadG;
                     }
 
-                    return new CalibrateScaleGainResponse(Pc, from, m.LoadG, gainResult, 0.05f, -(int)(s.ScaleZeroLoadG ?? 0));
+                    var emptyHookCount = s.RawAdc.TryGetValue(m.DestinationAddress, out var adc) ? adc.Adc1 + adc.Adc2 : 0;
+                    return new CalibrateScaleGainResponse(Pc, from, m.LoadG, gainResult, s.ScaleGramsPerCount, -(int)Math.Round(s.ScaleGramsPerCount * emptyHookCount));
                 case SetScaleCalibrationGravityMessage m:
                     if (!s.ScaleLocked) s.ScaleCalibrationGravity = m.Gravity;
                     return new SetScaleCalibrationGravityResponse(Pc, from, m.Gravity, ScaleChange(s));

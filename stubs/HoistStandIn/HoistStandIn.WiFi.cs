@@ -1,6 +1,6 @@
 // Stand-in for the hoist (a device that cannot be had here): the answers to the Wi-Fi requests (job WiFi): the MPC's
-// configuration strings (in chunks), security mode, band, EAP method, IP settings, client ports, Wi-Fi event log and the
-// status the screen polls (MAC address, Wi-Fi status, IP status, access point); the ThirdGen communication module's answers
+// configuration strings (in chunks), security mode, band, EAP method, IP settings, client ports, Wi-Fi event log, the Wi-Fi
+// module's firmware version and the status the screen polls (MAC address, Wi-Fi status, IP status, access point); the ThirdGen communication module's answers
 // are in HoistStandIn.WiFiThirdGen.cs. Each Set* changes the state, so a later Get* reads it back.
 using System;
 using System.Linq;
@@ -19,6 +19,7 @@ namespace Stubs
         private const int MpcChunkLength = 21;
         private const int MpcNumberPosition = 3; // in the data bytes, after the telegram header (as Core reads them)
         private const uint NoLogId = uint.MaxValue;
+        private const int MpcWiFiVersionLength = 20;
 
         private static readonly bool wifiAnswers = Job(AnswerWiFi);
 
@@ -60,6 +61,8 @@ namespace Stubs
                     return new Mpc.RebootResponse(Pc, from);
                 case Mpc.GetLogWifiErrorMessage m:
                     return MpcWiFiLog(s, m, from);
+                case Mpc.GetWifiFirmwareVersionMessage _:
+                    return new Mpc.GetWifiFirmwareVersionResponse(Pc, from, s.WiFiFirmwareVersion.PadRight(MpcWiFiVersionLength, '\0'));
 
                 // The status the screen polls
                 case Mpc.GetWifiMacAddressMessage _:

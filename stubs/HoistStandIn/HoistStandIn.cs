@@ -99,6 +99,9 @@ namespace Stubs
                     return new GetParameterResponse(Pc, from, m.Address, m.ParameterSet, new[] { m.ParameterSet == 0 ? State.SystemId : 0, 0, 0, 0, 0 });
                 case GetHoistSerialMessage _:
                     return new GetHoistSerialResponse(Pc, from, State.SoftwareLabel);
+                case SetHoistSerialMessage m:
+                    State.SoftwareLabel = m.SerialNo;
+                    return new SetHoistSerialResponse(Pc, from);
                 case SetHoistIdMessage m:
                     State.HoistId = m.HoistId;
                     return new SetHoistIdResponse(Pc, from);
@@ -116,17 +119,19 @@ namespace Stubs
                 case Mpc.GetMpcHardwareInfoMessage _:
                     return new Mpc.GetMpcHardwareInfoResponse(Pc, from, State.MpcBoardType, State.MdBasicPresent, State.MdAdvanced1Present, State.MdAdvanced2Present);
                 case Mpc.GetWifiSettingsMessage _:
-                    return new Mpc.GetWifiSettingsResponse(Pc, from, State.WiFiEnabled, false, false, false, State.FeatureExpirationDate);
+                    return new Mpc.GetWifiSettingsResponse(Pc, from, State.WiFiEnabled, State.WiFiTestEnabled, State.WiFiLocationDataEnabled, State.WiFiSendDataEnabled, State.WiFiExpirationDate);
                 case Mpc.GetScaleSettingsMessage _:
-                    return new Mpc.GetScaleSettingsResponse(Pc, from, State.ScaleType, State.FeatureExpirationDate);
+                    return new Mpc.GetScaleSettingsResponse(Pc, from, State.ScaleType, State.ScaleExpirationDate);
                 case Mpc.GetHorizontalSettingsMessage _:
                     return new Mpc.GetHorizontalSettingsResponse(Pc, from, State.HorizontalSpeedPct, State.HorizontalEnabled, State.HorizontalEnabled ? State.HorizontalNumberOfMotors : (byte)0);
                 case Mpc.GetClmSettingsMessage _:
-                    return new Mpc.GetClmSettingsResponse(Pc, from, State.ClmEnabled, State.FeatureExpirationDate);
+                    return new Mpc.GetClmSettingsResponse(Pc, from, State.ClmEnabled, State.ClmExpirationDate);
                 case Mpc.GetTrainerSettingsMessage _:
-                    return new Mpc.GetTrainerSettingsResponse(Pc, from, State.TrainerEnabled, State.TrainerMaxTrainingTimeS, State.FeatureExpirationDate);
+                    return new Mpc.GetTrainerSettingsResponse(Pc, from, State.TrainerEnabled, State.TrainerMaxTrainingTimeS, State.TrainerExpirationDate);
                 case Mpc.GetHoistProductInfoMessage _:
                     return new Mpc.GetHoistProductInfoResponse(Pc, from, State.SerialNumber, State.ProductNumber);
+                case Mpc.GetMdFirmwareVersionMessage m when MdPresent(m.Board):
+                    return new Mpc.GetMdFirmwareVersionResponse(Pc, from, m.Board, State.MdAppFirmwareVersion, State.MdBootFirmwareVersion);
 
                 // SC
                 case Sc.GetProtocolVersionMessage _:
@@ -137,11 +142,18 @@ namespace Stubs
                     return new Sc.GetProductionDataPart2Response(Pc, from, 0, 1, 0, 1, 0, State.DualMotor);
                 case Sc.GetHoistProductInfoMessage _:
                     return new Sc.GetHoistProductInfoResponse(Pc, from, State.SerialNumber, State.ProductNumber);
+                case Sc.GetFirmwareVersionMessage _:
+                    return new Sc.GetFirmwareVersionResponse(Pc, from, State.ScAppFirmwareVersion, State.ScBootFirmwareVersion);
 
                 default:
                     return AnswerOfJobs(request, from, module);
             }
         }
+
+        // The motor driver boards the MPC reaches: lift motor 1 (an advanced or a basic MD) and lift motor 2.
+        private bool MdPresent(MdBoardAddress board) => board == MdBoardAddress.MD_BOARD_ADDRESS_LIFT_MOTOR_1
+            ? State.MdAdvanced1Present || State.MdBasicPresent
+            : board == MdBoardAddress.MD_BOARD_ADDRESS_LIFT_MOTOR_2 && State.MdAdvanced2Present;
 
         // The answers of the jobs' requests stand in partial files beside this one (HoistStandIn.<Job>.cs); each adds
         // its answer method with Job(...) in a static field initializer. An answer method returns null when the request is not its.

@@ -1,5 +1,5 @@
 // Stand-in for the hoist (a device that cannot be had here): the state of the licensed product features
-// (job Licence). The enabled flags and expiry of WiFi, CLM, trainer, scale and horizontal motor stand in HoistState.cs.
+// (job Licence). The enabled flags and expiry dates of WiFi, CLM, trainer, scale and horizontal motor stand in HoistState.cs.
 using Valtabex.Message.Enums;
 
 namespace Stubs
@@ -8,6 +8,8 @@ namespace Stubs
     {
         // MPC feature settings
         public bool ServiceEnabled { get; set; }
+        /// <summary>Expiry of the service feature (UNIX time); 0 = none.</summary>
+        public uint ServiceExpirationDate { get; set; }
         public uint LastServiceDate { get; set; }
         public uint NextServiceDate { get; set; }
         public bool IrEnabled { get; set; }

@@ -1,9 +1,10 @@
 // Stand-in for the hoist (a device that cannot be had here): the service data the Service screen reads (job Service): the
 // MPC's maintenance counters (normalized lifts since the service, the strap, the timing belt and the battery were changed,
 // in the hoist's unit of 1/1000 lift), the battery state resets, the active notifications (the current errors) and the
-// error log. (The service dates are the licence job's service settings, HoistState.Licence.cs.)
+// error log; an SC hoist's in its own notification codes. (The service dates are the licence job's service settings, HoistState.Licence.cs.)
 using System.Collections.Generic;
 using Valtabex.Message.Enums;
+using Sc = Valtabex.Message.Enums.Sc;
 
 namespace Stubs
 {
@@ -32,7 +33,15 @@ namespace Stubs
             new ErrorLogItem(21, 1709250000, NotificationPublic.NOTIFICATION_PUBLIC_MD_ADV_1_H_BRIDGE_FAULT_ALARM, NotificationSource.NOTIFICATION_SOURCE_MPC_LEADER, false),
             new ErrorLogItem(22, 1709290000, NotificationPublic.NOTIFICATION_PUBLIC_MD_ADV_1_TACHO_STUCK_ALARM, NotificationSource.NOTIFICATION_SOURCE_MPC_LEADER, true),
         };
+
+        /// <summary>SC: the active notifications, up to five.</summary>
+        public List<Sc.NotificationPublic> ScActiveNotifications { get; } = new List<Sc.NotificationPublic>();
+
+        /// <summary>SC: the error log, oldest first (log ids rise by one).</summary>
+        public List<ScErrorLogItem> ScErrorLog { get; } = new List<ScErrorLogItem>();
     }
+
+    public sealed record ScErrorLogItem(uint LogId, uint LogTime, Sc.NotificationPublic Notification, bool Present, bool Accepted);
 
     public sealed record ErrorLogItem(uint LogId, uint LogTime, NotificationPublic Notification, NotificationSource Source, bool Present);
 }

@@ -38,7 +38,9 @@ namespace Stubs
 
         // The status the Wi-Fi screen polls: module, connection, and the access point found.
         public WiFiModuleType WiFiModuleType { get; set; } = WiFiModuleType.RS9116;
-        public string WiFiFirmwareVersion { get; set; } = "1.2.3";
+        /// <summary>The Wi-Fi module's firmware: chip, major, minor, bugfix, a reserved part and build (the MPC's Wi-Fi module
+        /// and the ThirdGen communication module report it alike).</summary>
+        public string WiFiFirmwareVersion { get; set; } = "1711.1.2.3.0.45";
         public WifiState WiFiState { get; set; } = WifiState.WIFI_CLOUD_CONNECT;
         public WirelessEvent WiFiLatestEvent { get; set; } = WirelessEvent.WIRELESS_ERROR_NONE;
         /// <summary>ThirdGen: the Wi-Fi module's last error code.</summary>

@@ -45,7 +45,7 @@ namespace Valtabex.Tests
             var message = new RawAdcMessage(DestinationAddress.Master_MS1);
 
             wrapper.SendAndWait(message, typeof(RawAdcResponse));
-            (state.Adc1, state.Adc2) = (-700000, 3);
+            state.RawAdc[DestinationAddress.Master_MS1] = (-700000, 3);
             wrapper.SendAndWait(message, typeof(RawAdcResponse));
 
             // The wrapper hands a message to its observers just after it wakes the waiting sender.

@@ -18,6 +18,7 @@ using Valtabex.Core.Features.TrainerLog;
 using Valtabex.Core.Features.WiFi;
 using Valtabex.Core.Features.WiFiLog;
 using Valtabex.Core.Model;
+using Valtabex.Core.ModuleErrors.ThirdGen;
 using Valtabex.Core.Modules.MpcPlatform.Md;
 using Valtabex.Core.Modules.MpcPlatform.Mpc;
 using Valtabex.Core.Modules.ScPlatform;
@@ -26,6 +27,7 @@ using Valtabex.Core.Modules.ThirdGen.Communication;
 using Valtabex.Core.Modules.ThirdGen.HandControl;
 using Valtabex.Message.Enums;
 using Valtabex.Message.Exceptions;
+using Valtabex.Message.Hoist.HelperClasses;
 using Xunit;
 using MpcWiFi = Valtabex.Core.Modules.MpcPlatform.WiFi.WiFi;
 
@@ -58,6 +60,10 @@ namespace Valtabex.Tests
                 var features = ExpectedFeatures(state).ToList();
                 Assert.Equal(features.Count, product.Features.Count);
                 Assert.All(features, feature => Assert.True(HasFeature(product, feature), feature.Name));
+
+                // Then CoreManager.Identify reads every module's firmware version (CoreManager.GetFirmwareVersions): each answers.
+                Assert.All(product.Modules, module => Assert.Equal(ExpectedFirmware(state, module),
+                    module.HasError<ThirdGenMissingFirmwareError>() ? null : module.GetFirmwareVersion()));
             }
             finally
             {
@@ -141,6 +147,20 @@ namespace Valtabex.Tests
                     return thirdGen;
             }
         }
+
+        private static SuperFirmwareVersion ExpectedFirmware(HoistState state, Module module) => module switch
+        {
+            LeaderMpcAdvanced _ => new SuperFirmwareVersion(state.MpcAppFirmwareVersion),
+            Md _ => new SuperFirmwareVersion(state.MdAppFirmwareVersion),
+            // The WiFi module's version string: chip, major, minor, bugfix, reserved, build.
+            MpcWiFi _ => new SuperFirmwareVersion(WiFiFirmwareVersion(state.WiFiFirmwareVersion.Split('.'))),
+            ScGenModule _ => new SuperFirmwareVersion(state.ScAppFirmwareVersion),
+            ThirdGenModule thirdGen => new SuperFirmwareVersion(state.Modules[thirdGen.Address].FirmwareVersion),
+            _ => throw new NotSupportedException(module.GetType().Name),
+        };
+
+        private static FirmwareVersion WiFiFirmwareVersion(string[] parts) =>
+            new FirmwareVersion(byte.Parse(parts[1]), byte.Parse(parts[2]), byte.Parse(parts[3]), FirmwareType.FIRMWARE_TYPE_RELEASE, uint.Parse(parts[5]));
 
         private static bool HasFeature(Product product, Type feature)
             => (bool)typeof(Product).GetMethod(nameof(Product.HasFeature)).MakeGenericMethod(feature).Invoke(product, null);
