@@ -7,8 +7,6 @@ namespace Stubs
 {
     public sealed partial class HoistStandIn
     {
-        private static readonly bool devToolsAnswers = Job(AnswerDevTools);
-
         private static Message AnswerDevTools(HoistStandIn standIn, Message request, SourceAddress from, HoistModule module)
         {
             switch (request)

@@ -17,8 +17,6 @@ namespace Stubs
     {
         private const uint InvalidLogId = 0xFFFFFFFF;
 
-        private static readonly bool infoAnswers = Job(AnswerInfo);
-
         private static Message AnswerInfo(HoistStandIn standIn, Message request, SourceAddress from, HoistModule module)
         {
             var s = standIn.State;

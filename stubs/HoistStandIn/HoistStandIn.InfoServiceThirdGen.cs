@@ -19,8 +19,6 @@ namespace Stubs
         private const byte ThirdGenStatClearAll = 2;
         private const int ThirdGenLogBlock = 10;
 
-        private static readonly bool infoServiceThirdGenAnswers = Job(AnswerInfoServiceThirdGen);
-
         private static Message AnswerInfoServiceThirdGen(HoistStandIn standIn, Message request, SourceAddress from, HoistModule module)
         {
             var s = standIn.State;

@@ -11,8 +11,6 @@ namespace Stubs
 {
     public sealed partial class HoistStandIn
     {
-        private static readonly bool licenceAnswers = Job(AnswerLicence);
-
         private static Message AnswerLicence(HoistStandIn standIn, Message request, SourceAddress from, HoistModule module)
         {
             var s = standIn.State;

@@ -15,8 +15,6 @@ namespace Stubs
     {
         private const int MpcFirmwareVersionAddress = 0x9A7F4;
 
-        private static readonly bool mpcFirmwareAnswers = Job(AnswerMpcFirmware);
-
         private static Message AnswerMpcFirmware(HoistStandIn standIn, Message request, SourceAddress from, HoistModule module)
         {
             var s = standIn.State;
@@ -27,8 +25,7 @@ namespace Stubs
 
             switch (request)
             {
-                case Mpc.SetHcBootloaderActiveMessage m:
-                    s.HcBootloaderActive = m.Flag;
+                case Mpc.SetHcBootloaderActiveMessage _:
                     return new Mpc.SetHcBootloaderActiveResponse(Pc, from);
                 case Mpc.GetMpcFirmwareVersionMessage _:
                     return new Mpc.GetMpcFirmwareVersionResponse(Pc, from, s.MpcAppFirmwareVersion, s.MpcBootFirmwareVersion);

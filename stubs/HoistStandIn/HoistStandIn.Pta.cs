@@ -8,8 +8,6 @@ namespace Stubs
 {
     public sealed partial class HoistStandIn
     {
-        private static readonly bool ptaAnswers = Job(AnswerPta);
-
         private static Message AnswerPta(HoistStandIn standIn, Message request, SourceAddress from, HoistModule module)
         {
             return request is GetSerialMessage ? new GetSerialResponse(Pc, from, standIn.State.BoardSerial) : null;

@@ -13,8 +13,6 @@ namespace Stubs
 {
     public sealed partial class HoistStandIn
     {
-        private static readonly bool serviceAnswers = Job(AnswerService);
-
         private static Message AnswerService(HoistStandIn standIn, Message request, SourceAddress from, HoistModule module)
         {
             var s = standIn.State;

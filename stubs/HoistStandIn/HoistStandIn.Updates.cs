@@ -2,8 +2,7 @@
 // and scale calibration): the MPC settings a configuration writes and reads (MpcSettingHandler: each Set* is kept and
 // read back by the Get* of the same name; the WiFi ones are job WiFi's), the bootloader's program writes
 // (the board's firmware version is the one the written program holds after "VALTABEXSOFTWAREVERSION:"), and the scale's
-// legal-metrology sequence (unlock with the PIN, zero, gain, gravity, capacity, position, ID, lock, legal data), and the
-// label a ThirdGen configuration writes to the motorsafety (product number, serial number, production date).
+// legal-metrology sequence (unlock with the PIN, zero, gain, gravity, capacity, position, ID, lock, legal data).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -21,9 +20,6 @@ namespace Stubs
 {
     public sealed partial class HoistStandIn
     {
-        private static readonly bool updatesAnswers = Job(AnswerUpdates);
-        private static readonly bool mpcSettingsAnswers = LastResort(AnswerMpcSettings);
-
         private const string VersionMarker = "VALTABEXSOFTWAREVERSION:";
 
         // The MPC settings that MpcSettingHandler writes and reads and no other answer keeps.
@@ -120,19 +116,12 @@ namespace Stubs
                 case Mpc.SetHoistProductInfoMessage m:
                     (s.SerialNumber, s.ProductNumber) = (m.SerialNumber, m.ProductNumber);
                     return new Mpc.SetHoistProductInfoResponse(Pc, from, s.SerialNumber, s.ProductNumber);
-
-                // ThirdGen: the 24-character label (see HoistState.SoftwareLabel), read back by GetHoistSerial
-                case ThirdGen.SetHoistSerialMessage m when m.SerialNo.Length == 24:
-                    s.ProductNumber = uint.Parse(m.SerialNo.Substring(0, 8));
-                    s.SerialNumber = ulong.Parse(m.SerialNo.Substring(8, 3) + m.SerialNo.Substring(19, 5));
-                    s.ProductionDate = DateTime.ParseExact(m.SerialNo.Substring(11, 8), "yyyyMMdd", CultureInfo.InvariantCulture);
-                    return new ThirdGen.SetHoistSerialResponse(Pc, from);
             }
 
             return null;
         }
 
-        // MPC settings, counters, reboot and firmware update: the last resort, where no job answers.
+        // MPC settings and counters: the last resort, where no job answers.
         private static Message AnswerMpcSettings(HoistStandIn standIn, Message request, SourceAddress from, HoistModule module)
         {
             var s = standIn.State;
@@ -177,10 +166,7 @@ namespace Stubs
                 return Build(responseType, from, s.MpcSettings.TryGetValue(setting, out var stored) ? Values(stored) : new Dictionary<string, object>());
             }
 
-            // Reboot, mark upgrade, firmware version: plain answers.
-            return name == "RebootMessage" || name == "MarkUpgradeMpcMessage" || name == "GetMpcFirmwareVersionMessage"
-                ? Build(responseType, from, new Dictionary<string, object>())
-                : null;
+            return null;
         }
 
         private static Dictionary<string, object> Values(Message message)

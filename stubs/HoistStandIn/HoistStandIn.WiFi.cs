@@ -21,8 +21,6 @@ namespace Stubs
         private const uint NoLogId = uint.MaxValue;
         private const int MpcWiFiVersionLength = 20;
 
-        private static readonly bool wifiAnswers = Job(AnswerWiFi);
-
         private static Message AnswerWiFi(HoistStandIn standIn, Message request, SourceAddress from, HoistModule module)
         {
             var s = standIn.State;

@@ -22,8 +22,6 @@ namespace Stubs
         private const int WiFiStringChunkLength = 23;
         private const int WiFiStringStart = 3; // in the data bytes: length, type, control byte, then the chunk
 
-        private static readonly bool wifiThirdGenAnswers = Job(AnswerWiFiThirdGen);
-
         private static Message AnswerWiFiThirdGen(HoistStandIn standIn, Message request, SourceAddress from, HoistModule module)
         {
             if (request.DestinationAddress != DestinationAddress.Master_Comm_Module)

@@ -155,29 +155,17 @@ namespace Stubs
             ? State.MdAdvanced1Present || State.MdBasicPresent
             : board == MdBoardAddress.MD_BOARD_ADDRESS_LIFT_MOTOR_2 && State.MdAdvanced2Present;
 
-        // The answers of the jobs' requests stand in partial files beside this one (HoistStandIn.<Job>.cs); each adds
-        // its answer method with Job(...) in a static field initializer. An answer method returns null when the request is not its.
-        // (Created by the first Job call: the order of static initializers across partial files is not fixed.)
-        private static List<Func<HoistStandIn, Message, SourceAddress, HoistModule, Message>> jobAnswers;
-
-        // The answer asked when no job answers (one at most).
-        private static Func<HoistStandIn, Message, SourceAddress, HoistModule, Message> lastResort;
-
-        private static bool LastResort(Func<HoistStandIn, Message, SourceAddress, HoistModule, Message> answer)
+        // The answers of the jobs' requests stand in partial files beside this one (HoistStandIn.<Job>.cs). An answer method
+        // returns null when the request is not its.
+        private static readonly Func<HoistStandIn, Message, SourceAddress, HoistModule, Message>[] jobAnswers =
         {
-            lastResort = answer;
-            return true;
-        }
-
-        private static bool Job(Func<HoistStandIn, Message, SourceAddress, HoistModule, Message> answer)
-        {
-            (jobAnswers ??= new List<Func<HoistStandIn, Message, SourceAddress, HoistModule, Message>>()).Add(answer);
-            return true;
-        }
+            AnswerInfo, AnswerService, AnswerInfoServiceThirdGen, AnswerWiFi, AnswerWiFiThirdGen, AnswerLicence, AnswerDevTools,
+            AnswerUpdates, AnswerPta, AnswerMpcFirmware,
+        };
 
         private Message AnswerOfJobs(Message request, SourceAddress from, HoistModule module)
         {
-            foreach (var answer in jobAnswers ?? new List<Func<HoistStandIn, Message, SourceAddress, HoistModule, Message>>())
+            foreach (var answer in jobAnswers)
             {
                 var response = answer(this, request, from, module);
                 if (response != null)
@@ -186,7 +174,8 @@ namespace Stubs
                 }
             }
 
-            return lastResort?.Invoke(this, request, from, module);
+            // The last resort, where no job answers.
+            return AnswerMpcSettings(this, request, from, module);
         }
     }
 }

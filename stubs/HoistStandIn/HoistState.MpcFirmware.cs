@@ -12,8 +12,5 @@ namespace Stubs
         public FirmwareVersion MpcAppFirmwareVersion { get; set; } = new FirmwareVersion(8, 0, 12, FirmwareType.FIRMWARE_TYPE_RELEASE, 1200);
 
         public FirmwareVersion MpcBootFirmwareVersion { get; set; } = new FirmwareVersion(1, 2, 0, FirmwareType.FIRMWARE_TYPE_RELEASE, 300);
-
-        /// <summary>The hand control is kept in its bootloader by the MPC (SetHcBootloaderActiveMessage).</summary>
-        public bool HcBootloaderActive { get; set; }
     }
 }

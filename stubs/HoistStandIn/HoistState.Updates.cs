@@ -34,8 +34,5 @@ namespace Stubs
         /// <summary>The load cells' grams per ADC count: the gain a calibration with the loads it names finds (its zero offset is
         /// minus the weight of the count the scale's board reads, RawAdc, with the hook empty).</summary>
         public float ScaleGramsPerCount { get; set; } = 0.05f;
-
-        /// <summary>Zero, gain and calibration gravity were set while unlocked, and the scale is locked again.</summary>
-        public bool ScaleCalibrated => ScaleLocked && ScaleZeroLoadG != null && ScaleGainLoadG != null && ScaleCalibrationGravity > 0;
     }
 }

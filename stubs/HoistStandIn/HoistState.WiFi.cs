@@ -17,7 +17,6 @@ namespace Stubs
         /// <summary>MPC: the IoT host; ThirdGen: the CLM host URL.</summary>
         public string WiFiHostName { get; set; } = "127.0.0.1";
         public string WiFiNtpHost { get; set; } = "127.0.0.1";
-        public string WiFiCustomerId { get; set; } = string.Empty;
 
         public WifiSecurityMode WiFiSecurityMode { get; set; } = WifiSecurityMode.WPA2;
         public WifiEapMethod WiFiEapMethod { get; set; } = (WifiEapMethod)(byte)EapMethod.NONE;

@@ -101,11 +101,6 @@ namespace Stubs
         /// <summary>The system ID the motorsafeties hold: the OR of the SystemId masks of the modules (SystemId in Core).</summary>
         public int SystemId { get; set; }
 
-        // Use data
-        public Dictionary<ushort, uint> Counters { get; } = new Dictionary<ushort, uint>();
-        public List<ushort> Errors { get; } = new List<ushort>();
-        public List<string> Logs { get; } = new List<string>();
-
         // ThirdGen motorsafety parameter numbers (MotorsafetyParameter in Core).
         public const ushort TurboBoost = 0x0010, LiftType1 = 0x0034, LiftType2 = 0x0035, LiftType3 = 0x0036, LiftType4 = 0x0037, LiftType5 = 0x0047;
         public const ushort TurnoffCharge = 0x0001, WattStartTurbo = 0x000A, WattEndTurbo = 0x000B, SpeedActive = 0x002B, Speed1 = 0x002C, HoistType = 0x002F;

@@ -42,9 +42,6 @@ namespace Stubs
         /// <summary>What the setting SicAuthenticationUrl is set to.</summary>
         public string BaseUrl { get; }
 
-        /// <summary>How many requests were refused.</summary>
-        public int Refused { get; private set; }
-
         public void Dispose() => listener.Close();
 
         private async Task Serve()
@@ -55,7 +52,6 @@ namespace Stubs
                 try { context = await listener.GetContextAsync(); }
                 catch (Exception) { continue; } // closed: the loop ends; else the next request is served
 
-                Refused++;
                 var body = Encoding.UTF8.GetBytes("{\"error\":\"licence refused\"}");
                 // A request the listener has answered itself (411 to a POST without a body) or whose client has gone throws here.
                 try

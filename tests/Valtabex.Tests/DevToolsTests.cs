@@ -45,14 +45,14 @@ namespace Valtabex.Tests
             var message = new RawAdcMessage(DestinationAddress.Mpc_Leader);
 
             wrapper.SendAndWait(message, typeof(RawAdcResponse));
-            state.RawAdc[DestinationAddress.Master_MS1] = (-700000, 3);
+            state.RawAdc[DestinationAddress.Mpc_Leader] = (-700000, 3);
             wrapper.SendAndWait(message, typeof(RawAdcResponse));
 
             // The wrapper hands a message to its observers just after it wakes the waiting sender.
             SpinWait.SpinUntil(() => Count(received) == 2, 2000);
             var readings = received.FindAll(m => m is RawAdcResponse).ConvertAll(m => (RawAdcResponse)m);
             Assert.Equal(2, readings.Count);
-            Assert.Equal((125000, -42000), (readings[0].Adc1, readings[0].Adc2));
+            Assert.Equal((98000, -31000), (readings[0].Adc1, readings[0].Adc2));
             Assert.Equal((-700000, 3), (readings[1].Adc1, readings[1].Adc2));
         }
 

@@ -44,16 +44,9 @@ namespace Valtabex.Tests
         public void A_hoist_is_found_with_the_product_type_serial_number_modules_and_features_it_holds(HoistGeneration generation)
         {
             var state = HoistState.Default(generation);
-            using var pair = new PseudoTerminalPair();
-            using var hoist = new HoistStandIn(pair.PortB, state);
-            Assert.Equal(ProductHandler.ConnectResult.Connected, ProductHandler.Connect(pair.PortA));
-            try
+            TestHelpers.WithHoist(state, product =>
             {
-                var result = ProductHandler.Identify(IdentificationType.Full);
-
-                Assert.True(result.Outcome == IdentificationOutcome.ProductFound, $"{result.Outcome} {result.EncounteredError}");
-                Assert.False(result.FoundAnyModuleErrors);
-                var product = result.Product;
+                Assert.False(product.HasAnyModuleErrors());
                 Assert.Equal(state.ProductType, product.Type);
                 Assert.Equal(state.SerialNumber, product.GetProductInfo().HoistSerialNumber);
                 Assert.Equal(Names(ExpectedModules(state)), Names(product.Modules.Select(m => m.GetType())));
@@ -64,11 +57,7 @@ namespace Valtabex.Tests
                 // Then CoreManager.Identify reads every module's firmware version (CoreManager.GetFirmwareVersions): each answers.
                 Assert.All(product.Modules, module => Assert.Equal(ExpectedFirmware(state, module),
                     module.HasError<ThirdGenMissingFirmwareError>() ? null : module.GetFirmwareVersion()));
-            }
-            finally
-            {
-                ProductHandler.DisConnect();
-            }
+            });
         }
 
         [Fact]
