@@ -11,6 +11,7 @@ using Workbench.Core;
 using Workbench.Core.Communication;
 using Workbench.Enums;
 using Workbench.Events;
+using Workbench.Extensions;
 using Workbench.Model;
 using Workbench.Views.PTA;
 using UserControl = System.Windows.Controls.UserControl;
@@ -66,7 +67,7 @@ namespace Workbench.Controllers.PTA
             var modules = product.Modules.Where(m => compatibleModules != null && compatibleModules.Contains(m.GetModuleType())).ToList();
             if (modules.Count == 0)
             {
-                InvokeDialogEvent(ViewHeader.QAUploadFirmwarePageHeader.ToString(), $"No module of the hoist takes {Path.GetFileName(ofd.FileName)}.");
+                InvokeDialogEvent(ViewHeader.QAUploadFirmwarePageHeader.ToLocalString(), $"No module of the hoist takes {Path.GetFileName(ofd.FileName)}.");
                 return;
             }
 
@@ -92,7 +93,7 @@ namespace Workbench.Controllers.PTA
                     {
                         GMLog.Error($"Firmware upload to {steps[i].Title} failed", ex);
                         wizardGuide.CurrentStep = steps.Count - 1;
-                        InvokeDialogEvent(ViewHeader.QAUploadFirmwarePageHeader.ToString(), $"Firmware upload to {steps[i].Title} failed: {ex.Message}");
+                        InvokeDialogEvent(ViewHeader.QAUploadFirmwarePageHeader.ToLocalString(), $"Firmware upload to {steps[i].Title} failed: {ex.Message}");
                         return;
                     }
                 }
