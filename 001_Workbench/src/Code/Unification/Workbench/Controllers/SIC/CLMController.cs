@@ -274,18 +274,18 @@ namespace Workbench.Controllers.SIC
                 string downloadTime = $"Log_{DateTime.Now:yyyy-MM-dd_HH-mm-ss}_{CultureInfo.CurrentCulture.IetfLanguageTag}";
                 CultureInfo.CurrentCulture = current;
 
-                var saveFileDialog = new SaveFileDialog
+                var saveFileDialog = System.Windows.Application.Current.Dispatcher.Invoke(() => new SaveFileDialog
                 {
                     InitialDirectory = Directory.CreateDirectory($"{_logDirectory + "\\" + CoreManager.Instance.Product.GetProperty(PropertyType.PRODUCT_SERIAL_NUMBER).Value}").FullName,
                     FileName = downloadTime,
                     DefaultExt = _clmCsvExtension,
                     Filter = _clmCsvFilter
-                };
+                });
 
                 bool? hasClickedOk = null;
                 if (CoreManager.Instance.wasGetCLMLogsCancelled == false)
                 {
-                    hasClickedOk = saveFileDialog.ShowDialog();
+                    hasClickedOk = System.Windows.Application.Current.Dispatcher.Invoke(() => saveFileDialog.ShowDialog());
                 }
                 InvokeDialogEvent(ButtonText.DownloadClmLog, DialogMessage.CompletedSuccessMessage, DialogType.CloseProgress);
                 if (hasClickedOk == true)
