@@ -564,8 +564,14 @@ namespace Workbench.Core.Communication
                 {
                     // Core's upgrade handler writes every module of the platform: this one only, in the bootloader as there.
                     _product.EnterBootloaderThirdGen();
-                    thirdGen.UploadFirmware(container, FirmwareVersions.TryGetValue(module, out var from) ? from : null, (sender, e) => ReportFirmwareProgress(e, token));
-                    _product.ExitBooloaderThirdGen();
+                    try
+                    {
+                        thirdGen.UploadFirmware(container, FirmwareVersions.TryGetValue(module, out var from) ? from : null, (sender, e) => ReportFirmwareProgress(e, token));
+                    }
+                    finally
+                    {
+                        _product.ExitBooloaderThirdGen();
+                    }
                 }
                 else
                 {
