@@ -113,6 +113,7 @@ namespace Workbench.Core
             {
                 Directory.CreateDirectory(ResourceDirectory);
                 RefreshLocalRepository(temporaryRemoteIndexPath);
+                lock (_ResourceIndexPathLock) { _products = null; }
             }
 
             CleanUpBackupFile();
