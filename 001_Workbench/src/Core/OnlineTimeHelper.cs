@@ -26,6 +26,7 @@ namespace Workbench.Core
             using (Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp))
             {
                 socket.Connect(ipEndPoint);
+                socket.ReceiveTimeout = 3000;
                 socket.Send(ntpData);
                 socket.Receive(ntpData);
                 socket.Close();
