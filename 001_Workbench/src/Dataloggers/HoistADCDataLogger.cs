@@ -197,7 +197,7 @@ namespace Workbench.Controllers
                 if (LoggingEnabled)
                 {
                     var tt = DateTime.Now - logStartTime;
-                    datalog.Add(new Tuple<double, int, int>(tt.TotalMilliseconds, adc1, adc2));
+                    lock (datalog) { datalog.Add(new Tuple<double, int, int>(tt.TotalMilliseconds, adc1, adc2)); }
                 }
 
                 if (xcnt % 10 == 0)
@@ -248,6 +248,8 @@ namespace Workbench.Controllers
 
             if (LoggingEnabled)
             {
+                Tuple<double, int, int>[] snapshot;
+                lock (datalog) { snapshot = datalog.ToArray(); }
                 await Task.Run(() =>
                 {
                     string path = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal);
@@ -256,7 +258,7 @@ namespace Workbench.Controllers
                     {
                         sw.WriteLine("# Data log recorded on " + utcNow.ToLocalTime().ToString());
                         sw.WriteLine("Milliseconds;ADC1;ADC2");
-                        foreach (var s in datalog)
+                        foreach (var s in snapshot)
                         {
                             sw.WriteLine(string.Format("{0};{1};{2}", s.Item1, s.Item2, s.Item3));
                         }
