@@ -65,6 +65,14 @@ namespace Workbench.Controllers
             public bool IsClassIIISparepart;
         }
 
+        private static void LockAllScales(System.Collections.Generic.List<HoistContainer> hoists)
+        {
+            foreach (var hoist in hoists)
+            {
+                hoist.ScaleHandler.LockScale();
+            }
+        }
+
         // Helper method to execute the calibration dialog sequence. Retrieves the hoist information
         // and initiates the calibration process.
         public async Task ExecuteCalibrationDialogSequence()
@@ -145,7 +153,7 @@ namespace Workbench.Controllers
 
                     if (zeroPointAttachmentWeight < 0)
                     {
-                        hoists[index].ScaleHandler.LockScale();
+                        LockAllScales(hoists);
                         return;
                     }
                     var zeroCalibrationResult = await PerformZeroPointCalibration(_parentWindow, hoists[index].DescriptorTranslation, hoists[index].ScaleHandler, zeroPointAttachmentWeight);
@@ -153,7 +161,7 @@ namespace Workbench.Controllers
                     if (zeroCalibrationResult != CalibrateZeroResult.CalibrateZeroResultSuccess)
                     {
                         GMLog.Error(hoists[index].DescriptorText + ". Calibrate zero failure. Result: " + zeroCalibrationResult.GetCustomAttributeDescription());
-                        hoists[index].ScaleHandler.LockScale();
+                        LockAllScales(hoists);
                         await DialogManager.ShowMessageAsync(_parentWindow, hoists[index].DescriptorTranslation, failureTranslation + ": " + zeroCalibrationResult.ToLocalString(), MessageDialogStyle.Affirmative);
                         return;
                     }
@@ -165,14 +173,14 @@ namespace Workbench.Controllers
                     var calibrationWeight = await GetUserInputForGainCalibration(_parentWindow, hoists[index].DescriptorTranslation);
                     if (calibrationWeight < 0)
                     {
-                        hoists[index].ScaleHandler.LockScale();
+                        LockAllScales(hoists);
                         return;
                     }
                     var weightCalibrationResult = await PerformGainCalibration(_parentWindow, hoists[index].DescriptorTranslation, hoists[index].ScaleHandler, calibrationWeight);
                     hoists[index].ScaleGainCalibrationInfo = weightCalibrationResult;
                     if (weightCalibrationResult.Result != CalibrateGainResult.CalibrateGainResultSuccess)
                     {
-                        hoists[index].ScaleHandler.LockScale();
+                        LockAllScales(hoists);
                         string message = Resources.Failure + ": " + weightCalibrationResult.Result.ToLocalString() + Environment.NewLine + Environment.NewLine +
                                         $"{Resources.Calculated} {Resources.Gain}: {weightCalibrationResult.CalculatedGainGPerCount}{Resources.GramPerCount}." + Environment.NewLine +
                                         $"{Resources.Calculated} {Resources.Zero_offset}: {weightCalibrationResult.ZeroOffsetG}g. {Resources.MustBeZeroOrLower}";
@@ -197,7 +205,7 @@ namespace Workbench.Controllers
                         var setGravityScaleResult = hoists[index].ScaleHandler.SetScaleCalibrationGravity(localGravityCalibrationMps);
                         if (setGravityScaleResult != ScaleChangeResult.ScaleChangeResultSuccess)
                         {
-                            hoists[index].ScaleHandler.LockScale();
+                            LockAllScales(hoists);
                             var logMessage = $"Could not set calibration gravity to {localGravityCalibrationMps}";
                             var scaleCalibrationFailureMessage = $"{hoists[index].DescriptorText}. {logMessage}";
                             GMLog.Error(scaleCalibrationFailureMessage);
