@@ -526,6 +526,10 @@ namespace Workbench.Controllers.SIC
 							}
 						}
 					}
+					if (failedPorts.Count > 0)
+					{
+						throw new InvalidOperationException("One or more ports could not be reached.");
+					}
 					GMLog.Info("Port check OK for ports: " + string.Join(",", okPorts));
 					result = true;
 					BottomNotificationFlyoutExtension.ShowNotificationFlyout(
@@ -747,6 +751,8 @@ namespace Workbench.Controllers.SIC
 					}
 					catch (OperationCanceledException)
 					{
+						CultureInfo.CurrentCulture = oldCi;
+						StartPolling();
 						return;
 					}
 				}
@@ -761,15 +767,15 @@ namespace Workbench.Controllers.SIC
 
 				ulong? hoistId = _model.GetHoistProductInfo().HoistSerialNumber;
 
-				SaveFileDialog saveFileDialog = new SaveFileDialog
+				SaveFileDialog saveFileDialog = Application.Current.Dispatcher.Invoke(() => new SaveFileDialog
 				{
 					InitialDirectory = Directory.CreateDirectory(string.Format("{0}\\{1}", _logDirectory, hoistId)).FullName,
 					FileName = errorLogFilename,
 					DefaultExt = _csvExtension,
 					Filter = _csvFilter
-				};
+				});
 
-				if (saveFileDialog.ShowDialog() == true)
+				if (Application.Current.Dispatcher.Invoke(() => saveFileDialog.ShowDialog()) == true)
 				{
 					errorLogFilename = saveFileDialog.FileName;
 					File.WriteAllLines(errorLogFilename, csvContent);
