@@ -98,7 +98,8 @@ namespace Workbench.Model
             set
             {
                 _cloudTestResult = value;
-                _status.UIFields.FirstOrDefault(x => (TextLabel)x.Key == _resultStatus).Value = value.ToLocalString();
+                var resultField = _status?.UIFields?.FirstOrDefault(x => x.Key is TextLabel label && label == _resultStatus);
+                if (resultField != null) resultField.Value = value.ToLocalString();
             }
         }
         private readonly TextLabel _resultStatus = TextLabel.WiFiResultLabel;
