@@ -448,11 +448,15 @@ namespace Workbench.Controllers
             //If configuration is enabled, run all tests. Else ignore
             if (ts.Enable)
             {
+                int failsBefore = TotFails;
+                int errorsBefore = TotErrors;
                 foreach (Test td in ts.Tests)
                 {
                     RunSingleTestScript(td);
                 }
-                esa.Result = TestResultType.PASS;
+                esa.Result = TotErrors > errorsBefore ? TestResultType.ERROR
+                    : TotFails > failsBefore ? TestResultType.FAIL
+                    : TestResultType.PASS;
             }
             else
             {
@@ -585,7 +589,6 @@ namespace Workbench.Controllers
             finally
             {
                 Serilog.Log.Logger.Information("Finished executing test " + t.Name + ".");
-                tr.ScriptOutput += Encoding.Default.GetString(streamOut.ToArray());
             }
             return tr;
         }
