@@ -29,13 +29,26 @@ namespace Workbench.Model
                    Filename == model.Filename &&
                    ((object)Version).Equals(model.Version) &&
                    Platform == model.Platform &&
-                   Checksum.SequenceEqual(model.Checksum) &&
+                   (Checksum == model.Checksum || (Checksum != null && model.Checksum != null && Checksum.SequenceEqual(model.Checksum))) &&
                    Directory == model.Directory;
         }
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            unchecked
+            {
+                int hash = 17;
+                hash = hash * 23 + (Filename?.GetHashCode() ?? 0);
+                hash = hash * 23 + Platform.GetHashCode();
+                if (Checksum != null)
+                {
+                    foreach (byte b in Checksum)
+                    {
+                        hash = hash * 31 + b;
+                    }
+                }
+                return hash;
+            }
         }
     }
 }
