@@ -42,7 +42,7 @@ namespace Workbench.Model
 	        {
                 List<string> sl = new List<string>();
                 XmlDocument doc = new XmlDocument();
-                sl.Add(doc.CreateCDataSection(Script).ToString());
+                sl.Add(doc.CreateCDataSection(Script).Value);
                 return sl.ToArray();
 	        }
 	        set
