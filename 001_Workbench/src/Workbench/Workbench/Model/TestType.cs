@@ -93,7 +93,7 @@ namespace Workbench.Model
 	        {
 				List<string> sl = new List<string>();
 				XmlDocument doc = new XmlDocument();
-				sl.Add(doc.CreateCDataSection(TestScript).ToString());
+				sl.Add(doc.CreateCDataSection(TestScript).Value);
 				return sl.ToArray();
 	        }
 	        set 
@@ -115,7 +115,7 @@ namespace Workbench.Model
 	        {
 				List<string> sl = new List<string>();
 				XmlDocument doc = new XmlDocument();
-				sl.Add(doc.CreateCDataSection(ValidationScript).ToString());
+				sl.Add(doc.CreateCDataSection(ValidationScript).Value);
 				return sl.ToArray();
 	        }
 	        set 
@@ -231,7 +231,7 @@ namespace Workbench.Model
 	        {
 				List<string> sl = new List<string>();
 				XmlDocument doc = new XmlDocument();
-				sl.Add(doc.CreateCDataSection(Script).ToString());
+				sl.Add(doc.CreateCDataSection(Script).Value);
 				return sl.ToArray();
 	        }
 	        set 
