@@ -174,6 +174,12 @@ namespace Workbench.Controllers.PTA
 
         private void ParseReceivedSerialNumber(string serialNo)
         {
+            if (serialNo == null || serialNo.Length < 19)
+            {
+                ShowBoardInformation();
+                return;
+            }
+
             // Manufacturer
             var manufacturerCode = serialNo.Substring(0, 3);
             var currentModuleAttribute = MotorsafetyProperties.FirstOrDefault(i => (TextLabel)i.Key == TextLabel.Manufacturer);
