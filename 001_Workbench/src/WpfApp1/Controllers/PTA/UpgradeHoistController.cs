@@ -202,7 +202,19 @@ namespace Workbench.Controllers.PTA
             var upgradeFile = new SettingsFileModel(fileName, UpgradeFile.SerialNumber, UpgradeFile.Revision, UpgradeFile.ExpireDate, UpgradeFile.Password, UpgradeFile.NumberOfParameters, SettingsFile.SystemId, UpgradeFile.UpgradeSerialNumber, UpgradeFile.Parameters, UpgradeFile.Counters, UpgradeFile.Constraints, SettingsFileType.HoistUpgrade);
             var encryptionManager = new EncryptionManager();
 
-            encryptionManager.WriteToEncryptedBinaryFile(filePath, upgradeFile);
+            try
+            {
+                encryptionManager.WriteToEncryptedBinaryFile(filePath, upgradeFile);
+            }
+            catch (Exception ex)
+            {
+                Log.Logger.Error(ex, $"{GetType().Name}: SaveUpgradeFile() threw exception: {ex.Message}");
+                Telemetry.TrackException(ex);
+                NotificationFlyoutExtension.ShowNotificationFlyout("Upgrade file could not be saved to the selected folder.", false, NotificationStatus.Error, new ButtonText[1]);
+
+                UpgradeFileState = UpgradeFileCreationState.Canceled;
+                return;
+            }
 
             try
             {
