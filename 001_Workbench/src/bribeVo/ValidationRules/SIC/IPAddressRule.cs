@@ -45,7 +45,7 @@ namespace Workbench.Views.SIC.ValidationRules
             }
 
             //new: Method to validate the ip address
-            if(!IPAddress.TryParse(ipAddress, out _))
+            if(!IPAddress.TryParse(ipAddress, out _) || ipAddress.Split('.').Length != 4)
             {
                 WifiConfigurationValidationModel.Validations.IpAddressIsValid = false;
 
