@@ -40,7 +40,7 @@ namespace Workbench.Views.SIC.ValidationRules
                 return new ValidationResult(false, ValidationRuleErrorMessage.WifiKeyEmptyMessage.ToLocalString());
             }
 
-            if (wepKey.Count() < Min || wepKey.Count() > Max)
+            if (wepKey.Count() != Min && wepKey.Count() != Max)
             {
                 WifiConfigurationValidationModel.Validations.WepKeyIsValid = false;
 
