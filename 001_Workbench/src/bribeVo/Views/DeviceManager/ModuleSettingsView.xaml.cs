@@ -314,7 +314,21 @@ namespace Workbench.Views.DeviceManager
             DataGrid.IsEnabled = false;
             ProgressRing.Visibility = Visibility.Visible;
 
-            await UpdateProduct();
+            try
+            {
+                await UpdateProduct();
+            }
+            catch (System.Exception ex)
+            {
+                Log.Logger.Error($"ModuleSettingsView: ItemPropertyChanged() threw exception '" + ex.Message + "'.");
+
+                DataGrid.IsEnabled = true;
+                ProgressRing.Visibility = Visibility.Hidden;
+
+                NotificationFlyoutExtension.ShowNotificationFlyout("Setting could not be updated.", false, Workbench.Model.NotificationStatus.Error, new Enums.ButtonText[1]);
+
+                return;
+            }
 
             DataGrid.IsEnabled = true;
             ProgressRing.Visibility = Visibility.Hidden;
