@@ -278,6 +278,7 @@ namespace Workbench.Views
 
                     TreeViewItem rootitem = testsTreeView.ItemContainerGenerator.ContainerFromIndex(0) as TreeViewItem;
 
+                    if (rootitem?.Items != null)
                     foreach (TestConfiguration config in rootitem.Items)
                     {
                         TreeViewItem confitem = rootitem.ItemContainerGenerator.ContainerFromItem(config) as TreeViewItem;
@@ -360,9 +361,17 @@ namespace Workbench.Views
 
         private void Reload_Plan_Click(object sender, RoutedEventArgs e)
         {
-            using (FileStream stream = File.OpenRead(_testPlanPath))
+            try
             {
-                testctl.LoadTestPlanFromStream(stream);
+                using (FileStream stream = File.OpenRead(_testPlanPath))
+                {
+                    testctl.LoadTestPlanFromStream(stream);
+                }
+            }
+            catch (Exception ex)
+            {
+                Log.Logger.Error("TestView: Reload_Plan_Click() threw exception " + ex.Message);
+                MessageBox.Show("Error: Could not read file from disk. Original error: " + ex.Message);
             }
         }
         
