@@ -74,8 +74,8 @@ namespace Workbench.Controllers
 
         private void RefreshUiFields(Module updatedModule)
         {
-            var idx = models.FindIndex(x => x.Title == CurrentModel.Title);
-            models[idx]?.UIFields.Clear();
+            var idx = CurrentModel == null ? -1 : models.FindIndex(x => x.Title == CurrentModel.Title);
+            if (idx >= 0) models[idx]?.UIFields.Clear();
             CurrentModel?.UIFields.Clear();
             AddModuleFields(CurrentModel, updatedModule);
         }
