@@ -185,8 +185,11 @@ namespace Workbench.Controllers
 
         private void Testctl_TestExecutingStarted(object sender, TestEventArgs e)
         {
-            currentSuite = new TestSuiteResult() { Name = e.TestData.Name, Description = e.TestData.Description };
-            currentConfig.Suites.Add(currentSuite);
+            if (currentSuite == null)
+            {
+                currentSuite = new TestSuiteResult() { Name = e.TestData.Name, Description = e.TestData.Description };
+                currentConfig.Suites.Add(currentSuite);
+            }
         }
 
         private void Testctl_TestExecutingEnded(object sender, TestEventArgs e)
