@@ -56,7 +56,8 @@ namespace Valtabex.Core.Model.Properties
         {
             get
             {
-                return this.AdjustedDateTime.ToString("yyyy-MM-ddTHH:mm:ssZ");
+                DateTime adjusted = this.AdjustedDateTime;
+                return (adjusted.Kind == DateTimeKind.Local ? adjusted.ToUniversalTime() : adjusted).ToString("yyyy-MM-ddTHH:mm:ssZ");
             }
         }
 
