@@ -176,7 +176,7 @@ namespace Valtabex.Core.ModuleHandler.Mpc.Firmware
                     wifiVersion = wifi.GetFirmwareVersion();
                     if (SuperFirmwareVersion.IsNewerFirmwareAvailable(wifiVersion, wifiContainer.Version) || forceUpgrade)
                     {
-                        wiFiBoards[0].UpdateAvailable = true;
+                        wifi.UpdateAvailable = true;
                         wifiUpgrade = true;
                     }
                     else if (eventHandler != null)
