@@ -142,6 +142,14 @@ namespace Valtabex.Core.ModuleHandler.ThirdGen.Firmware
 
                     if (addr[i] == maxValue)
                     {
+                        if (startNew)
+                        {
+                            firstAddrInSection = addr[i];
+
+                            if (firstAddrInSection % ProgramMemoryDataBlock != 0)
+                                throw new ArgumentException("Hexfile not supported.");
+                        }
+
                         lastAddrInSection = maxValue;
 
                         int paddingBytes = ProgramMemoryDataBlock - 1 - lastAddrInSection % ProgramMemoryDataBlock; // -1 to omit data byte
