@@ -135,7 +135,7 @@ namespace Valtabex.Core.Modules.ThirdGen
         public void SetLiftSpeedMillimetersPerSecond(ushort speed)
         {
             SetMotorsafetyParameter(MotorsafetyParameter.SpeedActive, SPEED_2_INDEX);
-            SetMotorsafetyParameter(MotorsafetyParameter.Speed2, (ushort)(speed * 10));
+            SetMotorsafetyParameter(MotorsafetyParameter.Speed2, speed);
         }
 
         public MotorCalibration GetMotorCalibration()
@@ -244,6 +244,10 @@ namespace Valtabex.Core.Modules.ThirdGen
             if (newValuesValid)
             {
                 newTurboBoostValue = (ushort)Math.Round(settings.SpeedMillimetersPerSecond.Value * 100.0 / currentMillimetersPerSecondSpeed, 0);
+            }
+            else if (turboEnabled)
+            {
+                newTurboBoostValue = GetMotorsafetyParameter(MotorsafetyParameter.TurboBoost).Value;
             }
 
             SetMotorsafetyParameter(MotorsafetyParameter.TurboBoost, newTurboBoostValue);
