@@ -20,7 +20,7 @@ namespace Valtabex.Core.Features.Clm
 
         public void SetStatisticsResetDate(DateTime time) => Product.GetMpcModules().First().SetFirstLiftDateTime(new System.Collections.Generic.Dictionary<LiftCounters, DateTime>
         {
-            { LiftCounters.CLMCounter, DateTime.UtcNow }
+            { LiftCounters.CLMCounter, time }
         });
     }
 }
