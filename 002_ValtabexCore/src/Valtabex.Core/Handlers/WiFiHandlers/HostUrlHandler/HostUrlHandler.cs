@@ -20,6 +20,10 @@ namespace Valtabex.Core.Handlers.WiFiHandlers.HostUrlHandler
         public new Uri Read(IProductCommunicationHandler communicationHandler, ModuleType moduleType)
         {
             var value = base.Read(communicationHandler, moduleType);
+            if (string.IsNullOrEmpty(value))
+            {
+                return null;
+            }
             return new Uri($"http://{value}");
         }
 

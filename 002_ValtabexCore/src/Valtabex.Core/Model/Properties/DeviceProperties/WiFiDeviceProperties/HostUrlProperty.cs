@@ -31,7 +31,7 @@ namespace Valtabex.Core.Model.Properties.DeviceProperties.WiFiDeviceProperties
         public PropertyType Type => PropertyType.WiFiHostUrl;
 
         /// <inheritdoc />
-        string IProperty.Value => this.Value.Authority;
+        string IProperty.Value => this.Value?.Authority;
 
         /// <summary>
         /// Gets or sets the host URL.
@@ -46,6 +46,6 @@ namespace Valtabex.Core.Model.Properties.DeviceProperties.WiFiDeviceProperties
         /// <inheritdoc />
         public bool IsWritten { get; set; }
 
-        public override string ToString() => $"WiFi host url. {this?.Value.Authority}; IsRead: {this.IsRead}; ; IsWritten: {this.IsWritten};";
+        public override string ToString() => $"WiFi host url. {this.Value?.Authority}; IsRead: {this.IsRead}; ; IsWritten: {this.IsWritten};";
     }
 }
