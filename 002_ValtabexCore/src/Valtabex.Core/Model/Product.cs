@@ -703,7 +703,14 @@ namespace Valtabex.Core.Model
                     break;
 
                 case LiftGeneration.Gen3:
-                    GetModule<LeaderMotorsafety1>().Reboot();
+                    if (HasModule<LeaderMotorsafety1>())
+                    {
+                        GetModule<LeaderMotorsafety1>().Reboot();
+                    }
+                    else if (HasModule<FloorLifterMotorsafety>())
+                    {
+                        GetModule<FloorLifterMotorsafety>().Reboot();
+                    }
                     if (HasModule<LeaderMotorsafety2>())
                     {
                         GetModule<LeaderMotorsafety2>().Reboot();
@@ -719,6 +726,10 @@ namespace Valtabex.Core.Model
                     if (HasModule<LeaderAuxModule>())
                     {
                         GetModule<LeaderAuxModule>().Reboot();
+                    }
+                    else if (HasModule<FloorLifterAuxModule>())
+                    {
+                        GetModule<FloorLifterAuxModule>().Reboot();
                     }
                     if (HasModule<FollowerAuxModule>())
                     {
