@@ -85,7 +85,7 @@ namespace Valtabex.Core.Model
                 }
                 else
                 {
-                    throw new ArgumentException("At least one version must be set.");
+                    return false;
                 }
             }
         
