@@ -27,8 +27,10 @@ namespace Valtabex.Tests
     [Collection(nameof(ProductHandler))]
     public class UpdatesTests
     {
-        [Fact]
-        public void A_ThirdGen_configure_writes_the_parameter_set_and_the_serial_which_read_back()
+        [Theory]
+        [InlineData(null)]
+        [InlineData("America/New_York")]   // west of UTC: the label's production date is still read as its day
+        public void A_ThirdGen_configure_writes_the_parameter_set_and_the_serial_which_read_back(string timeZone)
         {
             var state = HoistState.DefaultThirdGen();
             state.SerialNumber = 0;   // not configured
@@ -42,22 +44,33 @@ namespace Valtabex.Tests
                 },
                 new List<Tuple<DestinationAddress, int, int>>());
 
-            WithHoist(state, product =>
+            var machineTimeZone = Environment.GetEnvironmentVariable("TZ");
+            Environment.SetEnvironmentVariable("TZ", timeZone ?? machineTimeZone);
+            TimeZoneInfo.ClearCachedData();
+            try
             {
-                // The Core calls of HoistUpdatesController.WriteGen3Settings
-                foreach (var parameter in parameterFile.SettingsList)
+                WithHoist(state, product =>
                 {
-                    product.GetAllModules<ThirdGenModule>().First(m => m.Address == parameter.Item1).SetParameter((ushort)parameter.Item2, (ushort)parameter.Item3);
-                }
+                    // The Core calls of HoistUpdatesController.WriteGen3Settings
+                    foreach (var parameter in parameterFile.SettingsList)
+                    {
+                        product.GetAllModules<ThirdGenModule>().First(m => m.Address == parameter.Item1).SetParameter((ushort)parameter.Item2, (ushort)parameter.Item3);
+                    }
 
-                // then the typed product number and serial number, with the hoist's own production date
-                product.GetFeature<ISettingsThirdGen>().SetHoistProductInfo(new ProductInfo(45678901, 400303, product.GetProductInfo().HoistProductionDate));
+                    // then the typed product number and serial number, with the hoist's own production date
+                    product.GetFeature<ISettingsThirdGen>().SetHoistProductInfo(new ProductInfo(45678901, 400303, product.GetProductInfo().HoistProductionDate));
 
-                var motorsafety = product.GetAllModules<ThirdGenModule>().First(m => m.Address == DestinationAddress.Master_MS1);
-                Assert.Equal(parameterFile.SettingsList.Select(p => (int)p.Item3), parameterFile.SettingsList.Select(p => (int)motorsafety.GetParameter((ushort)p.Item2).Value));
-                var info = ProductHandler.Identify(IdentificationType.Full).Product.GetProductInfo();
-                Assert.Equal((45678901UL, 400303U, new DateTime(2022, 9, 15)), (info.HoistSerialNumber, info.HoistProductNumber, info.HoistProductionDate));
-            });
+                    var motorsafety = product.GetAllModules<ThirdGenModule>().First(m => m.Address == DestinationAddress.Master_MS1);
+                    Assert.Equal(parameterFile.SettingsList.Select(p => (int)p.Item3), parameterFile.SettingsList.Select(p => (int)motorsafety.GetParameter((ushort)p.Item2).Value));
+                    var info = ProductHandler.Identify(IdentificationType.Full).Product.GetProductInfo();
+                    Assert.Equal((45678901UL, 400303U, new DateTime(2022, 9, 15)), (info.HoistSerialNumber, info.HoistProductNumber, info.HoistProductionDate));
+                });
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("TZ", machineTimeZone);
+                TimeZoneInfo.ClearCachedData();
+            }
         }
 
         [Fact]

@@ -65,7 +65,7 @@ namespace Valtabex.Core.Model
             }
             else
             {
-                if (DateTime.TryParseExact(_swLabel.Substring(11, 8), "yyyyMMdd", null, DateTimeStyles.AssumeUniversal, out DateTime prodDate))
+                if (DateTime.TryParseExact(_swLabel.Substring(11, 8), "yyyyMMdd", null, DateTimeStyles.AssumeUniversal | DateTimeStyles.AdjustToUniversal, out DateTime prodDate))
                 {
                     return prodDate;
                 }
