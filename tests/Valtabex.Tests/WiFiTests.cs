@@ -23,7 +23,8 @@ namespace Valtabex.Tests
         [InlineData(HoistGeneration.Mpc, true)]
         [InlineData(HoistGeneration.ThirdGen, false)]
         [InlineData(HoistGeneration.ThirdGen, true)]
-        public void A_configuration_written_as_the_wizard_writes_it_reads_back_equal(HoistGeneration generation, bool eapWithDhcp)
+        [InlineData(HoistGeneration.Mpc, false, "Sygehus-Sønderborg-Øst")] // "Ø" straddles the MPC's 21-byte chunks
+        public void A_configuration_written_as_the_wizard_writes_it_reads_back_equal(HoistGeneration generation, bool eapWithDhcp, string wpaSsid = "Ward-WPA")
         {
             // As WiFiController.HandleInputConfigApplyCommandAsync builds it: WPA with a static IP and custom DNS, or EAP with DHCP.
             var zero = new IPAddress(0);
@@ -33,7 +34,7 @@ namespace Valtabex.Tests
                     ProtectionMode.WPA2_Enterprise, EapMethod.PEAP, WifiBand.WIFI_BAND_5G, new ClientPorts(50000, 10), 4711)
                 : new WiFiConfig("wpa-passphrase-longer-than-one-chunk", string.Empty, string.Empty, "34567890", "clm.local", "iot.local",
                     new IpSettings(false, IPAddress.Parse("192.168.1.50"), IPAddress.Parse("255.255.255.0"), IPAddress.Parse("192.168.1.1"),
-                        IPAddress.Parse("192.168.1.2"), IPAddress.Parse("192.168.1.3")), "Ward-WPA", "ntp.local",
+                        IPAddress.Parse("192.168.1.2"), IPAddress.Parse("192.168.1.3")), wpaSsid, "ntp.local",
                     ProtectionMode.WPA2, EapMethod.NONE, WifiBand.WIFI_BAND_2G4, new ClientPorts(50000, 10), 4711);
 
             Run(generation, product =>

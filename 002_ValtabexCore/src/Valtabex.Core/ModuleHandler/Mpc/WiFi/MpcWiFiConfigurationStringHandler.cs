@@ -106,12 +106,22 @@ namespace Valtabex.Core.ModuleHandler.Mpc.WiFi
 
       var chunks = new List<byte[]>();
 
-      while (bytes.Count > chunks.Count * MaxByteCountInMessage)
+      var offset = 0;
+
+      while (bytes.Count > offset)
       {
+        var size = Math.Min(MaxByteCountInMessage, bytes.Count - offset);
+
+        while (offset + size < bytes.Count && (bytes[offset + size] & 0xC0) == 0x80)
+        {
+          size--;
+        }
+
         chunks.Add(
-          bytes.Skip(chunks.Count * MaxByteCountInMessage)
-          .Take(MaxByteCountInMessage)
+          bytes.Skip(offset)
+          .Take(size)
           .ToArray());
+        offset += size;
       }
 
       return chunks;
