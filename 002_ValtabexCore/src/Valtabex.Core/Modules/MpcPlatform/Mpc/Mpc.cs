@@ -1132,10 +1132,7 @@ namespace Valtabex.Core.Modules.MpcPlatform.Mpc
                 || responseSetMessage.StopLimitWatt != requestSetMessage.StopLimitWatt
                 || responseSetMessage.SpeedMmPerS != requestSetMessage.SpeedMmPerS)
             {
-                if (responseSetMessage.ToggleDelayMs == requestSetMessage.ToggleDelayMs)
-                {
-                    throw new ConfigWriteException(requestSetMessage, responseSetMessage);
-                }
+                throw new ConfigWriteException(requestSetMessage, responseSetMessage);
             }
         }
 
