@@ -38,7 +38,7 @@ namespace Valtabex.Core.Extensions
         {
             try
             {
-                var response = communication.SendAndPoll(request, typeof(SystemMessage), timeout, numberOfAttempts);
+                var response = communication.SendAndPoll(request, expectedResponse, timeout, numberOfAttempts);
 
                 if (response.GetType() == expectedResponse)
                 {
