@@ -158,6 +158,11 @@ namespace Valtabex.Core.FirmwareHandler
 
                     if (keys[i] == max)
                     {
+                        if (transmittingPartOfHexFile)
+                        {
+                            firstAddrInSection = keys[i];
+                        }
+
                         var lastAddInSection = max;
                         var paddingSize = ProgramMemoryDataBlock - 1 - lastAddInSection % ProgramMemoryDataBlock;
                         for (var j = 0; j < paddingSize; j++)
