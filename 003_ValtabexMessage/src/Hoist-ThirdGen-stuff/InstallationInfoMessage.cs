@@ -16,6 +16,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
 			: this(destinationAddress, testNumber)
 		{
 			SourceAddress = sourceAddress;
+			CreateMessage();
 		}
 
 		public InstallationInfoMessage(DestinationAddress destinationAddress, byte testNumber) 
