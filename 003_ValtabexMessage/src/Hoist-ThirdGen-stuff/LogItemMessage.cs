@@ -16,7 +16,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
 		    dac.AddDoubleWord(time); Time = time;
 		    dac.AddByte(duration); Duration = duration;
 		    dac.AddDoubleWord(weight); Weight = weight;
-		    dac.AddDoubleWord(height); Height = height;
+		    dac.AddWord(height); Height = height;
             DataBytes = dac.DataBytes;
 
 		    TelegramType = TelegramType.Normal;
