@@ -12,7 +12,7 @@ namespace Valtabex.Message.Hoist
         public Calibrate2Message(DestinationAddress destinationAddress, SourceAddress sourceAddress, ushort margin, byte noOfWeights, IEnumerable<ushort> tachoPosition)
             : base(destinationAddress, sourceAddress)
         {
-            TachoPosition = tachoPosition as List<ushort>;
+            TachoPosition = tachoPosition as List<ushort> ?? tachoPosition?.ToList();
 
             if (TachoPosition.Count() != 8)
             {
