@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 using System.Threading;
 using Stubs;
 using Valtabex.Communication.SerialPort;
@@ -56,12 +58,22 @@ namespace Valtabex.Tests
             Assert.Equal((-700000, 3), (readings[1].Adc1, readings[1].Adc2));
         }
 
-        [Fact]
-        public void A_request_nothing_answers_ends_in_the_wrappers_timeout()
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void A_request_nothing_answers_ends_in_the_wrappers_timeout(bool afterCorruptTelegram)
         {
             using var pair = new PseudoTerminalPair();
             using var hoist = new HoistStandIn(pair.PortB, HoistState.DefaultThirdGen());
             using var wrapper = Open(pair.PortA, out _);
+            if (afterCorruptTelegram)
+            {
+                // An earlier telegram spoilt on the line (its checksum does not match): the parser tells the wrapper (OnError).
+                var spoilt = new GetHoistSerialResponse(DestinationAddress.Service_PC, SourceAddress.Master_MS1, "SN1").MessageBytes.ToArray();
+                spoilt[spoilt.Length - 3] ^= 0x01;
+                File.WriteAllBytes(pair.PortB, spoilt);
+                Thread.Sleep(200);
+            }
 
             // No board answers at Slave_MS2 on this hoist.
             var message = GHxMessageFactory.Instance.CreateMessage("MESS_RAWADC", DestinationAddress.Slave_MS2);

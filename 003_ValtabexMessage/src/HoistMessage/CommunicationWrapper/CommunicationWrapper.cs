@@ -203,6 +203,7 @@ namespace Valtabex.Message.CommunicationWrapper
         {
             lock (communicationLock)
             {
+                innerException = null;
                 WriteToPort(message);
                 return WaitForMessages(message, amountOfMessages, timeout);
             }
@@ -226,6 +227,7 @@ namespace Valtabex.Message.CommunicationWrapper
         {
             lock (communicationLock)
             {
+                innerException = null;
                 receivedResponse = BuildEmptyMessageResponse(message);
                 SetupWaitingForAnyMessage();
 
@@ -386,6 +388,7 @@ namespace Valtabex.Message.CommunicationWrapper
 
         private Message.Hoist.Message SendAndWaitForMessage(Message.Hoist.Message message, Type responseType, int timeout)
         {
+            innerException = null;
             receivedResponse = new EmptyMessage(
                 message.DestinationAddress,
                 message.SourceAddress,
@@ -546,6 +549,7 @@ namespace Valtabex.Message.CommunicationWrapper
         {
             lock (communicationLock)
             {
+                innerException = null;
                 receivedResponse = BuildEmptyMessageResponse(message);
                 SetupWaitingForMessages(responseType, typeof(AckMessage));
                 WriteToPort(message);
