@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Runtime.Serialization;
 using Valtabex.Message.Enums;
 using Valtabex.Message.HoistParser;
@@ -65,7 +66,7 @@ namespace Valtabex.Message.WiFi
             : base(destinationAddress, sourceAddress)
         {
             TelegramType = TelegramType.Normal;
-            DataBytes = dataBytes as List<byte>;
+            DataBytes = dataBytes as List<byte> ?? dataBytes?.ToList();
             var data = new DataArrayConsumer(DataBytes, TelegramType);
 
             ControlByte = (ControlByte)data.GetByte();
