@@ -23,7 +23,7 @@ namespace Valtabex.Message.Hoist
             //
             DataArrayCreator dataCreator = new DataArrayCreator(MessageType.SetTrainerTarget);
             TargetWeightKg = targetWeightKg;
-            dataCreator.AddSignedDoubleWord(TargetWeightKg);
+            dataCreator.AddSignedWord(targetWeightKg);
             DataBytes = dataCreator.DataBytes;
             TelegramType = TelegramType.Response;
             //
