@@ -466,7 +466,7 @@ namespace Valtabex.Message.HoistParser
                     };
 
                 case MessageType.MESS_PWM:
-                    return new PwmDirectionResponse(destinationAddress, sourceAddress, StripMessageBytes(messageBytesList))
+                    return new PwmResponse(destinationAddress, sourceAddress, StripMessageBytes(messageBytesList))
                     {
                         MessageBytes = messageBytesList
                     };

@@ -85,7 +85,7 @@ namespace Valtabex.Message.CommunicationWrapper
             {"MESS_POPUPEX",new Tuple<Type, Type>(typeof(Hoist.ThirdGen.PopupExMessage),typeof(Hoist.ThirdGen.PopupExResponse))},
             {"MESS_POSITION",new Tuple<Type, Type>(typeof(Hoist.ThirdGen.PositionMessage),typeof(Hoist.ThirdGen.PositionResponse))},
             {"MESS_POWER",new Tuple<Type, Type>(typeof(Hoist.ThirdGen.PowerMessage),typeof(Hoist.ThirdGen.PowerResponse))},
-            {"MESS_PWM",new Tuple<Type, Type>(typeof(Hoist.ThirdGen.PwmMessage),typeof(Hoist.ThirdGen.PwmMessage))},
+            {"MESS_PWM",new Tuple<Type, Type>(typeof(Hoist.ThirdGen.PwmMessage),typeof(Hoist.ThirdGen.PwmResponse))},
             {"MESS_PWMDIR",new Tuple<Type, Type>(typeof(Hoist.ThirdGen.PwmDirectionMessage),typeof(Hoist.ThirdGen.PwmDirectionResponse))},
             {"MESS_RAWADC",new Tuple<Type, Type>(typeof(Hoist.SharedThirdGenMpc.RawAdcMessage),typeof(Hoist.SharedThirdGenMpc.RawAdcResponse))},
             {"MESS_READSERVICEEVENT",new Tuple<Type, Type>(typeof(Hoist.ThirdGen.ReadServiceEventMessage),typeof(Hoist.ThirdGen.ReadServiceEventResponse))},
