@@ -63,7 +63,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
 
             EepromAddress = consumer.GetWord();
             EepromDataLength = consumer.GetByte();
-            EepromData = consumer.GetByteArray(MaxDataLength);
+            EepromData = consumer.GetByteArray(EepromDataLength);
         }
 
         public ushort EepromAddress { get; }

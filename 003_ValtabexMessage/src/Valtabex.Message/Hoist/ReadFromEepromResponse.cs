@@ -65,7 +65,7 @@ namespace Valtabex.Message.Hoist
             var dac = new DataArrayConsumer(this.DataBytes);
             this.EepromAddress = dac.GetWord();
             this.EepromDataLength = dac.GetByte();
-            this.EepromData = dac.GetByteArray(ReadFromEepromResponse.MaxDataLength);
+            this.EepromData = dac.GetByteArray(this.EepromDataLength);
         }
 
         public ushort EepromAddress { get; }
