@@ -52,6 +52,8 @@ namespace Valtabex.Message.HoistParser
 
         public DataArrayCreator()
         {
+            this.dataBytes = new List<byte>();
+            this.AddLength();
         }
 
         public IReadOnlyCollection<byte> DataBytes
