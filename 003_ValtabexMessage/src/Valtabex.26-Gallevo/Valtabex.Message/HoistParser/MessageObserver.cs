@@ -167,7 +167,7 @@ namespace Valtabex.Message.HoistParser
                         }
                         catch (Exception e)
                         {
-                            foreach (var observer in this.observers)
+                            foreach (var observer in this.observers.ToArray())
                             {
                                 observer.OnError(e);
                             }
@@ -254,7 +254,7 @@ namespace Valtabex.Message.HoistParser
 
         private void NotifyObservers(Hoist.Message message)
         {
-            foreach (var observer in this.observers)
+            foreach (var observer in this.observers.ToArray())
             {
                 observer.OnNext(message);
             }
