@@ -41,13 +41,18 @@ namespace Valtabex.Message.CommunicationWrapper
             int numberOfAttempts = 3)
         {
             this.wrapperHelper.Lock();
+            Message response;
+            try
+            {
+                this.Send(message);
 
-            this.Send(message);
-
-            // Blocking wait
-            var response = this.wrapperHelper.AwaitMessage(responseType, timeout, numberOfAttempts);
-
-            this.wrapperHelper.Release();
+                // Blocking wait
+                response = this.wrapperHelper.AwaitMessage(responseType, timeout, numberOfAttempts);
+            }
+            finally
+            {
+                this.wrapperHelper.Release();
+            }
 
             if (response == null)
             {
@@ -62,12 +67,17 @@ namespace Valtabex.Message.CommunicationWrapper
             int timeout = 3000)
         {
             this.wrapperHelper.Lock();
+            List<Message> response;
+            try
+            {
+                this.Send(message);
 
-            this.Send(message);
-
-            var response = this.wrapperHelper.AwaitMessages(amountOfMessages, timeout);
-
-            this.wrapperHelper.Release();
+                response = this.wrapperHelper.AwaitMessages(amountOfMessages, timeout);
+            }
+            finally
+            {
+                this.wrapperHelper.Release();
+            }
 
             return response;
         }
@@ -81,13 +91,19 @@ namespace Valtabex.Message.CommunicationWrapper
             int numberOfAttempts = 3)
         {
             this.wrapperHelper.Lock();
+            Message response;
+            try
+            {
+                Thread.Sleep(300);
+                this.Send(message);
 
-            Thread.Sleep(300);
-            this.Send(message);
-
-            // Blocking wait
-            var response = this.wrapperHelper.AwaitMessage(responseType, timeout, numberOfAttempts);
-            this.wrapperHelper.Release();
+                // Blocking wait
+                response = this.wrapperHelper.AwaitMessage(responseType, timeout, numberOfAttempts);
+            }
+            finally
+            {
+                this.wrapperHelper.Release();
+            }
 
             if (response == null)
             {
@@ -103,14 +119,19 @@ namespace Valtabex.Message.CommunicationWrapper
             int numberOfAttempts = 3)
         {
             this.wrapperHelper.Lock();
+            List<Message> response;
+            try
+            {
+                Thread.Sleep(300);
+                this.Send(message);
 
-            Thread.Sleep(300);
-            this.Send(message);
-
-            // Blocking wait
-            var response = this.wrapperHelper.AwaitMessages(amountOfMessages, timeout, numberOfAttempts);
-
-            this.wrapperHelper.Release();
+                // Blocking wait
+                response = this.wrapperHelper.AwaitMessages(amountOfMessages, timeout, numberOfAttempts);
+            }
+            finally
+            {
+                this.wrapperHelper.Release();
+            }
 
             return response;
         }
