@@ -5,6 +5,7 @@ namespace Valtabex.Message.CommunicationWrapper
     using Valtabex.Message.Hoist;
     using Valtabex.Message.Hoist.SharedThirdGenMpc;
     using System;
+    using System.Globalization;
     using Valtabex.Communication.SerialPort;
     using Valtabex.Message.HoistParser;
 
@@ -163,7 +164,7 @@ namespace Valtabex.Message.CommunicationWrapper
         {
             float gravity;
 
-            var success = float.TryParse(localGravity?.TrimEnd('f', 'F'), out gravity);
+            var success = float.TryParse(localGravity?.TrimEnd('f', 'F'), NumberStyles.Float, CultureInfo.InvariantCulture, out gravity);
 
             if (!success)
             {
@@ -182,7 +183,7 @@ namespace Valtabex.Message.CommunicationWrapper
         {
             float gravity;
 
-            var success = float.TryParse(calibGravity?.TrimEnd('f', 'F'), out gravity);
+            var success = float.TryParse(calibGravity?.TrimEnd('f', 'F'), NumberStyles.Float, CultureInfo.InvariantCulture, out gravity);
 
             if (!success)
             {
@@ -290,7 +291,10 @@ namespace Valtabex.Message.CommunicationWrapper
         private DestinationAddress ParseDestinationAddress(string destinationAddress)
         {
             DestinationAddress dest;
-            Enum.TryParse(destinationAddress, out dest);
+            if (!Enum.TryParse(destinationAddress, out dest))
+            {
+                throw new ArgumentException("Unknown destination address: " + destinationAddress, nameof(destinationAddress));
+            }
 
             return dest;
         }
