@@ -20,7 +20,7 @@ namespace Valtabex.Message.Hoist
             ZeroWeightFlag = zeroWeightFlag;
             ScaleLimitFlag = scaleLimitFlag;
 
-            DataArrayCreator dataArrayCreator = new DataArrayCreator(MessageType.GetScaleMeasurement);
+            DataArrayCreator dataArrayCreator = new DataArrayCreator(MessageType.GetScaleDebugMeasurement);
            
             dataArrayCreator.AddSignedDoubleWord(WeightInGrams);
             dataArrayCreator.AddByte((Byte) MeasurementType);
