@@ -39,7 +39,7 @@ namespace Valtabex.Message.Hoist
 
             LanguageUnit = (LanguageUnit)dataArrayConsumer.GetByte();
             WeightUnit = (WeightUnit)dataArrayConsumer.GetByte();
-            ModuleSetup = dataArrayConsumer.GetByte();
+            ModuleSetup = dataArrayConsumer.GetWord();
             MenuState = dataArrayConsumer.GetByte();
         }
 
