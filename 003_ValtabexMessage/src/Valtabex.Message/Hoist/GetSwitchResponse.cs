@@ -29,7 +29,7 @@ namespace Valtabex.Message.Hoist
             IEnumerable<byte> dataBytes) : base(destinationAddress, sourceAddress)
         {
             TelegramType = TelegramType.Response;
-            DataBytes = dataBytes as List<byte>;
+            DataBytes = dataBytes as List<byte> ?? (dataBytes == null ? null : new List<byte>(dataBytes));
             var dataArrayConsumer = new DataArrayConsumer(DataBytes);
 
             ModuleId = dataArrayConsumer.GetDoubleWord();
