@@ -22,7 +22,7 @@ namespace Valtabex.Message.Hoist
 			var creator = new DataArrayCreator(MessageType.HOIST_PRODUCT_SPECIFIC);
 			creator.AddByte((byte) ProductSpecificMessageType.MC_MESS_GET_WIFI_INFO);
 			RssiValue = rssiValue;
-			creator.AddByte((byte) RssiValue);
+			creator.AddByte((byte) -RssiValue);
 			SecurityMode = securityMode;
 			creator.AddByte((byte) SecurityMode);
 			Band = band;
