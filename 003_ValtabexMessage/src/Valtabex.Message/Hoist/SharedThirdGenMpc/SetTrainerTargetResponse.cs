@@ -16,7 +16,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
 
             TargetWeightKg = targetWeightKg;
 
-            creator.AddSignedDoubleWord(TargetWeightKg);
+            creator.AddSignedWord(targetWeightKg);
 
             DataBytes = creator.DataBytes;
 
