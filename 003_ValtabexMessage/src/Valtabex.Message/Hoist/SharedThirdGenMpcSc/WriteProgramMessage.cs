@@ -77,7 +77,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpcSc
 
             LengthInBlocks = (byte)(LengthInBytes / SizeOfBlock);
             AddressInBlocks = (ushort) (AddressInBytes / SizeOfBlock);
-            ProgramData = (IReadOnlyList<byte>) programBytes;
+            ProgramData = programBytes as IReadOnlyList<byte> ?? programBytes.ToList();
 
             FirmwareArea = (byte)firmwareArea;
             DataBytes = GenerateMessageDataBytes();
