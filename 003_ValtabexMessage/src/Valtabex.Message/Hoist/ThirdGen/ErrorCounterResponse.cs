@@ -25,7 +25,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
             Flag = flag;
             builder.AddByte(errorCounter);
             ErrorCounter = errorCounter;
-            builder.AddByte(value);
+            builder.AddWord(value);
             Value = value;
 
             DataBytes = builder.DataBytes;
