@@ -38,7 +38,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
             var dataConsumer = new DataArrayConsumer(DataBytes, TelegramType.Response);
             LanguageUnit = (LanguageUnit)dataConsumer.GetByte();
             WeightUnit = (WeightUnit)dataConsumer.GetByte();
-            ModuleSetup = dataConsumer.GetByte();
+            ModuleSetup = dataConsumer.GetWord();
             MenuState = dataConsumer.GetByte();
         }
 
