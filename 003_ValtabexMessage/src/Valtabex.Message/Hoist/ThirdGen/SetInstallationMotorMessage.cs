@@ -54,14 +54,14 @@ namespace Valtabex.Message.Hoist.ThirdGen
             InstallationMotor = installationMotor;
 
             DataBytes = dataArrayCreator.DataBytes;
-            TelegramType = TelegramType.Normal;
+            TelegramType = TelegramType.Response;
 
             CreateMessage();
         }
 
         public SetInstallationMotorResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, IEnumerable<byte> dataBytes) : base(destinationAddress, sourceAddress)
         {
-            TelegramType = TelegramType.Normal;
+            TelegramType = TelegramType.Response;
 
             DataBytes = dataBytes as List<byte>;
             var dataArrayConsumer = new DataArrayConsumer(DataBytes, TelegramType.Response);
