@@ -111,7 +111,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
             var arrayConsumer = new DataArrayConsumer(this.DataBytes, TelegramType.Normal);
             this.EepromAddress = arrayConsumer.GetWord();
             this.EepromDataLength = arrayConsumer.GetByte();
-            this.EepromData = arrayConsumer.GetByteArray(MaxDataLength);
+            this.EepromData = arrayConsumer.GetByteArray(this.EepromDataLength);
         }
 
         /// <summary> Gets the EEPROM address. </summary>

@@ -66,7 +66,7 @@ namespace Valtabex.Message.Hoist
             var dac = new DataArrayConsumer(DataBytes);
             EepromAddress = dac.GetWord();
             EepromDataLength = dac.GetByte();
-            EepromData = dac.GetByteArray(MaxDataLength);
+            EepromData = dac.GetByteArray(EepromDataLength);
         }
 
         public ushort EepromAddress { get; }
