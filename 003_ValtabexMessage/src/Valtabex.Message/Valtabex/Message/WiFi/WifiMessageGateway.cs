@@ -71,7 +71,7 @@ namespace Valtabex.Message.WiFi
             : base(destinationAddress, sourceAddress)
         {
             TelegramType = TelegramType.Normal;
-            DataBytes = dataBytes as List<byte>;
+            DataBytes = dataBytes as List<byte> ?? new List<byte>(dataBytes);
             var data = new DataArrayConsumer(DataBytes, TelegramType);
 
             ControlByte = data.GetByte();
