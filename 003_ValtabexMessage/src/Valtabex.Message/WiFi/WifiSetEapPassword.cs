@@ -42,7 +42,7 @@ namespace Valtabex.Message.WiFi
 
         public override string ToString()
         {
-            return "Password: " + Password;
+            return "Password: ********";
         }
 
         IEnumerable<Message> IWifiWriteMessage.WriteMessage()
