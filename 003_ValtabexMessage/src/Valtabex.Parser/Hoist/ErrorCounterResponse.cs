@@ -19,7 +19,7 @@ namespace Valtabex.Message.Hoist
 
             temp.AddByte(flag);
             temp.AddByte(errorCounter);
-            temp.AddByte(value);
+            temp.AddWord(value);
 
             Flag = flag;
             ErrorCounter = errorCounter;
