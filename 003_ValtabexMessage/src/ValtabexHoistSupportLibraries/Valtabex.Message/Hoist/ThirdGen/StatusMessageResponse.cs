@@ -22,7 +22,6 @@ namespace Valtabex.Message.Hoist.ThirdGen
             dataArrayCreator.AddByte(strapCommState);
             StrapCommState = strapCommState;
             dataArrayCreator.AddByte(commState);
-            dataArrayCreator.AddDoubleWord(commState);
             CommState = commState;
             DataBytes = dataArrayCreator.DataBytes;
             TelegramType = TelegramType.Response;
