@@ -45,7 +45,6 @@ namespace Valtabex.Message.Hoist
             dc.AddByte(strapCommState);
             StrapCommState = strapCommState;
             dc.AddByte(commState);
-            dc.AddDoubleWord(commState);
             CommState = commState;
             DataBytes = dc.DataBytes;
 
