@@ -66,7 +66,7 @@ namespace Valtabex.Message.WiFi
         public WifiMessageHostUrl(DestinationAddress destinationAddress, SourceAddress sourceAddress, IEnumerable<byte> dataBytes) : base(destinationAddress, sourceAddress)
         {
             TelegramType = TelegramType.Normal;
-            DataBytes = dataBytes as List<byte>;
+            DataBytes = dataBytes as List<byte> ?? new List<byte>(dataBytes);
             var dataArrayConsumer = new DataArrayConsumer(DataBytes, TelegramType.Normal);
             ControlByte = dataArrayConsumer.GetByte();
             HostUrl = dataArrayConsumer.GetString(MessageLength(ControlByte));
