@@ -58,7 +58,7 @@ namespace Valtabex.Message.WiFi
         public WifiMessageProtection(DestinationAddress destinationAddress, SourceAddress sourceAddress, IEnumerable<byte> dataBytes) : base(destinationAddress, sourceAddress)
         {
             TelegramType = TelegramType.Normal;
-            DataBytes = dataBytes as List<byte>;
+            DataBytes = dataBytes as List<byte> ?? (dataBytes == null ? null : new List<byte>(dataBytes));
             var dataArrayConsumer = new DataArrayConsumer(DataBytes, TelegramType.Normal);
             ControlByte = dataArrayConsumer.GetByte();
             if (dataArrayConsumer.HasBytesLeft())
