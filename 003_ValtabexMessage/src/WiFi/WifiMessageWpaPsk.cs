@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Runtime.Serialization;
 using Valtabex.Message.Enums;
 using Valtabex.Message.HoistParser;
@@ -66,7 +67,7 @@ namespace Valtabex.Message.WiFi
         public WifiMessageWpaPsk(DestinationAddress destinationAddress, SourceAddress sourceAddress, IEnumerable<byte> dataBytes) : base(destinationAddress, sourceAddress)
         {
             TelegramType = TelegramType.Normal;
-            DataBytes = dataBytes as List<byte>;
+            DataBytes = dataBytes as List<byte> ?? dataBytes?.ToList();
             var dataArrayConsumer = new DataArrayConsumer(DataBytes, TelegramType.Normal);
             ControlByte = dataArrayConsumer.GetByte();
             var length = ControlByte & 0x1F;
