@@ -27,7 +27,7 @@ namespace Valtabex.Message.WifiModule
         const int SocketHandleOffset = 4;
         const int ModulePortOffset = 6;
         const int ModulePortLength = 2;
-        const int ModuleIpOffset = 6;
+        const int ModuleIpOffset = ModulePortOffset + ModulePortLength;
 
         public override string ToString()
         {
