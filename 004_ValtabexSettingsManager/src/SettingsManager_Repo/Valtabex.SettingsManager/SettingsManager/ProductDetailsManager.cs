@@ -539,6 +539,8 @@ namespace Valtabex.SettingsManager.SettingsManager
                 case 2:
                     switch (speed)
                     {
+                        case 20:
+                            return 0;
                         case 40:
                             turboStartValue += (int)WattStartTurboValue.TwoMotorsPerStrapSpeed40;
                             validCombination = true;
@@ -585,6 +587,8 @@ namespace Valtabex.SettingsManager.SettingsManager
                 case 2:
                     switch (speed)
                     {
+                        case 20:
+                            return 0;
                         case 40:
                             turboStopValue += (int)WattStopTurboValue.TwoMotorsPerStrapSpeed40;
                             validCombination = true;
