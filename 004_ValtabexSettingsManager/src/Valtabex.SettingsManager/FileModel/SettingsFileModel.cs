@@ -137,14 +137,24 @@ namespace Valtabex.SettingsManager.FileModel
                 Varenummer == model.Varenummer &&
                 Revision == model.Revision &&
                 LatestAllowedFirmwareVersion == model.LatestAllowedFirmwareVersion &&
-                Checksum.SequenceEqual(model.Checksum) &&
+                (Checksum == model.Checksum || (Checksum != null && model.Checksum != null && Checksum.SequenceEqual(model.Checksum))) &&
                 Directory == model.Directory &&
                 Nomenclature == model.Nomenclature;
         }
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            unchecked
+            {
+                int hash = 17;
+                hash = hash * 23 + (Filename?.GetHashCode() ?? 0);
+                hash = hash * 23 + (Varenummer?.GetHashCode() ?? 0);
+                hash = hash * 23 + Revision;
+                hash = hash * 23 + LatestAllowedFirmwareVersion;
+                hash = hash * 23 + Directory.GetHashCode();
+                hash = hash * 23 + (Nomenclature?.GetHashCode() ?? 0);
+                return hash;
+            }
         }
     }
 }
