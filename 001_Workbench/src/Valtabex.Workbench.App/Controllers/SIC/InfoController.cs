@@ -310,15 +310,15 @@ namespace Workbench.Controllers.SIC
                     var folderPath = $"{_trainerLogFileDirectory}\\{sn}";
                     var dirInfo = Directory.CreateDirectory(folderPath);
 
-                    var saveFileDlg = new SaveFileDialog
+                    var saveFileDlg = System.Windows.Application.Current.Dispatcher.Invoke(() => new SaveFileDialog
                     {
                         InitialDirectory = dirInfo.FullName,
                         FileName = fileName,
                         DefaultExt = _logFileExtension,
                         Filter = _logFileFilter
-                    };
+                    });
 
-                    if (saveFileDlg.ShowDialog() == true)
+                    if (System.Windows.Application.Current.Dispatcher.Invoke(() => saveFileDlg.ShowDialog()) == true)
                     {
                         fileName = saveFileDlg.FileName;
                         File.WriteAllLines(fileName, logEntriesStringList);
@@ -406,15 +406,15 @@ namespace Workbench.Controllers.SIC
                         var folderPath = $"{_logDirectory}\\{sn}";
                         var dirInfo = Directory.CreateDirectory(folderPath);
 
-                        var saveFileDlg = new SaveFileDialog
+                        var saveFileDlg = System.Windows.Application.Current.Dispatcher.Invoke(() => new SaveFileDialog
                         {
                             InitialDirectory = dirInfo.FullName,
                             FileName = fileName,
                             DefaultExt = _logFileExtension,
                             Filter = _logFileFilter
-                        };
+                        });
 
-                        if (saveFileDlg.ShowDialog() == true)
+                        if (System.Windows.Application.Current.Dispatcher.Invoke(() => saveFileDlg.ShowDialog()) == true)
                         {
                             fileName = saveFileDlg.FileName;
                             File.WriteAllLines(fileName, logEntriesStringList);
@@ -475,15 +475,15 @@ namespace Workbench.Controllers.SIC
                         var folderPath = $"{_logDirectory}\\{sn}";
                         var dirInfo = Directory.CreateDirectory(folderPath);
 
-                        var saveFileDlg = new SaveFileDialog
+                        var saveFileDlg = System.Windows.Application.Current.Dispatcher.Invoke(() => new SaveFileDialog
                         {
                             InitialDirectory = dirInfo.FullName,
                             FileName = fileName,
                             DefaultExt = _logFileExtension,
                             Filter = _logFileFilter
-                        };
+                        });
 
-                        if (saveFileDlg.ShowDialog() == true)
+                        if (System.Windows.Application.Current.Dispatcher.Invoke(() => saveFileDlg.ShowDialog()) == true)
                         {
                             fileName = saveFileDlg.FileName;
                             File.WriteAllLines(fileName, logEntriesStringList);
