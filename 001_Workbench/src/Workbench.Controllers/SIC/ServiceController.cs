@@ -474,14 +474,14 @@ namespace Workbench.Controllers.SIC
                 string fileName = $"Log_{DateTime.Now:yyyy-MM-dd_HH-mm-ss}_{CultureInfo.CurrentCulture.IetfLanguageTag}";
                 CultureInfo.CurrentCulture = originalCultureInfo;
                 ulong? serialNumber = _model.GetHoistProductInfo().HoistSerialNumber;
-                SaveFileDialog saveFileDialog = new SaveFileDialog()
+                SaveFileDialog saveFileDialog = System.Windows.Application.Current.Dispatcher.Invoke(() => new SaveFileDialog()
                 {
                     InitialDirectory = Directory.CreateDirectory($"{_logDirectory}\\{serialNumber}").FullName,
                     FileName = fileName,
                     DefaultExt = _csvExtension,
                     Filter = _csvFilter
-                };
-                if (saveFileDialog.ShowDialog() == true)
+                });
+                if (System.Windows.Application.Current.Dispatcher.Invoke(() => saveFileDialog.ShowDialog()) == true)
                 {
                     string savedFilePath = saveFileDialog.FileName;
                     File.WriteAllLines(savedFilePath, lines);
