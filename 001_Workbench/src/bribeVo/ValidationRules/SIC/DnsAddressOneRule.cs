@@ -45,7 +45,7 @@ namespace Workbench.Views.SIC.ValidationRules
             }
 
             //new: Method to validate the ip address
-            if (!IPAddress.TryParse(dnsAddress, out _))
+            if (!IPAddress.TryParse(dnsAddress, out _) || dnsAddress.Split('.').Length != 4)
             {
                 WifiConfigurationValidationModel.Validations.DnsAddressOneIsValid = false;
 

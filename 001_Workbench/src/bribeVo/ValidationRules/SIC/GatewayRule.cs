@@ -45,7 +45,7 @@ namespace Workbench.Views.SIC.ValidationRules
             }
 
             //new: Method to validate the ip address
-            if (!IPAddress.TryParse(gateway, out _))
+            if (!IPAddress.TryParse(gateway, out _) || gateway.Split('.').Length != 4)
             {
                 WifiConfigurationValidationModel.Validations.GatewayIsValid = false;
 

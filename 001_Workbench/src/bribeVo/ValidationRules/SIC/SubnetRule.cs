@@ -45,7 +45,7 @@ namespace Workbench.Views.SIC.ValidationRules
             }
 
             //new: Method to validate the ip address
-            if (!IPAddress.TryParse(subnet, out _))
+            if (!IPAddress.TryParse(subnet, out _) || subnet.Split('.').Length != 4)
             {
                 WifiConfigurationValidationModel.Validations.SubnetIsValid = false;
 
