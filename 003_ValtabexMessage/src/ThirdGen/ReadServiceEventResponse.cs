@@ -39,7 +39,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
             IEnumerable<byte> dataBytes)
             : base(destinationAddress, sourceAddress)
         {
-            TelegramType = TelegramType.Normal;
+            TelegramType = TelegramType.Response;
             DataBytes = dataBytes as List<byte>;
 
             DataArrayConsumer consumer =

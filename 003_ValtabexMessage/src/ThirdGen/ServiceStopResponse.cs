@@ -19,7 +19,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
         public ServiceStopResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, IEnumerable<byte> dataBytes)
             : base(destinationAddress, sourceAddress)
         {
-            TelegramType = TelegramType.Normal;
+            TelegramType = TelegramType.Response;
             DataBytes = dataBytes as List<byte>;
 
             DataArrayConsumer consumer =

@@ -9,7 +9,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
         public ScaleWeightToAdcResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, IEnumerable<byte> dataBytes)
             : base(destinationAddress, sourceAddress)
         {
-            TelegramType = TelegramType.Normal;
+            TelegramType = TelegramType.Response;
             DataBytes = dataBytes as List<byte>;
             
             var data = new DataArrayConsumer(DataBytes, TelegramType.Response);

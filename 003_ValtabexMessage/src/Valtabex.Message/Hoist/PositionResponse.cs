@@ -10,12 +10,12 @@ namespace Valtabex.Message.Hoist
             dac.AddWord((ushort)position);
             this.Position = position;
             this.DataBytes = dac.DataBytes;
-            this.TelegramType = Enums.TelegramType.Normal;
+            this.TelegramType = Enums.TelegramType.Response;
             this.CreateMessage();
         }
         public PositionResponse(Enums.DestinationAddress destinationAddress, Enums.SourceAddress sourceAddress, IEnumerable<byte> dataBytes) : base(destinationAddress, sourceAddress)
         {
-            this.TelegramType = Enums.TelegramType.Normal;
+            this.TelegramType = Enums.TelegramType.Response;
             this.DataBytes = dataBytes as List<byte>;
             var dac = new DataArrayConsumer(this.DataBytes);
             this.Position = (short)dac.GetWord();

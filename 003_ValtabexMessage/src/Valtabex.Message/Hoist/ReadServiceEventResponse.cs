@@ -32,7 +32,7 @@ namespace Valtabex.Message.Hoist
         public ReadServiceEventResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, IEnumerable<byte> dataBytes)
             : base(destinationAddress, sourceAddress)
         {
-            TelegramType = TelegramType.Normal;
+            TelegramType = TelegramType.Response;
             DataBytes = dataBytes as List<byte>;
             var dac = new HoistParser.DataArrayConsumer(DataBytes);
             Timestamp = dac.GetDoubleWord();

@@ -9,7 +9,7 @@ namespace Valtabex.Message.Hoist
         public ScaleWeightToAdcResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, IEnumerable<byte> dataBytes)
             : base(destinationAddress, sourceAddress)
         {
-            TelegramType = TelegramType.Normal;
+            TelegramType = TelegramType.Response;
             DataBytes = dataBytes as List<byte>;
             var dac = new DataArrayConsumer(DataBytes);
             WeightG = dac.GetSignedDoubleWord();

@@ -18,7 +18,7 @@ namespace Valtabex.Message.Hoist
         public ServiceStopResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, IEnumerable<byte> dataBytes)
             : base(destinationAddress, sourceAddress)
         {
-            TelegramType = TelegramType.Normal;
+            TelegramType = TelegramType.Response;
             DataBytes = dataBytes as List<byte>;
             var dac = new DataArrayConsumer(DataBytes);
         }

@@ -14,13 +14,13 @@ namespace Valtabex.Message.Hoist
             this.InstallationMotor = installationMotor;
 
             this.DataBytes = creator.DataBytes;
-            this.TelegramType = TelegramType.Normal;
+            this.TelegramType = TelegramType.Response;
             this.CreateMessage();
         }
 
         public SetInstallationMotorResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, IEnumerable<byte> dataBytes) : base(destinationAddress, sourceAddress)
         {
-            this.TelegramType = TelegramType.Normal;
+            this.TelegramType = TelegramType.Response;
             this.DataBytes = dataBytes as List<byte>;
             var consumer = new DataArrayConsumer(this.DataBytes);
 

@@ -18,7 +18,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
 
             DataBytes = dataArrayCreator.DataBytes;
 
-            TelegramType = TelegramType.Normal;
+            TelegramType = TelegramType.Response;
 
             CreateMessage();
         }
@@ -26,7 +26,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
         public PwmDirectionResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, IEnumerable<byte> dataBytes) : 
             base(destinationAddress, sourceAddress)
         {
-            TelegramType = TelegramType.Normal;
+            TelegramType = TelegramType.Response;
 
             DataBytes = dataBytes as List<byte>;
 

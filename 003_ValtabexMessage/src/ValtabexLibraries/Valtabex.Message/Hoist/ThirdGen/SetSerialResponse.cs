@@ -17,7 +17,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
 
         public SetSerialResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, IEnumerable<byte> dataBytes) : base(destinationAddress, sourceAddress)
         {
-            TelegramType = TelegramType.Normal;
+            TelegramType = TelegramType.Response;
             DataBytes = dataBytes as List<byte>;
         }
     }

@@ -21,7 +21,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
 
         public SetServiceResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, IEnumerable<byte> dataBytes) : base(destinationAddress, sourceAddress)
         {
-            TelegramType = TelegramType.Normal;
+            TelegramType = TelegramType.Response;
             DataBytes = dataBytes as List<byte>;
 
             DataArrayConsumer consumer = new DataArrayConsumer(DataBytes, TelegramType.Response);
