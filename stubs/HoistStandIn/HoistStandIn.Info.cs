@@ -1,4 +1,4 @@
-// Stand-in for the hoist (a device that cannot be had here): the answers to the requests of the Info screen (job Info) on an
+// Stand-in for the hoist (a device that cannot be had here): the answers to the requests of the Info screen on an
 // MPC hoist: the stored lift, taring, first-lift, weekly and trainer counters (Set* changes them, a later Get* reads them
 // back), the clock (set and read), and the CLM lift log and trainer log (read by id, first or last; deleted whole); and on an
 // SC hoist its lift counters (lifetime and service) and clock.

@@ -1,5 +1,5 @@
 // Stand-in for the hoist (a device that cannot be had here): the answers of a ThirdGen hoist to the requests of the Info and
-// Service screens (jobs Info and Service on ThirdGen): the motorsafeties' EEPROM counters (a write is kept, a later read reads
+// Service screens: the motorsafeties' EEPROM counters (a write is kept, a later read reads
 // it back) and battery state reset, and the communication module's clock, service dates, weekly lifts and their clearing, and the CLM
 // log and the lifts logged to it.
 using System;

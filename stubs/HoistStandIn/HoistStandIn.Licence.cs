@@ -1,5 +1,5 @@
 // Stand-in for the hoist (a device that cannot be had here): the answers to the requests that enable, disable and read
-// the licensed product features (job Licence): ThirdGen EE parameter writes (lift types 4/5, turbo), the MPC feature
+// the licensed product features: ThirdGen EE parameter writes (lift types 4/5, turbo), the MPC feature
 // settings and the MPC/SC turbo settings. Each Set* changes the state, so a later Get* reads it back.
 using Valtabex.Message.Enums;
 using Valtabex.Message.Hoist;

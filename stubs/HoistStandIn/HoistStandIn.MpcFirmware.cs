@@ -1,4 +1,4 @@
-// Stand-in for the hoist (a device that cannot be had here): the MPC's answers to its firmware update (job Updates,
+// Stand-in for the hoist (a device that cannot be had here): the MPC's answers to its firmware update (hoist updates,
 // MpcFirmwareUpgradeHandler): the hand control set into its bootloader, the version read, and the mark-upgrade that
 // makes the program written to the MPC (WriteProgramMessage, kept by HoistStandIn.Updates.cs) its application: its
 // version is the one the image holds at 0x9A7F4, where HexFileManager.ExtractFirmwareVersionMpc reads it.

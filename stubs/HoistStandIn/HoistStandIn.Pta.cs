@@ -1,4 +1,4 @@
-// Stand-in for the hoist (a device that cannot be had here): the answers of job Pta (production): the board serial
+// Stand-in for the hoist (a device that cannot be had here): the answers to the production (PTA) screens: the board serial
 // number the motorsafety scan asks for (MESS_GETSERIAL). Its firmware version (MESS_VERSION) is answered in HoistStandIn.cs.
 using Valtabex.Message.Enums;
 using Valtabex.Message.Hoist;

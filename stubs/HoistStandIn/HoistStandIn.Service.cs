@@ -1,7 +1,7 @@
-// Stand-in for the hoist (a device that cannot be had here): the answers to the requests of the Service screen (job Service)
+// Stand-in for the hoist (a device that cannot be had here): the answers to the requests of the Service screen
 // on an MPC hoist: the maintenance counters (Set* changes them, a later Get* reads them back), the battery state reset, the
 // active notifications and the error log (read by id, first or last; deleted whole); the same on an SC hoist, in its own
-// notification codes. The service settings are answered by the licence job's HoistStandIn.Licence.cs.
+// notification codes. The service settings are answered in HoistStandIn.Licence.cs.
 using System.Linq;
 using Valtabex.Message.Enums;
 using Valtabex.Message.Hoist;

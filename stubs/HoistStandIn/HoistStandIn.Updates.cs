@@ -1,6 +1,6 @@
-// Stand-in for the hoist (a device that cannot be had here): the answers of job Updates (hoist updates / configure tab
-// and scale calibration): the MPC settings a configuration writes and reads (MpcSettingHandler: each Set* is kept and
-// read back by the Get* of the same name; the WiFi ones are job WiFi's), the bootloader's program writes
+// Stand-in for the hoist (a device that cannot be had here): the answers to the hoist updates / configure tab
+// and the scale calibration: the MPC settings a configuration writes and reads (MpcSettingHandler: each Set* is kept and
+// read back by the Get* of the same name; the WiFi ones are in HoistStandIn.WiFi.cs), the bootloader's program writes
 // (the board's firmware version is the one the written program holds after "VALTABEXSOFTWAREVERSION:"), and the scale's
 // legal-metrology sequence (unlock with the PIN, zero, gain, gravity, capacity, position, ID, lock, legal data).
 using System;
@@ -121,7 +121,7 @@ namespace Stubs
             return null;
         }
 
-        // MPC settings and counters: the last resort, where no job answers.
+        // MPC settings and counters: the last resort, where no other answer does.
         private static Message AnswerMpcSettings(HoistStandIn standIn, Message request, SourceAddress from, HoistModule module)
         {
             var s = standIn.State;

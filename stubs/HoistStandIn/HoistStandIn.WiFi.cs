@@ -1,4 +1,4 @@
-// Stand-in for the hoist (a device that cannot be had here): the answers to the Wi-Fi requests (job WiFi): the MPC's
+// Stand-in for the hoist (a device that cannot be had here): the answers to the Wi-Fi requests: the MPC's
 // configuration strings (in chunks), security mode, band, EAP method, IP settings, client ports, Wi-Fi event log, the Wi-Fi
 // module's firmware version and the status the screen polls (MAC address, Wi-Fi status, IP status, access point); the ThirdGen communication module's answers
 // are in HoistStandIn.WiFiThirdGen.cs. Each Set* changes the state, so a later Get* reads it back.
@@ -121,7 +121,7 @@ namespace Stubs
 
             var quantity = data[MpcNumberPosition + 1];
             var part = Encoding.UTF8.GetString(data.Skip(MpcNumberPosition + 2).TakeWhile(x => x != 0).ToArray());
-            // Kept by number, so that a chunk handled twice (as another job's answer may try this one first) is kept once.
+            // Kept by number, so that a chunk handled twice (as another answer may try this one first) is kept once.
             s.WiFiChunks[key + number] = part;
             if (number == quantity)
             {

@@ -1,5 +1,5 @@
 // Stand-in for the hoist (a device that cannot be had here): the answers of the ThirdGen communication module
-// (Master_Comm_Module) to the Wi-Fi configuration telegrams (job WiFi) as Core's CommModule sends them: a read (control
+// (Master_Comm_Module) to the Wi-Fi configuration telegrams as Core's CommModule sends them: a read (control
 // byte bit 7 set) is answered with the value or string telegram, a string in chunks of at most 23 bytes (the chunk length
 // in the control byte's low bits, the last one flagged Last); a write is acknowledged with WifiMessageResponse. And the
 // status the Wi-Fi screen polls: MAC address, module status (type, firmware), IP status and the access point found.

@@ -146,7 +146,7 @@ namespace Stubs
                     return new Sc.GetFirmwareVersionResponse(Pc, from, State.ScAppFirmwareVersion, State.ScBootFirmwareVersion);
 
                 default:
-                    return AnswerOfJobs(request, from, module);
+                    return AnswerOfScreens(request, from, module);
             }
         }
 
@@ -155,17 +155,17 @@ namespace Stubs
             ? State.MdAdvanced1Present || State.MdBasicPresent
             : board == MdBoardAddress.MD_BOARD_ADDRESS_LIFT_MOTOR_2 && State.MdAdvanced2Present;
 
-        // The answers of the jobs' requests stand in partial files beside this one (HoistStandIn.<Job>.cs). An answer method
+        // The answers to the screens' requests stand in partial files beside this one (HoistStandIn.<Screen>.cs). An answer method
         // returns null when the request is not its.
-        private static readonly Func<HoistStandIn, Message, SourceAddress, HoistModule, Message>[] jobAnswers =
+        private static readonly Func<HoistStandIn, Message, SourceAddress, HoistModule, Message>[] screenAnswers =
         {
             AnswerInfo, AnswerService, AnswerInfoServiceThirdGen, AnswerWiFi, AnswerWiFiThirdGen, AnswerLicence, AnswerDevTools,
             AnswerUpdates, AnswerPta, AnswerMpcFirmware,
         };
 
-        private Message AnswerOfJobs(Message request, SourceAddress from, HoistModule module)
+        private Message AnswerOfScreens(Message request, SourceAddress from, HoistModule module)
         {
-            foreach (var answer in jobAnswers)
+            foreach (var answer in screenAnswers)
             {
                 var response = answer(this, request, from, module);
                 if (response != null)
@@ -174,7 +174,7 @@ namespace Stubs
                 }
             }
 
-            // The last resort, where no job answers.
+            // The last resort, where no screen answers.
             return AnswerMpcSettings(this, request, from, module);
         }
     }

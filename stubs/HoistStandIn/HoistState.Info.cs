@@ -1,4 +1,4 @@
-// Stand-in for the hoist (a device that cannot be had here): the use data the Info screen reads (job Info): the MPC's
+// Stand-in for the hoist (a device that cannot be had here): the use data the Info screen reads: the MPC's
 // lift counters, scale tarings, first-lift dates, weekly lifts, clock, trainer counters, CLM lift log and trainer log.
 // Each counter array holds the lifetime, service and CLM (since last reset) counters, in the order the hoist sends them.
 using System;

@@ -1,5 +1,5 @@
 // Stand-in for the hoist (a device that cannot be had here): the use data a ThirdGen hoist keeps for the Info and Service
-// screens (jobs Info and Service on ThirdGen): the motorsafety's EEPROM counters, and the communication module's service
+// screens: the motorsafety's EEPROM counters, and the communication module's service
 // dates and CLM log. The clock, the weekly lifts and their average are the MPC's (HoistState.Info.cs), answered in the
 // ThirdGen telegrams; KeepsServiceCounters (HoistState.Service.cs) also governs the EEPROM counter writes.
 using System;

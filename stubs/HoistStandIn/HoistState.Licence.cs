@@ -1,5 +1,5 @@
-// Stand-in for the hoist (a device that cannot be had here): the state of the licensed product features
-// (job Licence). The enabled flags and expiry dates of WiFi, CLM, trainer, scale and horizontal motor stand in HoistState.cs.
+// Stand-in for the hoist (a device that cannot be had here): the state of the licensed product features.
+// The enabled flags and expiry dates of WiFi, CLM, trainer, scale and horizontal motor stand in HoistState.cs.
 using Valtabex.Message.Enums;
 
 namespace Stubs
@@ -29,7 +29,7 @@ namespace Stubs
         public ushort TurboSpeedMmPerS { get; set; } = 60;
         public ushort TurboToggleDelayMs { get; set; } = 500;
 
-        /// <summary>How many feature or parameter writes (Set* requests of this job) the hoist received.</summary>
+        /// <summary>How many feature or parameter writes (the Set* requests of the licence answers) the hoist received.</summary>
         public int SettingWrites { get; set; }
     }
 }

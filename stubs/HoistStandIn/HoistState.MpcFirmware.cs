@@ -1,4 +1,4 @@
-// Stand-in for the hoist: the state of the MPC's firmware update (job Updates): the application and bootloader
+// Stand-in for the hoist: the state of the MPC's firmware update: the application and bootloader
 // versions the MPC reports, and whether the hand control was set into its bootloader through the MPC.
 using Valtabex.Message.Enums;
 using Valtabex.Message.Hoist.HelperClasses;

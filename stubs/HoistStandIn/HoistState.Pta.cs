@@ -1,4 +1,4 @@
-// Stand-in for the hoist: the state of job Pta (production): the serial number of the motorsafety board that the
+// Stand-in for the hoist: the state the production (PTA) screens read: the serial number of the motorsafety board that the
 // motorsafety scan reads (24 characters: manufacturer code, EAN, ..., board number from position 19).
 namespace Stubs
 {

@@ -1,7 +1,7 @@
-// Stand-in for the hoist (a device that cannot be had here): the service data the Service screen reads (job Service): the
+// Stand-in for the hoist (a device that cannot be had here): the service data the Service screen reads: the
 // MPC's maintenance counters (normalized lifts since the service, the strap, the timing belt and the battery were changed,
 // in the hoist's unit of 1/1000 lift), the battery state resets, the active notifications (the current errors) and the
-// error log; an SC hoist's in its own notification codes. (The service dates are the licence job's service settings, HoistState.Licence.cs.)
+// error log; an SC hoist's in its own notification codes. (The service dates are the service settings of HoistState.Licence.cs.)
 using System.Collections.Generic;
 using Valtabex.Message.Enums;
 using Sc = Valtabex.Message.Enums.Sc;

@@ -1,5 +1,5 @@
-// Stand-in for the hoist (a device that cannot be had here): the state of job Updates (hoist updates / configure tab
-// and scale calibration): the MPC settings that HoistState.cs does not hold, the program the bootloader received per
+// Stand-in for the hoist (a device that cannot be had here): the state of the hoist updates / configure tab
+// and the scale calibration: the MPC settings that HoistState.cs does not hold, the program the bootloader received per
 // board, and the scale's legal-metrology state.
 using System.Collections.Generic;
 using Valtabex.Message.Enums;

@@ -1,5 +1,5 @@
-// Stand-in for the hoist (a device that cannot be had here): the Wi-Fi module's configuration, status and event log
-// (job WiFi). The Set* requests change these values, so a later Get* reads them back.
+// Stand-in for the hoist (a device that cannot be had here): the Wi-Fi module's configuration, status and event log.
+// The Set* requests change these values, so a later Get* reads them back.
 using System;
 using System.Collections.Generic;
 using Valtabex.Message.Enums;

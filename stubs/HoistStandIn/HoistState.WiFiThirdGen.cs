@@ -1,5 +1,5 @@
 // Stand-in for the hoist (a device that cannot be had here): what the ThirdGen communication module keeps while a Wi-Fi
-// configuration string is written in chunks (job WiFi). The configuration itself is in HoistState.WiFi.cs, shared with the MPC.
+// configuration string is written in chunks. The configuration itself is in HoistState.WiFi.cs, shared with the MPC.
 using System.Collections.Generic;
 
 namespace Stubs

@@ -15,7 +15,7 @@ using Workbench.Controllers;
 namespace Workbench.Core
 {
     /// <summary>
-    /// Purchased features of the digital twin (job 4). The twin's licence API lists the features paid for a hoist and
+    /// Purchased features of the digital twin. The twin's licence API lists the features paid for a hoist and
     /// not yet activated (pendingfeatures/{sn}); each one that Core can switch on is enabled on the hoist with its expiry
     /// date and then reported as activated (featureactivated/{sn}). Nothing is enabled that the twin does not list.
     /// The twin API addresses come from the settings TwinApi{Section}BaseUrl / TwinApi{Section}Key (<see cref="ConfigureTwinApi"/>).
