@@ -48,9 +48,9 @@ namespace Workbench.Views
                 }
                 using (XmlReader reader = new XmlTextReader(s))
                 {
-                    var phpHighlighting = HighlightingLoader.Load(reader, HighlightingManager.Instance);
-                    HighlightingManager.Instance.RegisterHighlighting("Python", new string[] { ".py" }, phpHighlighting);
-                    codeBoxText.SyntaxHighlighting = phpHighlighting;
+                    var pythonHighlighting = HighlightingLoader.Load(reader, HighlightingManager.Instance);
+                    HighlightingManager.Instance.RegisterHighlighting("Python", new string[] { ".py" }, pythonHighlighting);
+                    codeBoxText.SyntaxHighlighting = pythonHighlighting;
                 }
             }
             SearchPanel.Install(codeBoxText);

@@ -889,7 +889,7 @@ namespace Workbench.Controllers.SIC
 
 		HamburgerMenuGlyphItem IController.GetGlyphItem()
 		{
-			var controller = new HamburgerMenuGlyphItem()
+			var item = new HamburgerMenuGlyphItem()
 			{
 				Glyph = "\uEC3F",
 				Label = Header.ToString().ToUpper(),
@@ -897,7 +897,7 @@ namespace Workbench.Controllers.SIC
 				TargetPageType = this.GetType()
 			};
 
-			return controller;
+			return item;
 		}
 
 		public void StopPolling()
