@@ -181,8 +181,8 @@ namespace Workbench.Core
         protected void CleanUpBackupFile()
         {
             // Cleanup previous versions of the json file.
-            string userprofileDir = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
-            DirectoryInfo info = new DirectoryInfo(userprofileDir + @"\Guldmann");
+            string localAppDataDir = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
+            DirectoryInfo info = new DirectoryInfo(localAppDataDir + @"\Guldmann");
             if (info.Exists)
             {
                 foreach (var file in info.GetFiles())

@@ -19,14 +19,14 @@ namespace Workbench.Views.PTA.ValidationRules
                 return new ValidationResult(false, $"{ValidationRuleErrorMessage.OrderNumberEmptyMessage.ToLocalString()}");
             }
 
-            long rof;
+            long orderNumber;
             if (input.Count() > 10 ||
                 input.Count() < 10)
             {
                 return new ValidationResult(false, $"{ValidationRuleErrorMessage.OrderNumberRequiredLengthMessage.ToLocalString()}");
             }
 
-            if (!long.TryParse(input, out rof))
+            if (!long.TryParse(input, out orderNumber))
             {
                 return new ValidationResult(false, $"{ValidationRuleErrorMessage.OrderNumberInvalidMessage.ToLocalString()}");
             }

@@ -268,16 +268,16 @@ namespace Valtabex.SettingsManager.SettingsManager
 
             if (setting.InstallationMotorEnabled.Value)
             {
-                var iz = m3.hardware.Where(x => x.description.StartsWith("GH1 F, Top assembly"));
+                var topAssemblies = m3.hardware.Where(x => x.description.StartsWith("GH1 F, Top assembly"));
  
-                if (iz.Count() == 1)
+                if (topAssemblies.Count() == 1)
                 {
-                    var im = (InstallationMotor)Enum.Parse(typeof(InstallationMotor), iz.First().item);
-                    setting.InstallationMotorType = (int)im;
+                    var installationMotor = (InstallationMotor)Enum.Parse(typeof(InstallationMotor), topAssemblies.First().item);
+                    setting.InstallationMotorType = (int)installationMotor;
                 }
                 else
                 {
-                    throw new Exception(String.Format("We expect exactly one top assembly. Found: {0}",iz.Count()));
+                    throw new Exception(String.Format("We expect exactly one top assembly. Found: {0}",topAssemblies.Count()));
                 }
             }
         }
@@ -432,8 +432,7 @@ namespace Valtabex.SettingsManager.SettingsManager
                 swl = swl / 2;
             }
 
-            var h = (int)(swl * GetGainMwPerKg(speed, generation) / 1000 * FACTOR_ECH_SG * FACTOR_200N_TO_22KG + GetLooseStrapWatt(productType, generation, straps, motors, speed));
-            return h; 
+            return (int)(swl * GetGainMwPerKg(speed, generation) / 1000 * FACTOR_ECH_SG * FACTOR_200N_TO_22KG + GetLooseStrapWatt(productType, generation, straps, motors, speed));
         }
 
         public static int GetLooseStrapWatt(ProductType productType, LiftGeneration generation, int straps, int motors, int speed)
@@ -624,8 +623,8 @@ namespace Valtabex.SettingsManager.SettingsManager
             if (setting.ServiceEnabled.Value)
             {
                 var utcNow = DateTime.UtcNow;
-                var tomorrow = utcNow.Date.AddDays(366).Date;
-                setting.ServiceNextServiceDate = (long)UnixTimeHelper.ConvertToUnixTime(tomorrow);
+                var nextServiceDate = utcNow.Date.AddDays(366).Date;
+                setting.ServiceNextServiceDate = (long)UnixTimeHelper.ConvertToUnixTime(nextServiceDate);
             }
 
             setting.TrainerEnabled = m3.HasFeature("Trainer");

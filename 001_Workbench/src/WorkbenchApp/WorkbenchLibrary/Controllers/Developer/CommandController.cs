@@ -78,18 +78,18 @@ namespace Workbench.Controllers.Developer
         #region Private methods
         private static void CreateSampleScriptPlan(string filename)
         {
-            var para1 = new Command() { Name = "CommandModel no. 1", Description = "This is a Description for Command Model", ScriptFile = "This\\Is\\A\\Path.py", Parameters = new ObservableCollection<Parameter>() { new Parameter() { Name = "parameter1", Value = "500" }, new Parameter() { Name = "parameter2", Value = "250" } } };
-            var para2 = new Command() { Name = "CommandModel no. 2", Description = "This is a Description for Command Model", ScriptFile = "This\\Is\\A\\Path.py", Parameters = new ObservableCollection<Parameter>() };
-            var command = new CommandSet() { Title = "Command Set Model 1", ScriptFile = "This\\Is\\A\\Path.py", Commands = new List<Command>() };
-            command.Commands.Add(para1);
-            command.Commands.Add(para2);
+            var command1 = new Command() { Name = "CommandModel no. 1", Description = "This is a Description for Command Model", ScriptFile = "This\\Is\\A\\Path.py", Parameters = new ObservableCollection<Parameter>() { new Parameter() { Name = "parameter1", Value = "500" }, new Parameter() { Name = "parameter2", Value = "250" } } };
+            var command2 = new Command() { Name = "CommandModel no. 2", Description = "This is a Description for Command Model", ScriptFile = "This\\Is\\A\\Path.py", Parameters = new ObservableCollection<Parameter>() };
+            var commandSet = new CommandSet() { Title = "Command Set Model 1", ScriptFile = "This\\Is\\A\\Path.py", Commands = new List<Command>() };
+            commandSet.Commands.Add(command1);
+            commandSet.Commands.Add(command2);
 
             // Create a file to write to.
             TextWriter writer = new StreamWriter(filename);
             try
             {
                 var x = new XmlSerializer(typeof(CommandSet));
-                x.Serialize(writer, command);
+                x.Serialize(writer, commandSet);
             }
             catch (Exception ex)
             {

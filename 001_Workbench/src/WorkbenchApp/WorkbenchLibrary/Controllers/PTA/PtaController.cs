@@ -190,19 +190,19 @@ namespace Workbench.Controllers.PTA
             }
 
             // EAN Number
-            var getEAN = serialNo.Substring(4, 6);
+            var ean = serialNo.Substring(4, 6);
             currentModuleAttribute = MotorsafetyProperties.FirstOrDefault(i => (TextLabel)i.Key == TextLabel.EAN);
             if (currentModuleAttribute != null)
             {
-                currentModuleAttribute.Value = getEAN;
+                currentModuleAttribute.Value = ean;
             }
 
             // Board Number
-            var getBoardNo = serialNo.Substring(19);
+            var boardNumber = serialNo.Substring(19);
             currentModuleAttribute = MotorsafetyProperties.FirstOrDefault(i => (TextLabel)i.Key == TextLabel.BoardNumber);
             if (currentModuleAttribute != null)
             {
-                currentModuleAttribute.Value = getBoardNo;
+                currentModuleAttribute.Value = boardNumber;
             }
 
             ShowBoardInformation();
