@@ -12,7 +12,7 @@ namespace Valtabex.Message.Hoist.Mpc
         {
             TelegramType = TelegramType.MpcResponse;
 
-            DataArrayCreator dataArray = new DataArrayCreator((MessageType)14020, TelegramType);
+            DataArrayCreator dataArray = new DataArrayCreator(MessageType.MPC_MESSAGE_GET_WIFI_EAP_METHOD, TelegramType);
             dataArray.AddByte((byte)MethodType);
             this.MethodType = MethodType;
 

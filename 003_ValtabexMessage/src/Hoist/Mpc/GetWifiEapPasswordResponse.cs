@@ -13,7 +13,7 @@ namespace Valtabex.Message.Hoist.Mpc
         {
             TelegramType = TelegramType.MpcResponse;
 
-            DataArrayCreator dataArray = new DataArrayCreator((MessageType)14010, TelegramType);
+            DataArrayCreator dataArray = new DataArrayCreator(MessageType.MPC_MESSAGE_GET_WIFI_EAP_PASSWORD, TelegramType);
             DataBytes = dataArray.DataBytes;
 
             CreateMessage();

@@ -15,7 +15,7 @@ namespace Valtabex.Message.Hoist.Mpc
         {
             TelegramType = TelegramType.MpcResponse;
 
-            DataArrayCreator dataArray = new DataArrayCreator((MessageType)13010, TelegramType);
+            DataArrayCreator dataArray = new DataArrayCreator(MessageType.MPC_MESSAGE_GET_WIFI_FIRMWARE_VERSION, TelegramType);
             #region Buffer length validation
             if (Version.Length != VersionMaxLength)
             {

@@ -17,7 +17,7 @@ namespace Valtabex.Message.Hoist.Mpc
         {
             TelegramType = TelegramType.MpcRequest;
 
-            DataArrayCreator dataArray = new DataArrayCreator((MessageType)13008, TelegramType);
+            DataArrayCreator dataArray = new DataArrayCreator(MessageType.MPC_MESSAGE_GET_WIFI_FW_UPGRADE_STATUS, TelegramType);
             DataBytes = dataArray.DataBytes;
 
             CreateMessage();

@@ -13,7 +13,7 @@ namespace Valtabex.Message.Hoist.Mpc
         {
             TelegramType = TelegramType.MpcResponse;
 
-            DataArrayCreator dataArray = new DataArrayCreator((MessageType)13008, TelegramType);
+            DataArrayCreator dataArray = new DataArrayCreator(MessageType.MPC_MESSAGE_GET_WIFI_FW_UPGRADE_STATUS, TelegramType);
             dataArray.AddBool(UpgradeDone);
             this.UpgradeDone = UpgradeDone;
 

@@ -17,7 +17,7 @@ namespace Valtabex.Message.Hoist.Mpc
         {
             TelegramType = TelegramType.MpcRequest;
 
-            DataArrayCreator dataArray = new DataArrayCreator((MessageType)14014, TelegramType);
+            DataArrayCreator dataArray = new DataArrayCreator(MessageType.MPC_MESSAGE_GET_WIFI_HOST_NAME, TelegramType);
             dataArray.AddByte(Number);
             this.Number = Number;
 

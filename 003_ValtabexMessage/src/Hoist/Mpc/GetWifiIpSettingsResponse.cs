@@ -14,7 +14,7 @@ namespace Valtabex.Message.Hoist.Mpc
         {
             TelegramType = TelegramType.MpcResponse;
 
-            DataArrayCreator dataArray = new DataArrayCreator((MessageType)14006, TelegramType);
+            DataArrayCreator dataArray = new DataArrayCreator(MessageType.MPC_MESSAGE_GET_WIFI_IP_SETTINGS, TelegramType);
             Ip.AddClassBytes(dataArray);
             this.Ip = Ip;
 

@@ -16,7 +16,7 @@ namespace Valtabex.Message.Hoist.Mpc
         {
             TelegramType = TelegramType.MpcResponse;
 
-            DataArrayCreator dataArray = new DataArrayCreator((MessageType)14026, TelegramType);
+            DataArrayCreator dataArray = new DataArrayCreator(MessageType.MPC_MESSAGE_GET_WIFI_MAC_ADDRESS, TelegramType);
             #region Array length validation
             if (MacAddress.Length != 6)
             {

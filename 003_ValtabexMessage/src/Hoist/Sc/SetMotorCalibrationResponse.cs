@@ -27,7 +27,7 @@ namespace Valtabex.Message.Hoist.Sc
             : base(destinationAddress, sourceAddress)
         {
             TelegramType = TelegramType.ScResponse;
-                DataArrayCreator dataArrayCreator = new DataArrayCreator((MessageType)0x10E, TelegramType);
+                DataArrayCreator dataArrayCreator = new DataArrayCreator(MessageType.SC_MESSAGE_SET_MOTOR_CALIBRATION, TelegramType);
              dataArrayCreator.AddWord(GainMwPerKg);
                 this.GainMwPerKg = GainMwPerKg;
              dataArrayCreator.AddWord(OffsetWatt);

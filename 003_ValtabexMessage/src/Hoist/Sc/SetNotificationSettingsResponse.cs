@@ -25,7 +25,7 @@ namespace Valtabex.Message.Hoist.Sc
             : base(destinationAddress, sourceAddress)
         {
             TelegramType = TelegramType.ScResponse;
-                DataArrayCreator dataArrayCreator = new DataArrayCreator((MessageType)0x112, TelegramType);
+                DataArrayCreator dataArrayCreator = new DataArrayCreator(MessageType.SC_MESSAGE_SET_NOTIFICATION_SETTINGS, TelegramType);
              dataArrayCreator.AddByte((byte)BuzzerLevel);
                 this.BuzzerLevel = BuzzerLevel;
             DataBytes = dataArrayCreator.DataBytes;

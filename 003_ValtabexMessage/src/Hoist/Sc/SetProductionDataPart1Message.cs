@@ -27,7 +27,7 @@ namespace Valtabex.Message.Hoist.Sc
             : base(destinationAddress)
         {
             TelegramType = TelegramType.ScRequest;
-                DataArrayCreator dataArrayCreator = new DataArrayCreator((MessageType)0x13F, TelegramType);
+                DataArrayCreator dataArrayCreator = new DataArrayCreator(MessageType.SC_MESSAGE_SET_PRODUCTION_DATA_PART_1, TelegramType);
              dataArrayCreator.AddDoubleWord(ProductionDateTimeSUnix);
                 this.ProductionDateTimeSUnix = ProductionDateTimeSUnix;
              dataArrayCreator.AddUInt64(SerialNumber);

@@ -33,7 +33,7 @@ namespace Valtabex.Message.Hoist.Sc
             : base(destinationAddress, sourceAddress)
         {
             TelegramType = TelegramType.ScResponse;
-                DataArrayCreator dataArrayCreator = new DataArrayCreator((MessageType)0x140, TelegramType);
+                DataArrayCreator dataArrayCreator = new DataArrayCreator(MessageType.SC_MESSAGE_SET_PRODUCTION_DATA_PART_2, TelegramType);
              dataArrayCreator.AddUInt64(EanNumber);
                 this.EanNumber = EanNumber;
              dataArrayCreator.AddWord(BomMajorVersion);

@@ -30,7 +30,7 @@ namespace Valtabex.Message.Hoist.Sc
             : base(destinationAddress)
         {
             TelegramType = TelegramType.ScRequest;
-                DataArrayCreator dataArrayCreator = new DataArrayCreator((MessageType)0x141, TelegramType);
+                DataArrayCreator dataArrayCreator = new DataArrayCreator(MessageType.SC_MESSAGE_SET_PRODUCTION_DATA_PART_3, TelegramType);
                 if (BatteryCalibrationOffset.Length != 2)
                     throw new ArgumentException($"BatteryCalibrationOffset has length of {BatteryCalibrationOffset.Length}, the expected length is {2}");
                 foreach (int _BatteryCalibrationOffset in BatteryCalibrationOffset)

@@ -23,7 +23,7 @@ namespace Valtabex.Message.Hoist.Sc
             : base(destinationAddress, sourceAddress)
         {
             TelegramType = TelegramType.ScResponse;
-                DataArrayCreator dataArrayCreator = new DataArrayCreator((MessageType)0x11E, TelegramType);
+                DataArrayCreator dataArrayCreator = new DataArrayCreator(MessageType.SC_MESSAGE_SET_RTC, TelegramType);
              dataArrayCreator.AddDoubleWord(DateTimeSUnix);
                 this.DateTimeSUnix = DateTimeSUnix;
             DataBytes = dataArrayCreator.DataBytes;

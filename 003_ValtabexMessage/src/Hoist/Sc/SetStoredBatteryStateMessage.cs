@@ -29,7 +29,7 @@ namespace Valtabex.Message.Hoist.Sc
             : base(destinationAddress)
         {
             TelegramType = TelegramType.ScRequest;
-                DataArrayCreator dataArrayCreator = new DataArrayCreator((MessageType)0x129, TelegramType);
+                DataArrayCreator dataArrayCreator = new DataArrayCreator(MessageType.SC_MESSAGE_SET_STORED_BATTERY_STATE, TelegramType);
                 if (BatteryState.Length != 2)
                     throw new ArgumentException($"BatteryState has length of {BatteryState.Length}, the expected length is {2}");
                 foreach (BatteryState _BatteryState in BatteryState)

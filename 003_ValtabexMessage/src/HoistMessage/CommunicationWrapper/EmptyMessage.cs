@@ -9,7 +9,7 @@ namespace Valtabex.Message.CommunicationWrapper
             : base(destinationAddress, sourceAddress)
         {
             Error = error;
-            DataArrayCreator dac = new DataArrayCreator((MessageType)251);
+            DataArrayCreator dac = new DataArrayCreator(MessageType.MESS_EMPTY);
             dac.AddByte((byte)Error);
             DataBytes = dac.DataBytes;
             TelegramType = TelegramType.Response;

@@ -11,7 +11,7 @@ namespace Valtabex.Message.Hoist.Sc
 		{
 			TelegramType = Valtabex.Message.Enums.TelegramType.ScResponse;
 			
-			var DataArrayCreator = new DataArrayCreator((MessageType)0x107, TelegramType);
+			var DataArrayCreator = new DataArrayCreator(MessageType.SC_MESSAGE_GET_BATTERY_SETTINGS, TelegramType);
 			
 			DataArrayCreator.AddWord(LevelCharged);
 			this.LevelCharged = LevelCharged;

@@ -18,7 +18,7 @@ namespace Valtabex.Message.Hoist.Sc
 		{
 			TelegramType = Valtabex.Message.Enums.TelegramType.ScResponse;
 			
-			var DataArrayCreator = new DataArrayCreator((MessageType)0x116, TelegramType);
+			var DataArrayCreator = new DataArrayCreator(MessageType.SC_MESSAGE_GET_BATTERY_STATUS, TelegramType);
 			
 			if (State.Length != StateMaxLength)
 				throw new ArgumentException($"State has length of {State.Length}, the expected length is {StateMaxLength}");

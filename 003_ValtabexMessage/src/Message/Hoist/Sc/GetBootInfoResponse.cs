@@ -12,7 +12,7 @@ namespace Valtabex.Message.Hoist.Sc
 		{
 			TelegramType = Valtabex.Message.Enums.TelegramType.ScResponse;
 			
-			var DataArrayCreator = new DataArrayCreator((MessageType)0x123, TelegramType);
+			var DataArrayCreator = new DataArrayCreator(MessageType.SC_MESSAGE_GET_BOOT_INFO, TelegramType);
 			
 			DataArrayCreator.AddByte(PowerState);
 			this.PowerState = PowerState;

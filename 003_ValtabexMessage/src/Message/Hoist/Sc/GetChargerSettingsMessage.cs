@@ -17,7 +17,7 @@ namespace Valtabex.Message.Hoist.Sc
 		{
 			TelegramType = Valtabex.Message.Enums.TelegramType.ScRequest;
 			
-			var DataArrayCreator = new DataArrayCreator((MessageType)0x109, TelegramType);
+			var DataArrayCreator = new DataArrayCreator(MessageType.SC_MESSAGE_GET_CHARGER_SETTINGS, TelegramType);
 			
 			DataBytes = DataArrayCreator.DataBytes;
 			CreateMessage();

@@ -12,7 +12,7 @@ namespace Valtabex.Message.Hoist.Sc
 		{
 			TelegramType = Valtabex.Message.Enums.TelegramType.ScResponse;
 			
-			var DataArrayCreator = new DataArrayCreator((MessageType)0x109, TelegramType);
+			var DataArrayCreator = new DataArrayCreator(MessageType.SC_MESSAGE_GET_CHARGER_SETTINGS, TelegramType);
 			
 			DataArrayCreator.AddBool(SuppressWarningChargerOff);
 			this.SuppressWarningChargerOff = SuppressWarningChargerOff;

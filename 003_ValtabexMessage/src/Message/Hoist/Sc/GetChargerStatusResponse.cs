@@ -16,7 +16,7 @@ namespace Valtabex.Message.Hoist.Sc
 		{
 			TelegramType = Valtabex.Message.Enums.TelegramType.ScResponse;
 			
-			var DataArrayCreator = new DataArrayCreator((MessageType)0x11C, TelegramType);
+			var DataArrayCreator = new DataArrayCreator(MessageType.SC_MESSAGE_GET_CHARGER_STATUS, TelegramType);
 			
 			if (Mode.Length != ModeMaxLength)
 				throw new ArgumentException($"Mode has length of {Mode.Length}, the expected length is {ModeMaxLength}");

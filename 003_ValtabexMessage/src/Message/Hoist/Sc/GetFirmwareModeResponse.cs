@@ -12,7 +12,7 @@ namespace Valtabex.Message.Hoist.Sc
 		{
 			TelegramType = Valtabex.Message.Enums.TelegramType.ScResponse;
 			
-			var DataArrayCreator = new DataArrayCreator((MessageType)0x104, TelegramType);
+			var DataArrayCreator = new DataArrayCreator(MessageType.SC_MESSAGE_GET_FIRMWARE_MODE, TelegramType);
 			
 			DataArrayCreator.AddByte((byte)FirmwareMode);
 			this.FirmwareMode = FirmwareMode;

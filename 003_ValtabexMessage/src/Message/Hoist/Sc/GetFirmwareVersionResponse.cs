@@ -12,7 +12,7 @@ namespace Valtabex.Message.Hoist.Sc
 		{
 			TelegramType = Valtabex.Message.Enums.TelegramType.ScResponse;
 			
-			var DataArrayCreator = new DataArrayCreator((MessageType)0x100, TelegramType);
+			var DataArrayCreator = new DataArrayCreator(MessageType.SC_MESSAGE_GET_FIRMWARE_VERSION, TelegramType);
 			
 			AppFwVersion.AddClassBytes(DataArrayCreator);
 			this.AppFwVersion = AppFwVersion;

@@ -12,7 +12,7 @@ namespace Valtabex.Message.Hoist.Sc
 		{
 			TelegramType = Valtabex.Message.Enums.TelegramType.ScResponse;
 			
-			var DataArrayCreator = new DataArrayCreator((MessageType)0x114, TelegramType);
+			var DataArrayCreator = new DataArrayCreator(MessageType.SC_MESSAGE_GET_HOIST_PRODUCT_INFO, TelegramType);
 			
 			DataArrayCreator.AddUInt64(SerialNumber);
 			this.SerialNumber = SerialNumber;

@@ -13,7 +13,7 @@ namespace Valtabex.Message.Hoist.Mpc
         {
             TelegramType = TelegramType.MpcResponse;
 
-            DataArrayCreator dataArrayCreator = new DataArrayCreator((MessageType)16008, TelegramType);
+            DataArrayCreator dataArrayCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_ADD_LOG_WIFI_ERROR, TelegramType);
             
             dataArrayCreator.AddBool(Accepted);
             this.Accepted = Accepted;

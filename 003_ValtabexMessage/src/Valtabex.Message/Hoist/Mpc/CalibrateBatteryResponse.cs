@@ -13,7 +13,7 @@ namespace Valtabex.Message.Hoist.Mpc
         {
             TelegramType = TelegramType.MpcResponse;
 
-            DataArrayCreator dataArrayCreator = new DataArrayCreator((MessageType)2001, TelegramType);
+            DataArrayCreator dataArrayCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_CALIBRATE_BATTERY, TelegramType);
             
             dataArrayCreator.AddBool(Result);
             this.Result = Result;

@@ -12,7 +12,7 @@ namespace Valtabex.Message.Hoist.Mpc
         {
             TelegramType = TelegramType.MpcRequest;
 
-            DataArrayCreator dataArrayCreator = new DataArrayCreator((MessageType)16010, TelegramType);
+            DataArrayCreator dataArrayCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_DELETE_LOG_TRAINER, TelegramType);
             
             dataArrayCreator.AddDoubleWord(Pin);
             this.Pin = Pin;

@@ -11,7 +11,7 @@ namespace Valtabex.Message.Hoist.Mpc
         {
             TelegramType = TelegramType.MpcResponse;
 
-            DataArrayCreator dataArrayCreator = new DataArrayCreator((MessageType)16007, TelegramType);
+            DataArrayCreator dataArrayCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_DELETE_LOG_WIFI_ERROR, TelegramType);
 
             DataBytes = dataArrayCreator.DataBytes;
             

@@ -42,7 +42,7 @@ namespace Valtabex.Message.Hoist.Mpc
         {
             this.TelegramType = TelegramType.MpcResponse;
 
-            var _dataCreator = new DataArrayCreator((MessageType)2000, this.TelegramType);
+            var _dataCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_GET_BATTERY_STATUS, this.TelegramType);
 
             if (State.Length != GetBatteryStatusResponse.StateMaxLength) throw new ArgumentException("State has length of " + State.Length.ToString() + ", the expected length is " + 2.ToString());
             foreach (BatteryState value in State)

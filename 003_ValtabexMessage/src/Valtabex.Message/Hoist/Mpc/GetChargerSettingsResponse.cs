@@ -40,7 +40,7 @@ namespace Valtabex.Message.Hoist.Mpc
         {
             this.TelegramType = TelegramType.MpcResponse;
 
-            var _dataCreator = new DataArrayCreator((MessageType)1004, this.TelegramType);
+            var _dataCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_GET_CHARGER_SETTINGS, this.TelegramType);
 
             _dataCreator.AddBool(SuppressWarningChargerOff);
             this.SuppressWarningChargerOff = SuppressWarningChargerOff;

@@ -33,7 +33,7 @@ namespace Valtabex.Message.Hoist.Mpc
         {
             this.TelegramType = TelegramType.MpcResponse;
 
-            var _dataCreator = new DataArrayCreator((MessageType)4000, this.TelegramType);
+            var _dataCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_GET_CHARGER_STATUS, this.TelegramType);
 
             if (Mode.Length != GetChargerStatusResponse.ModeMaxLength) throw new ArgumentException("Mode has length of " + Mode.Length.ToString() + ", the expected length is " + 2.ToString());
             foreach (ChargeMode value in Mode)

@@ -36,7 +36,7 @@ namespace Valtabex.Message.Hoist.Mpc
         {
             this.TelegramType = TelegramType.MpcResponse;
 
-            var _dataCreator = new DataArrayCreator((MessageType)1022, this.TelegramType);
+            var _dataCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_GET_CLM_SETTINGS, this.TelegramType);
 
             _dataCreator.AddBool(Enabled);
             this.Enabled = Enabled;

@@ -26,7 +26,7 @@ namespace Valtabex.Message.Hoist.Mpc
         {
             this.TelegramType = TelegramType.MpcRequest;
 
-            var _dataCreator = new DataArrayCreator((MessageType)1031, this.TelegramType);
+            var _dataCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_GET_HOIST_PRODUCT_INFO, this.TelegramType);
 
             this.DataBytes = _dataCreator.DataBytes;
             this.CreateMessage();

@@ -31,7 +31,7 @@ namespace Valtabex.Message.Hoist.Mpc
         {
             this.TelegramType = TelegramType.MpcResponse;
 
-            var _dataCreator = new DataArrayCreator((MessageType)1031, this.TelegramType);
+            var _dataCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_GET_HOIST_PRODUCT_INFO, this.TelegramType);
 
             _dataCreator.AddUInt64(SerialNumber);
             this.SerialNumber = SerialNumber;

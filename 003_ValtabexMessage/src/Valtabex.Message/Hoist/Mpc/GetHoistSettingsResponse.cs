@@ -34,7 +34,7 @@ namespace Valtabex.Message.Hoist.Mpc
         {
             this.TelegramType = TelegramType.MpcResponse;
 
-            var _dataCreator = new DataArrayCreator((MessageType)1016, this.TelegramType);
+            var _dataCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_GET_HOIST_SETTINGS, this.TelegramType);
 
             _dataCreator.AddWord(SwlKg);
             this.SwlKg = SwlKg;

@@ -35,7 +35,7 @@ namespace Valtabex.Message.Hoist.Mpc
         {
             this.TelegramType = TelegramType.MpcResponse;
 
-            var _dataCreator = new DataArrayCreator((MessageType)1014, this.TelegramType);
+            var _dataCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_GET_HORIZONTAL_SETTINGS, this.TelegramType);
 
             _dataCreator.AddByte(SpeedPct);
             this.SpeedPct = SpeedPct;

@@ -31,7 +31,7 @@ namespace Valtabex.Message.Hoist.Mpc
         {
             this.TelegramType = TelegramType.MpcResponse;
 
-            var _dataCreator = new DataArrayCreator((MessageType)7000, this.TelegramType);
+            var _dataCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_GET_HORIZONTAL_STATUS, this.TelegramType);
 
             _dataCreator.AddByte((byte)Status);
             this.Status = Status;

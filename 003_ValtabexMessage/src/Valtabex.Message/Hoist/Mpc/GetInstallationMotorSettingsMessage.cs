@@ -27,7 +27,7 @@ namespace Valtabex.Message.Hoist.Mpc
         {
             this.TelegramType = TelegramType.MpcRequest;
 
-            var _dataCreator = new DataArrayCreator((MessageType)1035, this.TelegramType);
+            var _dataCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_GET_INSTALLATION_MOTOR_SETTINGS, this.TelegramType);
             this.DataBytes = _dataCreator.DataBytes;
             this.CreateMessage();
         }

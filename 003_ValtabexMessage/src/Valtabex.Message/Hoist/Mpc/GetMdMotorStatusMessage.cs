@@ -23,7 +23,7 @@ namespace Valtabex.Message.Hoist.Mpc
         {
             TelegramType = TelegramType.MpcRequest;
 
-            var DataArrayCreator = new DataArrayCreator((MessageType)10000, TelegramType);
+            var DataArrayCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_GET_MD_MOTOR_STATUS, TelegramType);
             DataArrayCreator.AddByte((byte)Board);
 			this.Board = Board;
 

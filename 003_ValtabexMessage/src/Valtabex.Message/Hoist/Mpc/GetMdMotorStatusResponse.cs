@@ -13,7 +13,7 @@ namespace Valtabex.Message.Hoist.Mpc
         {
 			TelegramType = TelegramType.MpcResponse;
 
-            var DataArrayCreator = new DataArrayCreator((MessageType)10000, TelegramType);
+            var DataArrayCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_GET_MD_MOTOR_STATUS, TelegramType);
             DataArrayCreator.AddByte((byte)Board);
 			this.Board = Board;
 			DataArrayCreator.AddBool(Safe24VOk);

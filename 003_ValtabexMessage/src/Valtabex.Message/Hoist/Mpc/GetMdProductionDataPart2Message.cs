@@ -23,7 +23,7 @@ namespace Valtabex.Message.Hoist.Mpc
         {
             TelegramType = TelegramType.MpcRequest;
 
-            var DataArrayCreator = new DataArrayCreator((MessageType)10004, TelegramType);
+            var DataArrayCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_GET_MD_PRODUCTION_DATA_PART_2, TelegramType);
             DataArrayCreator.AddByte((byte)Board);
 			this.Board = Board;
 

@@ -13,7 +13,7 @@ namespace Valtabex.Message.Hoist.Mpc
         {
 			TelegramType = TelegramType.MpcResponse;
 
-            var DataArrayCreator = new DataArrayCreator((MessageType)10004, TelegramType);
+            var DataArrayCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_GET_MD_PRODUCTION_DATA_PART_2, TelegramType);
             DataArrayCreator.AddByte((byte)Board);
 			this.Board = Board;
 			DataArrayCreator.AddUInt64(EanNumber);

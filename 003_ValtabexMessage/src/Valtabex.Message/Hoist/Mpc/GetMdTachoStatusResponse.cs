@@ -13,7 +13,7 @@ namespace Valtabex.Message.Hoist.Mpc
         {
 			TelegramType = TelegramType.MpcResponse;
 
-            var DataArrayCreator = new DataArrayCreator((MessageType)10001, TelegramType);
+            var DataArrayCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_GET_MD_TACHO_STATUS, TelegramType);
             DataArrayCreator.AddByte((byte)Board);
 			this.Board = Board;
 			DataArrayCreator.AddSignedDoubleWord(TachoPositition);

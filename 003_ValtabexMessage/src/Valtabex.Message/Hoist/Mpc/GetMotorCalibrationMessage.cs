@@ -23,7 +23,7 @@ namespace Valtabex.Message.Hoist.Mpc
         {
             TelegramType = TelegramType.MpcRequest;
 
-            var DataArrayCreator = new DataArrayCreator((MessageType)1012, TelegramType);
+            var DataArrayCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_GET_MOTOR_CALIBRATION, TelegramType);
 
 
             DataBytes = DataArrayCreator.DataBytes;

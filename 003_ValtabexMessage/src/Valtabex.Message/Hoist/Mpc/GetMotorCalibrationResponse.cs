@@ -13,7 +13,7 @@ namespace Valtabex.Message.Hoist.Mpc
         {
 			TelegramType = TelegramType.MpcResponse;
 
-            var DataArrayCreator = new DataArrayCreator((MessageType)1012, TelegramType);
+            var DataArrayCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_GET_MOTOR_CALIBRATION, TelegramType);
             DataArrayCreator.AddWord(GainMwPerKg);
 			this.GainMwPerKg = GainMwPerKg;
 			DataArrayCreator.AddWord(OffsetWatt);

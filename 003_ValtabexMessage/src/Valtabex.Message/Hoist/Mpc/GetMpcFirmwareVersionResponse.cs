@@ -13,7 +13,7 @@ namespace Valtabex.Message.Hoist.Mpc
         {
 			TelegramType = TelegramType.MpcResponse;
 
-            var DataArrayCreator = new DataArrayCreator((MessageType)13001, TelegramType);
+            var DataArrayCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_GET_MPC_FIRMWARE_VERSION, TelegramType);
             AppFwVersion.AddClassBytes(DataArrayCreator);
 			this.AppFwVersion = AppFwVersion;
 			BootFwVersion.AddClassBytes(DataArrayCreator);

@@ -23,7 +23,7 @@ namespace Valtabex.Message.Hoist.Mpc
         {
             TelegramType = TelegramType.MpcRequest;
 
-            var DataArrayCreator = new DataArrayCreator((MessageType)3000, TelegramType);
+            var DataArrayCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_GET_MPC_HARDWARE_INFO, TelegramType);
 
 
             DataBytes = DataArrayCreator.DataBytes;

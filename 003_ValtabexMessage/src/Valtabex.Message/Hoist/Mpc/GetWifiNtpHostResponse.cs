@@ -13,7 +13,7 @@ namespace Valtabex.Message.Hoist.Mpc
 		{
 			TelegramType = TelegramType.MpcResponse;
 
-			var dataArrayCreator = new DataArrayCreator((MessageType)14030, TelegramType);
+			var dataArrayCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_GET_WIFI_NTP_HOST, TelegramType);
 
 			dataArrayCreator.AddByte(Number);
 			this.Number = Number;

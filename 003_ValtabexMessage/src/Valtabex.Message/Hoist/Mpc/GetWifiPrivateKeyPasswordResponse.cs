@@ -13,7 +13,7 @@ namespace Valtabex.Message.Hoist.Mpc
 		{
 			TelegramType = TelegramType.MpcResponse;
 
-			var dataArrayCreator = new DataArrayCreator((MessageType)14024, TelegramType);
+			var dataArrayCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_GET_WIFI_PRIVATE_KEY_PASSWORD, TelegramType);
 
 			dataArrayCreator.AddByte(Number);
 			this.Number = Number;

@@ -10,7 +10,7 @@ namespace Valtabex.Message.Hoist.Mpc
 		{
 			TelegramType = TelegramType.MpcResponse;
 
-			var dataArrayCreator = new DataArrayCreator((MessageType)14018, TelegramType);
+			var dataArrayCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_GET_WIFI_SECURITY_MODE, TelegramType);
 
 			dataArrayCreator.AddByte((byte)Mode);
 			this.Mode = Mode;

@@ -10,7 +10,7 @@ namespace Valtabex.Message.Hoist.Mpc
 		{
 			TelegramType = TelegramType.MpcResponse;
 
-			var dataArrayCreator = new DataArrayCreator((MessageType)1024, TelegramType);
+			var dataArrayCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_GET_WIFI_SETTINGS, TelegramType);
 
 			dataArrayCreator.AddBool(Enabled);
 			this.Enabled = Enabled;

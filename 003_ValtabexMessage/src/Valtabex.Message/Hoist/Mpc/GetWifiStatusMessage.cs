@@ -14,7 +14,7 @@ namespace Valtabex.Message.Hoist.Mpc
 		{
 			TelegramType = TelegramType.MpcRequest;
 
-			var dataArrayCreator = new DataArrayCreator((MessageType)14029, TelegramType);
+			var dataArrayCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_GET_WIFI_STATUS, TelegramType);
 
 			DataBytes = dataArrayCreator.DataBytes;
 			CreateMessage();

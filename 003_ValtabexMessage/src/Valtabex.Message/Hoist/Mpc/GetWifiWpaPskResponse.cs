@@ -10,7 +10,7 @@ namespace Valtabex.Message.Hoist.Mpc
 		{
 			TelegramType = TelegramType.MpcResponse;
 
-			var dataArrayCreator = new DataArrayCreator((MessageType)14036, TelegramType);
+			var dataArrayCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_GET_WIFI_WPA_PSK, TelegramType);
 
 			DataBytes = dataArrayCreator.DataBytes;
 			CreateMessage();

@@ -18,7 +18,7 @@ namespace Valtabex.Message.Hoist.Mpc
         {
             TelegramType = TelegramType.MpcResponse;
 
-            DataArrayCreator creator = new DataArrayCreator((MessageType)11020, TelegramType);
+            DataArrayCreator creator = new DataArrayCreator(MessageType.MPC_MESSAGE_SET_STORED_TRAINER_COUNTER, TelegramType);
 
             if (TrainerCounter.Length != TrainerCounterMaxLength)
                 throw new System.ArgumentException("TrainerCounter has length of " + TrainerCounter.Length + ", the expected length is " + TrainerCounterMaxLength);

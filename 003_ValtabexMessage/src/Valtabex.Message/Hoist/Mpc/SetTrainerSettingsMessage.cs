@@ -21,7 +21,7 @@ namespace Valtabex.Message.Hoist.Mpc
         {
             TelegramType = TelegramType.MpcRequest;
 
-            DataArrayCreator creator = new DataArrayCreator((MessageType)1029, TelegramType);
+            DataArrayCreator creator = new DataArrayCreator(MessageType.MPC_MESSAGE_SET_TRAINER_SETTINGS, TelegramType);
 
             creator.AddBool(Enabled);
             this.Enabled = Enabled;

@@ -21,7 +21,7 @@ namespace Valtabex.Message.Hoist.Mpc
         {
             TelegramType = TelegramType.MpcRequest;
 
-            DataArrayCreator creator = new DataArrayCreator((MessageType)18000, TelegramType);
+            DataArrayCreator creator = new DataArrayCreator(MessageType.MPC_MESSAGE_SET_TRAINING_TIME, TelegramType);
 
             creator.AddWord(TrainingTimeS);
             this.TrainingTimeS = TrainingTimeS;

@@ -19,7 +19,7 @@ namespace Valtabex.Message.Hoist.Mpc
         {
             TelegramType = TelegramType.MpcResponse;
 
-            DataArrayCreator creator = new DataArrayCreator((MessageType)18000, TelegramType);
+            DataArrayCreator creator = new DataArrayCreator(MessageType.MPC_MESSAGE_SET_TRAINING_TIME, TelegramType);
 
             DataBytes = creator.DataBytes;
             CreateMessage();

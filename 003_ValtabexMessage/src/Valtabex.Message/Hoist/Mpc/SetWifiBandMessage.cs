@@ -21,7 +21,7 @@ namespace Valtabex.Message.Hoist.Mpc
         {
             TelegramType = TelegramType.MpcRequest;
 
-            DataArrayCreator creator = new DataArrayCreator((MessageType)14001, TelegramType);
+            DataArrayCreator creator = new DataArrayCreator(MessageType.MPC_MESSAGE_SET_WIFI_BAND, TelegramType);
 
             creator.AddByte((byte)Band);
             this.Band = Band;

@@ -20,7 +20,7 @@ namespace Valtabex.Message.Hoist.Mpc
         {
             TelegramType = TelegramType.MpcResponse;
 
-            DataArrayCreator creator = new DataArrayCreator((MessageType)14035, TelegramType);
+            DataArrayCreator creator = new DataArrayCreator(MessageType.MPC_MESSAGE_SET_WIFI_CLIENT_PORTS, TelegramType);
 
             creator.AddWord(Base);
             this.Base = Base;

@@ -24,7 +24,7 @@ namespace Valtabex.Message.Hoist.Mpc
         {
             TelegramType = TelegramType.MpcRequest;
 
-            DataArrayCreator creator = new DataArrayCreator((MessageType)14013, TelegramType);
+            DataArrayCreator creator = new DataArrayCreator(MessageType.MPC_MESSAGE_SET_WIFI_DEVICE_ID, TelegramType);
 
             creator.AddByte(Number);
             this.Number = Number;

@@ -22,7 +22,7 @@ namespace Valtabex.Message.Hoist.Mpc
         {
             TelegramType = TelegramType.MpcRequest;
 
-            DataArrayCreator creator = new DataArrayCreator((MessageType)14021, TelegramType);
+            DataArrayCreator creator = new DataArrayCreator(MessageType.MPC_MESSAGE_SET_WIFI_EAP_METHOD, TelegramType);
 
             creator.AddByte((byte)MethodType);
             this.MethodType = MethodType;

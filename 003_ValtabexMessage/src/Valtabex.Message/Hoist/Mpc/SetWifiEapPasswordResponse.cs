@@ -18,7 +18,7 @@ namespace Valtabex.Message.Hoist.Mpc
         {
             TelegramType = TelegramType.MpcResponse;
 
-            DataArrayCreator creator = new DataArrayCreator((MessageType)14011, TelegramType);
+            DataArrayCreator creator = new DataArrayCreator(MessageType.MPC_MESSAGE_SET_WIFI_EAP_PASSWORD, TelegramType);
 
 
 

@@ -32,7 +32,7 @@ namespace Valtabex.Message.Hoist.Mpc {
         public SetStoredInstallationSwitchStuckCountersMessage(DestinationAddress destinationAddress, uint[] FailCount)
             : base(destinationAddress) {
             TelegramType = TelegramType.MpcRequest;
-            var telegramArrayCreator = new DataArrayCreator((MessageType)11028, TelegramType);
+            var telegramArrayCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_SET_STORED_INSTALLATION_SWITCH_STUCK_COUNTERS, TelegramType);
             if (FailCount.Length != FailCountMaxLength) throw new ArgumentException($"{nameof(FailCount)} has length of {FailCount.Length}, the expected length is {FailCountMaxLength}");
             foreach (var item in FailCount) {
                 telegramArrayCreator.AddDoubleWord(item);

@@ -20,7 +20,7 @@ namespace Valtabex.Message.Hoist.Mpc {
         public SetStoredInstallationSwitchStuckCountersResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, uint[] FailCount)
             : base(destinationAddress, sourceAddress) {
             TelegramType = TelegramType.MpcResponse;
-            var telegramArrayCreator = new DataArrayCreator((MessageType)11028, TelegramType);
+            var telegramArrayCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_SET_STORED_INSTALLATION_SWITCH_STUCK_COUNTERS, TelegramType);
             if (FailCount.Length != FailCountMaxLength) throw new ArgumentException($"{nameof(FailCount)} has length of {FailCount.Length}, the expected length is {FailCountMaxLength}");
             foreach (var item in FailCount) {
                 telegramArrayCreator.AddDoubleWord(item);

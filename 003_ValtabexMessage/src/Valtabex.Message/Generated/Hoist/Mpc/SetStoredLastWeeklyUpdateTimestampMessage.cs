@@ -28,7 +28,7 @@ namespace Valtabex.Message.Hoist.Mpc {
         public SetStoredLastWeeklyUpdateTimestampMessage(DestinationAddress destinationAddress, uint LastWeeklyUpdateTimestamp)
             : base(destinationAddress) {
             TelegramType = TelegramType.MpcRequest;
-            var telegramArrayCreator = new DataArrayCreator((MessageType)11048, TelegramType);
+            var telegramArrayCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_SET_STORED_LAST_WEEKLY_UPDATE_TIMESTAMP, TelegramType);
             telegramArrayCreator.AddDoubleWord(LastWeeklyUpdateTimestamp);
             this.LastWeeklyUpdateTimestamp = LastWeeklyUpdateTimestamp;
             DataBytes = telegramArrayCreator.DataBytes;

@@ -16,7 +16,7 @@ namespace Valtabex.Message.Hoist.Mpc {
         public SetStoredLastWeeklyUpdateTimestampResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, uint LastWeeklyUpdateTimestamp)
             : base(destinationAddress, sourceAddress) {
             TelegramType = TelegramType.MpcResponse;
-            var telegramArrayCreator = new DataArrayCreator((MessageType)11048, TelegramType);
+            var telegramArrayCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_SET_STORED_LAST_WEEKLY_UPDATE_TIMESTAMP, TelegramType);
             telegramArrayCreator.AddDoubleWord(LastWeeklyUpdateTimestamp);
             this.LastWeeklyUpdateTimestamp = LastWeeklyUpdateTimestamp;
             DataBytes = telegramArrayCreator.DataBytes;

@@ -20,7 +20,7 @@ namespace Valtabex.Message.Hoist.Mpc {
         public SetStoredLiftsLastWeekResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, ushort[] LiftsLastWeek)
             : base(destinationAddress, sourceAddress) {
             TelegramType = TelegramType.MpcResponse;
-            var telegramArrayCreator = new DataArrayCreator((MessageType)11017, TelegramType);
+            var telegramArrayCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_SET_STORED_LIFTS_LAST_WEEK, TelegramType);
             if (LiftsLastWeek.Length != LiftsLastWeekMaxLength) throw new ArgumentException($"{nameof(LiftsLastWeek)} has length of {LiftsLastWeek.Length}, the expected length is {LiftsLastWeekMaxLength}");
             foreach (var item in LiftsLastWeek) {
                 telegramArrayCreator.AddWord(item);

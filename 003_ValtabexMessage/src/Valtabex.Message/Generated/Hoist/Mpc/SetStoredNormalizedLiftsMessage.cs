@@ -32,7 +32,7 @@ namespace Valtabex.Message.Hoist.Mpc {
         public SetStoredNormalizedLiftsMessage(DestinationAddress destinationAddress, uint[] NormalizedLifts)
             : base(destinationAddress) {
             TelegramType = TelegramType.MpcRequest;
-            var telegramArrayCreator = new DataArrayCreator((MessageType)11009, TelegramType);
+            var telegramArrayCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_SET_STORED_NORMALIZED_LIFTS, TelegramType);
             if (NormalizedLifts.Length != NormalizedLiftsMaxLength) throw new ArgumentException($"{nameof(NormalizedLifts)} has length of {NormalizedLifts.Length}, the expected length is {NormalizedLiftsMaxLength}");
             foreach (var item in NormalizedLifts) {
                 telegramArrayCreator.AddDoubleWord(item);

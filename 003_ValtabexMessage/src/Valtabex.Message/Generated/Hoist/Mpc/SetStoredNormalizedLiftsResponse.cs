@@ -20,7 +20,7 @@ namespace Valtabex.Message.Hoist.Mpc {
         public SetStoredNormalizedLiftsResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, uint[] NormalizedLifts)
             : base(destinationAddress, sourceAddress) {
             TelegramType = TelegramType.MpcResponse;
-            var telegramArrayCreator = new DataArrayCreator((MessageType)11009, TelegramType);
+            var telegramArrayCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_SET_STORED_NORMALIZED_LIFTS, TelegramType);
             if (NormalizedLifts.Length != NormalizedLiftsMaxLength) throw new ArgumentException($"{nameof(NormalizedLifts)} has length of {NormalizedLifts.Length}, the expected length is {NormalizedLiftsMaxLength}");
             foreach (var item in NormalizedLifts) {
                 telegramArrayCreator.AddDoubleWord(item);

@@ -32,7 +32,7 @@ namespace Valtabex.Message.Hoist.Mpc {
         public SetStoredNormalizedTrainerLiftsMessage(DestinationAddress destinationAddress, uint[] NormalizedTrainerLifts)
             : base(destinationAddress) {
             TelegramType = TelegramType.MpcRequest;
-            var telegramArrayCreator = new DataArrayCreator((MessageType)11022, TelegramType);
+            var telegramArrayCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_SET_STORED_NORMALIZED_TRAINER_LIFTS, TelegramType);
             if (NormalizedTrainerLifts.Length != NormalizedTrainerLiftsMaxLength) throw new ArgumentException($"{nameof(NormalizedTrainerLifts)} has length of {NormalizedTrainerLifts.Length}, the expected length is {NormalizedTrainerLiftsMaxLength}");
             foreach (var item in NormalizedTrainerLifts) {
                 telegramArrayCreator.AddDoubleWord(item);

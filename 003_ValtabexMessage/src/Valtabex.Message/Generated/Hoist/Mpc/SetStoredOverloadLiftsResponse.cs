@@ -20,7 +20,7 @@ namespace Valtabex.Message.Hoist.Mpc {
         public SetStoredOverloadLiftsResponse(DestinationAddress destinationAddress, SourceAddress sourceAddress, uint[] OverloadLifts)
             : base(destinationAddress, sourceAddress) {
             TelegramType = TelegramType.MpcResponse;
-            var telegramArrayCreator = new DataArrayCreator((MessageType)11011, TelegramType);
+            var telegramArrayCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_SET_STORED_OVERLOAD_LIFTS, TelegramType);
             if (OverloadLifts.Length != OverloadLiftsMaxLength) throw new ArgumentException($"{nameof(OverloadLifts)} has length of {OverloadLifts.Length}, the expected length is {OverloadLiftsMaxLength}");
             foreach (var item in OverloadLifts) {
                 telegramArrayCreator.AddDoubleWord(item);

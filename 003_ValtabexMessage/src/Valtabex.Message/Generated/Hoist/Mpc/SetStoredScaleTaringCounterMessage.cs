@@ -32,7 +32,7 @@ namespace Valtabex.Message.Hoist.Mpc {
         public SetStoredScaleTaringCounterMessage(DestinationAddress destinationAddress, uint[] ScaleTaringCounter)
             : base(destinationAddress) {
             TelegramType = TelegramType.MpcRequest;
-            var telegramArrayCreator = new DataArrayCreator((MessageType)11046, TelegramType);
+            var telegramArrayCreator = new DataArrayCreator(MessageType.MPC_MESSAGE_SET_STORED_SCALE_TARING_COUNTER, TelegramType);
             if (ScaleTaringCounter.Length != ScaleTaringCounterMaxLength) throw new ArgumentException($"{nameof(ScaleTaringCounter)} has length of {ScaleTaringCounter.Length}, the expected length is {ScaleTaringCounterMaxLength}");
             foreach (var item in ScaleTaringCounter) {
                 telegramArrayCreator.AddDoubleWord(item);

@@ -213,72 +213,72 @@ namespace Valtabex.Core.Modules.ThirdGen.Communication
 
         public string GetWiFiEAPUserName()
         {
-            return WiFiConfigurationStringHandler.Read((MessageType)201, Address, Link);
+            return WiFiConfigurationStringHandler.Read(MessageType.MESS_WIFI_EAP_USERNAME, Address, Link);
         }
 
         public string GetWiFiEAPPassword()
         {
-            return WiFiConfigurationStringHandler.Read((MessageType)202, Address, Link);
+            return WiFiConfigurationStringHandler.Read(MessageType.MESS_WIFI_EAP_PASSWORD, Address, Link);
         }
 
         public void SetWiFiEAPUserName(string value)
         {
-            WiFiConfigurationStringHandler.Write((MessageType)201, value, Address, Link);
+            WiFiConfigurationStringHandler.Write(MessageType.MESS_WIFI_EAP_USERNAME, value, Address, Link);
         }
 
         public void SetWiFiEAPPassword(string value)
         {
-            WiFiConfigurationStringHandler.Write((MessageType)202, value, Address, Link);
+            WiFiConfigurationStringHandler.Write(MessageType.MESS_WIFI_EAP_PASSWORD, value, Address, Link);
         }
 
         public string GetWiFiHostName()
         {
-            return WiFiConfigurationStringHandler.Read((MessageType)188, Address, Link);
+            return WiFiConfigurationStringHandler.Read(MessageType.MESS_WIFI_HOST_URL, Address, Link);
         }
 
         public void SetWiFiHostName(string value)
         {
-            WiFiConfigurationStringHandler.Write((MessageType)188, value, Address, Link);
+            WiFiConfigurationStringHandler.Write(MessageType.MESS_WIFI_HOST_URL, value, Address, Link);
         }
 
         public string GetWiFiEAPKey()
         {
-            return WiFiConfigurationStringHandler.Read((MessageType)202, Address, Link);
+            return WiFiConfigurationStringHandler.Read(MessageType.MESS_WIFI_EAP_PASSWORD, Address, Link);
         }
 
         public void SetWiFiEAPKey(string value)
         {
-            WiFiConfigurationStringHandler.Write((MessageType)202, value, Address, Link);
+            WiFiConfigurationStringHandler.Write(MessageType.MESS_WIFI_EAP_PASSWORD, value, Address, Link);
         }
 
         public string GetWiFiWpaPsk()
         {
-            return WiFiConfigurationStringHandler.Read((MessageType)193, Address, Link);
+            return WiFiConfigurationStringHandler.Read(MessageType.MESS_WIFI_WPA_PSK, Address, Link);
         }
 
         public void SetWiFiWpaPsk(string value)
         {
-            WiFiConfigurationStringHandler.Write((MessageType)193, value, Address, Link);
+            WiFiConfigurationStringHandler.Write(MessageType.MESS_WIFI_WPA_PSK, value, Address, Link);
         }
 
         public string GetWiFiCustomerId()
         {
-            return WiFiConfigurationStringHandler.Read((MessageType)205, Address, Link);
+            return WiFiConfigurationStringHandler.Read(MessageType.MESS_WIFI_CUSTOMER_ID, Address, Link);
         }
 
         public void SetWiFiCustomerId(string value)
         {
-            WiFiConfigurationStringHandler.Write((MessageType)205, value, Address, Link);
+            WiFiConfigurationStringHandler.Write(MessageType.MESS_WIFI_CUSTOMER_ID, value, Address, Link);
         }
 
         public string GetWiFiSsid()
         {
-            return WiFiConfigurationStringHandler.Read((MessageType)183, Address, Link);
+            return WiFiConfigurationStringHandler.Read(MessageType.MESS_WIFI_AP_SSID, Address, Link);
         }
 
         public void SetWiFiSsid(string value)
         {
-            WiFiConfigurationStringHandler.Write((MessageType)183, value, Address, Link);
+            WiFiConfigurationStringHandler.Write(MessageType.MESS_WIFI_AP_SSID, value, Address, Link);
         }
 
         /// <summary>
