@@ -72,16 +72,16 @@ namespace Valtabex.Message.HoistParser
                 case ProtocolState.Idle:
                     switch (value)
                     {
-                        case 0x02:
+                        case (byte)HeaderBytes.STX:
                             this.currentMessage.Add(value);
                             this.currentState = ProtocolState.Contents;
                             break;
-                        case 0x05:
+                        case (byte)HeaderBytes.NAK:
                             this.currentMessage.Add(value);
                             this.currentState = ProtocolState.Done;
                             this.HandleMessage(value);
                             break;
-                        case 0x04:
+                        case (byte)HeaderBytes.ACK:
                             this.currentMessage.Add(value);
                             this.currentState = ProtocolState.Done;
                             this.HandleMessage(value);
@@ -98,13 +98,13 @@ namespace Valtabex.Message.HoistParser
                     break;
                 case ProtocolState.Contents:
                     this.currentMessage.Add(value);
-                    if (value == 0x02)
+                    if (value == (byte)HeaderBytes.STX)
                     {
                         this.currentState = ProtocolState.StxStuff;
                     }
                     else if (this.IsTokenMessage())
                     {
-                        if (this.currentMessage.Count >= TokenTelegramLength && value == 0x03)
+                        if (this.currentMessage.Count >= TokenTelegramLength && value == (byte)HeaderBytes.ETX)
                         {
                             this.currentState = ProtocolState.Done;
                             this.HandleMessage(value);
@@ -112,7 +112,7 @@ namespace Valtabex.Message.HoistParser
                     }
                     else if (this.IsSytemMessage())
                     {
-                        if (this.currentMessage.Count >= SystemTelegramLength && value == 0x03)
+                        if (this.currentMessage.Count >= SystemTelegramLength && value == (byte)HeaderBytes.ETX)
                         {
                             this.currentState = ProtocolState.Done;
                             this.HandleMessage(value);
@@ -120,7 +120,7 @@ namespace Valtabex.Message.HoistParser
                     }
                     else if (this.IsWriteProgramMessage())
                     {
-                        if (this.HasReceivedExpectedWriteProgramMessageDataBytes() && value == 0x03)
+                        if (this.HasReceivedExpectedWriteProgramMessageDataBytes() && value == (byte)HeaderBytes.ETX)
                         {
                             this.currentState = ProtocolState.Done;
                             this.HandleMessage(value);
@@ -128,7 +128,7 @@ namespace Valtabex.Message.HoistParser
                     }
                     else if (this.HasReceivedNormalLength())
                     {
-                        if (this.currentMessage.Count >= this.currentMessage[TelegramLengthPosition] + NormalTelegramLength && value == 0x03)
+                        if (this.currentMessage.Count >= this.currentMessage[TelegramLengthPosition] + NormalTelegramLength && value == (byte)HeaderBytes.ETX)
                         {
                             this.currentState = ProtocolState.Done;
                             this.HandleMessage(value);
@@ -138,7 +138,7 @@ namespace Valtabex.Message.HoistParser
                     break;
 
                 case ProtocolState.StxStuff:
-                    if (value != 0x02)
+                    if (value != (byte)HeaderBytes.STX)
                     {
                         this.currentMessage.Add(value);
                     }
@@ -151,11 +151,11 @@ namespace Valtabex.Message.HoistParser
                     // 03 ETX
                     // 04 ACK
                     // 05 NAK
-                    if (this.currentMessage[0] == 0x04)
+                    if (this.currentMessage[0] == (byte)HeaderBytes.ACK)
                     {
                         this.NotifyObservers(new AckMessage());
                     }
-                    else if (this.currentMessage[0] == 0x05)
+                    else if (this.currentMessage[0] == (byte)HeaderBytes.NAK)
                     {
                         this.NotifyObservers(new NakMessage());
                     }
@@ -196,7 +196,7 @@ namespace Valtabex.Message.HoistParser
             var numberOfExpectedDataBytes = this.GetNumberOfExpectedNormalMessageDataBytes();
             if (numberOfExpectedDataBytes >= 0)
             {
-                return numberOfExpectedDataBytes * 0x100;
+                return numberOfExpectedDataBytes * Hoist.SharedThirdGenMpcSc.WriteProgramMessage.SizeOfBlock;
             }
 
             return -1;
@@ -219,7 +219,7 @@ namespace Valtabex.Message.HoistParser
                 return false;
             }
 
-            return this.currentMessage[TelegramTypePosition] == 0x08;
+            return this.currentMessage[TelegramTypePosition] == (byte)TelegramType.WriteProgramMessage;
         }
 
         private bool IsSytemMessage()
@@ -229,7 +229,7 @@ namespace Valtabex.Message.HoistParser
                 return false;
             }
 
-            return this.currentMessage[TelegramTypePosition] == 0x03;
+            return this.currentMessage[TelegramTypePosition] == (byte)TelegramType.Restart;
         }
 
         private bool IsTokenMessage()
@@ -239,7 +239,7 @@ namespace Valtabex.Message.HoistParser
                 return false;
             }
 
-            return this.currentMessage[TelegramTypePosition] == 0x00;
+            return this.currentMessage[TelegramTypePosition] == (byte)TelegramType.Pass_Token;
         }
 
         private bool HasReceivedMessageType()

@@ -135,7 +135,7 @@ public abstract class Message
     protected void CreateMessage()
     {
         messageBytes.Clear();
-        messageBytes.Add(0x02);
+        messageBytes.Add((byte)HeaderBytes.STX);
         messageBytes.Add((byte)TelegramType);
         messageBytes.Add((byte)SourceAddress);
         messageBytes.Add((byte)DestinationAddress);
@@ -145,7 +145,7 @@ public abstract class Message
         }
 
         messageBytes.Add(CalculateCrc(messageBytes));
-        messageBytes.Add(0x03);
+        messageBytes.Add((byte)HeaderBytes.ETX);
         StuffMessage();
     }
 
@@ -173,9 +173,9 @@ public abstract class Message
     {
         for (var i = 1; i < messageBytes.Count; i++)
         {
-            if (messageBytes[i] == 0x02)
+            if (messageBytes[i] == (byte)HeaderBytes.STX)
             {
-                messageBytes.Insert(i, 0x02);
+                messageBytes.Insert(i, (byte)HeaderBytes.STX);
                 i++;
             }
         }
