@@ -18,9 +18,9 @@ namespace Valtabex.Message.Hoist.Mpc
 
             DataArrayCreator dataArray = new DataArrayCreator(MessageType.MPC_MESSAGE_GET_WIFI_MAC_ADDRESS, TelegramType);
             #region Array length validation
-            if (MacAddress.Length != 6)
+            if (MacAddress.Length != MacAddressMaxLength)
             {
-                throw new ArgumentException("MacAddress has length of " + MacAddress.Length + ", the expected length is " + 6);
+                throw new ArgumentException("MacAddress has length of " + MacAddress.Length + ", the expected length is " + MacAddressMaxLength);
             }
             #endregion
             foreach (var item in MacAddress)
@@ -41,7 +41,7 @@ namespace Valtabex.Message.Hoist.Mpc
 
             DataBytes = dataBytes as List<byte>;
             DataArrayConsumer dataArray = new DataArrayConsumer(DataBytes, TelegramType);
-            MacAddress = dataArray.GetByteArray(6).ToArray();
+            MacAddress = dataArray.GetByteArray(MacAddressMaxLength).ToArray();
         }
         #endregion
 

@@ -14,7 +14,7 @@ namespace Valtabex.Core.Model
         #region INTERNAL VARIABLES
 
         private const int DefaultRssiValue = -255;
-        private const SecurityMode DefaultSecurityMode = (SecurityMode)255;
+        private const SecurityMode DefaultSecurityMode = SecurityMode.Unknown;
         private const byte DefaultChannelValue = 255;
         private const int DefaultBandValue = 255;
         private const string DefaultMacAddressValue = "000000000000";

@@ -6,7 +6,7 @@ namespace Valtabex.Message.Hoist;
 public abstract class RequestMessage : Message
 {
     public RequestMessage(DestinationAddress destinationAddress)
-        : base(destinationAddress, (SourceAddress)0x01)
+        : base(destinationAddress, SourceAddress.Service_PC)
     {
         Response = DefaultResponse;
         TimeMs = DefaultTimeMs;

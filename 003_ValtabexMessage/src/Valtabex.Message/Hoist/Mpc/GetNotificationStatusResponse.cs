@@ -38,7 +38,7 @@ namespace Valtabex.Message.Hoist.Mpc
 			var dataArrayConsumer = new DataArrayConsumer(DataBytes, TelegramType);
 			ActiveBuzzerNotification = (NotificationPublic)dataArrayConsumer.GetWord();
 			ActiveApplicationInfo = (NotificationPublic)dataArrayConsumer.GetWord();
-			ActiveNotifications = dataArrayConsumer.GetWordArray(5).ToArray().Select(i => (NotificationPublic)i).ToArray();
+			ActiveNotifications = dataArrayConsumer.GetWordArray(ActiveNotificationsMaxLength).ToArray().Select(i => (NotificationPublic)i).ToArray();
 		}
 
 			public NotificationPublic ActiveBuzzerNotification { get; }

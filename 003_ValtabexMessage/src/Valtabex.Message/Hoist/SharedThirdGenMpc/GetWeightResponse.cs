@@ -44,7 +44,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
             TelegramType = TelegramType.Response;
             DataBytes = dataBytes as List<byte>;
 
-            var consumer = new DataArrayConsumer(DataBytes, (TelegramType)4);
+            var consumer = new DataArrayConsumer(DataBytes, TelegramType.Normal);
 
             Weight = consumer.GetSignedDoubleWord();
             Weight81 = consumer.GetSignedDoubleWord();

@@ -41,7 +41,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
 
             DataBytes = dataBytes as List<byte>;
 
-            var consumer = new DataArrayConsumer(DataBytes, (TelegramType)4);
+            var consumer = new DataArrayConsumer(DataBytes, TelegramType.Normal);
             Value = consumer.GetByte();
         }
 

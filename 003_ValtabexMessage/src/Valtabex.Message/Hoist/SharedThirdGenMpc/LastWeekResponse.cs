@@ -38,7 +38,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpc
             TelegramType = TelegramType.Response;
             DataBytes = dataBytes as List<byte>;
 
-            var consumer = new DataArrayConsumer(DataBytes, (TelegramType)4);
+            var consumer = new DataArrayConsumer(DataBytes, TelegramType.Normal);
 
             LastWeek = consumer.GetWord();
             AvgLift = consumer.GetWordArray(ArrayLength);

@@ -39,7 +39,7 @@ namespace Valtabex.Message.Hoist.SharedThirdGenMpcSc
 
         [Obsolete("This constructor is deprecated, please use the constructor without the source address parameter instead.", false)]
         public WriteProgramMessage(DestinationAddress destinationAddress, SourceAddress sourceAddress,  Int16 addressInBlocks, IEnumerable<byte> programBytes)
-            : this(destinationAddress, addressInBlocks * 256, programBytes, 0)
+            : this(destinationAddress, addressInBlocks * SizeOfBlock, programBytes, 0)
         {
             SourceAddress = sourceAddress;
         }

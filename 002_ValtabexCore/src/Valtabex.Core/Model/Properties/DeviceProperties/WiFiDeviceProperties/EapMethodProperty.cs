@@ -12,7 +12,7 @@ namespace Valtabex.Core.Model.Properties.DeviceProperties.WiFiDeviceProperties
         public EapMethodProperty()
         {
             // ReSharper disable once IntroduceOptionalParameters.Global
-            this.Value = (EapMethod)255;
+            this.Value = EapMethod.NONE;
             this.IsRead = false;
             this.IsWritten = true;
         }

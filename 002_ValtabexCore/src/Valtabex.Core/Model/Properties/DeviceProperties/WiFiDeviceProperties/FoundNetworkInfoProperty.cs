@@ -12,7 +12,7 @@ namespace Valtabex.Core.Model.Properties.DeviceProperties.WiFiDeviceProperties
         #region Constants
 
         private const int DefaultRssiValue = -255;
-        private const SecurityMode DefaultSecurityMode = (SecurityMode)0xFF;
+        private const SecurityMode DefaultSecurityMode = SecurityMode.Unknown;
         private const byte DefaultChannelValue = 0xFF;
         private const int DefaultBandValue = 0xFF;
         private const string DefaultMacAddressValue = "000000000000";

@@ -8,7 +8,7 @@ namespace Valtabex.Core.Model.Properties.DeviceProperties.WiFiDeviceProperties
     {
         #region Constants
 
-        private const WiFiModuleCommand DefaultWiFiModuleCommandValue = (WiFiModuleCommand)0;
+        private const WiFiModuleCommand DefaultWiFiModuleCommandValue = WiFiModuleCommand.NONE;
         private const int DefaultErrorCodeValue = 0;
         private const WiFiModuleType DefaultWiFiModuleTypeValue = (WiFiModuleType)0;
 
