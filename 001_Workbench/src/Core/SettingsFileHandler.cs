@@ -81,7 +81,7 @@ namespace Workbench.Core
                 }
                 else
                 {
-                    MpcSettingFile = GetMpcSettingsFileManager().GetHoist((uint)ProductNumber);
+                    MpcSettingFile = GetMpcSettingsFileManager().GetHoist(ProductNumber);
 
                     _settings = new Dictionary<DestinationAddress, Setting>();
 

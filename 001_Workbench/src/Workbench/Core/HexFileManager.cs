@@ -96,8 +96,7 @@ namespace Workbench.Core
         public static int ExtractFirmwareVersion(string hexFilePath)
         {
             // A file of another kind holds no version: 0, which no module takes (GetCompatibleModules).
-            int firmwareVersion = short.TryParse(ExtractFirmwareVersion(ReadHexFile(hexFilePath).Values.ToArray()), out var version) ? version : 0;
-            return firmwareVersion;
+            return short.TryParse(ExtractFirmwareVersion(ReadHexFile(hexFilePath).Values.ToArray()), out var version) ? version : 0;
         }
 
         public static string ExtractFirmwareVersion(this byte[] hexFile)
@@ -116,8 +115,7 @@ namespace Workbench.Core
                 firmwareVersionBytes[i] = hexFile[patternlocations.FirstOrDefault() + identifierBytes.Length + i];
             }
 
-            string firmware = Encoding.ASCII.GetString(firmwareVersionBytes);
-            return firmware;
+            return Encoding.ASCII.GetString(firmwareVersionBytes);
         }
     }
 }

@@ -400,9 +400,7 @@ namespace Valtabex.Core.Features.Settings
 
             bool dhcp = ipAddress.Equals(new IPAddress(0));
 
-            var ipSettings = new IpSettings(dhcp, ipAddress, netmask, gateway, dns1, dns2);
-
-            return ipSettings;
+            return new IpSettings(dhcp, ipAddress, netmask, gateway, dns1, dns2);
         }
 
         public void SetIPSettings(IpSettings ipSettings)

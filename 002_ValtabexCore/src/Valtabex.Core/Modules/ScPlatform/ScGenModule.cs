@@ -284,8 +284,7 @@ namespace Valtabex.Core.Modules.ScPlatform
     public BuzzerLevel GetBuzzerLevel()
     {
       var getNotifSettingsMsg = new GetNotificationSettingsMessage(Address);
-      var buz = ((GetNotificationSettingsResponse)this.Link.Send(getNotifSettingsMsg)).BuzzerLevel;
-      return buz;
+      return ((GetNotificationSettingsResponse)this.Link.Send(getNotifSettingsMsg)).BuzzerLevel;
     }
 
     public void SetBuzzerLevel(BuzzerLevel level)

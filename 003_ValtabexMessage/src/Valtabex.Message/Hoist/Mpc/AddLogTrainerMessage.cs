@@ -48,22 +48,22 @@ namespace Valtabex.Message.Hoist.Mpc
             dataarraycreatorobj.AddDoubleWord(WeightG);
             this.WeightG = WeightG;
 
-            dataarraycreatorobj.AddWord((ushort)DurationS);
+            dataarraycreatorobj.AddWord(DurationS);
             this.DurationS = DurationS;
 
-            dataarraycreatorobj.AddWord((ushort)RemainingTimeS);
+            dataarraycreatorobj.AddWord(RemainingTimeS);
             this.RemainingTimeS = RemainingTimeS;
 
             dataarraycreatorobj.AddByte((byte)Battery1State);
             this.Battery1State = Battery1State;
 
-            dataarraycreatorobj.AddWord((ushort)Battery1EndVoltageMv);
+            dataarraycreatorobj.AddWord(Battery1EndVoltageMv);
             this.Battery1EndVoltageMv = Battery1EndVoltageMv;
 
             dataarraycreatorobj.AddByte((byte)Battery2State);
             this.Battery2State = Battery2State;
 
-            dataarraycreatorobj.AddWord((ushort)Battery2EndVoltageMv);
+            dataarraycreatorobj.AddWord(Battery2EndVoltageMv);
             this.Battery2EndVoltageMv = Battery2EndVoltageMv;
 
             DataBytes = dataarraycreatorobj.DataBytes;

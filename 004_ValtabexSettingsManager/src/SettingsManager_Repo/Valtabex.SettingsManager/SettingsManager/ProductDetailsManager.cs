@@ -258,10 +258,10 @@ namespace Valtabex.SettingsManager.SettingsManager
 
         private static void GetInstallationMotorSettings(Setting setting, ProductDetails pd, LookupResult m3)
         {
-            setting.InstallationMotorMaxLoadToInstallWatt = (int)70;
-            setting.InstallationMotorOverloadedWatt = (int)50;
-            setting.InstallationMotorBlockedWatt = (int)70;
-            setting.InstallationMotorDirectionDiffWatt = (int)10;
+            setting.InstallationMotorMaxLoadToInstallWatt = 70;
+            setting.InstallationMotorOverloadedWatt = 50;
+            setting.InstallationMotorBlockedWatt = 70;
+            setting.InstallationMotorDirectionDiffWatt = 10;
 
             setting.InstallationMotorEnabled = pd.IsGH1F(); 
             setting.InstallationMotorType = (int)InstallationMotor.Undefined;

@@ -344,8 +344,7 @@ namespace Valtabex.Core.ModuleHandler.Mpc.Firmware
                 //MPC will reset when setting in bootloader mode
                 hcModule.Link.Send(new SetHcBootloaderActiveMessage(DestinationAddress.Mpc_Leader, true));
                 Thread.Sleep(1000);
-                var success = hcModule.EnterBootloader();
-                return success;
+                return hcModule.EnterBootloader();
             }
             catch
             { //HC reset doesn't return message

@@ -27,7 +27,7 @@ namespace Valtabex.Core.Modules.ThirdGen.AuxModule
 
         internal void SetHorizontalSpeed(ushort horizontalSpeed)
         {
-            SetAuxParameter(AuxParameter.DriveMaxPwm, (ushort)horizontalSpeed);
+            SetAuxParameter(AuxParameter.DriveMaxPwm, horizontalSpeed);
         }
 
         public override PcbBoard GetModulePcbBoardType()
