@@ -117,7 +117,7 @@ namespace Valtabex.SettingsManager.SettingsManager
             {
                 var installationMotorEnabled = product.Settings.First().Value.InstallationMotorType.Value;
                 var isNL = product.Settings.First().Value.ProductionNl.Value;
-                GetGen3Parameters(product, productFeatures, (InstallationMotor)installationMotorEnabled, isNL);
+                SetGen3Parameters(product, productFeatures, (InstallationMotor)installationMotorEnabled, isNL);
                 product.Gen3SpeedIndex = (ushort)(43 + product.Parameters[DestinationAddress.Master_MS1].Where(x=>x.ParameterIndex == 43).First().ParameterValue); // Speed Index start at 43
                 product.SystemId = GetSystemId(product);
                 product.SystemIdAsString = product.SystemId.ToString("X"); 
@@ -150,7 +150,7 @@ namespace Valtabex.SettingsManager.SettingsManager
             }
         }
 
-        private static void GetTurboSettings(Setting setting, ProductDetails pd, LookupResult m3)
+        private static void SetTurboSettings(Setting setting, ProductDetails pd, LookupResult m3)
         {
             var exclTurbo = m3.HasFeature("Exclude turbo");
             var slow = m3.HasFeature("Slow");
@@ -190,7 +190,7 @@ namespace Valtabex.SettingsManager.SettingsManager
             setting.TurboToggleDelayMs = 5000;
         }
 
-        private static void GetHoistSettings(Setting setting, ProductDetails pd, LookupResult m3)
+        private static void SetHoistSettings(Setting setting, ProductDetails pd, LookupResult m3)
         {
             setting.HoistSwlKg = m3.weight;
 
@@ -231,7 +231,7 @@ namespace Valtabex.SettingsManager.SettingsManager
             }
         }
 
-        private static void GetHandControl(Setting setting, ProductDetails pd, LookupResult m3)
+        private static void SetHandControl(Setting setting, ProductDetails pd, LookupResult m3)
         {
             var handCtrl = m3.hardware.Where(x => x.description.StartsWith("Handcontrol"));
             if (handCtrl.Count() > 1)
@@ -256,7 +256,7 @@ namespace Valtabex.SettingsManager.SettingsManager
             }
         }
 
-        private static void GetInstallationMotorSettings(Setting setting, ProductDetails pd, LookupResult m3)
+        private static void SetInstallationMotorSettings(Setting setting, ProductDetails pd, LookupResult m3)
         {
             setting.InstallationMotorMaxLoadToInstallWatt = 70;
             setting.InstallationMotorOverloadedWatt = 50;
@@ -332,7 +332,7 @@ namespace Valtabex.SettingsManager.SettingsManager
             return pf;
         }
 
-        private static void GetNomenclatureAndProductionSettings(Setting setting, ProductFeatures pf, LookupResult m3)
+        private static void SetNomenclatureAndProductionSettings(Setting setting, ProductFeatures pf, LookupResult m3)
         {
             var nomenclatureBits = pf.GetBinaryString();
 
@@ -614,8 +614,8 @@ namespace Valtabex.SettingsManager.SettingsManager
 
             var setting = Setting.GetDefaultSetting();
 
-            GetHoistSettings(setting, pd, m3);
-            GetTurboSettings(setting, pd, m3);
+            SetHoistSettings(setting, pd, m3);
+            SetTurboSettings(setting, pd, m3);
 
             setting.ClmEnabled = m3.HasFeature("CLM");
 
@@ -629,7 +629,7 @@ namespace Valtabex.SettingsManager.SettingsManager
 
             setting.TrainerEnabled = m3.HasFeature("Trainer");
             setting.TrainerMaxTrainingTimeS = 30 * 60;
-            GetHandControl(setting, pd, m3);
+            SetHandControl(setting, pd, m3);
 
             setting.LiftMotorGainMwPerKg = GetGainMwPerKg(setting.LiftNormalSpeedMmPerS.Value, pd.Generation);
             setting.LiftMotorPowerOffsetWatt = GetLooseStrapWatt(pd.ProductType, pd.Generation, m3.straps, m3.motors, setting.LiftNormalSpeedMmPerS.Value);
@@ -676,13 +676,13 @@ namespace Valtabex.SettingsManager.SettingsManager
                 setting.ScaleType = (byte)ScaleType.SCALE_TYPE_NONE;
             }
 
-            GetNomenclatureAndProductionSettings(setting, pf, m3);
+            SetNomenclatureAndProductionSettings(setting, pf, m3);
 
             setting.HorizontalSpeedPct = 90;
             setting.HorizontalMotorEnabled = (m3.horizontalMotors > 0 || setting.ProductionNl.Value);
             setting.HorizontalAmountOfMotors = (byte)(setting.ProductionNl.Value ? 1 : m3.horizontalMotors);
 
-            GetInstallationMotorSettings(setting, pd, m3);
+            SetInstallationMotorSettings(setting, pd, m3);
 
             result.Add(pd.GetLeader(), setting);
 
@@ -695,7 +695,7 @@ namespace Valtabex.SettingsManager.SettingsManager
             return result;
         }
 
-        private static void GetGen3Parameters(ProductDetails pd, ProductFeatures pf, InstallationMotor installationMotor, bool isNL)
+        private static void SetGen3Parameters(ProductDetails pd, ProductFeatures pf, InstallationMotor installationMotor, bool isNL)
         {
             var pe = new ProductEntry();
 
