@@ -31,9 +31,9 @@ namespace Valtabex.Message.Hoist.Sc
             {
                 throw new ArgumentException("TotalLiftTimeS has length of " + TotalLiftTimeS.Length + ", the expected length is " + TotalLiftTimeSMaxLength);
             }
-            foreach (uint loop in TotalLiftTimeS)
+            foreach (uint liftTimeS in TotalLiftTimeS)
             {                
-                dataarraycreatorobj.AddDoubleWord(loop);
+                dataarraycreatorobj.AddDoubleWord(liftTimeS);
             }
             this.TotalLiftTimeS = TotalLiftTimeS;
 

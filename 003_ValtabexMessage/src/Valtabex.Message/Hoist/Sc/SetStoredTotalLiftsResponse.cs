@@ -31,9 +31,9 @@ namespace Valtabex.Message.Hoist.Sc
             {
                 throw new ArgumentException("TotalLifts has length of " + TotalLifts.Length + ", the expected length is " + TotalLiftsMaxLength);
             }
-            foreach (uint loop in TotalLifts)
+            foreach (uint lifts in TotalLifts)
             {                
-                dataarraycreatorobj.AddDoubleWord(loop);
+                dataarraycreatorobj.AddDoubleWord(lifts);
             }
             this.TotalLifts = TotalLifts;
 
