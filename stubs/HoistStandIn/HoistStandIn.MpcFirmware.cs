@@ -1,7 +1,8 @@
 // Stand-in for the hoist (a device that cannot be had here): the MPC's answers to its firmware update (hoist updates,
 // MpcFirmwareUpgradeHandler): the hand control set into its bootloader, the version read, and the mark-upgrade that
 // makes the program written to the MPC (WriteProgramMessage, kept by HoistStandIn.Updates.cs) its application: its
-// version is the one the image holds at 0x9A7F4, where HexFileManager.ExtractFirmwareVersionMpc reads it.
+// version is the one the image holds at 0x9A7F4, where HexFileManager.ExtractFirmwareVersionMpc reads it; and the motor
+// driver's update, whose status the MPC reports as the state holds it.
 using System.Linq;
 using Valtabex.Message.Enums;
 using Valtabex.Message.Hoist;
@@ -37,6 +38,11 @@ namespace Stubs
                     }
 
                     return new Mpc.MarkUpgradeMpcResponse(Pc, from);
+                case Mpc.UpgradeMdMessage m:
+                    s.MdUpgradeBoard = m.Board;
+                    return new Mpc.UpgradeMdResponse(Pc, from);
+                case Mpc.GetMdFwUpgradeStatusMessage _:
+                    return new Mpc.GetMdFwUpgradeStatusResponse(Pc, from, s.MdUpgradeBoard, s.MdFwUpdateStatus);
             }
 
             return null;

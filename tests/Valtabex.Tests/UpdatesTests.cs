@@ -3,10 +3,12 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Threading.Tasks;
 using Stubs;
 using Valtabex.Core;
 using Valtabex.Core.Enums;
 using Valtabex.Core.EventHandlers;
+using Valtabex.Core.Exceptions.FirmwareUpgrade;
 using Valtabex.Core.Features.Scale;
 using Valtabex.Core.Features.Settings;
 using Valtabex.Core.Model;
@@ -14,6 +16,7 @@ using Valtabex.Core.Modules.MpcPlatform.Mpc;
 using Valtabex.Core.Modules.ThirdGen;
 using Valtabex.Core.Utils;
 using Valtabex.Message.Enums;
+using Valtabex.Message.Hoist.HelperClasses;
 using Valtabex.SettingsManager.FileModel;
 using Xunit;
 using static Valtabex.Tests.TestHelpers;
@@ -186,6 +189,23 @@ namespace Valtabex.Tests
             {
                 File.Delete(path);
             }
+        }
+
+        [Fact]
+        public void An_MD_update_the_board_reports_failed_ends_the_upgrade_in_an_error()
+        {
+            var state = HoistState.DefaultMpc();
+            state.MdFwUpdateStatus = MdFwUpdateStatus.MD_FW_UPDATE_STATUS_FAILED_WRITE_APP_FAILED;
+            WithHoist(state, product =>
+            {
+                var version = new SuperFirmwareVersion(new FirmwareVersion(3, 2, 0, FirmwareType.FIRMWARE_TYPE_RELEASE, 320));
+                var bundle = new Dictionary<FirmwarePlatform, FirmwareContainer> { { FirmwarePlatform.HoistMd, new FirmwareContainer(version, new byte[256]) } };
+
+                var upgrade = Task.Run(() => product.UpgradeFirmware(bundle, null, false, false, product, false, false));
+
+                Assert.True(upgrade == Task.WhenAny(upgrade, Task.Delay(TimeSpan.FromSeconds(30))).Result, "the upgrade still polls the board");
+                Assert.IsType<FirmwareUpgradeException>(upgrade.Exception?.InnerException);
+            });
         }
 
         [Fact]

@@ -1,3 +1,4 @@
+using Valtabex.Core.Exceptions.FirmwareUpgrade;
 using Valtabex.Core.Model;
 using Valtabex.Message.Enums;
 using Valtabex.Message.Hoist;
@@ -47,6 +48,8 @@ namespace Valtabex.Core.Modules.MpcPlatform.Md
 
                 if (response.Status == MdFwUpdateStatus.MD_FW_UPDATE_STATUS_SUCCESS)
                     process = false;
+                else if (response.Status >= MdFwUpdateStatus.MD_FW_UPDATE_STATUS_FAILED_NO_VALID_APP)
+                    throw new FirmwareUpgradeException(Address, "MD reports " + response.Status);
             }
         }
 
