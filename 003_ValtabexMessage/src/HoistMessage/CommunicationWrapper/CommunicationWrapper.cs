@@ -232,8 +232,8 @@ namespace Valtabex.Message.CommunicationWrapper
                 SetupWaitingForAnyMessage();
 
                 TokenMessage tokenMessage = new TokenMessage(message.DestinationAddress, message.SourceAddress);
-                WriteToPort(tokenMessage);
                 waitForResponseHandle.Reset();
+                WriteToPort(tokenMessage);
                 waitForResponseHandle.WaitOne(timeoutMs);
 
                 if (receivedResponse is EmptyMessage)
@@ -394,8 +394,8 @@ namespace Valtabex.Message.CommunicationWrapper
                 message.SourceAddress,
                 EmptyMessageError.NoResponse);
             SetupWaitingForMessage(responseType);
-            WriteToPort(message);
             waitForResponseHandle.Reset();
+            WriteToPort(message);
             waitForResponseHandle.WaitOne(timeout);
             SetupWaitingForNoMessage();
             return receivedResponse;
@@ -552,8 +552,8 @@ namespace Valtabex.Message.CommunicationWrapper
                 innerException = null;
                 receivedResponse = BuildEmptyMessageResponse(message);
                 SetupWaitingForMessages(responseType, typeof(AckMessage));
-                WriteToPort(message);
                 waitForResponseHandle.Reset();
+                WriteToPort(message);
                 waitForResponseHandle.WaitOne(timeout);
                 return receivedResponse;
             }

@@ -33,10 +33,10 @@ public class Link : ILink
         {
             for (var i = 0; i < request.Attempts; i++)
             {
-                SendAsync(request);
                 sentMessage = request;
                 receivedMessage = null;
                 waitForResponseHandle.Reset();
+                SendAsync(request);
 
                 waitForResponseHandle.WaitOne(sentMessage.TimeMs);
 
