@@ -41,7 +41,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
         public TmSetMessage(DestinationAddress destinationAddress, SourceAddress sourceAddress, IEnumerable<byte> dataBytes) :
             base(destinationAddress)
         {
-            TelegramType = TelegramType.Response;
+            TelegramType = TelegramType.Normal;
             DataBytes = dataBytes as List<byte>;
 
             var data = new DataArrayConsumer(DataBytes, TelegramType.Normal);

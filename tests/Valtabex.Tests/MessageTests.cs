@@ -26,6 +26,8 @@ namespace Valtabex.Tests
         {
             new object[] { "ThirdGen request", new ThirdGen.GetParameterMessage(Hoist, 0x12, 2) },
             new object[] { "ThirdGen response", new ThirdGen.GetVersionResponse(Hoist, SourceAddress.Master_MS1, 0x0203) },
+            new object[] { "ThirdGen serial request", new ThirdGen.SetSerialMessage(Hoist, "GH3-000042") },
+            new object[] { "ThirdGen request without data", new ThirdGen.PauseMoveMessage(Hoist, Pc) },
             new object[] { "SharedThirdGenMpc request", new Shared.SetHoistIdMessage(Hoist, "ID-0042") },
             new object[] { "SharedThirdGenMpc response", new Shared.GetHoistSerialResponse(Hoist, SourceAddress.Master_MS1, "SN123456") },
             new object[] { "Mpc request", new Mpc.SetServiceSettingsMessage(DestinationAddress.Mpc_Leader, 1700000000, 1730000000, true, 1760000000) },
@@ -55,6 +57,16 @@ namespace Valtabex.Tests
             Assert.True(parsed.TryTake(out var received, 5000), family);
             Assert.IsType(message.GetType(), received);
             Assert.Equal(Describe(message), Describe((HoistMessage)received));
+        }
+
+        [Fact]
+        public void A_reply_that_comes_while_the_request_is_being_written_is_the_links_answer()
+        {
+            var link = new Valtabex.Message.Link.Link(new AnsweringAtOnceParser());
+
+            var response = link.Send(new ThirdGen.GetVersionMessage(Hoist));
+
+            Assert.Equal(0x0203, Assert.IsType<ThirdGen.GetVersionResponse>(response).Version);
         }
 
         [Fact]
@@ -88,6 +100,16 @@ namespace Valtabex.Tests
                 .OrderBy(p => p.Name)
                 .Select(p => p.Name + "=" + Format(p.GetValue(message)));
             return string.Join("; ", values);
+        }
+
+        /// <summary>A link to a board that answers each request before the write returns.</summary>
+        private sealed class AnsweringAtOnceParser : IMessageParser
+        {
+            public event MessageObservedEventHandler MessageObservedEvent;
+            public event MessageParserErrorEventHandler ErrorEvent { add { } remove { } }
+
+            public void Send(HoistMessage message) =>
+                MessageObservedEvent?.Invoke(this, new ThirdGen.GetVersionResponse(DestinationAddress.Service_PC, SourceAddress.Master_MS1, 0x0203));
         }
 
         private static string Format(object value) =>

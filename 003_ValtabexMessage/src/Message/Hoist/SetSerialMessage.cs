@@ -49,7 +49,7 @@ namespace Valtabex.Message.Hoist
                             SourceAddress sourceAddress,
                             IEnumerable<byte> dataBytes) : base(destinationAddress, sourceAddress)
         {
-            TelegramType= TelegramType.Response;
+            TelegramType= TelegramType.Normal;
             DataBytes = dataBytes as List<byte>;
             //
             // Parse DataBytes

@@ -43,7 +43,7 @@ namespace Valtabex.Message.Hoist
         public CommunicationDataMessage(DestinationAddress destinationAddress, SourceAddress sourceAddress, int weight, ushort popupMask, ushort serviceRemDays, ushort serviceStopDays, ushort errorMask, ushort moduleSetup)
           : base(destinationAddress, sourceAddress)
         {
-            var temp = new DataArrayCreator(MessageType.Planswitch);
+            var temp = new DataArrayCreator(MessageType.MESS_COMMUNICATION_DATA);
 
             temp.AddSignedDoubleWord(weight);
             Weight = weight;

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Valtabex.Message.Enums;
+using Valtabex.Message.HoistParser;
 
 namespace Valtabex.Message.Hoist
 {
@@ -9,6 +10,7 @@ namespace Valtabex.Message.Hoist
             : base(destinationAddress, sourceAddress)
         {
             TelegramType = TelegramType.Normal;
+            DataBytes = new DataArrayCreator(MessageType.MESS_STOP_MOVE).DataBytes;
             CreateMessage();
         }
 

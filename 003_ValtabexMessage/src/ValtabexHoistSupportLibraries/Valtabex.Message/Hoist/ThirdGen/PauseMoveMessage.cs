@@ -10,6 +10,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
             destinationAddress, sourceAddress)
         {
             TelegramType = TelegramType.Normal;
+            DataBytes = new DataArrayCreator(MessageType.MESS_PAUSE_MOVE).DataBytes;
 
             CreateMessage();
         }

@@ -34,7 +34,7 @@ namespace Valtabex.Message.Hoist.ThirdGen
 
         public SetSerialMessage(DestinationAddress destinationAddress, SourceAddress sourceAddress, IEnumerable<byte> dataBytes) : base(destinationAddress)
         {
-            TelegramType = TelegramType.Response;
+            TelegramType = TelegramType.Normal;
             DataBytes = dataBytes as List<byte>;
 
             DataArrayConsumer consumer = new DataArrayConsumer(DataBytes, TelegramType.Response);
