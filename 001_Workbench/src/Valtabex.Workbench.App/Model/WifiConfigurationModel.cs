@@ -262,15 +262,18 @@ namespace Workbench.Model
             info.AddValue(nameof(Band), Band, typeof(WifiBand));
             info.AddValue(nameof(SSID), SSID, typeof(string));
             info.AddValue("Ip", HoistIp, typeof(IPAddress));
+            info.AddValue(nameof(IpConfigMode), IpConfigMode, typeof(WiFiIpConf));
             info.AddValue(nameof(Subnet), Subnet, typeof(IPAddress));
             info.AddValue(nameof(Gateway), Gateway, typeof(IPAddress));
             info.AddValue(nameof(DnsAddressOne), DnsAddressOne, typeof(IPAddress));
             info.AddValue(nameof(DnsAddressTwo), DnsAddressTwo, typeof(IPAddress));
+            info.AddValue(nameof(DnsMode), DnsMode, typeof(DNSMode));
             info.AddValue("WifiProtectionAndSecurityMode", WifiProtectionMode, typeof(ProtectionMode));
             info.AddValue(nameof(WpaKey), WpaKey, typeof(string));
             info.AddValue(nameof(WifiEapMethod), WifiEapMethod, typeof(EapMethod));
             info.AddValue(nameof(EapUsername), EapUsername, typeof(string));
             info.AddValue(nameof(EapPassword), EapPassword, typeof(string));
+            info.AddValue(nameof(AutoBandSupported), AutoBandSupported, typeof(bool));
         }
 
         public WifiConfigurationModel(
@@ -279,6 +282,8 @@ namespace Workbench.Model
             Band = (WifiBand) info.GetValue("Band", typeof(WifiBand));
             SSID = (string) info.GetValue(nameof(SSID), typeof(string));
             HoistIp = (IPAddress) info.GetValue("Ip", typeof(IPAddress));
+            IpConfigMode = (WiFiIpConf) info.GetValue(nameof(IpConfigMode), typeof(WiFiIpConf));
+            DnsMode = (DNSMode) info.GetValue(nameof(DnsMode), typeof(DNSMode));
             Subnet = (IPAddress) info.GetValue(nameof(Subnet), typeof(IPAddress));
             Gateway = (IPAddress) info.GetValue(nameof(Gateway), typeof(IPAddress));
             DnsAddressOne = (IPAddress) info.GetValue(nameof(DnsAddressOne), typeof(IPAddress));
@@ -289,6 +294,7 @@ namespace Workbench.Model
             WifiEapMethod = (EapMethod) info.GetValue(nameof(WifiEapMethod), typeof(EapMethod));
             EapUsername = (string) info.GetValue(nameof(EapUsername), typeof(string));
             EapPassword = (string) info.GetValue(nameof(EapPassword), typeof(string));
+            AutoBandSupported = (bool) info.GetValue(nameof(AutoBandSupported), typeof(bool));
         }
 
         #endregion
